@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class AdiingButtons: MonoBehaviour {
+	public static AdiingButtons instance;
+
+ void Awake ()
+ {
+  instance = this;
+ }
+
+ void Start () 
+ {
+ }
+ 
+ public void ClickEvent () {
+     GenerateCards.instance.PlayerTurn();
+ }
+}

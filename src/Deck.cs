@@ -1,0 +1,61 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using TEENPATTI;
+
+/// <summary>
+/// Keeps the full card list and a separate queue; drawing only uses up the queue.
+/// </summary>
+public class Deck<ICard> : IDeck<ICard>
+{
+    private readonly IShuffler shuffler;
+    private List<ICard> cards;
+    private Queue<ICard> cardsqueue;
+
+    public Deck(IEnumerable<ICard> cards)
+    {
+        this.cards = new List<ICard>(cards);
+        cardsqueue = new Queue<ICard>(cards);
+    }
+
+    public Deck(IShuffler shuffler, IEnumerable<ICard> cards)
+    {
+        this.shuffler = shuffler;
+        this.cards = new List<ICard>(cards);
+        cardsqueue = new Queue<ICard>(cards);
+    }
+
+    /// <summary>
+    /// True while cards remain in the queue.
+    /// </summary>
+    public bool IsEmpty => cardsqueue.Any();
+
+    public List<ICard> GetDeck => cards.ToList();
+
+    public ICard DrawCard()
+    {
+        return Draw(1).First();
+    }
+
+    /// <summary>
+    /// This is an iterator, so the count check runs only when the result is first enumerated.
+    /// </summary>
+    public IEnumerable<ICard> Draw(int amount)
+    {
+        if (cardsqueue.Count < amount)
+            throw new Exception("Not Enough Cards ");
+        for (var i = 0; i < amount; i++) yield return cardsqueue.Dequeue();
+    }
+
+    public void Shuffle()
+    {
+        // Refills from the full list, so cards already drawn return; a deck built without a
+        // shuffler fails here.
+        cardsqueue = new Queue<ICard>(shuffler.Shuffle(cards));
+    }
+    
+    public void FullDrawCard()
+    {
+        
+    }
+}

@@ -1,0 +1,146 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Security.Cryptography;
+using TEENPATTI;
+using UnityEngine;
+
+public class DeckFactory
+{
+    private static readonly RandomNumberGenerator rng = RandomNumberGenerator.Create();
+
+    /// <summary>
+    /// Draws a uniform index in [0, maxExclusive) by rejection sampling; maxExclusive must be
+    /// positive, since zero makes the modulo below divide by zero.
+    /// </summary>
+    private static int getRandomIndex(int maxExclusive)
+    {
+        byte[] buffer = new byte[4];
+        uint range = (uint)maxExclusive;
+        // Largest multiple of range not above uint.MaxValue; values at or past it are redrawn so
+        // every residue is equally likely. For range 4 nothing is lost except the final value.
+        uint limit = uint.MaxValue - (uint.MaxValue % range);
+        uint value;
+        do
+        {
+            rng.GetBytes(buffer);
+            value = BitConverter.ToUInt32(buffer, 0);
+        } while (value >= limit);
+        // Safe to cast back, because the result is below maxExclusive, which came from an int.
+        return (int)(value % range);
+    }
+
+    /// <summary>
+    /// Every SUIT paired with every CARDRANK except the JOKER suit and the PRINTED rank, so no
+    /// joker card is produced.
+    /// </summary>
+    public static IDeck<StandardCard> BuildStandartDeckWithoutJoker()
+    {
+        List<StandardCard> list = new List<StandardCard>();
+        foreach (object value in Enum.GetValues(typeof(SUIT)))
+        {
+            SUIT ssuit = (SUIT)value;
+            foreach (object value2 in Enum.GetValues(typeof(CARDRANK)))
+            {
+                CARDRANK ccardrank = (CARDRANK)value2;
+                if (ssuit != SUIT.JOKER && ccardrank != CARDRANK.PRINTED)
+                {
+                    list.Add(new StandardCard(ssuit, ccardrank, false));
+                }
+            }
+        }
+        // Deck gets a Shuffler here but not in BuildStandardDeckbyNameGroup.
+        return new Deck<StandardCard>(new Shuffler(), list);
+    }
+
+
+    public static IDeck<StandardCard> BuildStandartDeck()
+    {
+        List<StandardCard> list = new List<StandardCard>();
+        foreach (object value in Enum.GetValues(typeof(SUIT)))
+        {
+            SUIT ssuit = (SUIT)value;
+            foreach (object value2 in Enum.GetValues(typeof(CARDRANK)))
+            {
+                CARDRANK ccardrank = (CARDRANK)value2;
+                if (ssuit != SUIT.JOKER && ccardrank != CARDRANK.PRINTED)
+                {
+                    list.Add(new StandardCard(ssuit, ccardrank, false));
+                }
+            }
+            // Adds one printed joker when the JOKER suit comes up; the break stops any suit listed
+            // after JOKER from being added.
+            if (ssuit == SUIT.JOKER)
+            {
+                list.Add(new StandardCard(ssuit, CARDRANK.PRINTED, true));
+                break;
+            }
+        }
+        return new Deck<StandardCard>(new Shuffler(), list);
+    }
+
+    public static IDeck<StandardCard> BuildStandartDeckToClientSide()
+    {
+        List<StandardCard> list = new List<StandardCard>();
+        Array values = Enum.GetValues(typeof(SUIT));
+        // Picks one suit uniformly from all SUIT values, JOKER included, so a JOKER-suited run of
+        // ranks is possible.
+        var e=(SUIT)values.GetValue(getRandomIndex(values.Length));        
+        foreach (object value2 in Enum.GetValues(typeof(CARDRANK)))
+        {
+            CARDRANK ccardrank = (CARDRANK)value2;
+            if (ccardrank != CARDRANK.PRINTED)
+            {
+                list.Add(new StandardCard(e, ccardrank, false));
+            }
+        }
+        
+        return new Deck<StandardCard>(new Shuffler(), list);
+    }
+
+    public static IDeck<StandardCard> BuildStandardDeckbyName(List<string> cardids)
+    {
+        List<StandardCard> list = new List<StandardCard>();
+        for (int i = 0; i < cardids.Count; i++)
+        {
+            CARDRANK r= TeenPattiUtils.getCardRankByName(cardids[i]);
+            SUIT suit = TeenPattiUtils.getCardSuitByName(cardids[i]);
+            bool isJoker = false;
+            // Joker flag comes only from the name text, independent of the parsed suit and rank.
+            if (cardids[i].Contains("JOKER"))
+            {
+                isJoker = true;
+            }
+            list.Add(new StandardCard(suit, r, isJoker));
+        }
+
+        return new Deck<StandardCard>(new Shuffler(), list);
+    }
+
+
+    public static IDeck<StandardCard> BuildStandardDeckbyNameGroup(List<string> cardids, Action handler = null)
+    {
+        List<StandardCard> list = new List<StandardCard>();
+        for (int i = 0; i < cardids.Count; i++)
+        {
+            // Names containing BLANK or PC are skipped, so the deck can be shorter than cardids.
+            if (cardids[i].Contains("BLANK") || cardids[i].Contains("PC"))
+                continue;
+
+            CARDRANK r = TeenPattiUtils.getCardRankByName(cardids[i]);
+            SUIT suit = TeenPattiUtils.getCardSuitByName(cardids[i]);
+            bool isJoker = false;
+            if (cardids[i].Contains("JOKER"))
+            {
+                isJoker = true;
+            }
+            list.Add(new StandardCard(suit, r, isJoker));
+        }
+        if (handler != null)
+        {
+            // Event is sent after parsing but before the deck is returned.
+            EventSender.SendEvent(handler);
+        }
+        return new Deck<StandardCard>(list);
+    }
+}

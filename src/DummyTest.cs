@@ -1,0 +1,207 @@
+using System.Collections.Generic;
+using UnityEngine;
+using System.Linq;
+using System;
+using System.Security.Cryptography;
+using System.Text;
+
+public class DummyTest : MonoBehaviour
+{
+    public TeenPattiRules tpr;
+    public CardSprites cardsprite;
+    public List<TeenPattiPlayer> testplayers;
+    public string sec, dec;
+    public List<StandardCard> cardsa;
+    public string decimaltext;
+    public string ouputtext;
+    public string ouputtext2;
+WellevoSort[] proda;
+    public string bettextinput = "10000";
+    public string outbettext = string.Empty;
+    public List<float> inputvalues;
+    public float inputval;
+    public float bootamount=1000f;
+    public string playername="Alex Sample ";
+    public string firstname;
+    [ContextMenu("CreateCards")]
+    private void CreatDeck()
+    {
+
+        IDeck<StandardCard> standardCards = DeckFactory.BuildStandartDeckWithoutJoker();
+        standardCards.Shuffle();
+
+
+        List<StandardCard> cardslist = new List<StandardCard>();
+        for (int i = 0; i < standardCards.GetDeck.Count; i++)
+        {
+            cardslist.Add(standardCards.GetDeck[i]);
+        }
+        TeenPattiUtils.Shuffle(cardslist);
+        cardslist.ForEach(x =>
+        {
+        });
+
+        foreach (var item in testplayers)
+        {
+            item.player_cards.Clear();
+            for (int i = 0; i < 3; i++)
+            {
+                item.player_cards.Add(cardslist[i]);
+                cardslist.RemoveAt(i);
+            }
+        }
+    }
+    public void CreateSecurity()
+    {
+
+    }
+    [ContextMenu("BetAmountCheck")]
+    void BetAmountCheck()
+    {
+        outbettext = TeenPattiUtils.BetAmountSet(decimal.Parse(bettextinput));
+    }
+
+    [ContextMenu("AK47")]
+    void AKFourSeven()
+    {
+
+        for (int i = 0; i < cardsa.Count; i++)
+        {
+            cardsa[i] = new StandardCard(cardsa[i].suit, cardsa[i].rank, false);
+        }
+        Debug.Log("Cards Countttttttt  " + cardsa.Count);
+        tpr.OnTestMyCards_AK47(cardsa);
+    }
+
+    [ContextMenu("SimpleCheckWinner")]
+    void CheckSimpleWinner()
+    {
+        var temtestplayers = testplayers.Where(x => x.playerdata.uniqueid.Length > 0).ToList();
+        tpr.players = temtestplayers;
+        var tmp = tpr.OnTestCards(temtestplayers[0].playerdata.uniqueid, temtestplayers[1].playerdata.uniqueid);
+        Debug.Log("First Winner ID " + tmp);
+        var previoustmp = tmp;
+        for (int i = 0; i < temtestplayers.Count; i++)
+        {
+            for (int j = i; j < temtestplayers.Count; j++)
+            {
+
+                tmp = tpr.OnTestCards(previoustmp, temtestplayers[j].playerdata.uniqueid);
+                Debug.Log("Winner ID " + tmp + "  tmp  " + previoustmp);
+                if (previoustmp != tmp)
+                {
+                    previoustmp = tmp;
+                }
+            }
+        }
+    }
+    public string Create(string userId, string sharedSecret)
+    {
+        int utcInSeconds = (int)(DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalSeconds;
+        HMACSHA1 hmac = new HMACSHA1(Encoding.UTF8.GetBytes(sharedSecret));
+        byte[] hash = hmac.ComputeHash(Encoding.UTF8.GetBytes(utcInSeconds + ":" + userId));
+        return utcInSeconds + ":" + toHexString(hash);
+    }
+    private string toHexString(byte[] bytes)
+    {
+        return BitConverter.ToString(bytes).Replace("-", string.Empty).ToLowerInvariant();
+    }
+    [ContextMenu("SecurityA")]
+    public void CheckSecurity()
+    {
+        sec = Create("bob", "YOUR_SHARED_SECRET");
+    }
+    [ContextMenu("SimpleConverter")]
+    void CheckSimpleConverter()
+    {
+        ouputtext = TeenPattiUtils.AddCommasOrConvertToLAndCr(decimal.Parse(decimaltext));
+
+        ouputtext2 = TeenPattiUtils.ConvertToKLCrOneDeccimal(decimaltext);
+
+        Debug.Log("ouputtext2 " + ouputtext2);
+    }
+    [ContextMenu("HighCardReplace")]
+    void CheckHighCardReplace()
+    {
+        for (int i = 0; i < cardsa.Count; i++)
+        {
+            cardsa[i] = new StandardCard(cardsa[i].suit, cardsa[i].rank, false);
+        }
+        tpr.HighJokerCardReplacement(cardsa, false);
+    }
+    [ContextMenu("LowCardReplace")]
+    void CheckLowCardReplace()
+    {
+        for (int i = 0; i < cardsa.Count; i++)
+        {
+            cardsa[i] = new StandardCard(cardsa[i].suit, cardsa[i].rank, false);
+        }
+        tpr.HighJokerCardReplacement(cardsa, true);
+    }
+
+    [ContextMenu("CheckHighCard")]
+    void CheckHighCard()
+    {
+        proda = new WellevoSort[cardsa.Count];
+        for (int i = 0; i < cardsa.Count; i++)
+        {
+
+            cardsa[i] = new StandardCard(cardsa[i].suit, cardsa[i].rank, false);
+            proda[i] = new WellevoSort(cardsa[i]);
+        }
+        var product = proda.ToList().Any(x => x.stcard.rank != CARDRANK.JACK && x.stcard.rank != CARDRANK.QUEEN && x.stcard.rank != CARDRANK.KING && x.stcard.rank == CARDRANK.ACE);
+        Deck decka = new Deck(proda);
+        decka = decka.mergeSort();
+        decka.cards = decka.getReverseCards();
+        decka.print();
+    }
+    [ContextMenu("GetLimit")]
+    private void GetLimit()
+    {
+        GetIndex(inputval, inputvalues);
+    }
+    [ContextMenu("ParseName")]
+    private void ParseName()
+    {
+        TeenPattiUtils.ParseName(playername);
+        firstname = TeenPattiUtils.FirstName;
+    }
+    void Test250()
+    {
+       
+    }
+    private void GetIndex(float inputvalue, List<float> decimalvalues)
+    {
+
+        int bestindex = -1;
+        for (int i = 0; i < decimalvalues.Count - 1; i++)
+        {
+
+            if (inputvalue >= decimalvalues[decimalvalues.Count - 1])
+            {
+                bestindex = decimalvalues.Count - 1;
+            }
+
+            if (inputvalue >= decimalvalues[i] && inputval < decimalvalues[i + 1])
+            {
+                bestindex = i;
+            }
+
+
+        }
+        if (bestindex < 0)
+        {
+            Debug.Log("Out Of Game ");
+        }
+        else
+        {
+
+            if (decimalvalues[bestindex] >= bootamount)
+            {
+                return;
+            }
+            Debug.Log("Current Index  Switch >>>>>>>>>>>> " + decimalvalues[bestindex - 1]);
+        }
+
+    }
+}

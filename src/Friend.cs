@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class Friend
+{
+    public string friendname;
+    public string friendid;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Declares no members or behaviour of its own.
+/// </summary>
+public class SkipMasking : MonoBehaviour
+{
+}

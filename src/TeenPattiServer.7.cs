@@ -1,0 +1,391 @@
+using System.Collections.Generic;
+using System;
+using UnityEngine;
+using PlayerIOClient;
+using UnityEngine.Advertisements;
+using UnityEngine.SocialPlatforms;
+using UnityEngine.UI;
+using System.Linq;
+using TMPro;
+using Facebook.Unity;
+using MaterialUI;
+
+public partial class TeenPattiServer : MonoBehaviour
+{
+    //Add the monthly reward chips to the player record
+    void SetRewardDB()
+    {
+        LoadResources loadrec = Singleton<Displayer>.Instance.GetTargetViewer(typeof(LoadResources)) as LoadResources;
+        drewardvalue = decimal.Parse(loadrec.defaultvalues.rewardamount);
+        gameclient.BigDB.LoadOrCreate("UserDetails", fbkey, delegate (DatabaseObject dbObject)
+        {
+            if (dbObject != null)
+            {
+                PlayerDBSave PD = new PlayerDBSave();
+                if (dbObject.Count > 0 && dbObject.Count > 1 && dbObject.Contains("chips"))
+                {
+                    PD.chips = dbObject.GetString("chips");
+                    PD.coins = "0";
+                    PD.playername = dbObject.GetString("PlayerName");
+                    PD.facebookid = dbObject.GetString("FbId");
+                    PD.id = dbObject.GetString("Id");
+                    PD.guestid = dbObject.GetString("GuestID");
+                    PD.guestname = dbObject.GetString("GuestName");
+                    PD.facebookname = dbObject.GetString("FbName");
+                    PD.bonustime = dbObject.GetDateTime("DateTime");
+                    PD.hammer = dbObject.GetInt("Hammer");
+                    PD.shoes = dbObject.GetInt("Shoes");
+                    PD.tableids = dbObject.GetString("TableIds");
+                    PD.avatarid = dbObject.GetInt("AvatarID");
+                    PD.dailybonus = dbObject.GetDateTime("DailyBonus");
+                    PD.createdDate = dbObject.GetDateTime("CreatedDate");
+                    PD.isBlocked = dbObject.GetBool("IsBlock");
+                    PD.nolimitplayed = dbObject.GetInt("NoLimitPlayed");
+                    PD.variationplayed = dbObject.GetInt("VariationPlayed");
+                    PD.adscounter = dbObject.GetInt("AdsCounter");
+                    if (dbObject.Contains("ReferalCode"))
+                    {
+                        PD.referalid = dbObject.GetDouble("ReferalCode");
+                    }
+                    else
+                    {
+                        PD.referalid = 0;
+                    }
+
+                    if (newrecord > decimal.Parse(PD.chips))
+                    {
+                        dbObject.Set("coins", string.Empty + PD.coins);
+                        dbObject.Set("chips", string.Empty + newrecord);
+                        dbObject.Set("Id", PD.id);
+                        dbObject.Set("PlayerName", PD.playername);
+                        dbObject.Set("GuestID", PD.guestid);
+                        dbObject.Set("GuestName", PD.guestname);
+                        dbObject.Set("FbId", PD.facebookid);
+                        dbObject.Set("FbName", PD.facebookname);
+                        dbObject.Set("Hammer", PD.hammer);
+                        dbObject.Set("Shoes", PD.shoes);
+                        dbObject.Set("TableIds", PD.tableids);
+                        dbObject.Set("AvatarID", -1);
+                        dbObject.Set("LChips", double.Parse(newrecord.ToString()));
+                        dbObject.Set("DateTime", PD.bonustime);
+                        dbObject.Set("CreatedDate", PD.createdDate);
+                        dbObject.Set("DailyBonus", PD.dailybonus);
+                        dbObject.Set("IsBlock", PD.isBlocked);
+                        dbObject.Set("NoLimitPlayed", PD.nolimitplayed);
+                        dbObject.Set("VariationPlayed", PD.variationplayed);
+                        dbObject.Set("AdsCounter", 0);
+                        dbObject.Set("ReferalCode", PD.referalid);
+                        dbObject.Save(true, delegate ()
+                        {
+                            Singleton<Displayer>.Instance.Hide(typeof(ChipsProcessPage));
+
+                            SendUserDetailToServer();
+                            if (!isPassMessage)
+                            {
+                                isPassMessage = true;
+                                Singleton<Displayer>.Instance.Display(typeof(PopupPanelPage));
+                                PopupPanelPage ppp = Singleton<Displayer>.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
+                                ppp.PassMessageWithTitle("Monthly Reward", "You got " + TeenPattiUtils.convertToLacsAndCrores(drewardvalue) + " Chips .");
+                                instance.CreateTableRecord("Monthly Reward " + TeenPattiUtils.AddCommasOrConvertToLAndCr(newrecord));
+                            }
+
+                        }
+                        , delegate (PlayerIOError error)
+                        {
+                        });
+                    }
+                }
+            }
+        });
+    }
+
+    public void LoadSetFestivalDB(bool isprofitday, int day, int month, int year)
+    {
+        LoadResources loadrec = Singleton<Displayer>.Instance.GetTargetViewer(typeof(LoadResources)) as LoadResources;
+        newrecord = Singleton<PlayerProfile>.Instance.playerdb.chippouch.GetPouch.Value + decimal.Parse(loadrec.defaultvalues.festivalamount);
+        isPassMessage = false;
+        if (pioconnection != null && gameclient != null)
+        {
+            gameclient.BigDB.LoadOrCreate("FestivalGift", fbkey, delegate (DatabaseObject dbObject)
+        {
+            if (dbObject != null)
+            {
+                if (dbObject.Count > 0)
+                {
+                    if (isprofitday)
+                    {
+                        bool isbool = false;
+                        isrewardget = dbObject.GetBool("IsReward");
+                        int cday = dbObject.GetInt("Day");
+                        int gap = (int)Math.Abs(cday - day);
+                        if (gap > 0)
+                        {
+                            isbool = false;
+                        }
+                        else
+                        {
+                            if (isrewardget)
+                            {
+                                isbool = true;
+                            }
+                            Singleton<Displayer>.Instance.Hide(typeof(ChipsProcessPage));
+                        }
+
+                        if (!isrewardget)
+                        {
+                            isbool = true;
+                            Invoke("SetFestRewardDB", 1);
+                            Invoke("SetFestRewardDB", 3);
+                            Singleton<Displayer>.Instance.Display(typeof(ChipsProcessPage));
+                        }
+                        dbObject.Set("IsReward", isbool);
+                        dbObject.Set("Day", day);
+                        dbObject.Set("Month", month);
+                        dbObject.Set("Year", year);
+                    }
+                    else
+                    {
+                        dbObject.Set("IsReward", isprofitday);
+                        dbObject.Set("Day", day);
+                        dbObject.Set("Month", month);
+                        dbObject.Set("Year", year);
+                    }
+                }
+                else
+                {
+                    if (isprofitday)
+                    {
+                        dbObject.Set("IsReward", true);
+                        Invoke("SetFestRewardDB", 1);
+                        Invoke("SetFestRewardDB", 3);
+                    }
+                    else
+                    {
+                        dbObject.Set("IsReward", false);
+                    }
+
+                    dbObject.Set("Day", day);
+                    dbObject.Set("Month", month);
+                    dbObject.Set("Year", year);
+                }
+
+                dbObject.Save(true, delegate ()
+                {
+                }
+                , delegate (PlayerIOError error)
+                {
+                });
+            }
+
+        });
+        }
+    }
+
+    //Check Profit and Loss for Bonus
+    public void LoadSetRewardDB(bool isprofitday, int day, int month, int year)
+    {
+        LoadResources loadrec = Singleton<Displayer>.Instance.GetTargetViewer(typeof(LoadResources)) as LoadResources;
+        newrecord = Singleton<PlayerProfile>.Instance.playerdb.chippouch.GetPouch.Value + decimal.Parse(loadrec.defaultvalues.rewardamount);
+        isPassMessage = false;
+        if (pioconnection != null && gameclient != null)
+        {
+            gameclient.BigDB.LoadOrCreate("RewardDayChips", fbkey, delegate (DatabaseObject dbObject)
+            {
+                if (dbObject != null)
+                {
+                    if (dbObject.Count > 0)
+                    {
+                        if (isprofitday)
+                        {
+                            bool isbool = false;
+                            isrewardget = dbObject.GetBool("IsReward");
+                            int cday = dbObject.GetInt("Month");
+                            int gap = (int)Math.Abs(cday - month);
+                            if (gap > 0)
+                            {
+                                isbool = false;
+                            }
+                            else
+                            {
+                                if (isrewardget)
+                                {
+                                    isbool = true;
+                                }
+                                Singleton<Displayer>.Instance.Hide(typeof(ChipsProcessPage));
+                            }
+
+                            if (!isrewardget)
+                            {
+                                isbool = true;
+                                Invoke("SetRewardDB", 1);
+                                Invoke("SetRewardDB", 3);
+                                Singleton<Displayer>.Instance.Display(typeof(ChipsProcessPage));
+                            }
+                            dbObject.Set("IsReward", isbool);
+                            dbObject.Set("Day", day);
+                            dbObject.Set("Month", month);
+                            dbObject.Set("Year", year);
+                        }
+                    }
+                    else
+                    {
+                        dbObject.Set("IsReward", true);
+                        dbObject.Set("Day", day);
+                        dbObject.Set("Month", month);
+                        dbObject.Set("Year", year);
+                        Invoke("SetRewardDB", 1);
+                        Invoke("SetRewardDB", 3);
+                    }
+
+                    dbObject.Save(true, delegate ()
+                    {
+                        if (!isfestgift)
+                        {
+                            isfestgift = true;
+                            ExecuteOnMainThread.Enqueue(() =>
+                            {
+                                Invoke("FestGiftReward", 5);
+                            });
+                        }
+
+                    }
+                    , delegate (PlayerIOError error)
+                    {
+                        if (error.ErrorCode == ErrorCode.AlreadyExists)
+                        {
+                            Debug.Log("PlayerIO Errror " + error.Message);
+                        }
+                    });
+                }
+
+            });
+        }
+    }
+
+    public void RewardDayMonthYear(int day, int month, int year)
+    {
+        LoadResources loadrec = Singleton<Displayer>.Instance.GetTargetViewer(typeof(LoadResources)) as LoadResources;
+        if (loadrec.defaultvalues.isRewardAvailable)
+        {
+            int rdayg = (int)Math.Abs(loadrec.defaultvalues.rewardday - day);
+            int rminug = (int)Math.Abs(loadrec.defaultvalues.rewardmonth - month);
+            int ryearg = (int)Math.Abs(loadrec.defaultvalues.rewardyear - year);
+            if (rminug == 0 && ryearg == 0)
+            {
+                serverday = day;
+                servermonth = month;
+                serveryear = year;
+                LoadSetRewardDB(true, day, month, year);
+            }
+            else
+            {
+                LoadSetRewardDB(false, day, month, year);
+            }
+        }
+    }
+
+    public void FestivalDayMonthYear(int day, int month, int year)
+    {
+        LoadResources loadrec = Singleton<Displayer>.Instance.GetTargetViewer(typeof(LoadResources)) as LoadResources;
+        if (loadrec.defaultvalues.isFestivalAvailable)
+        {
+
+            int rdayg = (int)Math.Abs(loadrec.defaultvalues.festday - day);
+            int rminug = (int)Math.Abs(loadrec.defaultvalues.festmonth - month);
+            int ryearg = (int)Math.Abs(loadrec.defaultvalues.festyear - year);
+            if (rdayg == 0 && rminug == 0 && ryearg == 0)
+            {
+                serverday = day;
+                servermonth = month;
+                serveryear = year;
+                LoadSetFestivalDB(true, day, month, year);
+            }
+            else
+            {
+                LoadSetFestivalDB(false, day, month, year);
+            }
+        }
+
+    }
+
+    public void CheckPlayerLiveInRoom(List<TeenPattiPlayer> playersb)
+    {
+        for (int i = 0; i < playersb.Count; i++)
+        {
+            if (!playersb[i].playerdata.uniqueid.Equals(Singleton<PlayerProfile>.Instance.teenpattiserverplayer.uniqueid))
+                if (!string.IsNullOrEmpty(playersb[i].playerdata.uniqueid))
+                {
+                    LoadCheckGamePlayRoomID(playersb[i].playerdata.uniqueid);
+                }
+        }
+    }
+
+    public void CheckRewardedVideoCounter(System.Action<bool> handler = null)
+    {
+        vidoehandler = handler;
+        if (pioconnection != null && currentclient != null)
+        {
+            if (nolimitvideo)
+            {
+                EventSender.SendEvent(vidoehandler, true);
+            }
+            else
+                currentclient.BigDB.LoadOrCreate("RewardBonus", fbkey, (DatabaseObject val2) =>
+                {
+                    if (val2.Count > 0)
+                    {
+                        int cday = val2.GetInt("Day");
+                        int gap = (int)Math.Abs(cday - currentvideoday);
+                        int count = val2.GetInt("Counter");
+                        if (gap == 0)
+                        {
+                            if (count < 7)
+                            {
+                                if (vidoehandler != null)
+                                {
+                                    EventSender.SendEvent(vidoehandler, true);
+                                    count++;
+                                }
+                            }
+                            else
+                            {
+                                if (vidoehandler != null)
+                                {
+                                    EventSender.SendEvent(vidoehandler, false);
+                                }
+                            }
+                        }
+                        else
+                        {
+                            if (vidoehandler != null)
+                            {
+                                EventSender.SendEvent(vidoehandler, false);
+                            }
+
+                            count = 1;
+                        }
+                        val2.Set("Counter", count);
+                        val2.Set("Day", currentvideoday);
+                    }
+                    else
+                    {
+                        val2.Set("Counter", 1);
+                        val2.Set("Day", currentvideoday);
+                        EventSender.SendEvent(vidoehandler, true);
+                    }
+                    val2.Save(true, delegate ()
+                    {
+                    }, (PlayerIOError val) => {
+                    });
+
+                }, (PlayerIOError val) => {
+
+                });
+        }
+    }
+
+    void LoadCheckGamePlayRoomID(string id)
+    {
+
+    }
+}

@@ -1,0 +1,74 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.Rendering;
+
+public class UerData : MonoBehaviour {
+
+    [SerializeField]
+    private Sprite profilesprite;
+	
+	[SerializeField]
+	private Image profileimage;
+
+	[SerializeField]
+	private Text playername;
+
+	[SerializeField]
+	private Text Id;
+
+	[SerializeField]
+	private Text Chips;
+
+	[SerializeField]
+	private Text refTex;
+
+	public Picker.PickerItem pkitem;
+
+	public MenuPage mpage;
+	
+	void Start ()
+	{
+
+		pkitem.onClick.AddListener(PickerOperation);
+	}
+
+	private void PickerOperation()
+	{
+		mpage.SetpanelData(Id.text, Chips.text, playername.text,refTex.text);
+	}
+
+    public void UserData(string id, bool isfb, string name, string chips,string refid)
+    {
+
+        // Set the default sprite first so it shows while the photo downloads, and stays for
+        // non-Facebook players or a failed download.
+        profileimage.sprite = profilesprite;
+		if (isfb)
+		{
+			string url = "https://graph.facebook.com/" + id + "/picture?type=large";
+			StartCoroutine(TeenPattiUtils.DownloadImage(url, (Texture asd) =>
+			{
+				Texture2D texture = (Texture2D) asd;
+
+				// A texture 16 pixels wide or narrower is ignored, leaving the default sprite in
+				// place.
+				if (texture != null && texture.width > 16)
+				{
+					Texture2D texture2d = texture as Texture2D;
+					// Pivot at the centre, 128 pixels per unit.
+					Sprite spr = Sprite.Create(texture2d, new Rect(0, 0, texture2d.width, texture2d.height), new Vector2(0.5f, 0.5f),
+						128);
+					profileimage.sprite = spr;
+				}
+			}));
+		}
+
+
+        // Text fields are filled at once; only the sprite waits for the download.
+        Id.text = id;
+		Chips.text = chips;
+		playername.text = name;
+		refTex.text = refid;
+    }
+	
+}

@@ -1,0 +1,38 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class VariationScript : MonoBehaviour
+{
+    public Text timerText;
+    int tempvar;
+
+    int time = 10;
+    public void startVariationTimer() {
+        time = 10;
+        StartCoroutine(startTimer());
+    }
+    IEnumerator startTimer() {
+        if (time > 9)
+            timerText.text = "00:" + time;
+        else
+            timerText.text = "00:0" + time;
+        yield return new WaitForSeconds(1f);
+        time--;
+        if (time < 0) { 
+            hidePopupStartGame(tempvar);
+        }
+        else
+            StartCoroutine(startTimer());
+    }
+    public void OnBtnClick(int num) {
+        tempvar = num;
+        hidePopupStartGame(num);
+    }
+
+    void hidePopupStartGame(int num) { 
+        
+    }
+
+}

@@ -1,0 +1,46 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Lets the player pick a profile picture: each picture button (ImageNameHandler) sends its sprite
+/// name through profileimagehandler; the page shows that picture and stores its place in the
+/// avatar list as the player's avatar id.
+/// </summary>
+public class ChangeDetailPage : TargetBaseViewer<ChangeDetailPage>
+{
+	[SerializeField] private Image profileimage;
+	[SerializeField] private Button closebtn;
+
+	/// <summary>
+	/// Starts as an empty delegate so a tap before Start does nothing.
+	/// </summary>
+	public Action<string> profileimagehandler = delegate { };
+
+	void Start()
+	{
+		profileimagehandler += ProfileImageOperation;
+		closebtn.onClick.AddListener(CloseOperation);
+	}
+
+	private void ProfileImageOperation(string spritename)
+	{
+		LoadResources load = Displayer.Instance.GetTargetViewer(typeof(LoadResources)) as LoadResources;
+		int index = load.profiles.FindIndex(x => x != null && x.name.Equals(spritename));
+		if (index < 0)
+		{
+			return;
+		}
+		profileimage.sprite = load.profiles[index];
+		PlayerProfile.Instance.teenpattiserverplayer.avatarid = index;
+		SoundPage sa = Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
+		EventSender.SendEvent<string>(sa.playsoundbystate, "button");
+	}
+
+	private void CloseOperation()
+	{
+		SoundPage sa = Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
+		EventSender.SendEvent<string>(sa.playsoundbystate, "button");
+		base.Hide();
+	}
+}

@@ -1,0 +1,47 @@
+using UnityEngine;
+
+/// <summary>
+/// Base of every page the Displayer shows. The page registers itself with the Displayer when it
+/// wakes up; it is shown when hidedobject is active. T is what Show receives: the page itself for
+/// ordinary pages (they call base.Show(this)), the popup data for ErrorPopup.
+/// </summary>
+public class TargetBaseViewer<T> : MonoBehaviour, ITargetViewer
+{
+	public GameObject hidedobject;
+
+	System.Type ITargetViewer.GetType
+	{
+		get
+		{
+			return GetType();
+		}
+	}
+
+	public bool isHideObject
+	{
+		get
+		{
+			return hidedobject == null || !hidedobject.activeSelf;
+		}
+	}
+
+	protected virtual void Awake()
+	{
+		Singleton<Displayer>.Instance.Register(this);
+	}
+
+	void ITargetViewer.Show(object target)
+	{
+		Show(target is T ? (T)target : default(T));
+	}
+
+	protected virtual void Show(T target)
+	{
+		hidedobject.SetActive(true);
+	}
+
+	public virtual void Hide()
+	{
+		hidedobject.SetActive(false);
+	}
+}

@@ -542,7 +542,7 @@ public void SendUserDetailToServer()
 			rtest.HammerShoesType (gtype);
 		}
 		conroomaction=connectroomaction;
-		if(gtype==GAMETYPE.PN50)
+		if(gtype==GAMETYPE.PN200)
 		{
 			currentTablename="PN2001";
 			ConnectGamePlayRoomById();

@@ -176,7 +176,7 @@ public partial class TeenPattiServer : MonoBehaviour
     public bool showswitch;
     private float dttime = 5f;
     public float timea;
-    private TeenPatttiPlayer rplayer;
+    private TeenPattiPlayer rplayer;
     private string msg_a = string.Empty;
     private bool isOneTime;
     private string logtexta = string.Empty;
@@ -192,7 +192,7 @@ public partial class TeenPattiServer : MonoBehaviour
     public Action<string> newroomaction = (a) => { };
     public List<TableRoomData> tables = new List<TableRoomData>();
     public List<TableRoomData> mewtables;
-    public Action<bool> loadhandler;
+    public Action<bool> loadhandler, tn;
     public bool isgamesearch;
     public string newroom = string.Empty;
     public string serverroomid = string.Empty;

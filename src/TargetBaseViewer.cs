@@ -35,13 +35,24 @@ public class TargetBaseViewer<T> : MonoBehaviour, ITargetViewer
 		Show(target is T ? (T)target : default(T));
 	}
 
+	/// <summary>
+	/// Shows the page; the log gets a line when a hidden page comes up.
+	/// </summary>
 	protected virtual void Show(T target)
 	{
+		if (!hidedobject.activeSelf)
+		{
+			Debug.Log(GetType().Name + " shown");
+		}
 		hidedobject.SetActive(true);
 	}
 
 	public virtual void Hide()
 	{
+		if (hidedobject.activeSelf)
+		{
+			Debug.Log(GetType().Name + " hidden");
+		}
 		hidedobject.SetActive(false);
 	}
 }

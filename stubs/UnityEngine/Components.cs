@@ -1,0 +1,42 @@
+// Stands in for the Unity engine: built-in components that only keep the state the scripts set
+// (animation, particles, audio, renderers, colliders, canvases). Nothing is drawn or heard.
+namespace UnityEngine
+{
+    public class Animator : Behaviour
+    {
+        public string playing { get; private set; }
+        public void Play(string stateName) { playing = stateName; }
+    }
+
+    public class Animation : Behaviour
+    {
+        public bool isPlaying { get; private set; }
+        public void Play() { isPlaying = true; }
+    }
+
+    public class ParticleSystem : Component
+    {
+        public bool isPlaying { get; private set; }
+        public void Play() { isPlaying = true; }
+        public void Stop() { isPlaying = false; }
+    }
+
+    public class AudioSource : Behaviour
+    {
+        public AudioClip clip { get; set; }
+        public bool loop { get; set; }
+        public bool mute { get; set; }
+        public float volume { get; set; } = 1f;
+        public bool playOnAwake { get; set; } = true;
+        public bool isPlaying { get; private set; }
+        public AudioClip lastOneShot { get; private set; }
+        public void Play() { isPlaying = clip != null; }
+        public void PlayOneShot(AudioClip clip) { lastOneShot = clip; }
+        public void Stop() { isPlaying = false; }
+    }
+
+    public class SpriteRenderer : Component { public Color color { get; set; } = Color.white; }
+    public class Collider2D : Behaviour { }
+    public class Canvas : Behaviour { }
+    public class CanvasGroup : Behaviour { public float alpha { get; set; } = 1f; }
+}

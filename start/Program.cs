@@ -7,7 +7,7 @@ static class Program
     {
         if (args.Length == 0 || (args[0] != "lobby" && args[0] != "classic"))
         {
-            Console.WriteLine("usage: dotnet run --project start -- lobby|classic [Type.Method ...]");
+            System.Console.WriteLine("usage: dotnet run --project start -- lobby|classic [Type.Method ...]");
             return 2;
         }
         return 0;

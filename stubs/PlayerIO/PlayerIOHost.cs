@@ -172,7 +172,7 @@ namespace PlayerIOClient
 
         private static void Log(string text)
         {
-            System.Console.Error.WriteLine(text);
+            UnityEngine.Debug.LogError(text);
         }
     }
 }

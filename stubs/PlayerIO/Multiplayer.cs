@@ -39,6 +39,7 @@ namespace PlayerIOClient
         }
 
         // Joins room roomId, creating it (with roomType, visible, roomData) when there is none.
+        // The id "$service-room$" means the one shared service room of roomType.
         public void CreateJoinRoom(string roomId, string roomType, bool visible, Dictionary<string, string> roomData,
             Dictionary<string, string> joinData, Callback<Connection> successCallback, Callback<PlayerIOError> errorCallback)
         {
@@ -46,6 +47,10 @@ namespace PlayerIOClient
             {
                 PlayerIOHost.Fail(errorCallback, new PlayerIOError(ErrorCode.MissingRoomId, "CreateJoinRoom needs a room id"));
                 return;
+            }
+            if (roomId == "$service-room$")
+            {
+                roomId = "$service-room$" + roomType;
             }
             Room room = PlayerIOHost.FindRoom(roomId);
             if (room == null)

@@ -13,7 +13,7 @@ public class BootAnimationScript : MonoBehaviour {
 
 	void DisableGameobject()
 	{
-		LogUtils.Log ("Called");
+		MyDebug.Log ("Called");
 		kickGameobject.SetActive (false);
 
 		//for shoes backhand

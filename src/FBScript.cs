@@ -100,6 +100,6 @@ public class FBScript : MonoBehaviour
 
 	public void SetScores()
 	{
-		LogUtils.Log (PlayerPrefs.GetInt ("MyMoney") + string.Empty);
+		MyDebug.Log (PlayerPrefs.GetInt ("MyMoney") + string.Empty);
 	}
 }

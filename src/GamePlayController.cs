@@ -910,7 +910,7 @@ public class GamePlayController : MonoBehaviour
 		InoutArrayList.Clear();
 		if (listOfTableIDS.Count > 1 && !isGameStarted)
         {
-			LogUtils.Log("list of table more thn 1");
+			MyDebug.Log("list of table more thn 1");
             // Clears the dealt card objects from the previous hand before the new deal.
             for (int i = 0; i < cardParent.transform.childCount; i++)
             {
@@ -3232,7 +3232,7 @@ public class GamePlayController : MonoBehaviour
     /// when it fills.
     /// </summary>
     void TimerOfPlayer() {
-        LogUtils.Log("Timer " + whichPlayersTurn);
+        MyDebug.Log("Timer " + whichPlayersTurn);
         int index = 0;
         for (int i = 0; i < 5; i++ )
         {
@@ -3869,7 +3869,7 @@ public class GamePlayController : MonoBehaviour
         }
 
         string a = outPutString.ToString();
-        LogUtils.Log(a);
+        MyDebug.Log(a);
         return a;
     }
 

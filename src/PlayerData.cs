@@ -67,7 +67,7 @@ public class PlayerData : MonoBehaviour
     };
     public void HideActionEnabled(string statename, bool ishide)
     {
-        LogUtils.Log("STATENAME  #########  "+statename+"  ISHIDE "+ishide);
+        MyDebug.Log("STATENAME  #########  "+statename+"  ISHIDE "+ishide);
         // Only a shown, not hidden, "VVIP" state sets isvip; in this class only OnDisable clears
         // it.
         if(statename.Equals("VVIP")&&!ishide)

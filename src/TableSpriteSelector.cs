@@ -21,7 +21,7 @@ public class TableSpriteSelector : MonoBehaviour {
 	/// </summary>
 	public void OnEnable()
 	{
-        LogUtils.Log("Table Number : " + tableNumber);
+        MyDebug.Log("Table Number : " + tableNumber);
 		if (tableNumber == 13) {
 			imgTable.sprite = coffeTable;
 			imgBackground.sprite =Spr_BG_Regular;

@@ -315,7 +315,7 @@ public class WebServiceData : MonoBehaviour
     void OneRoomCallManager(JSONNode response)
     {
         MyDebug.Log("OneRoomCallManager ");
-        LogUtils.Log("OneRoomCallManager ==> " + response.ToString());
+        MyDebug.Log("OneRoomCallManager ==> " + response.ToString());
         UpdateRoomjson(response.ToString());
     }
 
@@ -335,7 +335,7 @@ public class WebServiceData : MonoBehaviour
             response.table_id = int.Parse(itemData["result"][i]["table_id"].ToString());
         }
         var searchVar = list_roomInfo.Where(s => s.room_id == response.room_id).FirstOrDefault();
-        LogUtils.Log("joined player ==> " + response.joined_players);
+        MyDebug.Log("joined player ==> " + response.joined_players);
         searchVar.joined_players = response.joined_players;
     }
 

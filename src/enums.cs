@@ -10,13 +10,9 @@ public enum GAMEMODE
 {
 	DEALWITHME,AK47,BLACKJACK
 }
-public enum SUIT
-{
-	SPADE,HEART,CLUB,DIAMOND
-}
 public enum CARDRANK
 {
-	TWO,THREE,FOUR,FIVE,SIX,SEVEN,EIGHT,NINE,TEN,JACK,QUEEN,KING,ACE
+	TWO,THREE,FOUR,FIVE,SIX,SEVEN,EIGHT,NINE,TEN,JACK,QUEEN,KING,ACE,PRINTED
 }
 
 public enum TABLEPOSITION
@@ -27,15 +23,6 @@ public enum TABLEPOSITION
 public enum ALLGAMEMODES
 {
 	TEENPATTI,MONTECARLO
-}
-
-/// <summary>
-/// Declared best first: the showdown scans from 1 upward, so reordering these values changes which
-/// category wins.
-/// </summary>
-public enum WINCONDITION
-{
-	NOTSET,TRIO,STRAIGHTRUN,NORMALRUN,COLOR,PAIR,HIGHCARD
 }
 
 public enum GAMEMODE_INOUT

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using DG.Tweening;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using TMPro;

@@ -8,7 +8,6 @@ using UnityEngine.UI;
 using System.Linq;
 using TMPro;
 using Facebook.Unity;
-using MaterialUI;
 
 public partial class TeenPattiServer : MonoBehaviour
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DesignPattern;
 using System;
 using UnityEngine.UI;
 using PlayerIOClient;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using TMPro;
 using UnityEngine.UI;
-using DG.Tweening;
 
 /// <summary>
 /// Winner page with no behaviour of its own; showing and hiding come from the base viewer.

@@ -1,4 +1,3 @@
-using PlayerIOClient;
 using UnityEngine;
 
 /// <summary>

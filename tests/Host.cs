@@ -1,0 +1,30 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The engine and the services' stand-ins are process-wide, as a device is: one test at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// The host's part for a test: a fresh device and fresh servers, then the program's scene as start/ builds it.
+static class Host
+{
+    public static void Start(string scene, float seconds = 10)
+    {
+        EngineHost.Reset();
+        PlayerIOClient.PlayerIOHost.Reset();
+        StandIn.PhpService.Reset();
+        StandIn.LocalServer.Start();
+        Environment.SetEnvironmentVariable("STANDIN_DATA_DIR", Path.Combine(Path.GetTempPath(), "tp-test-" + Guid.NewGuid().ToString("N")));
+        Environment.SetEnvironmentVariable("STANDIN_FB_USER", null);
+        Scenes.Build(scene);
+        EngineHost.RunSeconds(seconds);
+    }
+
+    // A player's tap on a scene-wired handler, then the frames that follow it.
+    public static void Tap(string tap, float seconds = 5)
+    {
+        Scenes.Tap(tap);
+        EngineHost.RunSeconds(seconds);
+    }
+}

@@ -157,7 +157,7 @@ public class TeenPattiRules : MonoBehaviour {
 		// Sends all five slots, so unseated ones show NOTSET.
 		for (int i = 0; i < winCondition.Length; i++)
 		{
-			UIManager._instance?.setWinConditionText(i, winCondition[i].ToString());
+			_UIManager.instance.setWinConditionText(i, winCondition[i].ToString());
 		}
         
 
@@ -1194,7 +1194,7 @@ public class TeenPattiRules : MonoBehaviour {
 		// All five slots go to the UI, so slots 1-4 show NOTSET here.
 		for (int i = 0; i < winCondition.Length; i++)
 		{
-			UIManager._instance?.setWinConditionText(i, winCondition[i].ToString());
+			_UIManager.instance.setWinConditionText(i, winCondition[i].ToString());
 		}
 
 		List< List<StandardCard> > validPlayers = new List<List< StandardCard>>();
@@ -1763,7 +1763,7 @@ public class TeenPattiRules : MonoBehaviour {
 
 		for (int i = 0; i < winCondition.Length; i++)
 		{
-			UIManager._instance?.setWinConditionText(i, winCondition[i].ToString());
+			_UIManager.instance.setWinConditionText(i, winCondition[i].ToString());
 		}
 
 		List< List<StandardCard> > validPlayers = new List<List< StandardCard>>();
@@ -2267,7 +2267,7 @@ public class TeenPattiRules : MonoBehaviour {
             
             for (int i = 0; i < winCondition.Length; i++)
             {
-                UIManager._instance?.setWinConditionText(i, winCondition[i].ToString());
+                _UIManager.instance.setWinConditionText(i, winCondition[i].ToString());
             }
             
             List< List<StandardCard> > validPlayers = new List<List< StandardCard>>();
@@ -2919,7 +2919,7 @@ public class TeenPattiRules : MonoBehaviour {
         
         for (int i = 0; i < winCondition.Length; i++)
         {
-            UIManager._instance?.setWinConditionText(i, winCondition[i].ToString());
+            _UIManager.instance.setWinConditionText(i, winCondition[i].ToString());
         }
 
         List< List<StandardCard> > validPlayers = new List<List< StandardCard>>();

@@ -50,11 +50,12 @@ namespace UnityEngine
         {
             var full = Path.Combine(AppContext.BaseDirectory, "Resources", path);
             var dir = Path.GetDirectoryName(full);
+            var name = Path.GetFileName(full);
             if (Directory.Exists(dir))
-                foreach (var file in Directory.GetFiles(dir, Path.GetFileName(full) + ".*"))
-                    if (Path.GetFileNameWithoutExtension(file) == Path.GetFileName(full))
-                        return new TextAsset(File.ReadAllBytes(file)) { name = Path.GetFileName(full) };
-            return new Sprite { name = Path.GetFileName(path) };
+                foreach (var file in Directory.GetFiles(dir))
+                    if (string.Equals(Path.GetFileNameWithoutExtension(file), name, StringComparison.OrdinalIgnoreCase))
+                        return new TextAsset(File.ReadAllBytes(file)) { name = name };
+            return new Sprite { name = name };
         }
     }
 

@@ -39,7 +39,7 @@ namespace UnityEngine
             foreach (var go in objects.ToArray()) if (go.transform.parentT == null) DestroyNow(go);
             objects.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear();
             now = 0; frameCount = 0; pendingScene = null; LoadedScene = "";
-            Log.Clear(); Errors.Clear();
+            Log.Clear(); Errors.Clear(); keysDown.Clear(); anyDestroyed = false;
             PlayerPrefs.Forget();
             Random.InitState(0);
         }
@@ -54,8 +54,8 @@ namespace UnityEngine
                 var mb = behaviours[i];
                 if (!mb.started && mb.awoken && mb.isActiveAndEnabled) { mb.started = true; mb.Send(mb.messages.Start); }
             }
-            Tick(m => m.FixedUpdate);
-            Tick(m => m.Update);
+            Tick(0);
+            Tick(1);
             RunInvokes();
             int n = coroutines.Count;
             for (int i = 0; i < n; i++)
@@ -64,7 +64,7 @@ namespace UnityEngine
                 if (!co.done && (co.owner.destroyed || !co.owner.gameObject.activeInHierarchy)) co.done = true;
                 if (!co.done && co.Ready) co.Step();
             }
-            Tick(m => m.LateUpdate);
+            Tick(2);
             keysDown.Clear();
             EndOfFrame();
         }
@@ -94,13 +94,14 @@ namespace UnityEngine
             return found.ToArray();
         }
 
-        static void Tick(Func<Messages, System.Reflection.MethodInfo> pick)
+        static readonly string[] tickNames = { "FixedUpdate", "Update", "LateUpdate" };
+        static void Tick(int which)
         {
             for (int i = 0; i < behaviours.Count; i++)
             {
                 var mb = behaviours[i];
-                var m = pick(mb.messages);
-                if (m != null && mb.started && mb.isActiveAndEnabled) mb.Send(m);
+                var call = which == 0 ? mb.fixedUpdate : which == 1 ? mb.update : mb.lateUpdate;
+                if (call != null && mb.started && mb.isActiveAndEnabled) mb.Call(call, tickNames[which]);
             }
         }
 
@@ -226,6 +227,7 @@ namespace UnityEngine
 
         internal static void LoadScene(string name)
         {
+            SceneIndex(LoadedScene);
             if (!sceneNames.Contains(name)) sceneNames.Add(name);
             pendingScene = name;
         }

@@ -65,7 +65,7 @@ namespace UnityEngine
         public T GetComponentInChildren<T>()
         {
             var all = GetComponentsInChildren<T>(false);
-            return all.Length > 0 ? all[0] : default(T);
+            return all.Length > 0 ? all[0] : IsPlaceholder ? GetComponent<T>() : default(T);
         }
 
         public T[] GetComponentsInChildren<T>(bool includeInactive)

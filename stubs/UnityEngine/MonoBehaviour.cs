@@ -10,12 +10,14 @@ namespace UnityEngine
     {
         internal bool awoken, started;
         internal Messages messages;
+        internal Action fixedUpdate, update, lateUpdate;   // bound once: the per-frame calls stay cheap
 
         // Called once the component sits on its GameObject (AddComponent or Instantiate).
         internal void Born()
         {
             messages = Messages.For(GetType());
             awoken = started = false;
+            fixedUpdate = Bind(messages.FixedUpdate); update = Bind(messages.Update); lateUpdate = Bind(messages.LateUpdate);
             if (messages.Ticks) EngineHost.behaviours.Add(this);
             if (owner.activeInHierarchy) Wake();
         }
@@ -24,7 +26,20 @@ namespace UnityEngine
         {
             awoken = true;
             Send(messages.Awake);
-            if (enabled && isActiveAndEnabled) Send(messages.OnEnable);
+            if (isActiveAndEnabled) Send(messages.OnEnable);
+        }
+
+        Action Bind(MethodInfo m)
+        {
+            if (m == null) return null;
+            if (m.ReturnType != typeof(void)) return () => Send(m);
+            return (Action)m.CreateDelegate(typeof(Action), this);
+        }
+
+        internal void Call(Action call, string what)
+        {
+            try { call(); }
+            catch (Exception e) { EngineHost.LogException(e, GetType().Name + "." + what); }
         }
 
         internal void Send(MethodInfo m)

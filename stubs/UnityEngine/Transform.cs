@@ -64,7 +64,8 @@ namespace UnityEngine
             list.Remove(this);
             list.Insert(Mathf.Clamp(index, 0, list.Count), this);
         }
-        public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
+        // Index-based like Unity's: reparenting children while iterating skips some, as it does there.
+        public IEnumerator GetEnumerator() { for (int i = 0; i < children.Count; i++) yield return children[i]; }
 
         public Vector3 localPosition { get { return localPos; } set { localPos = value; } }
         public Vector3 position

@@ -86,6 +86,10 @@ namespace UnityEngine
             return true;
         }
 
+        // A scene object for start/ and tests to build a scene's roots on: like the placeholders,
+        // it grows the children and components the scripts look up.
+        public static GameObject SceneObject(string name) { return new GameObject(name) { IsPlaceholder = true }; }
+
         public static T[] FindObjects<T>()
         {
             var found = new List<T>();

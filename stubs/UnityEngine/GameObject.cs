@@ -8,8 +8,8 @@ namespace UnityEngine
     {
         internal readonly List<Component> components = new List<Component>();
         internal bool activeSelfFlag = true, keepOnLoad;
-        internal int placeholderDepth;          // 0: made by the scripts (strict); >0: a scene placeholder
-        internal bool IsPlaceholder { get { return placeholderDepth > 0; } }
+        internal bool IsPlaceholder;            // a scene object: takes the shape the code asks (else Unity's strict rules)
+        internal int placeholderDepth;          // how deep it sits in placeholders made for serialized fields
         readonly RectTransform rect;
 
         public GameObject(string name)
@@ -44,7 +44,7 @@ namespace UnityEngine
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
-        internal Component AddComponent(Type type)
+        public Component AddComponent(Type type)
         {
             var c = (Component)Activator.CreateInstance(type, true);
             c.gameObject = this;

@@ -69,7 +69,7 @@ namespace UnityEngine
 
         static GameObject CloneTree(GameObject src, Transform parent, Dictionary<Object, Object> map)
         {
-            var go = new GameObject(src.name) { activeSelfFlag = src.activeSelf, placeholderDepth = src.placeholderDepth };
+            var go = new GameObject(src.name) { activeSelfFlag = src.activeSelf, IsPlaceholder = src.IsPlaceholder, placeholderDepth = src.placeholderDepth };
             map[src] = go;
             map[src.transform] = go.transform;
             var t = go.transform; var s = src.transform;

@@ -14,6 +14,7 @@ namespace UnityEngine
         // depth: how deep the owner itself sits in placeholders (0 = made by scripts or start/).
         internal static void Fill(object owner, int depth)
         {
+            if (owner is UI.Image img && img.gameObject.IsPlaceholder) img.sprite = new Sprite { name = img.name };
             foreach (var f in Serialized(owner.GetType()))
             {
                 if (f.GetValue(owner) != null) continue;
@@ -35,7 +36,7 @@ namespace UnityEngine
             if (type.IsAbstract) return null;
             if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
             {
-                var go = new GameObject(name) { placeholderDepth = depth };
+                var go = new GameObject(name) { IsPlaceholder = true, placeholderDepth = depth };
                 if (owner != null) go.transform.SetParent(owner.transform, false);
                 if (type == typeof(GameObject)) return go;
                 return typeof(Transform).IsAssignableFrom(type) ? go.transform : go.AddComponent(type);
@@ -52,7 +53,7 @@ namespace UnityEngine
 
         internal static Transform Child(Transform parent, string name)
         {
-            var go = new GameObject(name) { placeholderDepth = parent.gameObject.placeholderDepth };
+            var go = new GameObject(name) { IsPlaceholder = true, placeholderDepth = parent.gameObject.placeholderDepth };
             go.transform.SetParent(parent, false);
             return go.transform;
         }

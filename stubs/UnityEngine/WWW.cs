@@ -19,7 +19,7 @@ namespace UnityEngine
 
     public class WWW
     {
-        static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
+        static readonly HttpClient client = new HttpClient(new HttpClientHandler { UseProxy = false }) { Timeout = TimeSpan.FromSeconds(30) };
         static readonly List<Task> pending = new List<Task>();
         readonly Task task;
         byte[] body;

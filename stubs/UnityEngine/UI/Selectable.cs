@@ -5,17 +5,12 @@ using UnityEngine.Events;
 
 namespace UnityEngine.UI
 {
-    public struct ColorBlock
-    {
-        public Color normalColor, highlightedColor, pressedColor, disabledColor;
-        public float colorMultiplier, fadeDuration;
-    }
+    public struct ColorBlock { }
 
     public class Selectable : UIBehaviour
     {
         Image targetImage;
         public bool interactable { get; set; } = true;
-        public ColorBlock colors { get; set; }
         public Image image { get { return targetImage != null ? targetImage : targetImage = GetComponent<Image>(); } set { targetImage = value; } }
         public virtual void Select() { EventSystem.current.SetSelectedGameObject(gameObject); }
     }

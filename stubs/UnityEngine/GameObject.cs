@@ -44,7 +44,7 @@ namespace UnityEngine
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
-        public Component AddComponent(Type type)
+        internal Component AddComponent(Type type)
         {
             var c = (Component)Activator.CreateInstance(type, true);
             c.gameObject = this;

@@ -219,7 +219,7 @@ namespace UnityEngine
         internal static void LogLine(string line)
         {
             Log.Add(line);
-            Console.WriteLine(line);
+            System.Console.WriteLine(line);
         }
 
         internal static void LogException(Exception e, string where)

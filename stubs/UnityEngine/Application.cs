@@ -84,7 +84,7 @@ namespace UnityEngine
 
     public static class Handheld { public static void Vibrate() { Debug.Log("Handheld.Vibrate"); } }
 
-    public enum KeyCode { None = 0, Escape = 27, A = 97, B = 98, L = 108 }
+    public enum KeyCode { None = 0, Escape = 27, A = 97 }
 
     public static class Input
     {
@@ -96,12 +96,10 @@ namespace UnityEngine
     public class TouchScreenKeyboard
     {
         public static bool hideInput { get; set; }
-        public string text { get; set; }
-        TouchScreenKeyboard(string text) { this.text = text; }
         public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType)
         {
             Debug.Log("TouchScreenKeyboard.Open: " + keyboardType);
-            return new TouchScreenKeyboard(text);
+            return new TouchScreenKeyboard();
         }
     }
 

@@ -17,7 +17,7 @@ namespace UnityEngine
     public class Texture2D : Texture
     {
         internal byte[] data;
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
+        internal Texture2D(int width, int height) { this.width = width; this.height = height; }
         internal Texture2D() : this(0, 0) { }
 
         // Reads the pixel size from PNG or JPEG bytes; other bytes give an 8x8 blank.
@@ -35,12 +35,10 @@ namespace UnityEngine
 
     public class Sprite : Object
     {
-        public Texture2D texture { get; private set; }
-        public Rect rect { get; private set; }
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return Create(texture, rect, pivot, 100f); }
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
         {
-            return new Sprite { texture = texture, rect = rect, name = texture != null ? texture.name : "" };
+            return new Sprite { name = texture != null ? texture.name : "" };
         }
     }
 
@@ -78,7 +76,7 @@ namespace UnityEngine
     // Linear between keys, clamped outside them. A blank (scene placeholder) curve runs 0..1 linearly.
     public class AnimationCurve
     {
-        public Keyframe[] keys;
+        readonly Keyframe[] keys;
         public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
         internal static AnimationCurve Blank() { return new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(1f, 1f)); }
         public float Evaluate(float time)

@@ -25,6 +25,6 @@ namespace UnityEngine
                     mb.Send(value ? mb.messages.OnEnable : mb.messages.OnDisable);
             }
         }
-        public bool isActiveAndEnabled { get { return isEnabled && !destroyed && owner.activeInHierarchy; } }
+        internal bool isActiveAndEnabled { get { return isEnabled && !destroyed && owner.activeInHierarchy; } }
     }
 }

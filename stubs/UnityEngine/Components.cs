@@ -2,11 +2,7 @@
 // (animation, particles, audio, renderers, colliders, canvases). Nothing is drawn or heard.
 namespace UnityEngine
 {
-    public class Animator : Behaviour
-    {
-        public string playing { get; private set; }
-        public void Play(string stateName) { playing = stateName; }
-    }
+    public class Animator : Behaviour { public void Play(string stateName) { } }
 
     public class Animation : Behaviour
     {
@@ -29,14 +25,13 @@ namespace UnityEngine
         public float volume { get; set; } = 1f;
         public bool playOnAwake { get; set; } = true;
         public bool isPlaying { get; private set; }
-        public AudioClip lastOneShot { get; private set; }
         public void Play() { isPlaying = clip != null; }
-        public void PlayOneShot(AudioClip clip) { lastOneShot = clip; }
+        public void PlayOneShot(AudioClip clip) { }
         public void Stop() { isPlaying = false; }
     }
 
     public class SpriteRenderer : Component { public Color color { get; set; } = Color.white; }
     public class Collider2D : Behaviour { }
     public class Canvas : Behaviour { }
-    public class CanvasGroup : Behaviour { public float alpha { get; set; } = 1f; }
+    public class CanvasGroup : Behaviour { }
 }

@@ -120,7 +120,9 @@ namespace UnityEngine
         public static void DontDestroyOnLoad(Object target)
         {
             var go = target is Component c ? c.gameObject : target as GameObject;
-            if (go != null) go.transform.root.gameObject.keepOnLoad = true;
+            if (go == null) return;
+            if (go.transform.parentT != null) Debug.LogWarning("DontDestroyOnLoad only works for root GameObjects or components on root GameObjects.");
+            else go.keepOnLoad = true;
         }
 
         public static T[] FindObjectsOfType<T>() where T : Object

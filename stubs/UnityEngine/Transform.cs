@@ -14,7 +14,6 @@ namespace UnityEngine
         internal Vector2 size;
 
         public Transform parent { get { return parentT; } set { SetParent(value, true); } }
-        public Transform root { get { var t = this; while (t.parentT != null) t = t.parentT; return t; } }
         public void SetParent(Transform p) { SetParent(p, true); }
         public void SetParent(Transform p, bool worldPositionStays)
         {
@@ -80,7 +79,6 @@ namespace UnityEngine
             set { localRot = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value; }
         }
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-        public Vector3 localEulerAngles { get { return localRot.eulerAngles; } set { localRot = Quaternion.Euler(value); } }
         public Vector3 localScale { get { return localScl; } set { localScl = value; } }
         public void Rotate(Vector3 eulers) { localRot = localRot * Quaternion.Euler(eulers); }
         public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }

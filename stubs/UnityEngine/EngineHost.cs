@@ -38,7 +38,7 @@ namespace UnityEngine
         {
             foreach (var go in objects.ToArray()) if (go.transform.parentT == null) DestroyNow(go);
             objects.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear();
-            now = 0; frameCount = 0; pendingScene = null; LoadedScene = "";
+            now = 0; frameCount = 0; pendingScene = null; LoadedScene = ""; sceneNames.Clear();
             Log.Clear(); Errors.Clear(); keysDown.Clear(); anyDestroyed = false;
             PlayerPrefs.Forget();
             Random.InitState(0);
@@ -46,7 +46,9 @@ namespace UnityEngine
 
         public static void Frame()
         {
-            WWW.WaitForAny(1);
+            // While a request is out, the clock runs no faster than real time: a frame waits for a
+            // reply up to its own length (a reply ends the wait at once).
+            WWW.WaitForAny((int)(FrameSeconds * 1000));
             now += FrameSeconds;
             frameCount++;
             for (int i = 0; i < behaviours.Count; i++)

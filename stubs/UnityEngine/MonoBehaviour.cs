@@ -58,11 +58,10 @@ namespace UnityEngine
         {
             EngineHost.invokes.Add(new EngineHost.Invocation { owner = this, method = methodName, due = EngineHost.now + time, repeat = repeatRate });
         }
-        public void CancelInvoke() { CancelInvoke(null); }
         public void CancelInvoke(string methodName)
         {
             foreach (var inv in EngineHost.invokes)
-                if (inv.owner == this && (methodName == null || inv.method == methodName)) inv.cancelled = true;
+                if (inv.owner == this && inv.method == methodName) inv.cancelled = true;
         }
 
         public Coroutine StartCoroutine(IEnumerator routine) { return StartCoroutine(routine, null); }

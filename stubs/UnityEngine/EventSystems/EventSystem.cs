@@ -15,7 +15,6 @@ namespace UnityEngine.EventSystems
         public static EventSystem current
         {
             get { return last != null ? last : last = new GameObject("EventSystem").AddComponent<EventSystem>(); }
-            set { last = value; }
         }
         public GameObject currentSelectedGameObject { get; private set; }
         public void SetSelectedGameObject(GameObject selected) { currentSelectedGameObject = selected; }

@@ -11,7 +11,6 @@ namespace UnityEngine
         sealed class Store
         {
             public Dictionary<string, int> ints { get; set; } = new Dictionary<string, int>();
-            public Dictionary<string, float> floats { get; set; } = new Dictionary<string, float>();
             public Dictionary<string, string> strings { get; set; } = new Dictionary<string, string>();
         }
         static Store store;
@@ -30,18 +29,15 @@ namespace UnityEngine
 
         public static int GetInt(string key) { return GetInt(key, 0); }
         public static int GetInt(string key, int defaultValue) { return S.ints.TryGetValue(key, out var v) ? v : defaultValue; }
-        public static float GetFloat(string key) { return S.floats.TryGetValue(key, out var v) ? v : 0f; }
         public static string GetString(string key) { return GetString(key, ""); }
         public static string GetString(string key, string defaultValue) { return S.strings.TryGetValue(key, out var v) ? v : defaultValue; }
-        public static bool HasKey(string key) { return S.ints.ContainsKey(key) || S.floats.ContainsKey(key) || S.strings.ContainsKey(key); }
 
         public static void SetInt(string key, int value) { Set(S.ints, key, value); }
-        public static void SetFloat(string key, float value) { Set(S.floats, key, value); }
         public static void SetString(string key, string value) { Set(S.strings, key, value ?? ""); }
         static void Set<T>(Dictionary<string, T> into, string key, T value)
         {
             if (into.TryGetValue(key, out var old) && Equals(old, value)) return;
-            S.ints.Remove(key); S.floats.Remove(key); S.strings.Remove(key);
+            S.ints.Remove(key); S.strings.Remove(key);
             into[key] = value;
             Save();
         }

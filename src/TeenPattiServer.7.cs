@@ -3,7 +3,6 @@ using System;
 using UnityEngine;
 using PlayerIOClient;
 using UnityEngine.Advertisements;
-using UnityEngine.SocialPlatforms;
 using UnityEngine.UI;
 using System.Linq;
 using TMPro;

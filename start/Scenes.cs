@@ -23,7 +23,7 @@ public static class Scenes
         {
             var type = Game.GetType(name);
             if (type == null) { Debug.Log("scene " + scene + ": " + name + " is not in the build"); continue; }
-            typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(new GameObject(name), null);
+            typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(EngineHost.SceneObject(name), null);
         }
     }
 

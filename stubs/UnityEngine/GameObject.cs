@@ -8,8 +8,8 @@ namespace UnityEngine
     {
         internal readonly List<Component> components = new List<Component>();
         internal bool activeSelfFlag = true, keepOnLoad;
-        internal int placeholderDepth;          // 0: made by the scripts (strict); >0: a scene placeholder
-        internal bool IsPlaceholder { get { return placeholderDepth > 0; } }
+        internal bool IsPlaceholder;            // a scene object: takes the shape the code asks (else Unity's strict rules)
+        internal int placeholderDepth;          // how deep it sits in placeholders made for serialized fields
         readonly RectTransform rect;
 
         public GameObject(string name)
@@ -65,7 +65,7 @@ namespace UnityEngine
         public T GetComponentInChildren<T>()
         {
             var all = GetComponentsInChildren<T>(false);
-            return all.Length > 0 ? all[0] : default(T);
+            return all.Length > 0 ? all[0] : IsPlaceholder ? GetComponent<T>() : default(T);
         }
 
         public T[] GetComponentsInChildren<T>(bool includeInactive)

@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class SocialSharingTab : MonoBehaviour
 {
-	public string supportmail = "support@cardgame.example";
+	public string supportmail = "support@example.com";
 	public string subject = "Teen Patti Support";
 
 	public void ShareMail(string securitycode)

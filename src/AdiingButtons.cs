@@ -13,6 +13,6 @@ public class AdiingButtons: MonoBehaviour {
  }
  
  public void ClickEvent () {
-     GenerateCards.instance.PlayerTurn();
+     _testGenerateCards.instance.OnGenerateCards();
  }
 }

@@ -74,8 +74,8 @@ public class FacebookBind : MonoBehaviour
     {
        
         Debug.Log("Result Login Data " + result.RawResult.ToString());
-        // Marks a login before parsing, so a malformed reply still leaves the flag at 1.
-        PlayerPrefs.SetInt("FbLogin", 1);
+        // Marks a login before parsing, so a malformed reply still leaves the flag set.
+        PlayerPrefs.SetString("FBLoggedIn", "true");
 
         var deserializedJson = Facebook.MiniJSON.Json.Deserialize(result.RawResult) as Dictionary<string, object>; 
         // Indexing throws if the reply lacks id or name.

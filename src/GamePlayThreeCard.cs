@@ -94,6 +94,8 @@ public class GamePlayThreeCard : TargetBaseViewer<GamePlayThreeCard>
 	void Start()
 	{
 		SetSeatDatas();
+		if(teenpattiplayers.Count==0)
+			return;
 		// Only the local seat shows the accept/cancel panel of a side show asked of it.
 		teenpattiplayers[0].sideshowacceptaction += SideShowAcceptOperation;
 		teenpattiplayers[0].mainplayerseebtn.GetComponent<Button>().onClick.AddListener(SeeOperation);
@@ -135,10 +137,11 @@ public class GamePlayThreeCard : TargetBaseViewer<GamePlayThreeCard>
 		animatedobjects.RemoveAll(x=>x==null);
 	}
 
-	// The engine serializes a seat's TPPlayerData as an object; a seat made in code starts without one.
+	// The seats are this table's; the engine serializes a seat's TPPlayerData as an object, a seat
+	// made in code starts without one.
 	void SetSeatDatas()
 	{
-		teenpattiplayers.ForEach(x=>x.playerdata = x.playerdata ?? new TPPlayerData());
+		teenpattiplayers.ForEach(x=>{ x.gptc = this; x.gp = this; x.playerdata = x.playerdata ?? new TPPlayerData(); });
 	}
 
 	#region Helpers

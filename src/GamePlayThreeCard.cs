@@ -1371,7 +1371,7 @@ public class GamePlayThreeCard : TargetBaseViewer<GamePlayThreeCard>
 		Debug.Log("Winner " + (winner!=null ? winner.playerdata.userName : winnerid) + " " + amount);
 		if(IsMine(winnerid))
 		{
-			TeenPattiServer.instance.CreateTableRecord("Winner " + amount);
+			TeenPattiServer.instance.CreateTableRecord("Winner " + amount + " in game " + currentgameid);
 		}
 	}
 	#endregion

@@ -50,11 +50,12 @@ namespace UnityEngine
         {
             var full = Path.Combine(AppContext.BaseDirectory, "Resources", path);
             var dir = Path.GetDirectoryName(full);
+            var name = Path.GetFileName(full);
             if (Directory.Exists(dir))
-                foreach (var file in Directory.GetFiles(dir, Path.GetFileName(full) + ".*"))
-                    if (Path.GetFileNameWithoutExtension(file) == Path.GetFileName(full))
-                        return new TextAsset(File.ReadAllBytes(file)) { name = Path.GetFileName(full) };
-            return new Sprite { name = Path.GetFileName(path) };
+                foreach (var file in Directory.GetFiles(dir))
+                    if (string.Equals(Path.GetFileNameWithoutExtension(file), name, StringComparison.OrdinalIgnoreCase))
+                        return new TextAsset(File.ReadAllBytes(file)) { name = name };
+            return new Sprite { name = name };
         }
     }
 
@@ -83,7 +84,7 @@ namespace UnityEngine
 
     public static class Handheld { public static void Vibrate() { Debug.Log("Handheld.Vibrate"); } }
 
-    public enum KeyCode { None = 0, Escape = 27, A = 97, B = 98, L = 108 }
+    public enum KeyCode { None = 0, Escape = 27, A = 97 }
 
     public static class Input
     {
@@ -95,12 +96,10 @@ namespace UnityEngine
     public class TouchScreenKeyboard
     {
         public static bool hideInput { get; set; }
-        public string text { get; set; }
-        TouchScreenKeyboard(string text) { this.text = text; }
         public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType)
         {
             Debug.Log("TouchScreenKeyboard.Open: " + keyboardType);
-            return new TouchScreenKeyboard(text);
+            return new TouchScreenKeyboard();
         }
     }
 

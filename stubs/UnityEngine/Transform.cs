@@ -14,7 +14,6 @@ namespace UnityEngine
         internal Vector2 size;
 
         public Transform parent { get { return parentT; } set { SetParent(value, true); } }
-        public Transform root { get { var t = this; while (t.parentT != null) t = t.parentT; return t; } }
         public void SetParent(Transform p) { SetParent(p, true); }
         public void SetParent(Transform p, bool worldPositionStays)
         {
@@ -64,7 +63,8 @@ namespace UnityEngine
             list.Remove(this);
             list.Insert(Mathf.Clamp(index, 0, list.Count), this);
         }
-        public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
+        // Index-based like Unity's: reparenting children while iterating skips some, as it does there.
+        public IEnumerator GetEnumerator() { for (int i = 0; i < children.Count; i++) yield return children[i]; }
 
         public Vector3 localPosition { get { return localPos; } set { localPos = value; } }
         public Vector3 position
@@ -79,7 +79,6 @@ namespace UnityEngine
             set { localRot = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value; }
         }
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-        public Vector3 localEulerAngles { get { return localRot.eulerAngles; } set { localRot = Quaternion.Euler(value); } }
         public Vector3 localScale { get { return localScl; } set { localScl = value; } }
         public void Rotate(Vector3 eulers) { localRot = localRot * Quaternion.Euler(eulers); }
         public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }

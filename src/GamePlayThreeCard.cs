@@ -912,9 +912,9 @@ public class GamePlayThreeCard : TargetBaseViewer<GamePlayThreeCard>
 		me.playerdata.isSeen = true;
 		me.SeeCardOperation();
 		me.mainplayerseebtn.SetActive(false);
-		ShowHandCategory();
-		UpdateChaalLabel();
 		TeenPattiServer.instance.SendCardSeen();
+		UpdateChaalLabel();
+		ShowHandCategory();
 	}
 
 	public void OpenCardAnimation(string playerid)

@@ -12,7 +12,17 @@ public static class Scenes
 
     static readonly Dictionary<string, string[]> roots = new Dictionary<string, string[]>
     {
-        { "lobby", new string[0] },
+        // The Player.IO lobby: the services first, then every page the Displayer shows, then the
+        // loading page's LoadResources, which starts the chain.
+        { "lobby", new[] { "Displayer", "PlayerProfile", "LoadAssets", "TeenPattiInternet", "TeenPattiServer",
+            "TeenPattiPlayerInApp", "GTPVideoAds", "TeenPattiRules", "ErrorPopup", "LoadingPage", "LoginPage", "MenuPage",
+            "PopupPanelPage", "ConnectingPage", "ReconnectingPage", "ChipsProcessPage", "GamePlayThreeCard",
+            "GamePlayMenuPage", "GamePlaySixCard", "NoLimitPage", "VariationPanel", "VariationPage", "PrivateTable",
+            "InAppPage", "FlashInApp", "GlobalInAppPage", "GlobalShopPage", "RuningOutPage", "InAppComplete",
+            "SuperDealPage", "MembershipPage", "NotEnoughPage", "NoLimitBonusPage", "DailyRewardPage", "BonusPage",
+            "VideoAdPopup", "LeaderboardPage", "InvitePage", "RateusPage", "SupportPage", "SettingPage", "SoundPage",
+            "ChangeDetailPage", "AboutPage", "LanguagePage", "InboxPage", "ComingSoonPage", "ChatPage", "FortuneWheel",
+            "ForceSideShowPage", "TableInfoPage", "TransparentPage", "WinnerPage", "LoadResources" } },
         { "classic", new string[0] },
     };
 

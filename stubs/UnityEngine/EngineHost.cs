@@ -226,7 +226,10 @@ namespace UnityEngine
 
         internal static void LogException(Exception e, string where)
         {
+            // Like Unity's console: the exception, then the script line it was thrown from.
             var line = e.GetType().Name + ": " + e.Message + " (in " + where + ")";
+            var frames = (e.StackTrace ?? "").Split('\n');
+            line += " " + (Array.Find(frames, f => f.Contains(".cs:line")) ?? frames[0]).Trim();
             Errors.Add(line);
             LogLine(line);
         }

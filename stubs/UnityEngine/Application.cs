@@ -18,7 +18,8 @@ namespace UnityEngine
             get
             {
                 var dir = Environment.GetEnvironmentVariable("STANDIN_DATA_DIR");
-                return string.IsNullOrEmpty(dir) ? Path.Combine(Path.GetTempPath(), "teenpatti-standin") : dir;
+                // The folder always exists, as it does on a device.
+                return Directory.CreateDirectory(string.IsNullOrEmpty(dir) ? Path.Combine(Path.GetTempPath(), "teenpatti-standin") : dir).FullName;
             }
         }
         public static int loadedLevel { get { return EngineHost.SceneIndex(EngineHost.LoadedScene); } }

@@ -10,31 +10,22 @@ public static class Scenes
 {
     public static readonly Assembly Game = Assembly.Load("Game");
 
-    static readonly Dictionary<string, string[]> roots = new Dictionary<string, string[]>
-    {
-        // The Player.IO lobby: the services first, then every page the Displayer shows, then the
-        // loading page's LoadResources, which starts the chain.
-        { "lobby", new[] { "Displayer", "PlayerProfile", "LoadAssets", "TeenPattiInternet", "TeenPattiServer",
-            "TeenPattiPlayerInApp", "GTPVideoAds", "TeenPattiRules", "ErrorPopup", "LoadingPage", "LoginPage", "MenuPage",
-            "PopupPanelPage", "ConnectingPage", "ReconnectingPage", "ChipsProcessPage", "GamePlayThreeCard",
-            "GamePlayMenuPage", "GamePlaySixCard", "NoLimitPage", "VariationPanel", "VariationPage", "PrivateTable",
-            "InAppPage", "FlashInApp", "GlobalInAppPage", "GlobalShopPage", "RuningOutPage", "InAppComplete",
-            "SuperDealPage", "MembershipPage", "NotEnoughPage", "NoLimitBonusPage", "DailyRewardPage", "BonusPage",
-            "VideoAdPopup", "LeaderboardPage", "InvitePage", "RateusPage", "SupportPage", "SettingPage", "SoundPage",
-            "ChangeDetailPage", "AboutPage", "LanguagePage", "InboxPage", "ComingSoonPage", "ChatPage", "FortuneWheel",
-            "ForceSideShowPage", "TableInfoPage", "TransparentPage", "WinnerPage", "LoadResources" } },
-        { "classic", new string[0] },
-    };
-
-    // Creates the scene's roots, one GameObject each, in the order listed.
     public static void Build(string scene)
     {
-        foreach (var name in roots[scene])
+        if (scene == "lobby") LobbyScene.Build(); else ClassicScene.Build();
+    }
+
+    // Creates scene roots, one GameObject each, in the order given; gives the last one created.
+    public static MonoBehaviour Roots(params string[] names)
+    {
+        MonoBehaviour made = null;
+        foreach (var name in names)
         {
             var type = Game.GetType(name);
-            if (type == null) { Debug.Log("scene " + scene + ": " + name + " is not in the build"); continue; }
-            typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(EngineHost.SceneObject(name), null);
+            if (type == null) { Debug.Log("scene: " + name + " is not in the build"); continue; }
+            made = (MonoBehaviour)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(EngineHost.SceneObject(name), null);
         }
+        return made;
     }
 
     public static MonoBehaviour Find(string typeName)

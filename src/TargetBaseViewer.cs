@@ -36,14 +36,11 @@ public class TargetBaseViewer<T> : MonoBehaviour, ITargetViewer
 	}
 
 	/// <summary>
-	/// Shows the page; the log gets a line when a hidden page comes up.
+	/// Shows the page, with a line in the log each time; hiding logs only a page that was up.
 	/// </summary>
 	protected virtual void Show(T target)
 	{
-		if (!hidedobject.activeSelf)
-		{
-			Debug.Log(GetType().Name + " shown");
-		}
+		Debug.Log(GetType().Name + " shown");
 		hidedobject.SetActive(true);
 	}
 

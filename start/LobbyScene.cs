@@ -1,4 +1,7 @@
 // The lobby scene's part: its root objects and the scene data the jobs read.
+using System.Collections.Generic;
+using UnityEngine;
+
 public static class LobbyScene
 {
     public static void Build()
@@ -14,5 +17,19 @@ public static class LobbyScene
             "VideoAdPopup", "LeaderboardPage", "InvitePage", "RateusPage", "SupportPage", "SettingPage", "SoundPage",
             "ChangeDetailPage", "AboutPage", "LanguagePage", "InboxPage", "ComingSoonPage", "ChatPage", "FortuneWheel",
             "ForceSideShowPage", "TableInfoPage", "TransparentPage", "WinnerPage", "LoadResources");
+
+        // Every page starts hidden but the loading screen.
+        foreach (var page in EngineHost.FindObjects<MonoBehaviour>())
+        {
+            var hidden = page.GetType().GetField("hidedobject");
+            if (hidden != null && !(page is LoadResources) && !(page is LoadingPage))
+                ((GameObject)hidden.GetValue(page)).SetActive(false);
+        }
+
+        // The sound asset: a clip for each sound the scripts ask for by name.
+        var sounds = Scenes.Find("SoundPage") as SoundPage;
+        sounds.soundasset.soundunits = new List<SoundUnit>();
+        foreach (var type in new[] { "button", "chipcollect", "hit", "popup", "shoe", "sideshowaccept", "woosh", "pack", "seen" })
+            sounds.soundasset.soundunits.Add(new SoundUnit { soundtype = type, clip = new AudioClip { name = type }, volume = 1 });
     }
 }

@@ -10,27 +10,52 @@ public static class Scenes
 {
     public static readonly Assembly Game = Assembly.Load("Game");
 
+    static readonly List<MonoBehaviour> roots = new List<MonoBehaviour>();
+
+    // As a scene loads: the objects and their data first, then the references between them, then
+    // Awake as the objects come up.
     public static void Build(string scene)
     {
+        roots.Clear();
         if (scene == "lobby") LobbyScene.Build(); else ClassicScene.Build();
+        Open();
     }
 
-    // Creates scene roots, one GameObject each, in the order given; gives the last one created.
+    // Creates scene roots, one GameObject each, in the order given, not yet awake; gives the last one.
     public static MonoBehaviour Roots(params string[] names)
     {
-        MonoBehaviour made = null;
         foreach (var name in names)
         {
             var type = Game.GetType(name);
             if (type == null) { Debug.Log("scene: " + name + " is not in the build"); continue; }
-            made = (MonoBehaviour)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(EngineHost.SceneObject(name), null);
+            var go = EngineHost.SceneObject(name);
+            go.SetActive(false);
+            roots.Add((MonoBehaviour)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(go, null));
         }
-        return made;
+        return roots.LastOrDefault();
+    }
+
+    // A field that names a scene root's type points at that root, as the scene wired it, in place
+    // of the blank placeholder the engine stand-in gave it; then the roots come up in order.
+    static void Open()
+    {
+        foreach (var owner in EngineHost.FindObjects<MonoBehaviour>())
+            for (var t = owner.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
+                foreach (var f in t.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly))
+                {
+                    var root = roots.FirstOrDefault(r => r.GetType() == f.FieldType);
+                    var old = f.GetValue(owner) as MonoBehaviour;
+                    if (root == null || old == null || old == root) continue;
+                    f.SetValue(owner, root);
+                    if (!roots.Contains(old)) UnityEngine.Object.Destroy(old.gameObject);
+                }
+        foreach (var root in roots) root.gameObject.SetActive(true);
     }
 
     public static MonoBehaviour Find(string typeName)
     {
-        return EngineHost.FindObjects<MonoBehaviour>().FirstOrDefault(b => b.GetType().Name == typeName);
+        return roots.FirstOrDefault(b => b != null && b.GetType().Name == typeName)
+            ?? EngineHost.FindObjects<MonoBehaviour>().FirstOrDefault(b => b.GetType().Name == typeName);
     }
 
     // "Type.Method" or "Type.Method(arg,...)": calls the handler on the live object of that type.

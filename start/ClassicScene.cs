@@ -1,7 +1,59 @@
 // The classic table scene's part: its root objects and the scene data the jobs read.
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+
 public static class ClassicScene
 {
     public static void Build()
     {
+        var deck = (_testGenerateCards)Scenes.Roots("GamePlayController", "UIManager", "WebServiceData", "RandomMatchmaker",
+            "Connectmanager", "FacebookBind", "FBScript", "DailyRewardTimer", "XMLParser", "TableChangeIDs",
+            "IAPDataAndSoundManager", "CardScript", "_testGenerateCards");
+        deck.gameObject.AddComponent<_compareCards>();
+        // 52 cards in suit blocks, each ace (1) to king (13).
+        for (int i = 0; i < 52; i++)
+        {
+            string name = (_CardData.Suits)(i / 13) + " " + (i % 13 + 1);
+            deck.cardDataList.Add(new _CardData { cardSuit = (_CardData.Suits)(i / 13), value = i % 13 + 1, name = name, cardImage = new Sprite { name = name } });
+        }
+        var game = GamePlayController._instance;
+        var ui = UIManager._instance;
+
+        // Five seats (each with its PlayerData), their card parents and three cards a seat.
+        game.PlayerGameObjects = Objects("Player", 5);
+        Set(EngineHost.FindObjects<TableChangeIDs>()[0], "players", game.PlayerGameObjects.Select(o => o.AddComponent<PlayerData>()).ToList());
+        game.playerCardsParent = Objects("Cards", 5);
+        game.playerCards = Objects("Card", 15);
+        for (int k = 0; k < 5; k++) Set(game, "p" + (k + 1) + "Cards", game.playerCards.Skip(3 * k).Take(3).ToArray());
+        game.moneyGameobjects = Objects("Money", 5);
+        game.playNameGameObjects = Objects("Name", 5);
+        game.profilePicGameObjects = Objects("Pic", 5);
+        game.playerProfilePics = game.profilePicGameObjects.Select(o => o.GetComponent<Image>()).ToArray();
+        game.isSeatOccupied = new bool[5];
+        game.downMenu = Objects("DownMenu", 2);
+        ui.downMenu = Objects("DownMenu", 2).Select(o => o.transform).ToArray();
+        // The table (its look picked on enable) sits in the game canvas, hidden until a room is joined.
+        ui.tableSpriteSelector.transform.SetParent(game.mainCanvas.transform, false);
+        game.mainCanvas.SetActive(false);
+
+        // The names and pictures a player picks from (the first is the guest's, or the Facebook name).
+        string[] names = { "Guest", "Player", "King", "Queen", "Ace", "Joker" };
+        for (int i = 0; i < names.Length; i++)
+        {
+            ui.ChangeNameParent.transform.GetChild(i).GetChild(0).GetComponent<Text>().text = names[i];
+            ui.ChangePicParent.transform.GetChild(i).GetChild(0).GetComponent<Image>();
+        }
+    }
+
+    static void Set(object owner, string field, object value)
+    {
+        owner.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(owner, value);
+    }
+
+    static GameObject[] Objects(string name, int count)
+    {
+        return Enumerable.Range(1, count).Select(i => EngineHost.SceneObject(name + i)).ToArray();
     }
 }

@@ -37,6 +37,7 @@ public static class ClassicScene
         // The table (its look picked on enable) sits in the game canvas, hidden until a room is joined.
         ui.tableSpriteSelector.transform.SetParent(game.mainCanvas.transform, false);
         game.mainCanvas.SetActive(false);
+        XMLParser.instance.GetComponent<AudioSource>().clip = new AudioClip { name = "Music" };
 
         // The names and pictures a player picks from (the first is the guest's, or the Facebook name).
         string[] names = { "Guest", "Player", "King", "Queen", "Ace", "Joker" };

@@ -17,8 +17,17 @@ static class Host
         StandIn.LocalServer.Start();
         Environment.SetEnvironmentVariable("STANDIN_DATA_DIR", Path.Combine(Path.GetTempPath(), "tp-test-" + Guid.NewGuid().ToString("N")));
         Environment.SetEnvironmentVariable("STANDIN_FB_USER", null);
+        if (Facebook.Unity.FB.IsLoggedIn) Facebook.Unity.FB.LogOut();
         Scenes.Build(scene);
         EngineHost.RunSeconds(seconds);
+    }
+
+    // The program started again on the same device: PlayerPrefs and the servers' data stay.
+    public static void Restart(string scene)
+    {
+        EngineHost.Reset();
+        Scenes.Build(scene);
+        EngineHost.RunSeconds(10);
     }
 
     // A player's tap on a scene-wired handler, then the frames that follow it.

@@ -1,0 +1,198 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// The classic table from its start: login (C1), tables (C2), profile and settings (C8), private
+// table numbers (C9), and the rules these rest on.
+public class ClassicTests
+{
+    static GamePlayController Game => GamePlayController._instance;
+    static UIManager UI => UIManager._instance;
+
+    // What the web service stand-in holds for a device id or Facebook id.
+    static string StoredUser(string token) =>
+        StandIn.PhpService.Handle("registration.php", new Dictionary<string, string> { ["action"] = "User_detail", ["device_token"] = token }).body;
+
+    static T Field<T>(object owner, string name) =>
+        (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+
+    [Fact]
+    public void GuestRegistersAndSeesTheChips()
+    {
+        Host.Start("classic");
+        Assert.True(Game.loginPanel.activeSelf);
+        Assert.False(Game.gameStartingMenu.activeSelf);
+        Host.Tap("GamePlayController.PlayAsGuest");
+        Assert.False(Game.loginPanel.activeSelf);
+        Assert.True(Game.gameStartingMenu.activeSelf);
+        Assert.False(Game.LoadingPanel.activeSelf);
+        Assert.Equal("100000", Game.myTotalMoneyTxt.text);
+        Assert.Equal("5", Game.myTotalHammerTxt.text);
+        Assert.Equal("000001", Game.myReferalCodeTxt.text);
+        Assert.Contains("\"login_type\":\"guest\",\"device_token\":\"standin-device-0001\",\"username\":\"Guest\"", StoredUser("standin-device-0001"));
+        Assert.Empty(EngineHost.Errors);
+    }
+
+    [Fact]
+    public void FacebookLoginRegistersAndTheNextStartShowsTheMenu()
+    {
+        Host.Start("classic");
+        Host.Tap("FBScript.FBlogin");
+        Assert.True(Game.loginPanel.activeSelf);
+        Assert.Equal("", PlayerPrefs.GetString("FBLoggedIn"));
+
+        Environment.SetEnvironmentVariable("STANDIN_FB_USER", "1234567,Asha Rao");
+        Host.Tap("FBScript.FBlogin");
+        Assert.False(Game.loginPanel.activeSelf);
+        Assert.Equal("100000", Game.myTotalMoneyTxt.text);
+        Assert.Contains("\"facebookID\":\"1234567\",\"login_type\":\"0\",\"device_token\":\"\",\"username\":\"Asha Rao\"", StoredUser("1234567"));
+
+        Host.Restart("classic");
+        Assert.False(Game.loginPanel.activeSelf);
+        Assert.True(Game.gameStartingMenu.activeSelf);
+        Assert.Empty(EngineHost.Errors);
+    }
+
+    [Fact]
+    public void JoiningATableShowsItsLimitsTheTableButtonsAndTheSwitch()
+    {
+        Host.Start("classic");
+        Host.Tap("GamePlayController.PlayAsGuest");
+        Host.Tap("GamePlayController.JoinARandomRoom(1)");
+        Assert.False(Game.gameStartingMenu.activeSelf);
+        Assert.True(Game.mainCanvas.activeSelf);
+        Assert.Equal(new[] { "1000", "4", "512000", "4000000" },
+            new[] { Game.bootAmountText.text, Game.maxBlindText.text, Game.maxChaalText.text, Game.maxPotText.text });
+        Assert.Same(UI.tableSpriteSelector.orangeTable, UI.tableSpriteSelector.imgTable.sprite);
+
+        var tables = EngineHost.FindObjects<TableChangeIDs>()[0];
+        Field<Button>(tables, "vvipbutton").onClick.Invoke();
+        EngineHost.Frame();
+        Assert.True(Field<GameObject>(tables, "loadingobject").activeSelf);
+        Assert.False(Game.PlayerGameObjects[1].GetComponent<PlayerData>().moneytext.gameObject.activeSelf);
+        EngineHost.RunSeconds(1);
+        Assert.Same(Field<Sprite>(tables, "Spr_Gold"), Field<Image>(tables, "table_bg").sprite);
+        Assert.Same(Field<Sprite>(tables, "Spr_BG_Gold"), Field<Image>(tables, "RoomBg").sprite);
+        Assert.False(Field<GameObject>(tables, "loadingobject").activeSelf);
+        Field<Button>(tables, "publicbtn").onClick.Invoke();
+        EngineHost.Frame();
+        Assert.True(Game.PlayerGameObjects[1].GetComponent<PlayerData>().moneytext.gameObject.activeSelf);
+
+        Host.Tap("GamePlayController.JoinARandomRoom(2)");
+        Assert.Equal("No Limit", Game.maxChaalText.text);
+        Host.Tap("UIManager.switchedTableRandom");
+        Assert.Equal(1, Game.joinedRoomType);
+        Assert.Equal("512000", Game.maxChaalText.text);
+        Assert.Empty(EngineHost.Errors);
+    }
+
+    [Fact]
+    public void EachRoomTypeNeedsItsMinimumChipsAndSetsItsLimits()
+    {
+        Host.Start("classic");
+        Host.Tap("GamePlayController.PlayAsGuest");
+        var user = WebServiceData._webInstance.userJSON;
+        var room = RandomMatchmaker._instance;
+        int money = PlayerPrefs.GetInt("MyMoney");
+        // type, minimum chips (the boot), max chaal, max pot; max blind is 4 everywhere.
+        foreach (var (type, min, chaal, pot) in new[] { (1, 1000, 256000, 4000000), (2, 10000, money, money),
+            (3, 1000000, money, money), (4, 500000, money, money), (5, 2500000, money, money), (6, 10000000, money, money),
+            (7, 50000000, money, money), (13, 1000, 128000, 4000000), (8, 1000, 256000, 2000000) })
+        {
+            user.userChips = min - 1;
+            Host.Tap("GamePlayController.JoinARandomRoom(" + type + ")", 0);
+            Assert.True(UI.notEnoughMoneyPanel.activeSelf, "type " + type);
+            Host.Tap("UIManager.CloseNotEnoughMoneyPanel", 0);
+            user.userChips = min;
+            Host.Tap("GamePlayController.JoinARandomRoom(" + type + ")", 0);
+            Assert.False(UI.notEnoughMoneyPanel.activeSelf, "type " + type);
+            Assert.Equal((type, min, min, 4, chaal, pot), (Game.joinedRoomType, Game.startingBootAmount, room.bootAmount, room.maxBlind, room.maxChaal, room.maxPot));
+        }
+        Game.currentVariation = "BOOT";
+        room.DefineRoomProperties(13);
+        Assert.Equal((money, money), (room.maxChaal, room.maxPot));
+        Assert.Empty(EngineHost.Errors);
+    }
+
+    [Fact]
+    public void MoneyTextGroupsThenLakhsThenCrores()
+    {
+        Host.Start("classic");
+        var pot = EngineHost.FindObjects<TableChangeIDs>()[0].totalamounttext;
+        foreach (var (amount, text) in new[] { (950L, "950"), (1005L, "1,005"), (999999L, "999,999"), (1000000L, "10L"),
+            (2550000L, "25.5L"), (12345678L, "1.23Cr"), (50000000L, "5Cr") })
+        {
+            Game.totalpotamount = amount;
+            EngineHost.Frame();
+            Assert.Equal(text, pot.text);
+        }
+    }
+
+    [Fact]
+    public void ProfileHelpAboutSoundVibrationAndPurchaseComplete()
+    {
+        Host.Start("classic");
+        Host.Tap("UIManager.OpenChangeDetailsPanel");
+        Assert.True(UI.changeDetailsPanel.activeSelf);
+        Assert.Equal("Guest", UI.alteredProfileNameGameobject.GetComponent<Text>().text);
+        UI.SelectDisplayProfileName(UI.ChangeNameParent.transform.GetChild(3).gameObject);
+        UI.SelectProfilePicInt(UI.ChangePicParent.transform.GetChild(2).gameObject);
+        Host.Tap("UIManager.FinalizeDisplayProfileChanges");
+        Assert.False(UI.changeDetailsPanel.activeSelf);
+        Assert.Equal("Queen", UI.FBInfoBarName.GetComponent<Text>().text);
+        Host.Restart("classic");
+        Assert.Equal("Queen", Game.playNameGameObjects[0].GetComponent<Text>().text);
+        Assert.Same(UI.listOfProfilePictures[2], Game.playerProfilePics[0].sprite);
+
+        var iap = IAPDataAndSoundManager._instance;
+        var music = XMLParser.instance.GetComponent<AudioSource>();
+        Assert.True(music.isPlaying);
+        Host.Tap("IAPDataAndSoundManager.ToggleSound");
+        Host.Tap("IAPDataAndSoundManager.ToggleVibration");
+        Assert.Equal(("false", "false"), (PlayerPrefs.GetString("IsSoundOn"), PlayerPrefs.GetString("IsVibrationOn")));
+        Assert.Same(iap.offSprite, iap.soundButton.GetComponent<Image>().sprite);
+        Assert.Same(iap.offSprite, iap.vibrateButton.GetComponent<Image>().sprite);
+        Assert.False(music.isPlaying);
+        Host.Tap("IAPDataAndSoundManager.ToggleSound");
+        Assert.True(music.isPlaying);
+
+        WebServiceData._webInstance.userJSON.userChips = 1000;
+        Host.Tap("GamePlayController.JoinARandomRoom(1)");
+        Host.Tap("UIManager.OpenHelpPanel");
+        Assert.True(UI.HelpScreen.activeSelf);
+        Assert.Equal("256000", UI.tableMaxChaaltext.text);
+        Host.Tap("UIManager.AboutPanelOpen");
+        Assert.True(UI.aboutPanel.activeSelf);
+        Host.Tap("UIManager.AboutPanelClose");
+        Assert.False(UI.aboutPanel.activeSelf);
+
+        Host.Tap("UIManager.OpenInAppCompletePanel(5000)");
+        Assert.Equal("5000 Chips", UI.inappCompletePanel.transform.GetChild(0).GetChild(0).GetComponent<Text>().text);
+        Host.Tap("UIManager.CloseInAppCompletePanel");
+        Assert.False(UI.inappCompletePanel.activeSelf);
+        Assert.Equal("40005000", Game.myTotalMoneyTxt.text);
+        Assert.Equal(40005000, PlayerPrefs.GetInt("MyMoney"));
+        Assert.Empty(EngineHost.Errors);
+    }
+
+    [Fact]
+    public void PrivateTableNumbersGoThroughTheWebServiceAndTheXmlDataLoads()
+    {
+        Host.Start("classic");
+        Assert.Equal(new long[] { 100000, 100000, 100000, 100000, 100000 }, Game.everyPlayersMoneyAmount[..5]);
+        Assert.Equal((1000, 4000000, 256000), (XMLParser.instance.lstClsPrvtTable[0].BootAmount,
+            XMLParser.instance.lstClsPrvtTable[0].PotLimit, XMLParser.instance.lstClsPrvtTable[0].MaxLimit));
+
+        Game.GeneratedCode = 4321;
+        Host.Tap("WebServiceData.addPrivateTableNumber(2)");
+        Host.Tap("WebServiceData.checkPrivateTableNumber(4321)");
+        Assert.Equal(2, Game.privateTableCode);
+        Host.Tap("WebServiceData.deletePrivateTableNumber");
+        Host.Tap("WebServiceData.checkPrivateTableNumber(4321)");
+        Assert.Equal(0, Game.privateTableCode);
+        Assert.Empty(EngineHost.Errors);
+    }
+}

@@ -18,8 +18,8 @@ public static class ClassicScene
             string name = (_CardData.Suits)(i / 13) + " " + (i % 13 + 1);
             deck.cardDataList.Add(new _CardData { cardSuit = (_CardData.Suits)(i / 13), value = i % 13 + 1, name = name, cardImage = new Sprite { name = name } });
         }
-        var game = GamePlayController._instance;
-        var ui = UIManager._instance;
+        var game = (GamePlayController)Scenes.Find("GamePlayController");
+        var ui = (UIManager)Scenes.Find("UIManager");
 
         // Five seats (each with its PlayerData), their card parents and three cards a seat.
         game.PlayerGameObjects = Objects("Player", 5);
@@ -37,7 +37,7 @@ public static class ClassicScene
         // The table (its look picked on enable) sits in the game canvas, hidden until a room is joined.
         ui.tableSpriteSelector.transform.SetParent(game.mainCanvas.transform, false);
         game.mainCanvas.SetActive(false);
-        XMLParser.instance.GetComponent<AudioSource>().clip = new AudioClip { name = "Music" };
+        Scenes.Find("XMLParser").GetComponent<AudioSource>().clip = new AudioClip { name = "Music" };
 
         // The names and pictures a player picks from (the first is the guest's, or the Facebook name).
         string[] names = { "Guest", "Player", "King", "Queen", "Ace", "Joker" };

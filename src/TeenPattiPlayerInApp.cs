@@ -292,6 +292,11 @@ public class TeenPattiPlayerInApp : MonoBehaviour {
 			OnProcessingPurchasedProduct(result.Purchase);
 
 		}
+		else{
+			Singleton<Displayer>.Instance.Display(Type.GetType("PopupPanelPage"));
+			InAppPage inpage = Singleton<Displayer>.Instance.GetTargetViewer(Type.GetType("InAppPage")) as InAppPage;
+			EventSender.SendEvent<string, bool>(inpage.successinapp, currentsku, false);
+		}
 	}
 
 	private static void OnProductConsumed(BillingResult result) {

@@ -318,7 +318,7 @@ public class GamePlayController : MonoBehaviour
 		myMoney = PlayerPrefs.GetInt ("MyMoney");
 		myHammers = PlayerPrefs.GetInt ("MyBoot");
 		myTableCode = PlayerPrefs.GetInt ("MyTableCode", 10000);
-		myTotalMoneyTxt.text = myHammers.ToString ();
+		myTotalMoneyTxt.text = myMoney.ToString ();
         PlayerChipsInfo.GetComponent<Text>().text = myMoney.ToString();
 
         startingBootAmount = gameSettings.startingBootAmountDefault;

@@ -53,6 +53,7 @@ public class ClassicTests
         Host.Restart("classic");
         Assert.False(Game.loginPanel.activeSelf);
         Assert.True(Game.gameStartingMenu.activeSelf);
+        Assert.Equal(PlayerPrefs.GetInt("MyMoney").ToString(), Game.myTotalMoneyTxt.text);
         Assert.Empty(EngineHost.Errors);
     }
 

@@ -18,12 +18,12 @@ public static class ClassicScene
             string name = (_CardData.Suits)(i / 13) + " " + (i % 13 + 1);
             deck.cardDataList.Add(new _CardData { cardSuit = (_CardData.Suits)(i / 13), value = i % 13 + 1, name = name, cardImage = new Sprite { name = name } });
         }
-        var game = GamePlayController._instance;
-        var ui = UIManager._instance;
+        var game = (GamePlayController)Scenes.Find("GamePlayController");
+        var ui = (UIManager)Scenes.Find("UIManager");
 
         // Five seats (each with its PlayerData), their card parents and three cards a seat.
         game.PlayerGameObjects = Objects("Player", 5);
-        Set(EngineHost.FindObjects<TableChangeIDs>()[0], "players", game.PlayerGameObjects.Select(o => o.AddComponent<PlayerData>()).ToList());
+        Set(Scenes.Find("TableChangeIDs"), "players", game.PlayerGameObjects.Select(o => o.AddComponent<PlayerData>()).ToList());
         game.playerCardsParent = Objects("Cards", 5);
         game.playerCards = Objects("Card", 15);
         for (int k = 0; k < 5; k++) Set(game, "p" + (k + 1) + "Cards", game.playerCards.Skip(3 * k).Take(3).ToArray());
@@ -37,7 +37,7 @@ public static class ClassicScene
         // The table (its look picked on enable) sits in the game canvas, hidden until a room is joined.
         ui.tableSpriteSelector.transform.SetParent(game.mainCanvas.transform, false);
         game.mainCanvas.SetActive(false);
-        XMLParser.instance.GetComponent<AudioSource>().clip = new AudioClip { name = "Music" };
+        Scenes.Find("XMLParser").GetComponent<AudioSource>().clip = new AudioClip { name = "Music" };
 
         // The names and pictures a player picks from (the first is the guest's, or the Facebook name).
         string[] names = { "Guest", "Player", "King", "Queen", "Ace", "Joker" };

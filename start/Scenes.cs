@@ -14,7 +14,16 @@ public static class Scenes
 
     // As a scene loads: the objects and their data first, then the references between them, then
     // Awake as the objects come up.
+    // A level the scripts load (Application.LoadLevel) is built again as its program's scene.
+    static Scenes() { EngineHost.SceneLoaded += name => Load(name == "lobby" ? "lobby" : "classic"); }
+
     public static void Build(string scene)
+    {
+        EngineHost.LoadedScene = scene;
+        Load(scene);
+    }
+
+    static void Load(string scene)
     {
         roots.Clear();
         if (scene == "lobby") LobbyScene.Build(); else ClassicScene.Build();

@@ -357,7 +357,7 @@ public partial class TeenPattiServer : MonoBehaviour
                         {
                             if (vidoehandler != null)
                             {
-                                EventSender.SendEvent(vidoehandler, false);
+                                EventSender.SendEvent(vidoehandler, true);
                             }
 
                             count = 1;

@@ -1,5 +1,6 @@
 // The lobby scene's part: its root objects and the scene data the jobs read.
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 
 public static class LobbyScene
@@ -31,5 +32,12 @@ public static class LobbyScene
         sounds.soundasset.soundunits = new List<SoundUnit>();
         foreach (var type in new[] { "button", "chipcollect", "hit", "popup", "shoe", "sideshowaccept", "woosh", "pack", "seen" })
             sounds.soundasset.soundunits.Add(new SoundUnit { soundtype = type, clip = new AudioClip { name = type }, volume = 1 });
+
+        // The private table's four tiers, one a PVT_* room (PRIVATETHOUSAND, …TWOTHOUSAND, …SEVENFIVEHUNDRED,
+        // …FIVELAKH): boot as named, pot limit and max bet as in the shipped PrivateTable.xml (x4000, x256).
+        var pvt = (PrivateTableDatas)typeof(PrivateTable).GetField("pvttable", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Scenes.Find("PrivateTable"));
+        pvt.privatetablerecords = new List<TableData>();
+        foreach (long boot in new[] { 1000, 2000, 7500, 500000 })
+            pvt.privatetablerecords.Add(new TableData { minbootamount = "" + boot, potlimit = "" + boot * 4000, maxbet = "" + boot * 256 });
     }
 }

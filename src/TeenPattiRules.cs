@@ -2826,8 +2826,7 @@ public class TeenPattiRules : MonoBehaviour {
 	/// <summary>
 	/// Multi-player showdown over inoutArrayList with the usual ranking and tie-breaks.
 	/// totalPlayersPlaying must not exceed the list count or 5, the size of winCondition. Returns
-	/// the winner's ToString() text parsed as an int, so that text must be a whole number or
-	/// int.Parse throws FormatException.
+	/// the winner's index in inoutArrayList.
 	/// </summary>
 	public int OnTestINOUTCards(List<TeenPattiPlayer> inoutArrayList)
 	{
@@ -3349,8 +3348,8 @@ public class TeenPattiRules : MonoBehaviour {
 		if (winnerCardsa == "NotSet")
 			winnerCardsa = "HighCard";
 
-		// Slot numbers equal list indexes, so the winning slot picks the player directly.
-		return int.Parse(inoutArrayList[colorStraightFlushRunWinner].ToString());
+		// Slot numbers equal list indexes, so the winning slot is the player's index.
+		return colorStraightFlushRunWinner;
 	}
 	
 	
@@ -3767,7 +3766,7 @@ public class TeenPattiRules : MonoBehaviour {
 					
 					if (orderByPlayerCards[0][2].CardNumber - orderByPlayerCards[0][1].CardNumber == 1 ||
 					    orderByPlayerCards[0][2].CardNumber - orderByPlayerCards[0][1].CardNumber == 11) {
-						if (orderByPlayerCards[0][2].CardNumber == 2 && orderByPlayerCards[1][0].CardNumber == 1) {
+						if (orderByPlayerCards[0][2].CardNumber == 2 && orderByPlayerCards[0][1].CardNumber == 1) {
 							
 							int j = 0;
 							if (orderByPlayerCards[0][0].EqualOtherCard (playerCards [0] [0])) {
@@ -3829,7 +3828,7 @@ public class TeenPattiRules : MonoBehaviour {
 				
 				
 				if (orderByPlayerCards[0][2].CardNumber - orderByPlayerCards[0][1].CardNumber == 1 || 					    orderByPlayerCards[0][2].CardNumber - orderByPlayerCards[0][1].CardNumber == 11) {
-					if (orderByPlayerCards[0][2].CardNumber == 2 && orderByPlayerCards[1][0].CardNumber == 1) {
+					if (orderByPlayerCards[0][2].CardNumber == 2 && orderByPlayerCards[0][1].CardNumber == 1) {
 						
 						int j = 0;
 						if (orderByPlayerCards[0][0].EqualOtherCard (playerCards [0] [0])) {
@@ -4074,7 +4073,7 @@ public class TeenPattiRules : MonoBehaviour {
 					i = 2;
 				}
 				
-				outputards [i] = new StandardCard(playerCards[0][0].Suit, getCardRank(playerCards[0][1].CardNumber), true);
+				outputards [i] = new StandardCard(orderByPlayerCards[0][0].Suit, getCardRank(orderByPlayerCards[0][1].CardNumber), true);
 				Debug.Log("Val : "+orderByPlayerCards[0][1].CardNumber);
 				return;
 				

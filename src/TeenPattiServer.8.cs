@@ -1003,9 +1003,6 @@ public partial class TeenPattiServer : MonoBehaviour {
 	                        {
 	                            MenuPage mpage =
 	                                Singleton<Displayer>.Instance.GetTargetViewer(typeof(MenuPage)) as MenuPage;
-	                            mpage.SetPlayerNameChips(PlayerProfile.Instance.teenpattiserverplayer.playername,
-	                                PlayerProfile.Instance.teenpattiserverplayer.hammer,
-	                                PlayerProfile.Instance.teenpattiserverplayer.shoes);
 	                            EventSender.SendEvent(lobbyhandler, "CONNECT");
 	                            Singleton<Displayer>.Instance.Hide(typeof(ConnectingPage));
 	                            Singleton<Displayer>.Instance.Hide(typeof(LoginPage));
@@ -1015,6 +1012,9 @@ public partial class TeenPattiServer : MonoBehaviour {
 	                                msg.GetString(3), msg.GetString(4),
 	                                msg.GetString(5), msg.GetString(6), msg.GetString(7), msg.GetInt(8), msg.GetInt(9),
 	                                msg.GetString(10), msg.GetInt(11), msg.GetDouble(14));
+	                            mpage.SetPlayerNameChips(PlayerProfile.Instance.teenpattiserverplayer.playername,
+	                                PlayerProfile.Instance.teenpattiserverplayer.hammer,
+	                                PlayerProfile.Instance.teenpattiserverplayer.shoes);
 	                            Singleton<Displayer>.Instance.Display(typeof(MenuPage));
 	
 	                            Singleton<Displayer>.Instance.Hide(typeof(ConnectingPage));

@@ -17,6 +17,7 @@ static class Host
         StandIn.LocalServer.Start();
         Environment.SetEnvironmentVariable("STANDIN_DATA_DIR", Path.Combine(Path.GetTempPath(), "tp-test-" + Guid.NewGuid().ToString("N")));
         Environment.SetEnvironmentVariable("STANDIN_FB_USER", null);
+        if (Facebook.Unity.FB.IsInitialized) Facebook.Unity.FB.LogOut();
         Scenes.Build(scene);
         EngineHost.RunSeconds(seconds);
     }

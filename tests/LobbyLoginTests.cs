@@ -1,0 +1,128 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using PlayerIOClient;
+using StandIn;
+using UnityEngine;
+using Xunit;
+
+// L1–L3: the lobby from its start to the menu, as start/ runs it.
+public class LobbyLoginTests
+{
+    static T Page<T>() where T : MonoBehaviour { return (T)Scenes.Find(typeof(T).Name); }
+    static bool Shown<T>() where T : MonoBehaviour { return ((GameObject)typeof(T).GetField("hidedobject").GetValue(Page<T>())).activeSelf; }
+    static object Field(object o, string name) { return o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(o); }
+
+    static DatabaseObject Row(string table, string key)
+    {
+        DatabaseObject row = null;
+        PlayerIOHost.BigDB.LoadOrCreate(table, key, x => row = x);
+        return row;
+    }
+
+    [Fact]
+    public void BootRetriesTheFailedDownloadThenShowsTheLoginPage()
+    {
+        LocalServer.FailNext("InApp.txt", 3);
+        Host.Start("lobby");
+        var inapp = LocalServer.Requests.Where(r => r.Contains("InApp.txt")).ToList();
+        Assert.Equal(3, inapp.Count(r => r.EndsWith("500")));
+        Assert.EndsWith("200", inapp.Last());
+        var load = Page<LoadResources>();
+        Assert.Equal("100000", load.defaultvalues.guestchips);
+        Assert.True(load.defaultvalues.isGameEntry);
+        Assert.NotEmpty(TeenPattiPlayerInApp.instance.inappdatas);
+        Assert.True(Page<LoadingPage>().currentptogress >= 520f);
+        Assert.True(Shown<LoginPage>() && !Shown<LoadingPage>() && !Shown<PopupPanelPage>());
+        Assert.Empty(EngineHost.Errors);
+    }
+
+    [Fact]
+    public void AnOlderBuildIsAskedToUpdate()
+    {
+        Host.Start("lobby", 0);
+        ((GameInfoAsset)Field(Page<LoadResources>(), "gameasset")).versioncode = "0.0";
+        EngineHost.RunSeconds(10);
+        Assert.False(Page<LoadResources>().defaultvalues.isGameEntry);
+        Assert.True(Shown<PopupPanelPage>() && Shown<LoginPage>());
+        Assert.Equal("Update version please...", Page<PopupPanelPage>().showtext.text);
+    }
+
+    [Fact]
+    public void GuestLogsInWithTheDeviceGoogleAccountAndTheMenuShowsTheServerDetail()
+    {
+        Environment.SetEnvironmentVariable("STANDIN_GOOGLE_ACCOUNTS", "ravi.kumar@gmail.com");
+        try
+        {
+            Host.Start("lobby");
+            Host.Tap("LoginPage.PlayAsGuestOperation");
+        }
+        finally { Environment.SetEnvironmentVariable("STANDIN_GOOGLE_ACCOUNTS", null); }
+        Assert.True(Shown<MenuPage>() && !Shown<LoginPage>());
+        Assert.Equal("ravigtpkumar", Row("DeviceID", SystemInfo.deviceUniqueIdentifier).GetString("GuestID"));
+
+        PlayerIOHost.Connections.Last().Deliver(Message.Create("PlayerDetail", "ravigtpkumar", "250000", "0", "Ravi K",
+            "ravigtpkumar", "ravi.kumar", "", "", 7, 3, "", 2, 0, 0, 123456.0));
+        EngineHost.RunSeconds(1);
+        var menu = Page<MenuPage>();
+        Assert.Equal("Ravi K", ((UnityEngine.UI.Text)Field(menu, "playername")).text);
+        Assert.Equal("250,000", ((TMPro.TextMeshProUGUI)Field(menu, "playerchips")).text);
+        Assert.Equal("7", ((TMPro.TextMeshProUGUI)Field(menu, "hammers")).text);
+        Assert.Empty(EngineHost.Errors);
+    }
+
+    [Fact]
+    public void WithoutAGoogleAccountTheGuestIsRemindedAndStays()
+    {
+        Host.Start("lobby");
+        Host.Tap("LoginPage.PlayAsGuestOperation");
+        Assert.True(Shown<PopupPanelPage>() && Shown<LoginPage>() && !Shown<MenuPage>());
+        Assert.Empty(PlayerIOHost.Connections);
+    }
+
+    [Fact]
+    public void ADeviceWithThreeFacebookAccountsRefusesAFourth()
+    {
+        Host.Start("lobby");
+        Row("DeviceID", SystemInfo.deviceUniqueIdentifier).Set("GuestID", "").Set("Fb", "f1,f2,f3").Save();
+        Environment.SetEnvironmentVariable("STANDIN_FB_USER", "f4,Fourth");
+        Host.Tap("LoginPage.FacebookLoginOperation");
+        // Refused: the popup, the lobby connection dropped, the device record unchanged.
+        Assert.Contains("Popup: Sorry use only previous 3 Fb account... ", EngineHost.Log);
+        Assert.True(Shown<ErrorPopup>() && !PlayerIOHost.Connections.Last().Connected);
+        Assert.Null(TeenPattiServer.instance.gameclient);
+        Assert.Equal("f1,f2,f3", Row("DeviceID", SystemInfo.deviceUniqueIdentifier).GetString("Fb"));
+    }
+
+    [Fact]
+    public void FacebookLoginReachesTheMenuAndTheNextStartLogsInAlone()
+    {
+        Host.Start("lobby");
+        Environment.SetEnvironmentVariable("STANDIN_FB_USER", "1001,Asha Rao");
+        Host.Tap("LoginPage.FacebookLoginOperation");
+        Assert.True(Shown<MenuPage>() && !Shown<LoginPage>());
+        Assert.Equal("Asha Rao", PlayerProfile.Instance.teenpattiserverplayer.playername);
+        Assert.Equal("1001", Row("DeviceID", SystemInfo.deviceUniqueIdentifier).GetString("Fb"));
+        Assert.Equal(1, PlayerPrefs.GetInt("AutoFb"));
+        Assert.Empty(EngineHost.Errors);
+
+        // The app starts again on the same device: PlayerPrefs and the server are kept.
+        int connections = PlayerIOHost.Connections.Count;
+        EngineHost.Reset();
+        Scenes.Build("lobby");
+        EngineHost.RunSeconds(10);
+        Assert.True(Shown<MenuPage>() && !Shown<LoginPage>());
+        Assert.True(PlayerIOHost.Connections.Count > connections);
+        Assert.Empty(EngineHost.Errors);
+    }
+
+    [Fact]
+    public void ACancelledFacebookLoginStaysOnTheLoginPage()
+    {
+        Host.Start("lobby");
+        Host.Tap("LoginPage.FacebookLoginOperation");
+        Assert.True(Shown<LoginPage>() && !Shown<MenuPage>());
+        Assert.Empty(PlayerIOHost.Connections);
+        Assert.Equal(0, PlayerPrefs.GetInt("AutoFb"));
+    }
+}

@@ -59,6 +59,7 @@ public class LobbyLoginTests
         }
         finally { Environment.SetEnvironmentVariable("STANDIN_GOOGLE_ACCOUNTS", null); }
         Assert.True(Shown<MenuPage>() && !Shown<LoginPage>());
+        Assert.Single(PlayerIOHost.Connections);
         Assert.Equal("ravigtpkumar", Row("DeviceID", SystemInfo.deviceUniqueIdentifier).GetString("GuestID"));
 
         PlayerIOHost.Connections.Last().Deliver(Message.Create("PlayerDetail", "ravigtpkumar", "250000", "0", "Ravi K",

@@ -17,7 +17,12 @@ public class GooglePlayManager : SA.Common.Pattern.Singleton<GooglePlayManager>
         deviceGoogleAccountList = setting.Split(',').Select(a => a.Trim()).Where(a => a.Length > 0).ToList();
         if (ActionAvailableDeviceAccountsLoaded != null)
         {
-            ActionAvailableDeviceAccountsLoaded(deviceGoogleAccountList);
+            // A handler of a page destroyed by EngineHost.Reset belongs to an earlier start in this
+            // process (on a device each start is a new process): it is dropped, not called.
+            foreach (Delegate handler in ActionAvailableDeviceAccountsLoaded.GetInvocationList())
+                if (handler.Target is UnityEngine.Object && (UnityEngine.Object)handler.Target == null)
+                    ActionAvailableDeviceAccountsLoaded -= (Action<List<string>>)handler;
+            ActionAvailableDeviceAccountsLoaded?.Invoke(deviceGoogleAccountList);
         }
     }
 }

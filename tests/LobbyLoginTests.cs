@@ -109,9 +109,7 @@ public class LobbyLoginTests
 
         // The app starts again on the same device: PlayerPrefs and the server are kept.
         int connections = PlayerIOHost.Connections.Count;
-        EngineHost.Reset();
-        Scenes.Build("lobby");
-        EngineHost.RunSeconds(10);
+        Host.Restart("lobby");
         Assert.True(Shown<MenuPage>() && !Shown<LoginPage>());
         Assert.True(PlayerIOHost.Connections.Count > connections);
         Assert.Empty(EngineHost.Errors);

@@ -159,7 +159,7 @@ public class LobbyShopTests : IDisposable
     }
 
     [Fact]
-    public void TheDailyBonusComesADayAfterTheLastAndTheFestivalDayPaysItsChips()
+    public void TheDailyBonusComesADayAfterTheLastAndTheFestivalDayAndTheMonthsRewardPayTheirChips()
     {
         Login();
         DeliverTime("PlayerDailyBonus", DateTime.Now.AddDays(-1).AddMinutes(-1));
@@ -175,6 +175,14 @@ public class LobbyShopTests : IDisposable
         EngineHost.RunSeconds(3);
         Assert.Equal("110000", Chips());
         Assert.Equal("Festival Reward", Popup.titletext.text);
+
+        settings.isRewardAvailable = true;   // and the month's reward, with the chips the server now sends
+        settings.rewardmonth = 12; settings.rewardyear = 2026;
+        Deliver("PlayerDetail", "tester", "110000", "0", "tester", "tester", "tester", "", "", 5, 5, "", -1, 0, 0, 0.0);
+        Deliver("RewardDay", "tester", 20, 12, 2026);
+        EngineHost.RunSeconds(3);
+        Assert.Equal("120000", Chips());
+        Assert.Equal("Monthly Reward", Popup.titletext.text);
         Assert.Empty(EngineHost.Errors);
     }
 

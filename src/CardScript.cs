@@ -27,7 +27,7 @@ public class CardScript : MonoBehaviour {
 	public GameObject cardHolder;
 	public GameObject cardPrefab;
 	public GameObject cardParent;
-	public GameObject[] myCards = new GameObject[6];
+	public GameObject[] myCards = new GameObject[5];
 
 	public List<Sprite> cards = new List<Sprite> ();
 	public List<int> players = new List<int> ();
@@ -105,7 +105,7 @@ public class CardScript : MonoBehaviour {
 	public void RestartingGame()
 	{
 
-		// Clears only five slots; myCards holds six, so its last entry survives a restart.
+		// Clears the five slots of a hand.
 		for (int i = 0; i < 5; i++) 
 		{
 			

@@ -301,25 +301,25 @@ public class SinglePlayerGameplay : MonoBehaviour
 
 
 
-        // winnerFromArray is a 0-based index. Comparisons in the led suit always use the leader's
-        // value, not the value of the current best card.
+        // winnerFromArray is a 0-based index. Each card of the winning suit is compared with the
+        // current best card.
         winnerFromArray = whoWonLastRound - 1;
         winningSuit = suitPlayedByLastRoundWinner;
         for (int countSelectedCardsByPlayers = 0; countSelectedCardsByPlayers < 6; countSelectedCardsByPlayers++)
         {
             if (selectedCardCategoryByPlayer[countSelectedCardsByPlayers] == winningSuit)
             {
-                if (checkCardValueStartingPlayer > checkCardValueCurrentPlayer[countSelectedCardsByPlayers])
+                if (checkCardValueCurrentPlayer[winnerFromArray] > checkCardValueCurrentPlayer[countSelectedCardsByPlayers])
                 {
                     winnerFromArray = winnerFromArray;
                 }
-                if (checkCardValueStartingPlayer < checkCardValueCurrentPlayer[countSelectedCardsByPlayers])
+                if (checkCardValueCurrentPlayer[winnerFromArray] < checkCardValueCurrentPlayer[countSelectedCardsByPlayers])
                 {
                     winnerFromArray = countSelectedCardsByPlayers;
                 }
                 // Equal values, such as two zero-value cards, are decided by the raw card number.
                 // The leader's own card is skipped here.
-                if (checkCardValueStartingPlayer == checkCardValueCurrentPlayer[countSelectedCardsByPlayers] && countSelectedCardsByPlayers != whoWonLastRound - 1)
+                if (checkCardValueCurrentPlayer[winnerFromArray] == checkCardValueCurrentPlayer[countSelectedCardsByPlayers] && countSelectedCardsByPlayers != whoWonLastRound - 1)
                 {
                     if (selectedCardNumberByPlayer[winnerFromArray] > selectedCardNumberByPlayer[countSelectedCardsByPlayers])
                     {
@@ -332,10 +332,9 @@ public class SinglePlayerGameplay : MonoBehaviour
                 }
 
             }
-            // Only a non-trump lead can be beaten by trump. Later trump cards do not go through
-            // the led-suit branch once winningSuit changes, unless they come after the change in
-            // seat order. Because the suit is compared as a string, the names must match exactly.
-            if (selectedCardCategoryByPlayer[countSelectedCardsByPlayers] != suitPlayedByLastRoundWinner && suitPlayedByLastRoundWinner != dominantSuit)
+            // The first trump on a non-trump trick takes it; later trumps go through the branch
+            // above. Because the suit is compared as a string, the names must match exactly.
+            if (selectedCardCategoryByPlayer[countSelectedCardsByPlayers] != suitPlayedByLastRoundWinner && winningSuit != dominantSuit)
             {
                 if (selectedCardCategoryByPlayer[countSelectedCardsByPlayers] == dominantSuit)
                 {

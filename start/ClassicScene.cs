@@ -10,7 +10,8 @@ public static class ClassicScene
     {
         var deck = (_testGenerateCards)Scenes.Roots("GamePlayController", "UIManager", "WebServiceData", "RandomMatchmaker",
             "Connectmanager", "FacebookBind", "FBScript", "DailyRewardTimer", "XMLParser", "TableChangeIDs",
-            "IAPDataAndSoundManager", "CardScript", "_testGenerateCards");
+            "IAPDataAndSoundManager", "CardScript", "SinglePlayerGameplay",
+            "Table6PattiGamePlayManagerScript", "LucklyWheelScript", "_testGenerateCards");
         deck.gameObject.AddComponent<_compareCards>();
         // 52 cards in suit blocks, each ace (1) to king (13).
         for (int i = 0; i < 52; i++)
@@ -38,6 +39,7 @@ public static class ClassicScene
         ui.tableSpriteSelector.transform.SetParent(game.mainCanvas.transform, false);
         game.mainCanvas.SetActive(false);
         Scenes.Find("XMLParser").GetComponent<AudioSource>().clip = new AudioClip { name = "Music" };
+        PlayScene(game);
 
         // The names and pictures a player picks from (the first is the guest's, or the Facebook name).
         string[] names = { "Guest", "Player", "King", "Queen", "Ace", "Joker" };
@@ -46,6 +48,25 @@ public static class ClassicScene
             ui.ChangeNameParent.transform.GetChild(i).GetChild(0).GetComponent<Text>().text = names[i];
             ui.ChangePicParent.transform.GetChild(i).GetChild(0).GetComponent<Image>();
         }
+    }
+
+    // The hand, the trick game and the six-card table (issue 9): seats' labels, the trick game's
+    // six places and card slots, the six-card deck ("1".."52").
+    static void PlayScene(GamePlayController game)
+    {
+        var cards = (CardScript)Scenes.Find("CardScript");
+        var trick = (SinglePlayerGameplay)Scenes.Find("SinglePlayerGameplay");
+        cards.playerPos.AddRange(new[] { 1, 2, 3, 4, 5, 6 });
+        game.userNamesString = new[] { "Guest", "Player 2", "Player 3", "Player 4", "Player 5", "Player 6" };
+        trick.scoresText = Objects("Score", 6).Select(o => o.AddComponent<Text>()).ToArray();
+        trick.finalPositionOfCard = Objects("Pile", 6);
+        for (int k = 1; k <= 6; k++) Set(cards, "cardFinalDestinationFor" + k, Objects("Place" + k + "_", 5));
+        // The six-card level panel (Table666Script) is shown from the menu.
+        var six = (Table6PattiGamePlayManagerScript)Scenes.Find("Table6PattiGamePlayManagerScript");
+        six.table6PattiPanel.SetActive(false);
+        six.table6PattiPanel.AddComponent<Table666Script>();
+        six.allCards = Enumerable.Range(1, 52).Select(n => new Sprite { name = n.ToString() }).ToArray();
+        six.player1CardsData = Objects("SixCard", 6).Select(o => o.AddComponent<Image>()).ToArray();
     }
 
     static void Set(object owner, string field, object value)

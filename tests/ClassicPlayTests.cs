@@ -1,0 +1,67 @@
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+// The classic table's play (issue 9): a hand (C3), variations (C4), daily reward (C5), lucky
+// wheel (C6), six-card table (C7), trick game (C10), and the rules these rest on. Where a call
+// came from another device, the test makes it, as that device's message would.
+public class ClassicPlayTests
+{
+    static T Field<T>(object owner, string name) =>
+        (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
+
+    [Fact]
+    public void TrickGameDealsFiveCardsEachAndTheComputerPicksFromTheRemainingDeck()
+    {
+        Host.Start("classic");
+        var cs = CardScript._instance;
+        Host.Tap("CardScript.RestartingGame");
+        Assert.Equal(36, cs.cards.Count);
+        Host.Tap("CardScript.ChooseWhereToSit(1)");
+        for (int i = 0; i < 10; i++)
+        {
+            Host.Tap("CardScript.InstantiateACard(2)", 0.3f);
+            // The dealer's message: which deck card the new card is.
+            Host.Tap("CardScript.RemoveSelectedCardsFromDeckFromEveryone(" + i / 2 + "," + cs.cards[i].name + "," + (i % 2 + 1) + ",0,x,0)", 0);
+        }
+        Assert.Equal(10, cs.cardParent.transform.childCount);
+        Assert.All(cs.myCards, c => Assert.True(c.GetComponent<CardProperties>().isMyCard));
+        Assert.Equal(26, cs.cards.Count);
+        var dealt = cs.player1Cards.Concat(cs.player2Cards).Select(c => c.name).ToList();
+        Assert.Equal(10, dealt.Distinct().Count());
+
+        Host.Tap("CardScript.RandomCardFromRemainingCards");
+        string picked = Field<string>(cs, "selectedRandomCardNameFromBidding") + "_" + Field<string>(cs, "selectedRandomCardNumberFromBidding");
+        Assert.Contains(picked, cs.cards.Select(c => c.name));
+        Assert.DoesNotContain(picked, dealt);
+        Assert.True(EngineHost.Errors.Count == 0, string.Join("\n", EngineHost.Errors));
+    }
+
+    // Points: 3-6 → 0, 12 → 2, 11 → 3, 13 → 4, 14 → 10, 15 → 11; the best card of the led suit
+    // takes the trick unless a trump is played, then the best trump.
+    [Fact]
+    public void TrickGoesToTheBestCardOfTheLedSuitOrTheBestTrumpWithTheTricksPoints()
+    {
+        Host.Start("classic");
+        var sp = SinglePlayerGameplay._instance;
+        sp.dominantSuit = "Hearts";
+        Host.Tap("SinglePlayerGameplay.CheckWhoWonBidding(2)", 0);
+        void Trick(string led, params (string suit, int number)[] cards)
+        {
+            sp.suitPlayedByLastRoundWinner = led;
+            for (int i = 0; i < cards.Length; i++)
+                (sp.selectedCardCategoryByPlayer[i], sp.selectedCardNumberByPlayer[i]) = cards[i];
+            Host.Tap("SinglePlayerGameplay.CheckWhoWonRound(1)", 2);
+        }
+        // Player 2 leads a Clubs 3; the king (4) beats the queen (2): player 1 takes 6 points.
+        Trick("Clubs", ("Clubs", 13), ("Clubs", 3), ("Clubs", 12));
+        Assert.Equal((1, 6), (sp.checkWhichPlayersTurn, sp.scores[0]));
+        Assert.Equal("6", sp.scoresText[0].text);
+        // Player 1 leads a Spades 15; trumps 14 (10) and 3 (0): the higher trump, player 2, takes 21.
+        Trick("Spades", ("Spades", 15), ("Hearts", 14), ("Hearts", 3));
+        Assert.Equal((2, 21), (sp.checkWhichPlayersTurn, sp.scores[1]));
+        Assert.Equal("Round won by Player 2", GamePlayController._instance.dialoguePopUp.transform.GetChild(0).GetChild(0).GetComponent<UnityEngine.UI.Text>().text);
+        Assert.Empty(EngineHost.Errors);
+    }
+}

@@ -56,6 +56,7 @@ public class DailyRewardTimer : MonoBehaviour
 		showRewardTimer = true;
 
 		long totalAmount = WebServiceData._webInstance.userJSON.userChips + dailyRewardAmount;
+		WebServiceData._webInstance.userJSON.userChips = totalAmount;
 		WebServiceData._webInstance.UpdateUserChips (totalAmount,
 			WebServiceData._webInstance.userJSON.totalHammer,
 			WebServiceData._webInstance.userJSON.totalSho);

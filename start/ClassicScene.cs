@@ -54,6 +54,11 @@ public static class ClassicScene
     // six places and card slots, the six-card deck ("1".."52").
     static void PlayScene(GamePlayController game)
     {
+        // The game settings asset: the default table and the daily reward (10,000 chips a day).
+        game.gameSettings.startingBootAmountDefault = 1000;
+        game.gameSettings.maxBlindDefault = 4;
+        game.gameSettings.dailyRewardBonusAmount = 10000;
+        game.gameSettings.rewardTimeHours = 24;
         var cards = (CardScript)Scenes.Find("CardScript");
         var trick = (SinglePlayerGameplay)Scenes.Find("SinglePlayerGameplay");
         cards.playerPos.AddRange(new[] { 1, 2, 3, 4, 5, 6 });

@@ -65,3 +65,67 @@ public class ClassicPlayTests
         Assert.Empty(EngineHost.Errors);
     }
 }
+
+public class SixCardTableTests
+{
+    [Fact]
+    public void SixCardTableLevelSetsBetPotAndDealsSixCardsToMarkAndSort()
+    {
+        Host.Start("classic");
+        Host.Tap("GamePlayController.PlayAsGuest");
+        var six = Table6PattiGamePlayManagerScript.instance;
+        six.table6PattiPanel.SetActive(true);
+        var level = six.table6PattiPanel.GetComponent<Table666Script>();
+        Assert.Equal(("You have $100,000 Chips", "$400"), (level.yourChips.text, level.betPriceTxt.text));
+        level.sliderBar.GetComponent<UnityEngine.UI.Slider>().value = 0.35f;
+        Host.Tap("Table666Script.onSlideGO");
+        Assert.Equal(("$8000", "WIN Amount : $40000"), (level.betPriceTxt.text, level.totalBetPrice.text));
+        Host.Tap("Table666Script.OnTableCreated");
+        Assert.Equal(8000, RandomMatchmaker._instance.maxPot);
+        Assert.True(six.playGamePanel.activeSelf);
+        Assert.False(six.table6PattiPanel.activeSelf);
+
+        Host.Tap("Table6PattiGamePlayManagerScript.distributeCards");
+        var dealt = six.player1CardsData.Select(i => int.Parse(i.sprite.name)).ToArray();
+        Assert.Equal(6, dealt.Distinct().Count());
+        var card = new GameObject("3");
+        six.selectCardByUser(card);
+        six.selectCardByUser(new GameObject("5"));
+        six.selectCardByUser(card);
+        Assert.Equal(new[] { false, false, false, false, true, false }, Field<bool[]>(six, "isCardSelected"));
+        Host.Tap("Table6PattiGamePlayManagerScript.sortButtonClicked");
+        Assert.Equal(dealt.OrderBy(n => n), six.player1CardsData.Select(i => int.Parse(i.sprite.name)));
+        Assert.Empty(EngineHost.Errors);
+    }
+
+    static T Field<T>(object owner, string name) =>
+        (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+}
+
+public class DailyRewardTests
+{
+    [Fact]
+    public void DailyRewardCreditsOnceThenCountsDownTheDay()
+    {
+        Host.Start("classic");
+        Host.Tap("GamePlayController.PlayAsGuest");
+        var reward = DailyRewardTimer._instance;
+        Assert.True(reward.dailyRewardButton.interactable);
+        Host.Tap("DailyRewardTimer.OnDailyRewardOkButton", 2);
+        Assert.Equal(110000, WebServiceData._webInstance.userJSON.userChips);
+        Assert.Equal("110000", GamePlayController._instance.myTotalMoneyTxt.text);
+        Assert.Contains("\"userChips\":110000", StandIn.PhpService.Handle("registration.php", new System.Collections.Generic.Dictionary<string, string> { ["action"] = "User_detail", ["device_token"] = "standin-device-0001" }).body);
+        // Before the day is over the button stays off and the time left shows.
+        Assert.False(reward.dailyRewardButton.interactable);
+        Assert.Matches("^2[34]:[0-5][0-9]:[0-5][0-9]$", reward.dailyRewardTimerText.text);
+        Host.Restart("classic");
+        Assert.False(DailyRewardTimer._instance.dailyRewardButton.interactable);
+
+        // A day later.
+        PlayerPrefs.SetString("LastRewardTime", System.Convert.ToString(System.DateTime.Now.AddHours(-24)));
+        Host.Restart("classic");
+        Assert.True(DailyRewardTimer._instance.dailyRewardButton.interactable);
+        Assert.Equal("Collect Bonus", DailyRewardTimer._instance.dailyRewardTimerText.text);
+        Assert.Empty(EngineHost.Errors);
+    }
+}

@@ -24,7 +24,7 @@ public static class ClassicScene
 
         // Five seats (each with its PlayerData), their card parents and three cards a seat.
         game.PlayerGameObjects = Objects("Player", 5);
-        Set(EngineHost.FindObjects<TableChangeIDs>()[0], "players", game.PlayerGameObjects.Select(o => o.AddComponent<PlayerData>()).ToList());
+        Set(Scenes.Find("TableChangeIDs"), "players", game.PlayerGameObjects.Select(o => o.AddComponent<PlayerData>()).ToList());
         game.playerCardsParent = Objects("Cards", 5);
         game.playerCards = Objects("Card", 15);
         for (int k = 0; k < 5; k++) Set(game, "p" + (k + 1) + "Cards", game.playerCards.Skip(3 * k).Take(3).ToArray());

@@ -528,7 +528,7 @@ public class GamePlayController : MonoBehaviour
     /// already in the list is skipped, which avoids the duplicate-key exception Dictionary.Add
     /// throws. listOfTableIDS stays sorted after each insert.
     /// </summary>
-    void SyncPhotonIDTableID(int photonID, int tableID, int j, int count,int hisID)
+    public void SyncPhotonIDTableID(int photonID, int tableID, int j, int count,int hisID)
     {
         MyDebug.Log("Photon IDS " + photonIDToTabeIDDic.Count);
 
@@ -886,7 +886,7 @@ public class GamePlayController : MonoBehaviour
         MyDebug.Log("NBame IDDDDDDDDDDDD   "+nameID);
     }
 
-    void AddMyIDToCurrentGame(int playerID)
+    public void AddMyIDToCurrentGame(int playerID)
     {
         if (!playersCurrentlyPlaying.Contains(playerID))
         {
@@ -936,6 +936,7 @@ public class GamePlayController : MonoBehaviour
 			// In variation games the deal waits for a variation to be chosen; variationEffectinAll
 			// schedules it instead of these 5-second timers.
 			if (!isVariationGame) {
+				GenerateCards ();
 				Invoke ("Distribute1Card", 5.0f);
 				Invoke ("SetTotalPlayersInGame", 5.0f);
 			}
@@ -983,6 +984,7 @@ public class GamePlayController : MonoBehaviour
 			dealiddata += " \n SEND " + dealerIndex;
 			dealerlogmsg += " Send Dealer detail "+ dealerIndex + " ,playersCurrentlyPlaying [dealerIndex]"+playersCurrentlyPlaying[dealerIndex]+" \n";
 			Invoke ("DealerIndexa", 0.5f);
+			DealerIndex (dealerIndex, playersCurrentlyPlaying [dealerIndex]);
 
                 MyDebug.Log("Broadcast playersCurrentlyPlaying [dealerIndex] 7  " + playersCurrentlyPlaying[dealerIndex]);
 
@@ -1450,6 +1452,8 @@ public class GamePlayController : MonoBehaviour
         totalIdleRound = 0;
 
         seeMyCardsButton.gameObject.SetActive (false);
+        hasSeenCards = true;
+        UpdateStakeAmountText ();
     }
 
     public void changeCardData (int i, int j, _CardData.Suits s, int value, string name)	
@@ -1923,6 +1927,7 @@ public class GamePlayController : MonoBehaviour
 
         showNotPlayingOrPackUI();
         DarkOverlayForPack[0].SetActive(true);
+        StartCoroutine(TellEveryOneThatIHavePacked(tableIDToPhotonIDDic[myTableID]));
     }
 
     /// <summary>
@@ -2023,6 +2028,8 @@ public class GamePlayController : MonoBehaviour
             increaseWhichPlayersTurn();
             isFirstTurn = false;
         }
+        StartCoroutine(turnAnimation(whichPlayersTurn - 1));
+        if (whichPlayersTurn == myTableID) showMyTurnUI();
 
         NextElement(currentTurnId);
     }
@@ -2369,6 +2376,8 @@ public class GamePlayController : MonoBehaviour
             
             tableIDsWhoHaveNotPacked.Add(i);
         }
+        OnShowButtonMasterRPC(tableIDsWhoHaveNotPacked[0], tableIDsWhoHaveNotPacked[1]);
+        resetAll();
     }
 
     void resetShow()
@@ -2545,6 +2554,7 @@ public class GamePlayController : MonoBehaviour
     {
         isGameOver = true;
 		isbetgiven = false;
+		makeDealerfalse ();
 
         isPossibleToPlayGame = false;
         roundsPlayed = 0;
@@ -2565,7 +2575,7 @@ public class GamePlayController : MonoBehaviour
             turnAnimationGameObjects[i].SetActive(false);
         }
 
-        int winnerIndex = 0;
+        int winnerIndex = winnerTableID - 1;
 
             int[] random_counters = new int[5];
 			for (int i = 0; i < random_counters.Length; i++) {
@@ -3091,6 +3101,7 @@ public class GamePlayController : MonoBehaviour
         if (!isSwitchedTable)
         {
             #region Timer Code
+            if (turnOnTimerCheck) TimerOfPlayer();
 
             if (activateSideShowTimerSend)
             {
@@ -3919,6 +3930,7 @@ public class GamePlayController : MonoBehaviour
 
         variation_lbl.SetActive(true);
         variation_lbl.transform.GetChild(0).GetComponent<Text>().text = currentVariation;
+        GenerateCards();
         Invoke("Distribute1Card",1.0f);
         Invoke("SetTotalPlayersInGame", 1.0f);
 

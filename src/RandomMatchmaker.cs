@@ -218,6 +218,7 @@ public class RandomMatchmaker : MonoBehaviour
 
         // The table number is stored for every type, including types with no limits defined.
         UIManager._instance.tableSpriteSelector.tableNumber = roomType;
+        OnJoinedRoom ();
 
     }
 
@@ -301,7 +302,12 @@ public class RandomMatchmaker : MonoBehaviour
     }
     void OnJoinedRoom()
     {
-      
+        // This device sits at table 1 of the room (player ID 1); the hand starts once a second
+        // player sits.
+        GamePlayController._instance.myTableID = 1;
+        GamePlayController._instance.SyncPhotonIDTableID (1, 1, 0, 0, 1);
+        GamePlayController._instance.AddMyIDToCurrentGame (1);
+        GamePlayController._instance.StartingGame ();
     }
 
     void OnLeftRoom()

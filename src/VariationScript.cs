@@ -32,7 +32,8 @@ public class VariationScript : MonoBehaviour
     }
 
     void hidePopupStartGame(int num) { 
-        
+        GamePlayController._instance.variationSelected(num);
+        GamePlayController._instance.variationEffectinAll(num);
     }
 
 }

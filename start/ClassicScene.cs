@@ -59,6 +59,18 @@ public static class ClassicScene
         game.gameSettings.maxBlindDefault = 4;
         game.gameSettings.dailyRewardBonusAmount = 10000;
         game.gameSettings.rewardTimeHours = 24;
+        // A seat's marks: five of each, hidden until the hand shows them; the winner's mark sits on its seat.
+        foreach (var f in new[] { "DarkOverlayForPack", "dealerIcons", "timerCircle", "turnAnimationGameObjects", "playerGamePropPackOrSeen",
+            "othervariation_lbl", "LastChaalObjcts", "winnerGameObjects", "WinningParticle", "hammerObjects", "playerWinCards" })
+        {
+            Set(game, f, Objects(f, 5));
+            foreach (var mark in (GameObject[])game.GetType().GetField(f).GetValue(game)) mark.SetActive(false);
+        }
+        for (int k = 0; k < 5; k++) game.winnerGameObjects[k].transform.SetParent(game.PlayerGameObjects[k].transform, false);
+        foreach (var timer in game.timerCircle) timer.AddComponent<Image>().fillAmount = 0;
+        game.SideShowTimerSendPanel.GetComponent<Slider>().value = 1;
+        game.sideShowTimerSliderReceive.value = 1;
+        ((UIManager)Scenes.Find("UIManager")).allPlayerChairs = Objects("Chair", 5);
         var cards = (CardScript)Scenes.Find("CardScript");
         var trick = (SinglePlayerGameplay)Scenes.Find("SinglePlayerGameplay");
         cards.playerPos.AddRange(new[] { 1, 2, 3, 4, 5, 6 });

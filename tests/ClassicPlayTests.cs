@@ -1,3 +1,4 @@
+using UnityEngine.UI;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -126,6 +127,109 @@ public class DailyRewardTests
         Host.Restart("classic");
         Assert.True(DailyRewardTimer._instance.dailyRewardButton.interactable);
         Assert.Equal("Collect Bonus", DailyRewardTimer._instance.dailyRewardTimerText.text);
+        Assert.Empty(EngineHost.Errors);
+    }
+}
+
+public class ClassicHandTests
+{
+    static GamePlayController Game => GamePlayController._instance;
+    static UIManager UI => UIManager._instance;
+    static long Chips => WebServiceData._webInstance.userJSON.userChips;
+
+    // This device joins table type 1 and sits at table 1; players 2 and 3 sit at tables 2 and 3:
+    // their devices' seat messages (ID and table) and basic data (the seats' labels).
+    static void JoinWithTwoOthers(int roomType = 1)
+    {
+        Host.Start("classic");
+        Host.Tap("GamePlayController.PlayAsGuest");
+        Host.Tap("GamePlayController.JoinARandomRoom(" + roomType + ")", 0);
+        for (int id = 1; id <= 3; id++)
+        {
+            if (id > 1) Host.Tap("GamePlayController.SyncPhotonIDTableID(" + id + "," + id + ",0,0," + id + ")", 0);
+            Host.Tap("GamePlayController.AddMyIDToCurrentGame(" + id + ")", 0);
+            Game.PlayerGameObjects[id - 1].transform.FindChild("playerID").GetComponent<Text>().text = id.ToString();
+            Game.PlayerGameObjects[id - 1].transform.FindChild("playernumber").GetComponent<Text>().text = id.ToString();
+            CardScript._instance.players.Add(id);
+        }
+        CardScript._instance.players.AddRange(new[] { 0, 0 });
+    }
+
+    static object Call(string method, params object[] args) =>
+        typeof(GamePlayController).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(Game, args);
+
+    // The turn message: the turn passes to the next player in the hand.
+    static void NextTurn() => Host.Tap("GamePlayController.CheckWhichPlayerTurnFunction(1,False,1)", 2);
+
+    static string Stored() => StandIn.PhpService.Handle("registration.php", new System.Collections.Generic.Dictionary<string, string> { ["action"] = "User_detail", ["device_token"] = "standin-device-0001" }).body;
+
+    [Fact]
+    public void AHandTakesTheBootDealsThreeCardsEachPlaysTurnsAndShowsTheWinner()
+    {
+        JoinWithTwoOthers();
+        EngineHost.RunSeconds(7);
+        Assert.Equal(99000, Chips);
+        Assert.True(Game.dealerIcons[0].activeSelf);
+        Assert.Equal(new[] { 1, 1, 1, 2, 2, 2, 3, 3, 3 }, Game.cardParent.GetComponentsInChildren<CardProperties>(true).Select(c => c.whichPlayerHaveThisCard).OrderBy(n => n));
+        // The deal as the master shares it: table 1 a nine high, table 2 three fives, table 3 J-Q-K.
+        Call("ShareGeneratedCardsData", new[] { new[] { 1, 19, 34, 4, 17, 30, 10, 24, 38, 0, 0, 0, 0, 0, 0 } });
+
+        NextTurn();
+        Assert.Equal(3, Game.whichPlayersTurn);
+        Assert.True(Game.turnAnimationGameObjects[2].activeSelf);
+        NextTurn();
+        Assert.Equal(1, Game.whichPlayersTurn);
+        Assert.True(UI.blindButton.activeSelf);
+        Host.Tap("GamePlayController.BlindOrChaalButtonClick(True)", 0);
+        Assert.Equal(98000, Chips);
+
+        NextTurn();
+        NextTurn();
+        NextTurn();
+        Host.Tap("GamePlayController.SeeMyCards", 0);
+        Assert.Equal("2000", UI.betAmountText.text);
+        Host.Tap("GamePlayController.OnIncreaseBetButton", 0);
+        Assert.Equal("4000", UI.betAmountText.text);
+        Host.Tap("GamePlayController.OnDecreaseBetButton", 0);
+        Assert.Equal("2000", UI.betAmountText.text);
+        Host.Tap("GamePlayController.OnSideShowButton", 0);
+        Assert.Equal(96000, Chips);
+        Assert.True(Game.SideShowTimerSendPanel.activeSelf);
+        NextTurn();
+        EngineHost.RunSeconds(15);
+        Assert.False(Game.SideShowTimerSendPanel.activeSelf);
+        NextTurn();
+        NextTurn();
+        Host.Tap("GamePlayController.OnHammerButton", 0);
+        Assert.Equal((94000, 4, "4"), (Chips, WebServiceData._webInstance.userJSON.totalHammer, Game.hammerbuttontext.text));
+        Host.Tap("UIManager.BootThrowStarting", 0);
+        Assert.Equal(4, WebServiceData._webInstance.userJSON.totalSho);
+        Assert.Equal("Choose whom to \nthrow this boot.", Game.dialoguePopUp.transform.GetChild(0).GetChild(0).GetComponent<Text>().text);
+        EngineHost.RunSeconds(1);
+        Assert.Contains("\"userChips\":94000,\"sho_points\":4,\"hammer_points\":4", Stored());
+        WebServiceData._webInstance.userJSON.totalSho = 0;
+        Host.Tap("UIManager.BootThrowStarting", 0);
+        Assert.StartsWith("Not enough boots.", Game.dialoguePopUp.transform.GetChild(0).GetChild(0).GetComponent<Text>().text);
+
+        // Player 3 packs (that device's message); this device shows: three fives win.
+        Game.StartCoroutine((System.Collections.IEnumerator)Call("TellEveryOneThatIHavePacked", 3));
+        EngineHost.RunSeconds(2);
+        Assert.True(Game.DarkOverlayForPack[2].activeSelf);
+        Host.Tap("GamePlayController.OnShowButton", 3);
+        Assert.True(Game.winnerGameObjects[1].activeSelf);
+        Assert.False(Game.winnerGameObjects[0].activeSelf);
+        EngineHost.RunSeconds(8);
+        Assert.Equal(0, Game.cardParent.transform.childCount);
+
+        // The next hand (the master's message): the dealer moves on, and this device's turn timer
+        // packs it after 30 seconds.
+        Host.Tap("GamePlayController.SetIsGameStartedAndStartGame", 7);
+        Assert.True(Game.dealerIcons[1].activeSelf);
+        Assert.Equal(9, Game.cardParent.transform.childCount);
+        while (Game.whichPlayersTurn != 1) NextTurn();
+        EngineHost.RunSeconds(31);
+        Assert.Equal("Pack", Game.playerGamePropPackOrSeen[0].transform.GetChild(0).GetComponent<Text>().text);
+        Assert.Contains(1, Game.playersWhoHavePacked);
         Assert.Empty(EngineHost.Errors);
     }
 }

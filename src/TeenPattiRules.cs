@@ -2716,8 +2716,8 @@ public class TeenPattiRules : MonoBehaviour {
 		
 		for (int iter = 0; iter < allCardsValues.Length; iter++)
 		{
-			// 10, 11 and 12 map to JACK, QUEEN and KING in getCardRank and score nothing.
-			if(allCardsValues[iter] == 10 || allCardsValues[iter] == 11 || allCardsValues[iter] == 12)
+			// 9 to 12 are TEN, JACK, QUEEN and KING and score nothing.
+			if(allCardsValues[iter] == 9 || allCardsValues[iter] == 10 || allCardsValues[iter] == 11 || allCardsValues[iter] == 12)
 			{
 				allCardsValues[iter] = 0;
 			}
@@ -2725,6 +2725,11 @@ public class TeenPattiRules : MonoBehaviour {
 			{
 				// 13 maps to ACE in getCardRank and scores 1.
 				allCardsValues[iter] = 1;
+			}
+			else
+			{
+				// 1 (TWO) to 8 (NINE) score their face value, 2 to 9.
+				allCardsValues[iter] = allCardsValues[iter] + 1;
 			}
 		}
 		// Reordering the three values does not change the sum.

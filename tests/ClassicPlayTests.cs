@@ -232,4 +232,88 @@ public class ClassicHandTests
         Assert.Contains(1, Game.playersWhoHavePacked);
         Assert.Empty(EngineHost.Errors);
     }
+
+    // Table type 13: this device deals first and picks the variation; Muflis judges the show.
+    [Fact]
+    public void TheDealerPicksAVariationWhichDealsAndJudgesTheHand()
+    {
+        JoinWithTwoOthers(13);
+        EngineHost.RunSeconds(3);
+        Assert.True(Game.variationSelectionPopup.activeSelf);
+        var picker = Game.variationSelectionPopup.GetComponent<VariationScript>();
+        Assert.Equal("00:09", picker.timerText.text);
+        picker.OnBtnClick(1);
+        EngineHost.RunSeconds(2);
+        Assert.False(Game.variationSelectionPopup.activeSelf);
+        Assert.Equal("MUFLIS", Game.variation_lbl.transform.GetChild(0).GetComponent<Text>().text);
+        Assert.Equal(9, Game.cardParent.transform.childCount);
+        // A trio of fives against a king high: under Muflis the king high wins.
+        Call("ShareGeneratedCardsData", new[] { new[] { 4, 17, 30, 12, 21, 29, 10, 24, 38, 0, 0, 0, 0, 0, 0 } });
+        Game.StartCoroutine((System.Collections.IEnumerator)Call("TellEveryOneThatIHavePacked", 3));
+        EngineHost.RunSeconds(2);
+        Host.Tap("GamePlayController.OnShowButton", 3);
+        Assert.True(Game.winnerGameObjects[1].activeSelf);
+
+        // Face-off deals only aces and tens to kings; in-out turns give in and out buttons.
+        Host.Tap("GamePlayController.variationEffectinAll(4)", 0);
+        Assert.All(Game.playerCards, c => Assert.Contains(c.GetComponent<CardInfo>().value, new[] { 1, 10, 11, 12, 13 }));
+        Host.Tap("GamePlayController.variationEffectinAll(8)", 0);
+        Game.isGameOver = false;
+        Call("showMyTurnUI");
+        Assert.True(UI.inButton.activeSelf && UI.outButton.activeSelf);
+        Call("FindAndShowWinnerForINOUTVariation");
+        Assert.True(Game.isGameOver);
+        Assert.Empty(EngineHost.Errors);
+    }
+}
+
+public class ClassicRulesTests
+{
+    static GamePlayController Game => GamePlayController._instance;
+    static _compareCards Cards => _compareCards.instance;
+
+    // Deck index = suit * 13 + value - 1 (value 1 ace .. 13 king); a hand a seat, as the master shares the deal.
+    static void Deal(params int[] hands) =>
+        typeof(GamePlayController).GetMethod("ShareGeneratedCardsData", BindingFlags.Instance | BindingFlags.NonPublic)
+            .Invoke(Game, new object[] { hands.Concat(new int[15 - hands.Length]).ToArray() });
+
+    [Fact]
+    public void HandsRankTrioRunsColorPairHighCardAndMuflisAnd999TurnThemAround()
+    {
+        Host.Start("classic");
+        // Trio of fives, pure run 7-8-9, run 7-8-9, color, pair of queens.
+        Deal(4, 17, 30, 6, 7, 8, 19, 7, 34, 40, 44, 49, 11, 24, 28);
+        for (int i = 0; i < 4; i++)
+            Assert.Equal((i, i), (Cards.OnTestCards(i, i + 1), Cards.OnTestCards(i + 1, i)));
+        // Pair of queens, king high, ace-king-queen pure run (above every other run).
+        Deal(11, 24, 28, 12, 21, 29, 0, 12, 11, 1, 2, 3);
+        Assert.Equal((0, 0), (Cards.OnTestCards(0, 1), Cards.OnTestCards(1, 0)));
+        Assert.Equal(2, Cards.OnTestCards(3, 2));
+        // Muflis: the lower hand wins.
+        Assert.Equal((1, 1), (Cards.OnTestCardsMuflis(0, 1), Cards.OnTestCardsMuflis(1, 0)));
+        // 999: card totals, ten and faces 0, ace 1, two to nine at face value:
+        // K-Q-9 = 9 < 5-3-2 = 10; A-10-K = 1 < 2-2-2 = 6.
+        Deal(12, 24, 34, 4, 15, 27, 0, 9, 12, 1, 14, 27);
+        Assert.Equal((1, 1), (Cards.OnTestCards999(0, 1), Cards.OnTestCards999(1, 0)));
+        Assert.Equal(3, Cards.OnTestCards999(3, 2));
+    }
+
+    // A blind is capped at the max chaal, a seen chaal at twice it; the BOOT variation pays ten times.
+    [Fact]
+    public void BlindAndChaalAreCappedAtTheTablesMaxChaalAndBootPaysTenTimes()
+    {
+        Host.Start("classic");
+        Host.Tap("GamePlayController.PlayAsGuest");
+        Host.Tap("GamePlayController.JoinARandomRoom(1)");
+        var user = WebServiceData._webInstance.userJSON;
+        foreach (var (seen, boot, stake, paid) in new[] { (false, false, 300000L, 256000L), (true, false, 600000L, 512000L),
+            (true, false, 300000L, 300000L), (false, true, 1000L, 10000L) })
+        {
+            user.userChips = 10000000;
+            (Game.hasSeenCards, Game.isVariationGame, Game.currentVariation, Game.myStakeAmount) = (seen, boot, boot ? "BOOT" : "", stake);
+            Host.Tap("GamePlayController.BlindOrChaalButtonClick(False)", 0);
+            Assert.Equal(10000000 - paid, user.userChips);
+        }
+        Assert.Empty(EngineHost.Errors);
+    }
 }

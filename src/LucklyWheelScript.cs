@@ -75,6 +75,10 @@ public class LucklyWheelScript : MonoBehaviour {
         {
             StartCoroutine("wheelRotateTimer");
         }
+        else
+        {
+            StartCoroutine("DesideLuck");
+        }
     }
     /// <summary>
     /// Blinks the light every 0.3 s by restarting itself, until lucklyWheelClose stops it by name.

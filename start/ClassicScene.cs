@@ -78,6 +78,11 @@ public static class ClassicScene
         trick.scoresText = Objects("Score", 6).Select(o => o.AddComponent<Text>()).ToArray();
         trick.finalPositionOfCard = Objects("Pile", 6);
         for (int k = 1; k <= 6; k++) Set(cards, "cardFinalDestinationFor" + k, Objects("Place" + k + "_", 5));
+        // The lucky wheel's popup, with the pointer that meets the sectors.
+        var wheel = (LucklyWheelScript)Scenes.Find("LucklyWheelScript");
+        wheel.popupActive = Objects("WheelPopup", 1);
+        wheel.popupActive[0].SetActive(false);
+        wheel.popupActive[0].AddComponent<WhatsYourLuckScript>();
         // The six-card level panel (Table666Script) is shown from the menu.
         var six = (Table6PattiGamePlayManagerScript)Scenes.Find("Table6PattiGamePlayManagerScript");
         six.table6PattiPanel.SetActive(false);

@@ -317,3 +317,33 @@ public class ClassicRulesTests
         Assert.Empty(EngineHost.Errors);
     }
 }
+
+public class LuckyWheelTests
+{
+    [Fact]
+    public void TheWheelSpinsSlowsToAStopThenTakesOneSectorAndCloses()
+    {
+        Host.Start("classic");
+        Host.Tap("GamePlayController.PlayAsGuest");
+        var wheel = LucklyWheelScript.instance;
+        Host.Tap("LucklyWheelScript.lucklyWheelButtonClicked", 1);
+        Assert.True(wheel.popupActive[0].activeSelf && wheel.spinButton.interactable);
+        Host.Tap("LucklyWheelScript.startLucklyWheel", 1);
+        Assert.False(wheel.spinButton.interactable);
+        var turned = wheel.rotateWheel.transform.eulerAngles;
+        EngineHost.RunSeconds(15);
+        var stopped = wheel.rotateWheel.transform.eulerAngles;
+        Assert.NotEqual(turned, stopped);
+        EngineHost.RunSeconds(2);
+        Assert.Equal(stopped, wheel.rotateWheel.transform.eulerAngles);
+        Assert.True(wheel.isTriggerDetact);
+        // The engine's physics: the pointer meets the sector it stopped on; only the first counts.
+        var sector = new GameObject("hammer-chips-shoes").AddComponent<Collider2D>();
+        typeof(WhatsYourLuckScript).GetMethod("OnTriggerEnter2D", BindingFlags.Instance | BindingFlags.NonPublic)
+            .Invoke(wheel.popupActive[0].GetComponent<WhatsYourLuckScript>(), new object[] { sector });
+        Assert.False(wheel.isTriggerDetact);
+        Host.Tap("LucklyWheelScript.lucklyWheelClose");
+        Assert.False(wheel.popupActive[0].activeSelf);
+        Assert.Empty(EngineHost.Errors);
+    }
+}

@@ -74,6 +74,14 @@ public static class ClassicScene
         var cards = (CardScript)Scenes.Find("CardScript");
         var trick = (SinglePlayerGameplay)Scenes.Find("SinglePlayerGameplay");
         cards.playerPos.AddRange(new[] { 1, 2, 3, 4, 5, 6 });
+        // Each seat's labels: its table number and the ID of the player sitting there (player k at
+        // table k, as this device takes table 1 with ID 1).
+        for (int k = 1; k <= 5; k++)
+        {
+            game.PlayerGameObjects[k - 1].transform.FindChild("playernumber").GetComponent<Text>().text = k.ToString();
+            game.PlayerGameObjects[k - 1].transform.FindChild("playerID").GetComponent<Text>().text = k.ToString();
+            cards.players.Add(k);
+        }
         game.userNamesString = new[] { "Guest", "Player 2", "Player 3", "Player 4", "Player 5", "Player 6" };
         trick.scoresText = Objects("Score", 6).Select(o => o.AddComponent<Text>()).ToArray();
         trick.finalPositionOfCard = Objects("Pile", 6);

@@ -137,22 +137,18 @@ public class ClassicHandTests
     static UIManager UI => UIManager._instance;
     static long Chips => WebServiceData._webInstance.userJSON.userChips;
 
-    // This device joins table type 1 and sits at table 1; players 2 and 3 sit at tables 2 and 3:
-    // their devices' seat messages (ID and table) and basic data (the seats' labels).
+    // This device joins table type 1 and sits at table 1; players 2 and 3 sit at tables 2 and 3
+    // (their devices' seat messages).
     static void JoinWithTwoOthers(int roomType = 1)
     {
         Host.Start("classic");
         Host.Tap("GamePlayController.PlayAsGuest");
         Host.Tap("GamePlayController.JoinARandomRoom(" + roomType + ")", 0);
-        for (int id = 1; id <= 3; id++)
+        for (int id = 2; id <= 3; id++)
         {
-            if (id > 1) Host.Tap("GamePlayController.SyncPhotonIDTableID(" + id + "," + id + ",0,0," + id + ")", 0);
+            Host.Tap("GamePlayController.SyncPhotonIDTableID(" + id + "," + id + ",0,0," + id + ")", 0);
             Host.Tap("GamePlayController.AddMyIDToCurrentGame(" + id + ")", 0);
-            Game.PlayerGameObjects[id - 1].transform.FindChild("playerID").GetComponent<Text>().text = id.ToString();
-            Game.PlayerGameObjects[id - 1].transform.FindChild("playernumber").GetComponent<Text>().text = id.ToString();
-            CardScript._instance.players.Add(id);
         }
-        CardScript._instance.players.AddRange(new[] { 0, 0 });
     }
 
     static object Call(string method, params object[] args) =>

@@ -3470,7 +3470,7 @@ public class GamePlayController : MonoBehaviour
         CancelInvoke("EnablePopUp");
         dialoguePopUp.transform.GetChild(0).GetChild(0).GetComponent<Text>().text = dialogue;
 
-        Invoke("EnablePopUp", 0f);
+        EnablePopUp(dialogue);
     }
 
     public void EnablePopUp(string whatToWrite)

@@ -53,7 +53,7 @@ public class ClassicPlayTests
             sp.suitPlayedByLastRoundWinner = led;
             for (int i = 0; i < cards.Length; i++)
                 (sp.selectedCardCategoryByPlayer[i], sp.selectedCardNumberByPlayer[i]) = cards[i];
-            Host.Tap("SinglePlayerGameplay.CheckWhoWonRound(1)", 2);
+            Host.Tap("SinglePlayerGameplay.CheckWhoWonRound(1)", 1);
         }
         // Player 2 leads a Clubs 3; the king (4) beats the queen (2): player 1 takes 6 points.
         Trick("Clubs", ("Clubs", 13), ("Clubs", 3), ("Clubs", 12));
@@ -62,6 +62,7 @@ public class ClassicPlayTests
         // Player 1 leads a Spades 15; trumps 14 (10) and 3 (0): the higher trump, player 2, takes 21.
         Trick("Spades", ("Spades", 15), ("Hearts", 14), ("Hearts", 3));
         Assert.Equal((2, 21), (sp.checkWhichPlayersTurn, sp.scores[1]));
+        Assert.True(GamePlayController._instance.dialoguePopUp.activeSelf);
         Assert.Equal("Round won by Player 2", GamePlayController._instance.dialoguePopUp.transform.GetChild(0).GetChild(0).GetComponent<UnityEngine.UI.Text>().text);
         Assert.Empty(EngineHost.Errors);
     }

@@ -192,6 +192,10 @@ public class ClassicHandTests
         Host.Tap("GamePlayController.OnSideShowButton", 0);
         Assert.Equal(96000, Chips);
         Assert.True(Game.SideShowTimerSendPanel.activeSelf);
+        // Player 2 accepts (that device's message): this device sees player 2's three fives.
+        Call("SideShowShareCards", 1, 2);
+        Assert.Equal(new[] { "Clubs 5", "Diamonds 5", "Hearts 5" }, Game.cardParent.GetComponentsInChildren<CardProperties>(true)
+            .Where(c => c.whichPlayerHaveThisCard == 2).Select(c => c.GetComponent<Image>().sprite.name));
         NextTurn();
         EngineHost.RunSeconds(15);
         Assert.False(Game.SideShowTimerSendPanel.activeSelf);

@@ -53,9 +53,7 @@ public class Chattting : MonoBehaviour
         {
             listOfButtons[i].interactable = true;
         }
-        // Sends the input field text, not message, so a preset tap sends whatever is typed at the
-        // time.
-        TeenPattiServer.instance.SendMessage(transform.GetChild(0).GetChild(0).GetComponent<InputField>().text);
+        TeenPattiServer.instance.SendMessage(message);
         transform.GetChild(0).GetChild(0).GetComponent<InputField>().text = string.Empty;
 
     }

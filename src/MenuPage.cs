@@ -511,6 +511,9 @@ public class MenuPage : TargetBaseViewer<MenuPage>
     void LeaderboardOperation()
     {
         Displayer.Instance.Display(Type.GetType("LeaderboardPage"));
+#if PlayerIOCS
+        TeenPattiServer.instance.LoadLeaderboard((Displayer.Instance.GetTargetViewer(Type.GetType("LeaderboardPage")) as LeaderboardPage).ShowLeaderboard);
+#endif
     }
 
     public void OpenReferalID()

@@ -1002,7 +1002,7 @@ public partial class TeenPattiServer : MonoBehaviour
                             x.Set("Shoes", playerdb.shoes);
                             x.Set("TableIds", playerdb.tableids);
                             x.Set("AvatarID", -1);
-                            x.Set("LChips", double.Parse(nonviplimitval.ToString()));
+                            x.Set("LChips", double.Parse(chips));
                             x.Set("DateTime", playerdb.bonustime);
                             x.Set("CreatedDate", playerdb.createdDate);
                             x.Set("DailyBonus", playerdb.dailybonus);

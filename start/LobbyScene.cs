@@ -1,6 +1,8 @@
 // The lobby scene's part: its root objects and the scene data the jobs read.
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
+using UnityEngine.UI;
 
 public static class LobbyScene
 {
@@ -31,5 +33,29 @@ public static class LobbyScene
         sounds.soundasset.soundunits = new List<SoundUnit>();
         foreach (var type in new[] { "button", "chipcollect", "hit", "popup", "shoe", "sideshowaccept", "woosh", "pack", "seen" })
             sounds.soundasset.soundunits.Add(new SoundUnit { soundtype = type, clip = new AudioClip { name = type }, volume = 1 });
+
+        // The player records' indexes as the game's Player.IO admin panel defined them: the
+        // leaderboard, richest first, and the admin panel's searches by referral code and name.
+        PlayerIOClient.PlayerIOHost.DefineIndex("UserDetails", "Leaderboard", "LChips", true);
+        PlayerIOClient.PlayerIOHost.DefineIndex("UserDetails", "ReferalID", "ReferalCode");
+        PlayerIOClient.PlayerIOHost.DefineIndex("UserDetails", "NameIndex", "PlayerName");
+
+        // The menu's admin panel, whose result rows (a hidden template) pick into the menu's
+        // referral panel, and the table chat: its input field, then its preset messages, each a
+        // button over its text.
+        var panel = (PanelBoard)Scenes.Roots("PanelBoard");
+        var row = (GameObject)typeof(Board).GetField("rowprefab", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(panel.board);
+        row.AddComponent<UerData>();
+        row.SetActive(false);
+        var chat = (Chattting)Scenes.Roots("Chattting");
+        chat.parentOfChatButtons.transform.SetParent(chat.transform.Find("BG/InputField").parent, false);
+        foreach (var preset in new[] { "Hello", "Best of luck", "Well played" })
+        {
+            var button = new GameObject(preset).AddComponent<Button>();
+            button.transform.SetParent(chat.parentOfChatButtons.transform, false);
+            var text = new GameObject("Text").AddComponent<Text>();
+            text.transform.SetParent(button.transform, false);
+            text.text = preset;
+        }
     }
 }

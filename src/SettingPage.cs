@@ -53,6 +53,8 @@ public class SettingPage : TargetBaseViewer<SettingPage> {
 	     // the stored value 1 counts as on.
 	     isSound=PlayerPrefs.GetInt("SoundOn",1) == 1 ? true : false;
          isVibrate=PlayerPrefs.GetInt("VibrateOn",1) == 1 ? true : false;	
+	     SoundPage sa=Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
+	     EventSender.SendEvent<bool>(sa.soundmuteaction,!isSound);
 	}
 	
 

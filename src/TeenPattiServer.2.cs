@@ -675,6 +675,7 @@ public partial class TeenPattiServer : MonoBehaviour
                     currentconnectionid = "" + pioconnection.GetHashCode();
                     CheckDeviceLoginDetail();
                     MenuBootInLoad();
+                    RegisterDevice();
                     isreconnecting = false;
                     isRoomConnected = true;
 

@@ -57,5 +57,19 @@ public static class LobbyScene
             text.transform.SetParent(button.transform, false);
             text.text = preset;
         }
+
+        // The rate-us page's five ratings (plain and tapped star art), the avatars a player picks
+        // from, and the table's four signal bars.
+        var rate = (RateusPage)Scenes.Find("RateusPage");
+        for (int i = 0; i < 5; i++)
+        {
+            rate.images.Add(new GameObject("Rating" + i).AddComponent<Image>());
+            rate.origsprites.Add(new Sprite { name = "star" + i });
+            rate.tapsprites.Add(new Sprite { name = "star" + i + "tapped" });
+        }
+        var load = (LoadResources)Scenes.Find("LoadResources");
+        for (int i = 0; i < 4; i++) load.profiles.Add(new Sprite { name = "avatar" + i });
+        var server = (TeenPattiServer)Scenes.Find("TeenPattiServer");
+        for (int i = 0; i < 4; i++) server.towerlines.Add(new GameObject("Bar" + i).AddComponent<Image>());
     }
 }

@@ -21,6 +21,21 @@ public class LobbyPagesTests
         Assert.True(Page<MenuPage>().hidedobject.activeSelf);
     }
 
+    // The table's seats (the scene's part): mine, then Ravi's.
+    static GamePlayThreeCard Seats()
+    {
+        var table = Page<GamePlayThreeCard>();
+        foreach (var id in new[] { "asha", "ravi" })
+            table.teenpattiplayers.Add(EngineHost.SceneObject("Seat " + id).AddComponent<TeenPattiPlayer>());
+        table.teenpattiplayers[1].playerdata = new TPPlayerData { uniqueid = "ravi" };
+        EngineHost.Frame();
+        return table;
+    }
+
+    static bool Up<T>() where T : MonoBehaviour => ((GameObject)typeof(T).GetField("hidedobject").GetValue(Page<T>())).activeSelf;
+
+    static string LastLog(string start) => EngineHost.Log.LastOrDefault(l => l.StartsWith(start));
+
     // A player record as the game server saves it at a login.
     static void Player(string key, string name, double chips, double refcode)
     {
@@ -93,6 +108,136 @@ public class LobbyPagesTests
         Assert.Equal("20000", Shown(found, "Chips"));
         found.pkitem.onClick.Invoke();
         Assert.Equal("meera", menu.referalid.text);
+        Assert.Empty(EngineHost.Errors.Where(e => !e.Contains("PrivateTable.Start")));
+    }
+
+    [Fact]
+    public void ChatGoesToTheServerAndShowsAtTheSendersSeat()
+    {
+        Login();
+        var table = Seats();
+        TeenPattiServer.instance.rtest = table;
+
+        var chat = Page<Chattting>();
+        chat.OnClickPreDefinedChat(chat.parentOfChatButtons.transform.GetChild(1).GetComponentInChildren<Text>());
+        var typed = new GameObject("Typed").AddComponent<Text>();
+        typed.text = "nice hand";
+        chat.SendMessageFromTextField(typed);
+        var lobby = PlayerIOHost.Connections.Last();
+        Assert.Equal(new[] { "msg[Message](\"Best of luck\")", "msg[Message](\"nice hand\")" }, lobby.Sent.Where(m => m.Type == "Message").Select(m => m.ToString()));
+
+        lobby.Deliver(Message.Create("Message", "ravi", "Well played"));
+        EngineHost.Frame();
+        var bubble = Field<GameObject>(table.teenpattiplayers[1], "chattingbox");
+        Assert.True(bubble.activeSelf);
+        Assert.Equal("Well played", bubble.transform.Find("Text").GetComponent<TMPro.TextMeshProUGUI>().text);
+        Assert.Empty(EngineHost.Errors.Where(e => !e.Contains("PrivateTable.Start")));
+    }
+
+    [Fact]
+    public void InviteShowsTheReferralCodeRateUsOpensTheStoreSupportWritesAMail()
+    {
+        Login();
+        PlayerIOHost.Connections.Last().Deliver(Message.Create("PlayerDetail", "asha", "250000", "0", "Asha", "asha", "Asha", "", "", 5, 5, "", -1, "", "", 1001d));
+        EngineHost.Frame();
+        Host.Tap("MenuPage.FreeChipsOperation");
+        Assert.True(Up<InvitePage>());
+        Assert.Equal(" Referal Code : 1001", Page<InvitePage>().referalcodetext.text);
+
+        Host.Tap("MenuPage.RateOperation");
+        var rate = Page<RateusPage>();
+        Host.Tap("RateusPage.GoodOperation");
+        Assert.Equal(new[] { "star0", "star1", "star2tapped", "star3", "star4" }, rate.images.Select(i => i.sprite.name));
+        Host.Tap("RateusPage.SubmitOperation");
+        Assert.False(Up<RateusPage>());
+        Assert.Equal("Application.OpenURL: market://details?id=com.example.cardgame", LastLog("Application.OpenURL"));
+        Assert.Equal("star2", rate.images[2].sprite.name);
+
+        Host.Tap("MenuPage.SettingOperation");
+        Host.Tap("SettingPage.SupportOperation");
+        Host.Tap("SupportPage.SupportOperation");
+        var mail = LastLog("Application.OpenURL").Split("&body=");
+        Assert.Equal("Application.OpenURL: mailto:support@example.com?subject=Teen%20Patti%20Support", mail[0]);
+        Assert.Equal("asha", TeenPattiUtils.Decrypt(Uri.UnescapeDataString(mail[1]).Replace("Security code: ", "").Trim()));
+        Assert.Empty(EngineHost.Errors.Where(e => !e.Contains("PrivateTable.Start")));
+    }
+
+    // Sound and vibration are kept on the device: the sounds obey the stored state after a restart.
+    [Fact]
+    public void SoundAndVibrationTogglesAreKeptAndTheSoundsObeyThem()
+    {
+        Login();
+        var sources = Page<SoundPage>().audiosources;
+        Assert.Equal(9, sources.Count(a => !a.mute));
+        Host.Tap("SettingPage.SoundOperation");
+        Host.Tap("SettingPage.VibrationOperation");
+        Assert.True(sources.All(a => a.mute));
+        Assert.Equal((0, 0), (PlayerPrefs.GetInt("SoundOn"), PlayerPrefs.GetInt("VibrateOn")));
+
+        Host.Restart("lobby");
+        Assert.True(Page<SoundPage>().audiosources.All(a => a.mute));
+        Assert.Equal((false, false), (Page<SettingPage>().isSound, Page<SettingPage>().isVibrate));
+        Host.Tap("SettingPage.SoundOperation");
+        Assert.True(Page<SoundPage>().audiosources.All(a => !a.mute));
+        Assert.Equal(1, PlayerPrefs.GetInt("SoundOn"));
+        Assert.Empty(EngineHost.Errors.Where(e => !e.Contains("PrivateTable.Start")));
+    }
+
+    [Fact]
+    public void SettingsAboutChangeDetailsComingSoonAndLogout()
+    {
+        Login();
+        Host.Tap("MenuPage.SettingOperation");
+        Assert.Equal("asha", Page<SettingPage>().pro.text);
+        Host.Tap("SettingPage.AboutOperation");
+        Assert.True(Up<AboutPage>());
+        Host.Tap("AboutPage.CloseOperation");
+        Assert.False(Up<AboutPage>());
+        Host.Tap("SettingPage.ChangeDetailOperation");
+        Page<ChangeDetailPage>().profileimagehandler("avatar2");
+        Assert.Equal(2, PlayerProfile.Instance.teenpattiserverplayer.avatarid);
+        Assert.Equal("avatar2", Field<Image>(Page<ChangeDetailPage>(), "profileimage").sprite.name);
+        Host.Tap("MenuPage.MessageOperation");
+        Assert.True(Up<ComingSoonPage>());
+        Host.Tap("ComingSoonPage.CloseOperation");
+        Assert.False(Up<ComingSoonPage>());
+
+        var lobby = PlayerIOHost.Connections.Last();
+        Host.Tap("SettingPage.TakeLogoutOperation");
+        Assert.True(Up<LoginPage>());
+        Assert.False(Up<MenuPage>());
+        Assert.Contains("msg[Leave](1)", lobby.Sent.Select(m => m.ToString()));
+        Assert.False(lobby.Connected);
+        Assert.Empty(EngineHost.Errors.Where(e => !e.Contains("PrivateTable.Start")));
+    }
+
+    [Fact]
+    public void FortuneWheelSpinIsSentAndTheWheelClosesAtATable()
+    {
+        Login();
+        Seats();
+        Displayer.Instance.Display(typeof(FortuneWheel));
+        TeenPattiPlayerInApp.Purchase("SpinWheel", "SpinWheel", null);
+        var lobby = PlayerIOHost.Connections.Last();
+        Assert.Equal("CheckInAppResponse", lobby.Sent.Last().Type);
+        lobby.Deliver(Message.Create("SuccessClientData", "asha"));
+        EngineHost.Frame();
+        Assert.Equal("msg[FortuneWheel](0, 0, 0)", lobby.Sent.Last().ToString());
+        Assert.True(Up<ChipsProcessPage>());
+        lobby.Deliver(Message.Create("SendFortuneWheelAdded", "asha"));
+        EngineHost.Frame();
+        Assert.False(Up<ChipsProcessPage>());
+        Displayer.Instance.Display(typeof(GamePlayThreeCard));
+        EngineHost.Frame();
+        Assert.False(Up<FortuneWheel>());
+    }
+
+    [Fact]
+    public void PushRegistrationReachesPlayerIO()
+    {
+        Login();
+        Assert.Equal(new[] { "asha/google-cloud-messaging/" + GoogleCloudMessageService.Instance.registrationId }, PlayerIOHost.Endpoints.Keys);
+        Assert.StartsWith("gcm:", GoogleCloudMessageService.Instance.registrationId);
         Assert.Empty(EngineHost.Errors.Where(e => !e.Contains("PrivateTable.Start")));
     }
 }

@@ -26,7 +26,8 @@ namespace PlayerIOClient
         private static int roomCounter;
 
         internal static readonly List<Room> Rooms = new List<Room>();
-        internal static readonly Dictionary<string, bool> Endpoints = new Dictionary<string, bool>();
+        // Every push endpoint registered: "user/type/identifier" -> enabled.
+        public static Dictionary<string, bool> Endpoints { get; } = new Dictionary<string, bool>();
 
         // Every connection made since the last Reset, newest last.
         public static List<Connection> Connections { get; } = new List<Connection>();

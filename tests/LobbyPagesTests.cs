@@ -27,6 +27,8 @@ public class LobbyPagesTests
         var table = Page<GamePlayThreeCard>();
         foreach (var id in new[] { "asha", "ravi" })
             table.teenpattiplayers.Add(EngineHost.SceneObject("Seat " + id).AddComponent<TeenPattiPlayer>());
+        foreach (var seat in table.teenpattiplayers)
+            for (int c = 0; c < 3; c++) seat.cardimages.Add(new GameObject("Card" + c).AddComponent<Image>());
         table.teenpattiplayers[1].playerdata = new TPPlayerData { uniqueid = "ravi" };
         EngineHost.Frame();
         return table;
@@ -35,6 +37,13 @@ public class LobbyPagesTests
     static bool Up<T>() where T : MonoBehaviour => ((GameObject)typeof(T).GetField("hidedobject").GetValue(Page<T>())).activeSelf;
 
     static string LastLog(string start) => EngineHost.Log.LastOrDefault(l => l.StartsWith(start));
+
+    // The game server's "PlayerDetail" for the signed-in guest: 2.5 lakh chips, referral code 1001.
+    static void Detail()
+    {
+        PlayerIOHost.Connections.Last().Deliver(Message.Create("PlayerDetail", "asha", "250000", "0", "Asha", "asha", "Asha", "", "", 5, 5, "", -1, "", "", 1001d));
+        EngineHost.Frame();
+    }
 
     // A player record as the game server saves it at a login.
     static void Player(string key, string name, double chips, double refcode)
@@ -138,8 +147,7 @@ public class LobbyPagesTests
     public void InviteShowsTheReferralCodeRateUsOpensTheStoreSupportWritesAMail()
     {
         Login();
-        PlayerIOHost.Connections.Last().Deliver(Message.Create("PlayerDetail", "asha", "250000", "0", "Asha", "asha", "Asha", "", "", 5, 5, "", -1, "", "", 1001d));
-        EngineHost.Frame();
+        Detail();
         Host.Tap("MenuPage.FreeChipsOperation");
         Assert.True(Up<InvitePage>());
         Assert.Equal(" Referal Code : 1001", Page<InvitePage>().referalcodetext.text);
@@ -238,6 +246,34 @@ public class LobbyPagesTests
         Login();
         Assert.Equal(new[] { "asha/google-cloud-messaging/" + GoogleCloudMessageService.Instance.registrationId }, PlayerIOHost.Endpoints.Keys);
         Assert.StartsWith("gcm:", GoogleCloudMessageService.Instance.registrationId);
+        Assert.Empty(EngineHost.Errors.Where(e => !e.Contains("PrivateTable.Start")));
+    }
+
+    [Fact]
+    public void ConnectionCareReconnectsTheLobbyAndShowsTheSignalAtATable()
+    {
+        Login();
+        Assert.True(TeenPattiInternet.instance.isinternetavailable);
+        var lobby = PlayerIOHost.Connections.Last();
+        lobby.Disconnect();
+        EngineHost.RunSeconds(2);
+        Assert.NotSame(lobby, PlayerIOHost.Connections.Last());
+        Assert.True(PlayerIOHost.Connections.Last().Connected);
+        Assert.True(Up<ConnectingPage>());
+        Detail();
+        Assert.False(Up<ConnectingPage>());
+        Assert.True(Up<MenuPage>());
+
+        Seats();
+        Host.Tap("MenuPage.PlayNowRoomJoin", 3);
+        var server = TeenPattiServer.instance;
+        Func<string> bars = () => string.Concat(server.towerlines.Select(b => b.color == Color.green ? "G" : b.color == Color.yellow ? "Y" : "-")) + " " + server.towertext.text;
+        Assert.True(EngineHost.RunUntil(() => PlayerIOHost.Connections.Last().Connected, 30), string.Join(",", PlayerIOHost.Connections.Select(c => c.Connected)) + bars());
+        PlayerIOHost.Connections.Last().Deliver(Message.Create("Connected"));
+        EngineHost.Frame();
+        Assert.Equal("GGGG Strong", bars());
+        EngineHost.RunSeconds(12);
+        Assert.Equal("YYY- Medium", bars());
         Assert.Empty(EngineHost.Errors.Where(e => !e.Contains("PrivateTable.Start")));
     }
 }

@@ -34,6 +34,13 @@ public static class LobbyScene
         foreach (var type in new[] { "button", "chipcollect", "hit", "popup", "shoe", "sideshowaccept", "woosh", "pack", "seen" })
             sounds.soundasset.soundunits.Add(new SoundUnit { soundtype = type, clip = new AudioClip { name = type }, volume = 1 });
 
+        // The private table's four tiers, one a PVT_* room (PRIVATETHOUSAND, …TWOTHOUSAND, …SEVENFIVEHUNDRED,
+        // …FIVELAKH): boot as named, pot limit and max bet as in the shipped PrivateTable.xml (x4000, x256).
+        var pvt = (PrivateTableDatas)typeof(PrivateTable).GetField("pvttable", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Scenes.Find("PrivateTable"));
+        pvt.privatetablerecords = new List<TableData>();
+        foreach (long boot in new[] { 1000, 2000, 7500, 500000 })
+            pvt.privatetablerecords.Add(new TableData { minbootamount = "" + boot, potlimit = "" + boot * 4000, maxbet = "" + boot * 256 });
+
         // The player records' indexes as the game's Player.IO admin panel defined them: the
         // leaderboard, richest first, and the admin panel's searches by referral code and name.
         PlayerIOClient.PlayerIOHost.DefineIndex("UserDetails", "Leaderboard", "LChips", true);

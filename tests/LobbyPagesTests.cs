@@ -18,6 +18,7 @@ public class LobbyPagesTests
         Environment.SetEnvironmentVariable("STANDIN_GOOGLE_ACCOUNTS", "asha@gmail.com");
         Host.Start("lobby");
         Host.Tap("LoginPage.PlayAsGuestOperation", 10);
+        Environment.SetEnvironmentVariable("STANDIN_GOOGLE_ACCOUNTS", null);
         Assert.True(Page<MenuPage>().hidedobject.activeSelf);
     }
 
@@ -77,7 +78,7 @@ public class LobbyPagesTests
         Host.Tap("MenuPage.LeaderboardOperation");
         var rows = Page<LeaderboardPage>().childleaders.Select(r => Shown(r, "playername") + " " + Shown(r, "scoretext"));
         Assert.Equal(new[] { "Ravi 1.2Cr", "asha 250,000", "Meera 20,000" }, rows);
-        Assert.Empty(EngineHost.Errors.Where(e => !e.Contains("PrivateTable.Start")));
+        Assert.Empty(EngineHost.Errors);
     }
 
     [Fact]
@@ -117,7 +118,7 @@ public class LobbyPagesTests
         Assert.Equal("20000", Shown(found, "Chips"));
         found.pkitem.onClick.Invoke();
         Assert.Equal("meera", menu.referalid.text);
-        Assert.Empty(EngineHost.Errors.Where(e => !e.Contains("PrivateTable.Start")));
+        Assert.Empty(EngineHost.Errors);
     }
 
     [Fact]
@@ -140,7 +141,7 @@ public class LobbyPagesTests
         var bubble = Field<GameObject>(table.teenpattiplayers[1], "chattingbox");
         Assert.True(bubble.activeSelf);
         Assert.Equal("Well played", bubble.transform.Find("Text").GetComponent<TMPro.TextMeshProUGUI>().text);
-        Assert.Empty(EngineHost.Errors.Where(e => !e.Contains("PrivateTable.Start")));
+        Assert.Empty(EngineHost.Errors);
     }
 
     [Fact]
@@ -167,7 +168,7 @@ public class LobbyPagesTests
         var mail = LastLog("Application.OpenURL").Split("&body=");
         Assert.Equal("Application.OpenURL: mailto:support@example.com?subject=Teen%20Patti%20Support", mail[0]);
         Assert.Equal("asha", TeenPattiUtils.Decrypt(Uri.UnescapeDataString(mail[1]).Replace("Security code: ", "").Trim()));
-        Assert.Empty(EngineHost.Errors.Where(e => !e.Contains("PrivateTable.Start")));
+        Assert.Empty(EngineHost.Errors);
     }
 
     // Sound and vibration are kept on the device: the sounds obey the stored state after a restart.
@@ -188,7 +189,7 @@ public class LobbyPagesTests
         Host.Tap("SettingPage.SoundOperation");
         Assert.True(Page<SoundPage>().audiosources.All(a => !a.mute));
         Assert.Equal(1, PlayerPrefs.GetInt("SoundOn"));
-        Assert.Empty(EngineHost.Errors.Where(e => !e.Contains("PrivateTable.Start")));
+        Assert.Empty(EngineHost.Errors);
     }
 
     [Fact]
@@ -216,7 +217,7 @@ public class LobbyPagesTests
         Assert.False(Up<MenuPage>());
         Assert.Contains("msg[Leave](1)", lobby.Sent.Select(m => m.ToString()));
         Assert.False(lobby.Connected);
-        Assert.Empty(EngineHost.Errors.Where(e => !e.Contains("PrivateTable.Start")));
+        Assert.Empty(EngineHost.Errors);
     }
 
     [Fact]
@@ -246,7 +247,7 @@ public class LobbyPagesTests
         Login();
         Assert.Equal(new[] { "asha/google-cloud-messaging/" + GoogleCloudMessageService.Instance.registrationId }, PlayerIOHost.Endpoints.Keys);
         Assert.StartsWith("gcm:", GoogleCloudMessageService.Instance.registrationId);
-        Assert.Empty(EngineHost.Errors.Where(e => !e.Contains("PrivateTable.Start")));
+        Assert.Empty(EngineHost.Errors);
     }
 
     [Fact]
@@ -274,6 +275,6 @@ public class LobbyPagesTests
         Assert.Equal("GGGG Strong", bars());
         EngineHost.RunSeconds(12);
         Assert.Equal("YYY- Medium", bars());
-        Assert.Empty(EngineHost.Errors.Where(e => !e.Contains("PrivateTable.Start")));
+        Assert.Empty(EngineHost.Errors);
     }
 }

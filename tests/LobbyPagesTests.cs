@@ -19,7 +19,7 @@ public class LobbyPagesTests
         Host.Start("lobby");
         Host.Tap("LoginPage.PlayAsGuestOperation", 10);
         Environment.SetEnvironmentVariable("STANDIN_GOOGLE_ACCOUNTS", null);
-        Assert.True(Page<MenuPage>().hidedobject.activeSelf);
+        Assert.True(Up<MenuPage>());
     }
 
     // The table's seats (the scene's part): mine, then Ravi's.
@@ -125,6 +125,7 @@ public class LobbyPagesTests
     public void ChatGoesToTheServerAndShowsAtTheSendersSeat()
     {
         Login();
+        // Ravi and I sit at the table (joining one is L4's job).
         var table = Seats();
         TeenPattiServer.instance.rtest = table;
 
@@ -239,6 +240,7 @@ public class LobbyPagesTests
         Displayer.Instance.Display(typeof(GamePlayThreeCard));
         EngineHost.Frame();
         Assert.False(Up<FortuneWheel>());
+        Assert.Empty(EngineHost.Errors);
     }
 
     [Fact]
@@ -256,7 +258,7 @@ public class LobbyPagesTests
         Login();
         Assert.True(TeenPattiInternet.instance.isinternetavailable);
         var lobby = PlayerIOHost.Connections.Last();
-        lobby.Disconnect();
+        lobby.Disconnect(); // the lobby connection drops
         EngineHost.RunSeconds(2);
         Assert.NotSame(lobby, PlayerIOHost.Connections.Last());
         Assert.True(PlayerIOHost.Connections.Last().Connected);
@@ -269,7 +271,7 @@ public class LobbyPagesTests
         Host.Tap("MenuPage.PlayNowRoomJoin", 3);
         var server = TeenPattiServer.instance;
         Func<string> bars = () => string.Concat(server.towerlines.Select(b => b.color == Color.green ? "G" : b.color == Color.yellow ? "Y" : "-")) + " " + server.towertext.text;
-        Assert.True(EngineHost.RunUntil(() => PlayerIOHost.Connections.Last().Connected, 30), string.Join(",", PlayerIOHost.Connections.Select(c => c.Connected)) + bars());
+        Assert.True(EngineHost.RunUntil(() => PlayerIOHost.Connections.Last().Connected, 30));
         PlayerIOHost.Connections.Last().Deliver(Message.Create("Connected"));
         EngineHost.Frame();
         Assert.Equal("GGGG Strong", bars());

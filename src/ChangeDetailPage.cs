@@ -5,7 +5,7 @@ using UnityEngine.UI;
 /// <summary>
 /// Lets the player pick a profile picture: each picture button (ImageNameHandler) sends its sprite
 /// name through profileimagehandler; the page shows that picture and stores its place in the
-/// avatar list as the player's avatar id.
+/// avatar list as the player's avatar id, saved with the player's details on the server.
 /// </summary>
 public class ChangeDetailPage : TargetBaseViewer<ChangeDetailPage>
 {
@@ -33,6 +33,7 @@ public class ChangeDetailPage : TargetBaseViewer<ChangeDetailPage>
 		}
 		profileimage.sprite = load.profiles[index];
 		PlayerProfile.Instance.teenpattiserverplayer.avatarid = index;
+		TeenPattiServer.instance.SendUserDetailToServer();
 		SoundPage sa = Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
 		EventSender.SendEvent<string>(sa.playsoundbystate, "button");
 	}

@@ -207,6 +207,8 @@ public class LobbyPagesTests
         Page<ChangeDetailPage>().profileimagehandler("avatar2");
         Assert.Equal(2, PlayerProfile.Instance.teenpattiserverplayer.avatarid);
         Assert.Equal("avatar2", Field<Image>(Page<ChangeDetailPage>(), "profileimage").sprite.name);
+        var saved = PlayerIOHost.Connections.Last().Sent.Last();
+        Assert.Equal(("LoadPlayerDB", "asha", 2), (saved.Type, saved.GetString(0), saved.GetInt(12)));
         Host.Tap("MenuPage.MessageOperation");
         Assert.True(Up<ComingSoonPage>());
         Host.Tap("ComingSoonPage.CloseOperation");

@@ -55,7 +55,7 @@ public partial class TeenPattiServer : MonoBehaviour {
 						x.Set ("Shoes",player.shoes);
 						x.Set ("TableIds",player.tableids);
 						x.Set ("AvatarID",-1);
-						x.Set( "LChips",double.Parse(nonviplimitval.ToString()));
+						x.Set( "LChips",double.Parse(chips));
 						x.Set( "DateTime", player.bonustime);
 						x.Set( "CreatedDate", player.createdDate);
 						x.Set( "DailyBonus", player.dailybonus);

@@ -109,6 +109,8 @@ public class LobbyPagesTests
         Assert.Equal(3, Stored("VVIPTables", "ravi").GetInt("MCounter"));
 
         var content = Field<Transform>(panel.board, "content");
+        Host.Tap("PanelBoard.LeaderboardOperation");
+        Assert.Equal(new[] { "Ravi", "Meera" }, content.Cast<Transform>().Select(r => Shown(r, "playername")));
         panel.nameinput.text = "Meera";
         Host.Tap("PanelBoard.NameSearchOperation");
         Assert.Equal(new[] { "Meera", "Ravi" }, content.Cast<Transform>().Select(r => Shown(r, "playername")));

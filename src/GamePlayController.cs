@@ -2433,6 +2433,7 @@ public class GamePlayController : MonoBehaviour
 
     void DisableTurnAnimationForAll()
     {
+        turnOnTimerCheck = false;
         for (int i = 0; i < turnAnimationGameObjects.Length; i++)
         {
             turnAnimationGameObjects[i].SetActive(false);

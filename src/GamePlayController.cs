@@ -2345,7 +2345,7 @@ public class GamePlayController : MonoBehaviour
 
     /// <summary>
     /// A show first pays a normal chaal, which also schedules the next turn step, before the
-    /// unpacked seats are collected.
+    /// unpacked seats are collected; the first two then show their cards and the winner follows.
     /// </summary>
     public void OnShowButton()
     {

@@ -1,13 +1,13 @@
-using UnityEngine.UI;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 // The classic table's play (issue 9): a hand (C3), variations (C4), daily reward (C5), lucky
 // wheel (C6), six-card table (C7), trick game (C10), and the rules these rest on. Where a call
 // came from another device, the test makes it, as that device's message would.
-public class ClassicPlayTests
+public class TrickGameTests
 {
     static T Field<T>(object owner, string name) =>
         (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
@@ -36,7 +36,7 @@ public class ClassicPlayTests
         string picked = Field<string>(cs, "selectedRandomCardNameFromBidding") + "_" + Field<string>(cs, "selectedRandomCardNumberFromBidding");
         Assert.Contains(picked, cs.cards.Select(c => c.name));
         Assert.DoesNotContain(picked, dealt);
-        Assert.True(EngineHost.Errors.Count == 0, string.Join("\n", EngineHost.Errors));
+        Assert.Empty(EngineHost.Errors);
     }
 
     // Points: 3-6 → 0, 12 → 2, 11 → 3, 13 → 4, 14 → 10, 15 → 11; the best card of the led suit
@@ -63,7 +63,7 @@ public class ClassicPlayTests
         Trick("Spades", ("Spades", 15), ("Hearts", 14), ("Hearts", 3));
         Assert.Equal((2, 21), (sp.checkWhichPlayersTurn, sp.scores[1]));
         Assert.True(GamePlayController._instance.dialoguePopUp.activeSelf);
-        Assert.Equal("Round won by Player 2", GamePlayController._instance.dialoguePopUp.transform.GetChild(0).GetChild(0).GetComponent<UnityEngine.UI.Text>().text);
+        Assert.Equal("Round won by Player 2", GamePlayController._instance.dialoguePopUp.transform.GetChild(0).GetChild(0).GetComponent<Text>().text);
         Assert.Empty(EngineHost.Errors);
     }
 }
@@ -79,7 +79,7 @@ public class SixCardTableTests
         six.table6PattiPanel.SetActive(true);
         var level = six.table6PattiPanel.GetComponent<Table666Script>();
         Assert.Equal(("You have $100,000 Chips", "$400"), (level.yourChips.text, level.betPriceTxt.text));
-        level.sliderBar.GetComponent<UnityEngine.UI.Slider>().value = 0.35f;
+        level.sliderBar.GetComponent<Slider>().value = 0.35f;
         Host.Tap("Table666Script.onSlideGO");
         Assert.Equal(("$8000", "WIN Amount : $40000"), (level.betPriceTxt.text, level.totalBetPrice.text));
         Host.Tap("Table666Script.OnTableCreated");

@@ -50,8 +50,8 @@ public static class ClassicScene
         }
     }
 
-    // The hand, the trick game and the six-card table (issue 9): seats' labels, the trick game's
-    // six places and card slots, the six-card deck ("1".."52").
+    // The play (issue 9): the game settings asset, the seats' marks and labels, the trick game's
+    // six places and card slots, the lucky wheel's popup, the six-card panel and deck ("1".."52").
     static void PlayScene(GamePlayController game)
     {
         // The game settings asset: the default table and the daily reward (10,000 chips a day).

@@ -1,0 +1,350 @@
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// The classic table's play (issue 9): a hand (C3), variations (C4), daily reward (C5), lucky
+// wheel (C6), six-card table (C7), trick game (C10), and the rules these rest on. Where a call
+// came from another device, the test makes it, as that device's message would.
+public class TrickGameTests
+{
+    static T Field<T>(object owner, string name) =>
+        (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
+
+    [Fact]
+    public void TrickGameDealsFiveCardsEachAndTheComputerPicksFromTheRemainingDeck()
+    {
+        Host.Start("classic");
+        var cs = CardScript._instance;
+        Host.Tap("CardScript.RestartingGame");
+        Assert.Equal(36, cs.cards.Count);
+        Host.Tap("CardScript.ChooseWhereToSit(1)");
+        for (int i = 0; i < 10; i++)
+        {
+            Host.Tap("CardScript.InstantiateACard(2)", 0.3f);
+            // The dealer's message: which deck card the new card is.
+            Host.Tap("CardScript.RemoveSelectedCardsFromDeckFromEveryone(" + i / 2 + "," + cs.cards[i].name + "," + (i % 2 + 1) + ",0,x,0)", 0);
+        }
+        Assert.Equal(10, cs.cardParent.transform.childCount);
+        Assert.All(cs.myCards, c => Assert.True(c.GetComponent<CardProperties>().isMyCard));
+        Assert.Equal(26, cs.cards.Count);
+        var dealt = cs.player1Cards.Concat(cs.player2Cards).Select(c => c.name).ToList();
+        Assert.Equal(10, dealt.Distinct().Count());
+
+        Host.Tap("CardScript.RandomCardFromRemainingCards");
+        string picked = Field<string>(cs, "selectedRandomCardNameFromBidding") + "_" + Field<string>(cs, "selectedRandomCardNumberFromBidding");
+        Assert.Contains(picked, cs.cards.Select(c => c.name));
+        Assert.DoesNotContain(picked, dealt);
+        Assert.Empty(EngineHost.Errors);
+    }
+
+    // Points: 3-6 → 0, 12 → 2, 11 → 3, 13 → 4, 14 → 10, 15 → 11; the best card of the led suit
+    // takes the trick unless a trump is played, then the best trump.
+    [Fact]
+    public void TrickGoesToTheBestCardOfTheLedSuitOrTheBestTrumpWithTheTricksPoints()
+    {
+        Host.Start("classic");
+        var sp = SinglePlayerGameplay._instance;
+        sp.dominantSuit = "Hearts";
+        Host.Tap("SinglePlayerGameplay.CheckWhoWonBidding(2)", 0);
+        void Trick(string led, params (string suit, int number)[] cards)
+        {
+            sp.suitPlayedByLastRoundWinner = led;
+            for (int i = 0; i < cards.Length; i++)
+                (sp.selectedCardCategoryByPlayer[i], sp.selectedCardNumberByPlayer[i]) = cards[i];
+            Host.Tap("SinglePlayerGameplay.CheckWhoWonRound(1)", 1);
+        }
+        // Player 2 leads a Clubs 3; the king (4) beats the queen (2): player 1 takes 6 points.
+        Trick("Clubs", ("Clubs", 13), ("Clubs", 3), ("Clubs", 12));
+        Assert.Equal((1, 6), (sp.checkWhichPlayersTurn, sp.scores[0]));
+        Assert.Equal("6", sp.scoresText[0].text);
+        // Player 1 leads a Spades 15; trumps 14 (10) and 3 (0): the higher trump, player 2, takes 21.
+        Trick("Spades", ("Spades", 15), ("Hearts", 14), ("Hearts", 3));
+        Assert.Equal((2, 21), (sp.checkWhichPlayersTurn, sp.scores[1]));
+        Assert.True(GamePlayController._instance.dialoguePopUp.activeSelf);
+        Assert.Equal("Round won by Player 2", GamePlayController._instance.dialoguePopUp.transform.GetChild(0).GetChild(0).GetComponent<Text>().text);
+        Assert.Empty(EngineHost.Errors);
+    }
+}
+
+public class SixCardTableTests
+{
+    [Fact]
+    public void SixCardTableLevelSetsBetPotAndDealsSixCardsToMarkAndSort()
+    {
+        Host.Start("classic");
+        Host.Tap("GamePlayController.PlayAsGuest");
+        var six = Table6PattiGamePlayManagerScript.instance;
+        six.table6PattiPanel.SetActive(true);
+        var level = six.table6PattiPanel.GetComponent<Table666Script>();
+        Assert.Equal(("You have $100,000 Chips", "$400"), (level.yourChips.text, level.betPriceTxt.text));
+        level.sliderBar.GetComponent<Slider>().value = 0.35f;
+        Host.Tap("Table666Script.onSlideGO");
+        Assert.Equal(("$8000", "WIN Amount : $40000"), (level.betPriceTxt.text, level.totalBetPrice.text));
+        Host.Tap("Table666Script.OnTableCreated");
+        Assert.Equal(8000, RandomMatchmaker._instance.maxPot);
+        Assert.True(six.playGamePanel.activeSelf);
+        Assert.False(six.table6PattiPanel.activeSelf);
+
+        Host.Tap("Table6PattiGamePlayManagerScript.distributeCards");
+        var dealt = six.player1CardsData.Select(i => int.Parse(i.sprite.name)).ToArray();
+        Assert.Equal(6, dealt.Distinct().Count());
+        var card = new GameObject("3");
+        six.selectCardByUser(card);
+        six.selectCardByUser(new GameObject("5"));
+        six.selectCardByUser(card);
+        Assert.Equal(new[] { false, false, false, false, true, false }, Field<bool[]>(six, "isCardSelected"));
+        Host.Tap("Table6PattiGamePlayManagerScript.sortButtonClicked");
+        Assert.Equal(dealt.OrderBy(n => n), six.player1CardsData.Select(i => int.Parse(i.sprite.name)));
+        Assert.Empty(EngineHost.Errors);
+    }
+
+    static T Field<T>(object owner, string name) =>
+        (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+}
+
+public class DailyRewardTests
+{
+    [Fact]
+    public void DailyRewardCreditsOnceThenCountsDownTheDay()
+    {
+        Host.Start("classic");
+        Host.Tap("GamePlayController.PlayAsGuest");
+        var reward = DailyRewardTimer._instance;
+        Assert.True(reward.dailyRewardButton.interactable);
+        Host.Tap("DailyRewardTimer.OnDailyRewardOkButton", 2);
+        Assert.Equal(110000, WebServiceData._webInstance.userJSON.userChips);
+        Assert.Equal("110000", GamePlayController._instance.myTotalMoneyTxt.text);
+        Assert.Contains("\"userChips\":110000", StandIn.PhpService.Handle("registration.php", new System.Collections.Generic.Dictionary<string, string> { ["action"] = "User_detail", ["device_token"] = "standin-device-0001" }).body);
+        // Before the day is over the button stays off and the time left shows.
+        Assert.False(reward.dailyRewardButton.interactable);
+        Assert.Matches("^2[34]:[0-5][0-9]:[0-5][0-9]$", reward.dailyRewardTimerText.text);
+        Host.Restart("classic");
+        Assert.False(DailyRewardTimer._instance.dailyRewardButton.interactable);
+
+        // A day later.
+        PlayerPrefs.SetString("LastRewardTime", System.Convert.ToString(System.DateTime.Now.AddHours(-24)));
+        Host.Restart("classic");
+        Assert.True(DailyRewardTimer._instance.dailyRewardButton.interactable);
+        Assert.Equal("Collect Bonus", DailyRewardTimer._instance.dailyRewardTimerText.text);
+        Assert.Empty(EngineHost.Errors);
+    }
+}
+
+public class ClassicHandTests
+{
+    static GamePlayController Game => GamePlayController._instance;
+    static UIManager UI => UIManager._instance;
+    static long Chips => WebServiceData._webInstance.userJSON.userChips;
+
+    // This device joins table type 1 and sits at table 1; players 2 and 3 sit at tables 2 and 3
+    // (their devices' seat messages).
+    static void JoinWithTwoOthers(int roomType = 1)
+    {
+        Host.Start("classic");
+        Host.Tap("GamePlayController.PlayAsGuest");
+        Host.Tap("GamePlayController.JoinARandomRoom(" + roomType + ")", 0);
+        for (int id = 2; id <= 3; id++)
+        {
+            Host.Tap("GamePlayController.SyncPhotonIDTableID(" + id + "," + id + ",0,0," + id + ")", 0);
+            Host.Tap("GamePlayController.AddMyIDToCurrentGame(" + id + ")", 0);
+        }
+    }
+
+    static object Call(string method, params object[] args) =>
+        typeof(GamePlayController).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(Game, args);
+
+    // The turn message: the turn passes to the next player in the hand.
+    static void NextTurn() => Host.Tap("GamePlayController.CheckWhichPlayerTurnFunction(1,False,1)", 2);
+
+    static string Stored() => StandIn.PhpService.Handle("registration.php", new System.Collections.Generic.Dictionary<string, string> { ["action"] = "User_detail", ["device_token"] = "standin-device-0001" }).body;
+
+    [Fact]
+    public void AHandTakesTheBootDealsThreeCardsEachPlaysTurnsAndShowsTheWinner()
+    {
+        JoinWithTwoOthers();
+        EngineHost.RunSeconds(7);
+        Assert.Equal(99000, Chips);
+        Assert.True(Game.dealerIcons[0].activeSelf);
+        Assert.Equal(new[] { 1, 1, 1, 2, 2, 2, 3, 3, 3 }, Game.cardParent.GetComponentsInChildren<CardProperties>(true).Select(c => c.whichPlayerHaveThisCard).OrderBy(n => n));
+        // The deal as the master shares it: table 1 a nine high, table 2 three fives, table 3 J-Q-K.
+        Call("ShareGeneratedCardsData", new[] { new[] { 1, 19, 34, 4, 17, 30, 10, 24, 38, 0, 0, 0, 0, 0, 0 } });
+
+        NextTurn();
+        Assert.Equal(3, Game.whichPlayersTurn);
+        Assert.True(Game.turnAnimationGameObjects[2].activeSelf);
+        NextTurn();
+        Assert.Equal(1, Game.whichPlayersTurn);
+        Assert.True(UI.blindButton.activeSelf);
+        Host.Tap("GamePlayController.BlindOrChaalButtonClick(True)", 0);
+        Assert.Equal(98000, Chips);
+
+        NextTurn();
+        NextTurn();
+        NextTurn();
+        Host.Tap("GamePlayController.SeeMyCards", 0);
+        Assert.Equal("2000", UI.betAmountText.text);
+        Host.Tap("GamePlayController.OnIncreaseBetButton", 0);
+        Assert.Equal("4000", UI.betAmountText.text);
+        Host.Tap("GamePlayController.OnDecreaseBetButton", 0);
+        Assert.Equal("2000", UI.betAmountText.text);
+        Host.Tap("GamePlayController.OnSideShowButton", 0);
+        Assert.Equal(96000, Chips);
+        Assert.True(Game.SideShowTimerSendPanel.activeSelf);
+        // Player 2 accepts (that device's message): this device sees player 2's three fives.
+        Call("SideShowShareCards", 1, 2);
+        Assert.Equal(new[] { "Clubs 5", "Diamonds 5", "Hearts 5" }, Game.cardParent.GetComponentsInChildren<CardProperties>(true)
+            .Where(c => c.whichPlayerHaveThisCard == 2).Select(c => c.GetComponent<Image>().sprite.name));
+        NextTurn();
+        EngineHost.RunSeconds(15);
+        Assert.False(Game.SideShowTimerSendPanel.activeSelf);
+        NextTurn();
+        NextTurn();
+        Host.Tap("GamePlayController.OnHammerButton", 0);
+        Assert.Equal((94000, 4, "4"), (Chips, WebServiceData._webInstance.userJSON.totalHammer, Game.hammerbuttontext.text));
+        Host.Tap("UIManager.BootThrowStarting", 0);
+        Assert.Equal(4, WebServiceData._webInstance.userJSON.totalSho);
+        Assert.Equal("Choose whom to \nthrow this boot.", Game.dialoguePopUp.transform.GetChild(0).GetChild(0).GetComponent<Text>().text);
+        EngineHost.RunSeconds(1);
+        Assert.Contains("\"userChips\":94000,\"sho_points\":4,\"hammer_points\":4", Stored());
+        WebServiceData._webInstance.userJSON.totalSho = 0;
+        Host.Tap("UIManager.BootThrowStarting", 0);
+        Assert.StartsWith("Not enough boots.", Game.dialoguePopUp.transform.GetChild(0).GetChild(0).GetComponent<Text>().text);
+
+        // Player 3 packs (that device's message); this device shows: three fives win.
+        Game.StartCoroutine((System.Collections.IEnumerator)Call("TellEveryOneThatIHavePacked", 3));
+        EngineHost.RunSeconds(2);
+        Assert.True(Game.DarkOverlayForPack[2].activeSelf);
+        Host.Tap("GamePlayController.OnShowButton", 3);
+        Assert.True(Game.winnerGameObjects[1].activeSelf);
+        Assert.False(Game.winnerGameObjects[0].activeSelf);
+        EngineHost.RunSeconds(8);
+        Assert.Equal(0, Game.cardParent.transform.childCount);
+
+        // The next hand (the master's message): the dealer moves on, and this device's turn timer
+        // packs it after 30 seconds.
+        Host.Tap("GamePlayController.SetIsGameStartedAndStartGame", 7);
+        Assert.True(Game.dealerIcons[1].activeSelf);
+        Assert.Equal(9, Game.cardParent.transform.childCount);
+        while (Game.whichPlayersTurn != 1) NextTurn();
+        EngineHost.RunSeconds(31);
+        Assert.Equal("Pack", Game.playerGamePropPackOrSeen[0].transform.GetChild(0).GetComponent<Text>().text);
+        Assert.Contains(1, Game.playersWhoHavePacked);
+        Assert.Empty(EngineHost.Errors);
+    }
+
+    // Table type 13: this device deals first and picks the variation; Muflis judges the show.
+    [Fact]
+    public void TheDealerPicksAVariationWhichDealsAndJudgesTheHand()
+    {
+        JoinWithTwoOthers(13);
+        EngineHost.RunSeconds(3);
+        Assert.True(Game.variationSelectionPopup.activeSelf);
+        var picker = Game.variationSelectionPopup.GetComponent<VariationScript>();
+        Assert.Equal("00:09", picker.timerText.text);
+        picker.OnBtnClick(1);
+        EngineHost.RunSeconds(2);
+        Assert.False(Game.variationSelectionPopup.activeSelf);
+        Assert.Equal("MUFLIS", Game.variation_lbl.transform.GetChild(0).GetComponent<Text>().text);
+        Assert.Equal(9, Game.cardParent.transform.childCount);
+        // A trio of fives against a king high: under Muflis the king high wins.
+        Call("ShareGeneratedCardsData", new[] { new[] { 4, 17, 30, 12, 21, 29, 10, 24, 38, 0, 0, 0, 0, 0, 0 } });
+        Game.StartCoroutine((System.Collections.IEnumerator)Call("TellEveryOneThatIHavePacked", 3));
+        EngineHost.RunSeconds(2);
+        Host.Tap("GamePlayController.OnShowButton", 3);
+        Assert.True(Game.winnerGameObjects[1].activeSelf);
+
+        // Face-off deals only aces and tens to kings; in-out turns give in and out buttons.
+        Host.Tap("GamePlayController.variationEffectinAll(4)", 0);
+        Assert.All(Game.playerCards, c => Assert.Contains(c.GetComponent<CardInfo>().value, new[] { 1, 10, 11, 12, 13 }));
+        Host.Tap("GamePlayController.variationEffectinAll(8)", 0);
+        Game.isGameOver = false;
+        Call("showMyTurnUI");
+        Assert.True(UI.inButton.activeSelf && UI.outButton.activeSelf);
+        Call("FindAndShowWinnerForINOUTVariation");
+        Assert.True(Game.isGameOver);
+        Assert.Empty(EngineHost.Errors);
+    }
+}
+
+public class ClassicRulesTests
+{
+    static GamePlayController Game => GamePlayController._instance;
+    static _compareCards Cards => _compareCards.instance;
+
+    // Deck index = suit * 13 + value - 1 (value 1 ace .. 13 king); a hand a seat, as the master shares the deal.
+    static void Deal(params int[] hands) =>
+        typeof(GamePlayController).GetMethod("ShareGeneratedCardsData", BindingFlags.Instance | BindingFlags.NonPublic)
+            .Invoke(Game, new object[] { hands.Concat(new int[15 - hands.Length]).ToArray() });
+
+    [Fact]
+    public void HandsRankTrioRunsColorPairHighCardAndMuflisAnd999TurnThemAround()
+    {
+        Host.Start("classic");
+        // Trio of fives, pure run 7-8-9, run 7-8-9, color, pair of queens.
+        Deal(4, 17, 30, 6, 7, 8, 19, 7, 34, 40, 44, 49, 11, 24, 28);
+        for (int i = 0; i < 4; i++)
+            Assert.Equal((i, i), (Cards.OnTestCards(i, i + 1), Cards.OnTestCards(i + 1, i)));
+        // Pair of queens, king high, ace-king-queen pure run (above every other run).
+        Deal(11, 24, 28, 12, 21, 29, 0, 12, 11, 1, 2, 3);
+        Assert.Equal((0, 0), (Cards.OnTestCards(0, 1), Cards.OnTestCards(1, 0)));
+        Assert.Equal(2, Cards.OnTestCards(3, 2));
+        // Muflis: the lower hand wins.
+        Assert.Equal((1, 1), (Cards.OnTestCardsMuflis(0, 1), Cards.OnTestCardsMuflis(1, 0)));
+        // 999: card totals, ten and faces 0, ace 1, two to nine at face value:
+        // K-Q-9 = 9 < 5-3-2 = 10; A-10-K = 1 < 2-2-2 = 6.
+        Deal(12, 24, 34, 4, 15, 27, 0, 9, 12, 1, 14, 27);
+        Assert.Equal((1, 1), (Cards.OnTestCards999(0, 1), Cards.OnTestCards999(1, 0)));
+        Assert.Equal(3, Cards.OnTestCards999(3, 2));
+    }
+
+    // A blind is capped at the max chaal, a seen chaal at twice it; the BOOT variation pays ten times.
+    [Fact]
+    public void BlindAndChaalAreCappedAtTheTablesMaxChaalAndBootPaysTenTimes()
+    {
+        Host.Start("classic");
+        Host.Tap("GamePlayController.PlayAsGuest");
+        Host.Tap("GamePlayController.JoinARandomRoom(1)");
+        var user = WebServiceData._webInstance.userJSON;
+        foreach (var (seen, boot, stake, paid) in new[] { (false, false, 300000L, 256000L), (true, false, 600000L, 512000L),
+            (true, false, 300000L, 300000L), (false, true, 1000L, 10000L) })
+        {
+            user.userChips = 10000000;
+            (Game.hasSeenCards, Game.isVariationGame, Game.currentVariation, Game.myStakeAmount) = (seen, boot, boot ? "BOOT" : "", stake);
+            Host.Tap("GamePlayController.BlindOrChaalButtonClick(False)", 0);
+            Assert.Equal(10000000 - paid, user.userChips);
+        }
+        Assert.Empty(EngineHost.Errors);
+    }
+}
+
+public class LuckyWheelTests
+{
+    [Fact]
+    public void TheWheelSpinsSlowsToAStopThenTakesOneSectorAndCloses()
+    {
+        Host.Start("classic");
+        Host.Tap("GamePlayController.PlayAsGuest");
+        var wheel = LucklyWheelScript.instance;
+        Host.Tap("LucklyWheelScript.lucklyWheelButtonClicked", 1);
+        Assert.True(wheel.popupActive[0].activeSelf && wheel.spinButton.interactable);
+        Host.Tap("LucklyWheelScript.startLucklyWheel", 1);
+        Assert.False(wheel.spinButton.interactable);
+        var turned = wheel.rotateWheel.transform.eulerAngles;
+        EngineHost.RunSeconds(15);
+        var stopped = wheel.rotateWheel.transform.eulerAngles;
+        Assert.NotEqual(turned, stopped);
+        EngineHost.RunSeconds(2);
+        Assert.Equal(stopped, wheel.rotateWheel.transform.eulerAngles);
+        Assert.True(wheel.isTriggerDetact);
+        // The engine's physics: the pointer meets the sector it stopped on; only the first counts.
+        var sector = new GameObject("hammer-chips-shoes").AddComponent<Collider2D>();
+        typeof(WhatsYourLuckScript).GetMethod("OnTriggerEnter2D", BindingFlags.Instance | BindingFlags.NonPublic)
+            .Invoke(wheel.popupActive[0].GetComponent<WhatsYourLuckScript>(), new object[] { sector });
+        Assert.False(wheel.isTriggerDetact);
+        Host.Tap("LucklyWheelScript.lucklyWheelClose");
+        Assert.False(wheel.popupActive[0].activeSelf);
+        Assert.Empty(EngineHost.Errors);
+    }
+}

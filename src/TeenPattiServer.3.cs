@@ -482,7 +482,7 @@ public void SendUserDetailToServer()
 	{
 		for(int i=0;i<connections.Count;i++)
 		{
-			if(connections[i]!=null)
+			if(connections[i]!=null&&connections[i]!=pioconnection)
 			{
 				connections[i].Disconnect();
 			}

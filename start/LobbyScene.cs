@@ -1,6 +1,9 @@
 // The lobby scene's part: its root objects and the scene data the jobs read.
 using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
+using UnityEngine.UI;
 
 public static class LobbyScene
 {
@@ -31,5 +34,28 @@ public static class LobbyScene
         sounds.soundasset.soundunits = new List<SoundUnit>();
         foreach (var type in new[] { "button", "chipcollect", "hit", "popup", "shoe", "sideshowaccept", "woosh", "pack", "seen" })
             sounds.soundasset.soundunits.Add(new SoundUnit { soundtype = type, clip = new AudioClip { name = type }, volume = 1 });
+
+        // The table's five seats (seat 0 the local player's) in its page, three card images each, and
+        // the card faces: a sprite for each rank of each suit, plain and as a joker.
+        var table = (GamePlayThreeCard)Scenes.Find("GamePlayThreeCard");
+        var faces = ScriptableObject.CreateInstance<CardSprites>();
+        faces.jokercard = new Card { cardsuit = SUIT.JOKER, cardsprite = new Sprite { name = "JOKER" } };
+        List<T> Suit<T>(SUIT suit) where T : Card, new() => System.Enum.GetValues(typeof(CARDRANK)).Cast<CARDRANK>().Take(13)
+            .Select(r => new T { cardrank = r, cardsuit = suit, cardsprite = new Sprite { name = r + "" + suit + (typeof(T) == typeof(JokerCard) ? "JOKER" : "") } }).ToList();
+        (faces.spadecard, faces.heartcard, faces.clubcard, faces.diamondcard) = (Suit<Card>(SUIT.SPADE), Suit<Card>(SUIT.HEART), Suit<Card>(SUIT.CLUB), Suit<Card>(SUIT.DIAMOND));
+        (faces.spadejokers, faces.heartjokers, faces.clubjokers, faces.diamondjokers) = (Suit<JokerCard>(SUIT.SPADE), Suit<JokerCard>(SUIT.HEART), Suit<JokerCard>(SUIT.CLUB), Suit<JokerCard>(SUIT.DIAMOND));
+        for (int i = 0; i < 5; i++)
+        {
+            var seat = EngineHost.SceneObject("Seat" + i);
+            seat.transform.SetParent(table.hidedobject.transform, false);
+            var player = seat.AddComponent<TeenPattiPlayer>();
+            player.carddb = faces;
+            player.cardimages = Enumerable.Range(1, 3).Select(k => { var card = EngineHost.SceneObject("Card" + k); card.transform.SetParent(seat.transform, false); card.AddComponent<CardScaleUpDown>(); return card.AddComponent<Image>(); }).ToList();
+            table.teenpattiplayers.Add(player);
+        }
+        // The no-limit and variation stakes that lock by chips, in the order of their thresholds (250 … 1 crore).
+        foreach (var page in new MonoBehaviour[] { Scenes.Find("NoLimitPage"), Scenes.Find("VariationPanel") })
+            page.GetType().GetField("chipsList").SetValue(page, new[] { "twofifty", "fivethousand", "fiftythousand", "fivelakh", "twentyfivelakh", "onecrore" }
+                .Select(n => page.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance).First(f => f.Name.StartsWith(n)).GetValue(page)).Cast<Button>().ToArray());
     }
 }

@@ -53,9 +53,14 @@ public static class LobbyScene
             player.cardimages = Enumerable.Range(1, 3).Select(k => { var card = EngineHost.SceneObject("Card" + k); card.transform.SetParent(seat.transform, false); card.AddComponent<CardScaleUpDown>(); return card.AddComponent<Image>(); }).ToList();
             table.teenpattiplayers.Add(player);
         }
-        // The no-limit and variation stakes that lock by chips, in the order of their thresholds (250 … 1 crore).
+        // The no-limit and variation stakes, their locks hidden; those that lock by chips listed in the order
+        // of their thresholds (250 … 1 crore).
         foreach (var page in new MonoBehaviour[] { Scenes.Find("NoLimitPage"), Scenes.Find("VariationPanel") })
+        {
+            var stakes = page.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance).Where(f => f.FieldType == typeof(Button)).ToList();
+            stakes.ForEach(f => ((Button)f.GetValue(page)).transform.FindChild("lock").gameObject.SetActive(false));
             page.GetType().GetField("chipsList").SetValue(page, new[] { "twofifty", "fivethousand", "fiftythousand", "fivelakh", "twentyfivelakh", "onecrore" }
-                .Select(n => page.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance).First(f => f.Name.StartsWith(n)).GetValue(page)).Cast<Button>().ToArray());
+                .Select(n => stakes.First(f => f.Name.StartsWith(n)).GetValue(page)).Cast<Button>().ToArray());
+        }
     }
 }

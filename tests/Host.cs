@@ -36,4 +36,11 @@ static class Host
         Scenes.Tap(tap);
         EngineHost.RunSeconds(seconds);
     }
+
+    // The game server's message on the newest connection, then the frames that follow it.
+    public static void Deliver(string type, params object[] values)
+    {
+        PlayerIOClient.PlayerIOHost.Connections[PlayerIOClient.PlayerIOHost.Connections.Count - 1].Deliver(PlayerIOClient.Message.Create(type, values));
+        EngineHost.RunSeconds(0.2f);
+    }
 }

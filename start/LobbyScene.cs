@@ -52,6 +52,20 @@ public static class LobbyScene
             player.carddb = faces;
             player.cardimages = Enumerable.Range(1, 3).Select(k => { var card = EngineHost.SceneObject("Card" + k); card.transform.SetParent(seat.transform, false); card.AddComponent<CardScaleUpDown>(); return card.AddComponent<Image>(); }).ToList();
             table.teenpattiplayers.Add(player);
+            // The seat's animation objects, hidden templates cloned as each throw, bet or show flies, carry
+            // their animators, which point at the table and this seat.
+            foreach (var (part, type) in new[] { ("playertopot", typeof(ChipsAnimator)), ("pottoplayer", typeof(ChipsAnimator)), ("showanimcontrol", typeof(ShowAnimator)),
+                ("sideshowanimcontrol", typeof(SideShowAnimator)), ("hammeranimcontrol", typeof(HammerAnimator)), ("shoeprefab", typeof(ShoeAnimator)), ("forcetextanimator", typeof(ForceSideShowAnimator)) })
+            {
+                var template = (GameObject)typeof(TeenPattiPlayer).GetField(part, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(player);
+                template.SetActive(false);
+                var animator = typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(template, null);
+                foreach (var f in type.GetFields().Where(f => f.FieldType == typeof(TeenPattiPlayer)))
+                {
+                    Object.Destroy(((Component)f.GetValue(animator)).gameObject);
+                    f.SetValue(animator, player);
+                }
+            }
         }
         // The no-limit and variation stakes, their locks hidden; those that lock by chips listed in the order
         // of their thresholds (250 … 1 crore).

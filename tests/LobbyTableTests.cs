@@ -14,6 +14,8 @@ public class LobbyTableTests
     static Connection Newest { get { return PlayerIOHost.Connections.Last(); } }
     static string Sent { get { return string.Join(";", Newest.Sent.Select(m => m.ToString())); } }
     static string Popup { get { return Page<PopupPanelPage>().showtext.text; } }
+    static void Clean() { Assert.True(EngineHost.Errors.All(e => e.Contains("PrivateTable.Start")), string.Join("\n", EngineHost.Errors.Where(e => !e.Contains("PrivateTable.Start")))); }
+    static string Text(object page, string field) { return ((TMPro.TextMeshProUGUI)page.GetType().GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(page)).text; }
     static decimal Chips { get { return PlayerProfile.Instance.playerdb.chippouch.GetPouch.Value; } }
 
     // Guest "ravi" logs in; the lobby server's detail gives the chips, 3 hammers and 2 shoes.
@@ -64,7 +66,7 @@ public class LobbyTableTests
         OthersRoom("cyroom", "PN5001");
         Host.Tap("MenuPage.PlayNowRoomJoin", 3);
         Assert.Equal("cyroom", Server.connectedroomname);
-        Assert.Empty(EngineHost.Errors.Where(e => !e.Contains("PrivateTable.Start")));
+        Clean();
     }
 
     // Each no-limit stake's table with the chips it asks; a chip fewer gets the popup and no table.
@@ -90,6 +92,69 @@ public class LobbyTableTests
         Host.Tap("NoLimitPage." + option, 3);
         Assert.Equal(table, Server.currentTablename);
         Assert.True(Shown<GamePlayThreeCard>() && !Shown<NoLimitPage>() && Newest.Connected);
-        Assert.Empty(EngineHost.Errors.Where(e => !e.Contains("PrivateTable.Start")));
+        Clean();
+    }
+
+    // Three seats: the server seats bo, ravi and cy (ravi turned to seat 0), deals, takes the boots.
+    static GamePlayThreeCard Dealt()
+    {
+        var t = AtTable("MenuPage.PlayNowRoomJoin", 50000);
+        Host.Deliver("SittingOrder", "bo,ravi,cy");
+        Host.Deliver("JsonPlayerCards", "[{\"uniqueid\":\"ravi\",\"playername\":\"Ravi\",\"chips\":\"50000\"},{\"uniqueid\":\"cy\",\"playername\":\"Cy\",\"chips\":\"20000\"},"
+            + "{\"uniqueid\":\"bo\",\"playername\":\"Bo\",\"chips\":\"30000\"}]", "", "");
+        Host.Deliver("RoomDetails", "12800", "400000", "1600", "100");
+        Host.Deliver("GameStart", 1);
+        foreach (var p in new[] { "ravi", "cy", "bo" }) Host.Deliver("BootAmount", "g1", p, "100");
+        Host.Deliver("TableAmount", "300");
+        Host.Deliver("Playercards", "ravi", "SEVENSPADE,EIGHTSPADE,NINESPADE");
+        Host.Deliver("Playercards", "cy", "TWOHEART,FIVECLUB,KINGDIAMOND");
+        Host.Deliver("Playercards", "bo", "ACEHEART,ACECLUB,THREEDIAMOND");
+        EngineHost.RunSeconds(3);
+        return t;
+    }
+
+    static string Seat(TeenPattiPlayer s) { return s.pronametext.text + " " + s.prochipstext.text + " " + s.cardimages.Count(c => c.gameObject.activeSelf); }
+
+    [Fact]
+    public void AHandWithThreeSeats()
+    {
+        var t = Dealt();
+        var me = t.teenpattiplayers[0];
+        Assert.Equal(new[] { "Ravi 49,900 3", "Cy 19,900 3", "Bo 29,900 3", "  0", "  0" }, t.teenpattiplayers.Select(Seat));
+        int sent = Newest.Sent.Count;
+        Host.Tap("GamePlayThreeCard.ChaalOperation");
+        Assert.Equal(sent, Newest.Sent.Count);
+        Assert.Contains("Chaal refused: not your turn", EngineHost.Log);
+
+        Host.Deliver("TurnPlayer", "ravi");
+        Host.Tap("GamePlayThreeCard.PlusOperation");
+        Host.Deliver("TakeMinusAmount", "ravi", "200", true, true, "100", false, true);
+        Host.Tap("GamePlayThreeCard.MinusOperation");
+        Host.Deliver("TakeMinusAmount", "ravi", "100", true, false, "100", false, true);
+        Host.Tap("GamePlayThreeCard.ChaalOperation");
+        Host.Deliver("LastChaal", "ravi", "100", false);
+        Host.Deliver("TableAmount", "400");
+        Assert.Equal("400", Text(t, "pottext"));
+        Assert.Equal("49,800", me.prochipstext.text);
+
+        me.mainplayerseebtn.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+        Host.Deliver("TakeSendSeen", "ravi");
+        Assert.Equal("STRAIGHTRUN", Text(t, "handtext"));
+        Host.Deliver("TurnPlayer", "ravi");
+        Host.Tap("GamePlayThreeCard.SideShowOperation");
+        Host.Deliver("TakeSideShowAnim", "cy", "ravi");
+        me.SideShowAccept();
+        Host.Deliver("TakeSideShowAnim", "bo", "ravi");
+        me.SideShowCancel();
+        Host.Deliver("TurnPlayer", "ravi");
+        Host.Tap("GamePlayThreeCard.ShowOperation");
+        Host.Deliver("GameWinner", "ravi", "600", "STRAIGHTRUN", Server.connectedroomname);
+        EngineHost.RunSeconds(5);
+        Assert.Equal("50,400", me.prochipstext.text);
+        Assert.Equal(50400, Chips);
+        Host.Tap("GamePlayThreeCard.PackOperation");
+        Assert.EndsWith("[PlusAmount]();[MinusAmount]();[Chaal](1);[SendSeen](1);[Seen](1);[SideShow]();[SideShowAccept](1);[SideShowCancel](1);[Show]();[Pack](1)",
+            Sent.Replace("msg", ""));
+        Clean();
     }
 }

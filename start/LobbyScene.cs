@@ -76,5 +76,12 @@ public static class LobbyScene
             page.GetType().GetField("chipsList").SetValue(page, new[] { "twofifty", "fivethousand", "fiftythousand", "fivelakh", "twentyfivelakh", "onecrore" }
                 .Select(n => stakes.First(f => f.Name.StartsWith(n)).GetValue(page)).Cast<Button>().ToArray());
         }
+
+        // The private table's four tiers, one a PVT_* room (PRIVATETHOUSAND, …TWOTHOUSAND, …SEVENFIVEHUNDRED,
+        // …FIVELAKH): boot as named, pot limit and max bet as in the shipped PrivateTable.xml (x4000, x256).
+        var pvt = (PrivateTableDatas)typeof(PrivateTable).GetField("pvttable", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Scenes.Find("PrivateTable"));
+        pvt.privatetablerecords = new List<TableData>();
+        foreach (long boot in new[] { 1000, 2000, 7500, 500000 })
+            pvt.privatetablerecords.Add(new TableData { minbootamount = "" + boot, potlimit = "" + boot * 4000, maxbet = "" + boot * 256 });
     }
 }

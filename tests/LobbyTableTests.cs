@@ -14,7 +14,7 @@ public class LobbyTableTests
     static Connection Newest { get { return PlayerIOHost.Connections.Last(); } }
     static string Sent { get { return string.Join(";", Newest.Sent.Select(m => m.ToString())); } }
     static string Popup { get { return Page<PopupPanelPage>().showtext.text; } }
-    static void Clean() { Assert.True(EngineHost.Errors.All(e => e.Contains("PrivateTable.Start")), string.Join("\n", EngineHost.Errors.Where(e => !e.Contains("PrivateTable.Start")))); }
+    static void Clean() { Assert.Empty(EngineHost.Errors); }
     static string Text(object page, string field) { return ((TMPro.TextMeshProUGUI)page.GetType().GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(page)).text; }
     static decimal Chips { get { return PlayerProfile.Instance.playerdb.chippouch.GetPouch.Value; } }
 

@@ -19,11 +19,13 @@ public class LobbyTableTests
     static decimal Chips { get { return PlayerProfile.Instance.playerdb.chippouch.GetPouch.Value; } }
 
     // Guest "ravi" logs in; the lobby server's detail gives the chips, 3 hammers and 2 shoes.
-    static void AtMenu(decimal chips)
+    // A Facebook player (more than the guests' 10K crore) is "ravi" too.
+    static void AtMenu(decimal chips, bool facebook = false)
     {
         Environment.SetEnvironmentVariable("STANDIN_GOOGLE_ACCOUNTS", "ravi@gmail.com");
         Host.Start("lobby");
-        Host.Tap("LoginPage.PlayAsGuestOperation");
+        Environment.SetEnvironmentVariable("STANDIN_FB_USER", facebook ? "ravi,Ravi" : null);
+        Host.Tap(facebook ? "LoginPage.FacebookLoginOperation" : "LoginPage.PlayAsGuestOperation");
         Environment.SetEnvironmentVariable("STANDIN_GOOGLE_ACCOUNTS", null);
         Host.Deliver("PlayerDetail", "ravi", chips.ToString(), "0", "Ravi", "ravi", "ravi", "", "", 3, 2, "", 1, "", "", 10000.0);
         Assert.True(Shown<MenuPage>());
@@ -155,6 +157,57 @@ public class LobbyTableTests
         Host.Tap("GamePlayThreeCard.PackOperation");
         Assert.EndsWith("[PlusAmount]();[MinusAmount]();[Chaal](1);[SendSeen](1);[Seen](1);[SideShow]();[SideShowAccept](1);[SideShowCancel](1);[Show]();[Pack](1)",
             Sent.Replace("msg", ""));
+        Clean();
+    }
+
+    static void Press(object page, string button) { ((UnityEngine.UI.Button)page.GetType().GetField(button, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(page)).onClick.Invoke(); EngineHost.RunSeconds(0.2f); }
+
+    [Theory]
+    [InlineData("TwoFiftyOperation", 250, "VRNLTWOFIFTY")]
+    [InlineData("FiveThousandOperation", 5000, "VRNLFIVETHOUSAND")]
+    [InlineData("TenThousandBootOperation", 10000, "VRTENTHOUSAND")]
+    [InlineData("FiftyThousandOperation", 50000, "VRNLFIFTYTHOUSAND")]
+    [InlineData("FiveLakhBootOperation", 500000, "VRNLFIVELAKH")]
+    [InlineData("TenLakhBootOperation", 20000000001, "VRNLTENLAKH")]
+    [InlineData("TwentyFiveLakhBootOperation", 20000000001, "VRNLTFLAKH")]
+    [InlineData("OneCroreBootOperation", 20000000001, "VRNLOC")]
+    public void VariationStakesJoinTheirTableWithTheChipsTheyAsk(string option, decimal chips, string table)
+    {
+        AtMenu(chips - 1, chips > 1e10m);
+        Host.Tap("MenuPage.VariationPanelOperation");
+        Host.Tap("VariationPanel." + option);
+        Assert.True(Shown<PopupPanelPage>() && Shown<MenuPage>() && !Shown<GamePlayThreeCard>());
+
+        AtMenu(chips, chips > 1e10m);
+        Host.Tap("MenuPage.VariationPanelOperation");
+        Assert.True(Shown<VariationPanel>());
+        Host.Tap("VariationPanel." + option, 3);
+        Assert.Equal(table, Server.currentTablename);
+        Assert.True(Shown<GamePlayThreeCard>() && !Shown<VariationPanel>() && Newest.Connected);
+        Clean();
+    }
+
+    [Fact]
+    public void TheChosenVariationIsSentAndChangesTheTable()
+    {
+        var t = Dealt();
+        var me = t.teenpattiplayers[0];
+        Host.Deliver("VariationSelecting", "ravi", "Ravi");
+        Assert.True(((GameObject)typeof(GamePlayThreeCard).GetField("variationpanel", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(t)).activeSelf);
+        Assert.Equal("Ravi is selecting variation", Text(t, "variationtext"));
+        int sent = Newest.Sent.Count;
+        foreach (var b in new[] { "muflisbtn", "ak47btn", "tripleninebtn", "faceoffbtn", "tenxbtn", "highjokerbtn", "lowjokerbtn", "inoutbtn", "kaalajaadubtn", "bajrangibtn" }) Press(t, b);
+        Assert.Equal("Muflis;AK;TripleNine;FaceOff;TenX;HighJoker;LowJoker;InOut;KaalaJaadu;Bajrangi", string.Join(";", Newest.Sent.Skip(sent).Select(m => m.Type)));
+
+        Host.Deliver("VariationSelected", "ravi", "AK47");
+        Assert.Equal("AK47", Text(t, "variationtext"));
+        Host.Deliver("Akcards", "ravi", "ACESPADE,KINGHEART,TWOCLUB");
+        Assert.Equal("TWOSPADEJOKER,TWOHEARTJOKER,TWOCLUB", string.Join(",", me.player_cards.Select(c => c.StandardCardID)));
+        Host.Deliver("ReplaceCard", "ravi", "SEVENSPADE,EIGHTSPADE,TWOHEART", "HIGHJOKER", 1, "EIGHTSPADE");
+        Assert.Equal("SEVENSPADE,SEVENSPADEJOKER,TWOHEART", string.Join(",", me.player_cards.Select(c => c.StandardCardID)));
+        Host.Deliver("KaalaJaaduTimer", 5);
+        Assert.Equal("5", Text(t, "kaalajaadutimertext"));
+        Assert.Equal("KaalaJaadu", t.kalajadutext);
         Clean();
     }
 }

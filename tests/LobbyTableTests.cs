@@ -102,8 +102,8 @@ public class LobbyTableTests
     {
         var t = AtTable("MenuPage.PlayNowRoomJoin", 50000);
         Host.Deliver("SittingOrder", "bo,ravi,cy");
-        Host.Deliver("JsonPlayerCards", "[{\"uniqueid\":\"ravi\",\"playername\":\"Ravi\",\"chips\":\"50000\"},{\"uniqueid\":\"cy\",\"playername\":\"Cy\",\"chips\":\"20000\"},"
-            + "{\"uniqueid\":\"bo\",\"playername\":\"Bo\",\"chips\":\"30000\"}]", "", "");
+        Host.Deliver("JsonPlayerCards", "[{\"uniqueid\":\"ravi\",\"playername\":\"Ravi\",\"chips\":\"50000\",\"totalplayers\":3},{\"uniqueid\":\"cy\",\"playername\":\"Cy\",\"chips\":\"20000\",\"totalplayers\":3},"
+            + "{\"uniqueid\":\"bo\",\"playername\":\"Bo\",\"chips\":\"30000\",\"totalplayers\":3}]", "", "");
         Host.Deliver("RoomDetails", "12800", "400000", "1600", "100");
         Host.Deliver("GameStart", 1);
         foreach (var p in new[] { "ravi", "cy", "bo" }) Host.Deliver("BootAmount", "g1", p, "100");
@@ -208,6 +208,69 @@ public class LobbyTableTests
         Host.Deliver("KaalaJaaduTimer", 5);
         Assert.Equal("5", Text(t, "kaalajaadutimertext"));
         Assert.Equal("KaalaJaadu", t.kalajadutext);
+        Clean();
+    }
+
+    [Fact]
+    public void TheInGameMenuOpensSettingsAndStoreSwitchesTableAndLeavesToTheLobby()
+    {
+        AtMenu(50000);
+        OthersRoom("cyroom", "PN5001");
+        Host.Tap("MenuPage.PlayNowRoomJoin", 3);
+        var t = Page<GamePlayThreeCard>();
+        Assert.Equal("cyroom", Server.connectedroomname);
+        Press(t, "menubtn");
+        Assert.Equal("BackMenuOperation", Newest.Sent.Last().Type);
+        Host.Deliver("TakeBackMenu", "ravi");
+        Assert.True(Shown<GamePlayMenuPage>());
+        Host.Tap("GamePlayMenuPage.SettingOperation");
+        Assert.True(Shown<SettingPage>() && !Shown<GamePlayMenuPage>());
+        Host.Deliver("TakeBackMenu", "ravi");
+        Host.Tap("GamePlayMenuPage.StoreOperation");
+        Assert.True(Shown<InAppPage>() && !Shown<GamePlayMenuPage>());
+
+        Host.Deliver("TakeBackMenu", "ravi");
+        Host.Tap("GamePlayMenuPage.SwitchTableOperation");
+        Assert.Equal("SwitchLeaveResp", Newest.Sent.Last().Type);
+        Host.Deliver("TakeSwitchLeaveResp", "ravi");
+        EngineHost.RunSeconds(3);
+        Assert.NotEqual("cyroom", Server.connectedroomname);
+        Assert.True(Shown<GamePlayThreeCard>() && Newest.Connected && PlayerIOHost.Connections.Count(c => c.Connected) == 2);
+
+        Host.Deliver("TakeBackMenu", "ravi");
+        Host.Tap("GamePlayMenuPage.ExitLobbyOperation");
+        Assert.Equal("ManualLeave", Newest.Sent.Last().Type);
+        Host.Deliver("LeaveMenu", "ravi");
+        EngineHost.RunSeconds(3);
+        Assert.True(Shown<MenuPage>() && !Shown<GamePlayThreeCard>() && !Shown<GamePlayMenuPage>());
+        Clean();
+    }
+
+    [Fact]
+    public void ShoesAndHammersAreThrownUntilNoneAreLeft()
+    {
+        var t = Dealt();
+        Press(t, "shoebtn");
+        Press(t.teenpattiplayers[1], "playerprofilebutton");
+        Assert.Equal("msg[Shoe](\"cy\")", Newest.Sent.Last().ToString());
+        Host.Deliver("ShoeAnim", "ravi", "cy");
+        Assert.Contains(EngineHost.FindObjects<ShoeAnimator>(), a => a.gameObject.activeInHierarchy);
+        Assert.Equal(1, PlayerProfile.Instance.teenpattiserverplayer.shoes);
+        Host.Deliver("TurnPlayer", "ravi");
+        Press(t, "hammerbtn");
+        Assert.Equal("Hammer", Newest.Sent.Last().Type);
+        Host.Deliver("TakeHammerAnim", "ravi", "cy");
+        Assert.Contains(EngineHost.FindObjects<HammerAnimator>(), a => a.gameObject.activeInHierarchy);
+        Assert.Equal(2, PlayerProfile.Instance.teenpattiserverplayer.hammer);
+        Assert.Equal("1", Text(t, "shoestext"));
+        Assert.Equal("2", Text(t, "hammertext"));
+        EngineHost.RunSeconds(5);
+
+        Host.Deliver("PlayerHammerShoes", "ravi,0,0");
+        Press(t, "shoebtn");
+        Assert.Equal("You have no shoes left", Popup);
+        Press(t, "hammerbtn");
+        Assert.True(Shown<ForceSideShowPage>());
         Clean();
     }
 }

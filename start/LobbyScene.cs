@@ -77,6 +77,9 @@ public static class LobbyScene
                 .Select(n => stakes.First(f => f.Name.StartsWith(n)).GetValue(page)).Cast<Button>().ToArray());
         }
 
+        // The menu's private table button opens the private table popup.
+        ((MenuPage)Scenes.Find("MenuPage")).tableobject = Scenes.Find("PrivateTable").gameObject;
+
         // The private table's four tiers, one a PVT_* room (PRIVATETHOUSAND, …TWOTHOUSAND, …SEVENFIVEHUNDRED,
         // …FIVELAKH): boot as named, pot limit and max bet as in the shipped PrivateTable.xml (x4000, x256).
         var pvt = (PrivateTableDatas)typeof(PrivateTable).GetField("pvttable", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Scenes.Find("PrivateTable"));

@@ -273,4 +273,75 @@ public class LobbyTableTests
         Assert.True(Shown<ForceSideShowPage>());
         Clean();
     }
+
+    // The stake doubles up to the blind limit (unseen) or the chaal limit (seen) and halves down to the turn's minimum.
+    [Fact]
+    public void PlusStopsAtTheBlindOrChaalLimitAndMinusAtTheTurnMinimum()
+    {
+        var t = Dealt();
+        Host.Deliver("TurnPlayer", "ravi");
+        int sent = Newest.Sent.Count;
+        foreach (var (stake, seen, tap) in new[] { ("800", false, "Plus"), ("1600", false, "Plus"), ("1600", true, "Plus"), ("12800", true, "Plus"), ("200", true, "Minus"), ("100", true, "Minus") })
+        {
+            Host.Deliver("TakeMinusAmount", "ravi", stake, true, true, "100", seen, true);
+            Host.Tap("GamePlayThreeCard." + tap + "Operation");
+        }
+        Assert.Equal("PlusAmount;PlusAmount;MinusAmount", string.Join(";", Newest.Sent.Skip(sent).Select(m => m.Type)));
+        Assert.Contains("Plus refused: chaal limit 1600", EngineHost.Log);
+        Assert.Contains("Plus refused: chaal limit 12800", EngineHost.Log);
+        Assert.Contains("Minus refused: minimum chaal 100", EngineHost.Log);
+    }
+
+    [Fact]
+    public void TheVvipTableNeedsTenThousandCroreAndVipIsMadeAndUnmade()
+    {
+        AtMenu(99999999999, true);
+        Host.Tap("MenuPage.VVIPOperation");
+        Assert.Equal("you must have atleast 10k Cr chips", Popup);
+        Assert.False(Shown<GamePlayThreeCard>());
+        AtMenu(100000000000, true);
+        Host.Tap("MenuPage.VVIPOperation", 3);
+        Assert.Equal("VVIP", Server.currentTablename);
+        Assert.True(Shown<GamePlayThreeCard>() && Newest.Connected);
+
+        PlayerIOHost.BigDB.LoadOrCreate("VVIPTables", "ravi", x => { x.Set("MCounter", 3); x.Save(); });
+        var answers = new List<bool>();
+        Server.MakeCheckVip("ravi", true, answers.Add);
+        Server.CheckVip("ravi", answers.Add);
+        Server.MakeCheckVip("ravi", false, answers.Add);
+        Server.CheckVip("ravi", answers.Add);
+        Assert.Equal(new[] { true, true, true, false }, answers);
+        Clean();
+    }
+
+    [Fact]
+    public void APrivateTableIsCreatedByTheSliderAndEnteredByItsCode()
+    {
+        AtMenu(50000);
+        var pvt = Page<PrivateTable>();
+        Host.Tap("MenuPage.PrivateTableOperation");
+        Assert.True(pvt.gameObject.activeSelf);
+        pvt.transform.FindChild("popup").FindChild("Slider").GetComponent<UnityEngine.UI.Slider>().value = 0.9f;
+        Host.Tap("PrivateTable.OnSliderMoved");
+        Host.Tap("PrivateTable.CreateOperation", 3);
+        Assert.Equal("PRIVATETWOTHOUSAND", Server.currentTablename);
+        Assert.Equal("10002", Text(Page<GamePlayThreeCard>(), "sharetext"));
+        Assert.True(Shown<GamePlayThreeCard>() && Newest.Connected && Server.connectedroomname == "10002");
+
+        AtMenu(50000);
+        OthersRoom("20001", "PRIVATETHOUSAND");
+        Host.Tap("MenuPage.PrivateTableOperation");
+        pvt = Page<PrivateTable>();
+        pvt.txtCode.text = "99999";
+        Host.Tap("PrivateTable.EnterOperation", 3);
+        Assert.Equal("No room found....", Popup);
+        pvt.txtCode.text = "20001";
+        Host.Tap("PrivateTable.EnterOperation", 3);
+        Assert.Equal("PRIVATETHOUSAND", Server.currentTablename);
+        var room = Newest;
+        Assert.True(Shown<GamePlayThreeCard>() && room.Connected && Server.connectedroomname == "20001");
+        EngineHost.RunSeconds(30);
+        Assert.True(room.Connected && Server.pioconnection == room);
+        Clean();
+    }
 }

@@ -798,6 +798,11 @@ public void SendUserDetailToServer()
 		});
 	}
 
+	private void ResetGameLeave()
+	{
+		ResetGameLeave(null);
+	}
+
 	private void ResetGameLeave(System.Action handler=null)
 	{
 		resetroomleavehandler=handler;

@@ -47,6 +47,13 @@ public class LobbyTableTests
         return joined;
     }
 
+    static int Users(string type, string room)
+    {
+        int users = 0;
+        Server.gameclient.Multiplayer.ListRooms(type, null, 0, 0, r => users = r.Single(x => x.Id == room).OnlineUsers, null);
+        return users;
+    }
+
     [Fact]
     public void PlayNowNeedsTenThousandChipsThenJoinsAListedRoomOrCreatesOne()
     {
@@ -242,6 +249,7 @@ public class LobbyTableTests
         Assert.Equal("ManualLeave", Newest.Sent.Last().Type);
         Host.Deliver("LeaveMenu", "ravi");
         EngineHost.RunSeconds(3);
+        Assert.DoesNotContain(EngineHost.Log, l => l.StartsWith("Error"));
         Assert.True(Shown<MenuPage>() && !Shown<GamePlayThreeCard>() && !Shown<GamePlayMenuPage>());
         Clean();
     }
@@ -342,6 +350,7 @@ public class LobbyTableTests
         Assert.True(Shown<GamePlayThreeCard>() && room.Connected && Server.connectedroomname == "20001");
         EngineHost.RunSeconds(30);
         Assert.True(room.Connected && Server.pioconnection == room);
+        Assert.Equal(2, Users("PRIVATETHOUSAND", "20001"));
         Clean();
     }
 }

@@ -86,5 +86,43 @@ public static class LobbyScene
         pvt.privatetablerecords = new List<TableData>();
         foreach (long boot in new[] { 1000, 2000, 7500, 500000 })
             pvt.privatetablerecords.Add(new TableData { minbootamount = "" + boot, potlimit = "" + boot * 4000, maxbet = "" + boot * 256 });
+
+        // The player records' indexes as the game's Player.IO admin panel defined them: the
+        // leaderboard, richest first, and the admin panel's searches by referral code and name.
+        PlayerIOClient.PlayerIOHost.DefineIndex("UserDetails", "Leaderboard", "LChips", true);
+        PlayerIOClient.PlayerIOHost.DefineIndex("UserDetails", "ReferalID", "ReferalCode");
+        PlayerIOClient.PlayerIOHost.DefineIndex("UserDetails", "NameIndex", "PlayerName");
+
+        // The menu's admin panel, whose result rows (a hidden template) pick into the menu's
+        // referral panel, and the table chat: its input field, then its preset messages, each a
+        // button over its text.
+        var panel = (PanelBoard)Scenes.Roots("PanelBoard");
+        var row = (GameObject)typeof(Board).GetField("rowprefab", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(panel.board);
+        row.AddComponent<UerData>();
+        row.SetActive(false);
+        var chat = (Chattting)Scenes.Roots("Chattting");
+        chat.parentOfChatButtons.transform.SetParent(chat.transform.Find("BG/InputField").parent, false);
+        foreach (var preset in new[] { "Hello", "Best of luck", "Well played" })
+        {
+            var button = new GameObject(preset).AddComponent<Button>();
+            button.transform.SetParent(chat.parentOfChatButtons.transform, false);
+            var text = new GameObject("Text").AddComponent<Text>();
+            text.transform.SetParent(button.transform, false);
+            text.text = preset;
+        }
+
+        // The rate-us page's five ratings (plain and tapped star art), the avatars a player picks
+        // from, and the table's four signal bars.
+        var rate = (RateusPage)Scenes.Find("RateusPage");
+        for (int i = 0; i < 5; i++)
+        {
+            rate.images.Add(new GameObject("Rating" + i).AddComponent<Image>());
+            rate.origsprites.Add(new Sprite { name = "star" + i });
+            rate.tapsprites.Add(new Sprite { name = "star" + i + "tapped" });
+        }
+        var load = (LoadResources)Scenes.Find("LoadResources");
+        for (int i = 0; i < 4; i++) load.profiles.Add(new Sprite { name = "avatar" + i });
+        var server = (TeenPattiServer)Scenes.Find("TeenPattiServer");
+        for (int i = 0; i < 4; i++) server.towerlines.Add(new GameObject("Bar" + i).AddComponent<Image>());
     }
 }

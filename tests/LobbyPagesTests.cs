@@ -26,10 +26,7 @@ public class LobbyPagesTests
     static GamePlayThreeCard Seats()
     {
         var table = Page<GamePlayThreeCard>();
-        foreach (var id in new[] { "asha", "ravi" })
-            table.teenpattiplayers.Add(EngineHost.SceneObject("Seat " + id).AddComponent<TeenPattiPlayer>());
-        foreach (var seat in table.teenpattiplayers)
-            for (int c = 0; c < 3; c++) seat.cardimages.Add(new GameObject("Card" + c).AddComponent<Image>());
+        table.hidedobject.SetActive(true);
         table.teenpattiplayers[1].playerdata = new TPPlayerData { uniqueid = "ravi" };
         EngineHost.Frame();
         return table;

@@ -68,7 +68,7 @@ public class LobbyTableTests
         Assert.Equal("PN5001", Server.currentTablename);
         var room = Newest;
         Assert.Equal("GetServerCardMinimumTurnAmount", room.Sent.Single().Type);
-        EngineHost.RunSeconds(30);
+        EngineHost.RunSeconds(5);
         Assert.True(room.Connected && PlayerIOHost.Connections.Count(c => c.Connected) == 1);
 
         AtMenu(10000);
@@ -119,6 +119,7 @@ public class LobbyTableTests
         Host.Deliver("Playercards", "cy", "TWOHEART,FIVECLUB,KINGDIAMOND");
         Host.Deliver("Playercards", "bo", "ACEHEART,ACECLUB,THREEDIAMOND");
         EngineHost.RunSeconds(3);
+        Host.Deliver("Connected");
         return t;
     }
 
@@ -131,16 +132,16 @@ public class LobbyTableTests
         var me = t.teenpattiplayers[0];
         Assert.Equal(new[] { "Ravi 49,900 3", "Cy 19,900 3", "Bo 29,900 3", "  0", "  0" }, t.teenpattiplayers.Select(Seat));
         int sent = Newest.Sent.Count;
-        Host.Tap("GamePlayThreeCard.ChaalOperation");
+        Host.Tap("GamePlayThreeCard.ChaalOperation", 0.2f);
         Assert.Equal(sent, Newest.Sent.Count);
         Assert.Contains("Chaal refused: not your turn", EngineHost.Log);
 
         Host.Deliver("TurnPlayer", "ravi");
-        Host.Tap("GamePlayThreeCard.PlusOperation");
+        Host.Tap("GamePlayThreeCard.PlusOperation", 0.2f);
         Host.Deliver("TakeMinusAmount", "ravi", "200", true, true, "100", false, true);
-        Host.Tap("GamePlayThreeCard.MinusOperation");
+        Host.Tap("GamePlayThreeCard.MinusOperation", 0.2f);
         Host.Deliver("TakeMinusAmount", "ravi", "100", true, false, "100", false, true);
-        Host.Tap("GamePlayThreeCard.ChaalOperation");
+        Host.Tap("GamePlayThreeCard.ChaalOperation", 0.2f);
         Host.Deliver("LastChaal", "ravi", "100", false);
         Host.Deliver("TableAmount", "400");
         Assert.Equal("400", Text(t, "pottext"));
@@ -150,18 +151,18 @@ public class LobbyTableTests
         Host.Deliver("TakeSendSeen", "ravi");
         Assert.Equal("STRAIGHTRUN", Text(t, "handtext"));
         Host.Deliver("TurnPlayer", "ravi");
-        Host.Tap("GamePlayThreeCard.SideShowOperation");
+        Host.Tap("GamePlayThreeCard.SideShowOperation", 0.2f);
         Host.Deliver("TakeSideShowAnim", "cy", "ravi");
         me.SideShowAccept();
         Host.Deliver("TakeSideShowAnim", "bo", "ravi");
         me.SideShowCancel();
         Host.Deliver("TurnPlayer", "ravi");
-        Host.Tap("GamePlayThreeCard.ShowOperation");
+        Host.Tap("GamePlayThreeCard.ShowOperation", 0.2f);
         Host.Deliver("GameWinner", "ravi", "600", "STRAIGHTRUN", Server.connectedroomname);
         EngineHost.RunSeconds(5);
         Assert.Equal("50,400", me.prochipstext.text);
         Assert.Equal(50400, Chips);
-        Host.Tap("GamePlayThreeCard.PackOperation");
+        Host.Tap("GamePlayThreeCard.PackOperation", 0.2f);
         Assert.EndsWith("[PlusAmount]();[MinusAmount]();[Chaal](1);[SendSeen](1);[Seen](1);[SideShow]();[SideShowAccept](1);[SideShowCancel](1);[Show]();[Pack](1)",
             Sent.Replace("msg", ""));
         Clean();
@@ -230,22 +231,23 @@ public class LobbyTableTests
         Assert.Equal("BackMenuOperation", Newest.Sent.Last().Type);
         Host.Deliver("TakeBackMenu", "ravi");
         Assert.True(Shown<GamePlayMenuPage>());
-        Host.Tap("GamePlayMenuPage.SettingOperation");
+        Host.Tap("GamePlayMenuPage.SettingOperation", 1);
         Assert.True(Shown<SettingPage>() && !Shown<GamePlayMenuPage>());
         Host.Deliver("TakeBackMenu", "ravi");
-        Host.Tap("GamePlayMenuPage.StoreOperation");
+        Host.Tap("GamePlayMenuPage.StoreOperation", 1);
         Assert.True(Shown<InAppPage>() && !Shown<GamePlayMenuPage>());
 
         Host.Deliver("TakeBackMenu", "ravi");
-        Host.Tap("GamePlayMenuPage.SwitchTableOperation");
+        Host.Tap("GamePlayMenuPage.SwitchTableOperation", 1);
         Assert.Equal("SwitchLeaveResp", Newest.Sent.Last().Type);
         Host.Deliver("TakeSwitchLeaveResp", "ravi");
         EngineHost.RunSeconds(3);
+        Host.Deliver("Connected");
         Assert.NotEqual("cyroom", Server.connectedroomname);
         Assert.True(Shown<GamePlayThreeCard>() && Newest.Connected && PlayerIOHost.Connections.Count(c => c.Connected) == 2);
 
         Host.Deliver("TakeBackMenu", "ravi");
-        Host.Tap("GamePlayMenuPage.ExitLobbyOperation");
+        Host.Tap("GamePlayMenuPage.ExitLobbyOperation", 1);
         Assert.Equal("ManualLeave", Newest.Sent.Last().Type);
         Host.Deliver("LeaveMenu", "ravi");
         EngineHost.RunSeconds(3);
@@ -292,7 +294,7 @@ public class LobbyTableTests
         foreach (var (stake, seen, tap) in new[] { ("800", false, "Plus"), ("1600", false, "Plus"), ("1600", true, "Plus"), ("12800", true, "Plus"), ("200", true, "Minus"), ("100", true, "Minus") })
         {
             Host.Deliver("TakeMinusAmount", "ravi", stake, true, true, "100", seen, true);
-            Host.Tap("GamePlayThreeCard." + tap + "Operation");
+            Host.Tap("GamePlayThreeCard." + tap + "Operation", 0.2f);
         }
         Assert.Equal("PlusAmount;PlusAmount;MinusAmount", string.Join(";", Newest.Sent.Skip(sent).Select(m => m.Type)));
         Assert.Contains("Plus refused: chaal limit 1600", EngineHost.Log);
@@ -348,7 +350,7 @@ public class LobbyTableTests
         Assert.Equal("PRIVATETHOUSAND", Server.currentTablename);
         var room = Newest;
         Assert.True(Shown<GamePlayThreeCard>() && room.Connected && Server.connectedroomname == "20001");
-        EngineHost.RunSeconds(30);
+        EngineHost.RunSeconds(5);
         Assert.True(room.Connected && Server.pioconnection == room);
         Assert.Equal(2, Users("PRIVATETHOUSAND", "20001"));
         Clean();

@@ -805,7 +805,6 @@ public partial class TeenPattiServer : MonoBehaviour
 			Singleton<Displayer>.Instance.Display(typeof(GamePlayThreeCard));
 			
 				
-			Disconnect();
 					
 			}
 			isreconnecting = false;

@@ -349,6 +349,7 @@ public class LobbyTableTests
         Host.Tap("PrivateTable.EnterOperation", 3);
         Assert.Equal("PRIVATETHOUSAND", Server.currentTablename);
         var room = Newest;
+        Assert.Equal("GetServerCardMinimumTurnAmount", room.Sent.Single().Type);
         Assert.True(Shown<GamePlayThreeCard>() && room.Connected && Server.connectedroomname == "20001");
         EngineHost.RunSeconds(5);
         Assert.True(room.Connected && Server.pioconnection == room);

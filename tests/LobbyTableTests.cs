@@ -329,6 +329,7 @@ public class LobbyTableTests
     {
         AtMenu(50000);
         var pvt = Page<PrivateTable>();
+        pvt.gameObject.SetActive(false);
         Host.Tap("MenuPage.PrivateTableOperation");
         Assert.True(pvt.gameObject.activeSelf);
         pvt.transform.FindChild("popup").FindChild("Slider").GetComponent<UnityEngine.UI.Slider>().value = 0.9f;

@@ -39,12 +39,10 @@ public class LobbyTableTests
     }
 
     // A room another player sits in, whose server counts 2 of 5 seats taken.
-    static string OthersRoom(string id, string type)
+    static void OthersRoom(string id, string type)
     {
-        string joined = null;
         PlayerIO.Authenticate("game", "public", new Dictionary<string, string> { ["userId"] = "cy" }, null,
-            c => c.Multiplayer.CreateJoinRoom(id, type, true, new Dictionary<string, string> { ["maxplayers"] = "2" }, null, x => joined = id), null);
-        return joined;
+            c => c.Multiplayer.CreateJoinRoom(id, type, true, new Dictionary<string, string> { ["maxplayers"] = "2" }, null, x => { }), null);
     }
 
     static int Users(string type, string room)

@@ -46,9 +46,8 @@ namespace UnityEngine
 
         public static void Frame()
         {
-            // While a request is out, the clock runs no faster than real time: a frame waits for a
-            // reply up to its own length (a reply ends the wait at once).
-            WWW.WaitForAny((int)(FrameSeconds * 1000));
+            // A request sent in one frame has its answer by the next.
+            WWW.WaitForAll();
             now += FrameSeconds;
             frameCount++;
             for (int i = 0; i < behaviours.Count; i++)

@@ -58,12 +58,13 @@ namespace UnityEngine
             catch (Exception e) { failure = e.Message; }
         }
 
-        // Called by each frame: lets real time pass (up to ms milliseconds) while requests are out.
-        internal static void WaitForAny(int ms)
+        // Called by each frame: the requests out are answered first (the local server answers at
+        // once), so a run gives the same result however busy the machine is.
+        internal static void WaitForAll()
         {
             Task[] waiting;
             lock (pending) { pending.RemoveAll(t => t.IsCompleted); if (pending.Count == 0) return; waiting = pending.ToArray(); }
-            Task.WaitAny(waiting, ms);
+            Task.WaitAll(waiting, 30000);
         }
 
         public string url { get; private set; }

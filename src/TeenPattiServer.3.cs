@@ -482,7 +482,7 @@ public void SendUserDetailToServer()
 	{
 		for(int i=0;i<connections.Count;i++)
 		{
-			if(connections[i]!=null)
+			if(connections[i]!=null&&connections[i]!=pioconnection)
 			{
 				connections[i].Disconnect();
 			}
@@ -796,6 +796,11 @@ public void SendUserDetailToServer()
 		}, delegate (PlayerIOError error) {
 			infomsg=error.ToString();
 		});
+	}
+
+	private void ResetGameLeave()
+	{
+		ResetGameLeave(null);
 	}
 
 	private void ResetGameLeave(System.Action handler=null)

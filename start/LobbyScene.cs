@@ -1,5 +1,6 @@
 // The lobby scene's part: its root objects and the scene data the jobs read.
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
@@ -33,6 +34,51 @@ public static class LobbyScene
         sounds.soundasset.soundunits = new List<SoundUnit>();
         foreach (var type in new[] { "button", "chipcollect", "hit", "popup", "shoe", "sideshowaccept", "woosh", "pack", "seen" })
             sounds.soundasset.soundunits.Add(new SoundUnit { soundtype = type, clip = new AudioClip { name = type }, volume = 1 });
+
+        // The table's five seats (seat 0 the local player's) in its page, three card images each, and
+        // the card faces: a sprite for each rank of each suit, plain and as a joker.
+        var table = (GamePlayThreeCard)Scenes.Find("GamePlayThreeCard");
+        var faces = ScriptableObject.CreateInstance<CardSprites>();
+        faces.jokercard = new Card { cardsuit = SUIT.JOKER, cardsprite = new Sprite { name = "JOKER" } };
+        List<T> Suit<T>(SUIT suit) where T : Card, new() => System.Enum.GetValues(typeof(CARDRANK)).Cast<CARDRANK>().Take(13)
+            .Select(r => new T { cardrank = r, cardsuit = suit, cardsprite = new Sprite { name = r + "" + suit + (typeof(T) == typeof(JokerCard) ? "JOKER" : "") } }).ToList();
+        (faces.spadecard, faces.heartcard, faces.clubcard, faces.diamondcard) = (Suit<Card>(SUIT.SPADE), Suit<Card>(SUIT.HEART), Suit<Card>(SUIT.CLUB), Suit<Card>(SUIT.DIAMOND));
+        (faces.spadejokers, faces.heartjokers, faces.clubjokers, faces.diamondjokers) = (Suit<JokerCard>(SUIT.SPADE), Suit<JokerCard>(SUIT.HEART), Suit<JokerCard>(SUIT.CLUB), Suit<JokerCard>(SUIT.DIAMOND));
+        for (int i = 0; i < 5; i++)
+        {
+            var seat = EngineHost.SceneObject("Seat" + i);
+            seat.transform.SetParent(table.hidedobject.transform, false);
+            var player = seat.AddComponent<TeenPattiPlayer>();
+            player.carddb = faces;
+            player.cardimages = Enumerable.Range(1, 3).Select(k => { var card = EngineHost.SceneObject("Card" + k); card.transform.SetParent(seat.transform, false); card.AddComponent<CardScaleUpDown>(); return card.AddComponent<Image>(); }).ToList();
+            table.teenpattiplayers.Add(player);
+            // The seat's animation objects, hidden templates cloned as each throw, bet or show flies, carry
+            // their animators, which point at the table and this seat.
+            foreach (var (part, type) in new[] { ("playertopot", typeof(ChipsAnimator)), ("pottoplayer", typeof(ChipsAnimator)), ("showanimcontrol", typeof(ShowAnimator)),
+                ("sideshowanimcontrol", typeof(SideShowAnimator)), ("hammeranimcontrol", typeof(HammerAnimator)), ("shoeprefab", typeof(ShoeAnimator)), ("forcetextanimator", typeof(ForceSideShowAnimator)) })
+            {
+                var template = (GameObject)typeof(TeenPattiPlayer).GetField(part, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(player);
+                template.SetActive(false);
+                var animator = typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(template, null);
+                foreach (var f in type.GetFields().Where(f => f.FieldType == typeof(TeenPattiPlayer)))
+                {
+                    Object.Destroy(((Component)f.GetValue(animator)).gameObject);
+                    f.SetValue(animator, player);
+                }
+            }
+        }
+        // The no-limit and variation stakes, their locks hidden; those that lock by chips listed in the order
+        // of their thresholds (250 … 1 crore).
+        foreach (var page in new MonoBehaviour[] { Scenes.Find("NoLimitPage"), Scenes.Find("VariationPanel") })
+        {
+            var stakes = page.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance).Where(f => f.FieldType == typeof(Button)).ToList();
+            stakes.ForEach(f => ((Button)f.GetValue(page)).transform.FindChild("lock").gameObject.SetActive(false));
+            page.GetType().GetField("chipsList").SetValue(page, new[] { "twofifty", "fivethousand", "fiftythousand", "fivelakh", "twentyfivelakh", "onecrore" }
+                .Select(n => stakes.First(f => f.Name.StartsWith(n)).GetValue(page)).Cast<Button>().ToArray());
+        }
+
+        // The menu's private table button opens the private table popup.
+        ((MenuPage)Scenes.Find("MenuPage")).tableobject = Scenes.Find("PrivateTable").gameObject;
 
         // The private table's four tiers, one a PVT_* room (PRIVATETHOUSAND, …TWOTHOUSAND, …SEVENFIVEHUNDRED,
         // …FIVELAKH): boot as named, pot limit and max bet as in the shipped PrivateTable.xml (x4000, x256).

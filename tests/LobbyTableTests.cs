@@ -1,0 +1,358 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using PlayerIOClient;
+using UnityEngine;
+using Xunit;
+
+// L4–L11: the lobby's tables from the menu to a finished hand; the test plays the game server.
+public class LobbyTableTests
+{
+    static T Page<T>() where T : MonoBehaviour { return (T)Scenes.Find(typeof(T).Name); }
+    static bool Shown<T>() where T : MonoBehaviour { return ((GameObject)typeof(T).GetField("hidedobject").GetValue(Page<T>())).activeSelf; }
+    static TeenPattiServer Server { get { return TeenPattiServer.instance; } }
+    static Connection Newest { get { return PlayerIOHost.Connections.Last(); } }
+    static string Sent { get { return string.Join(";", Newest.Sent.Select(m => m.ToString())); } }
+    static string Popup { get { return Page<PopupPanelPage>().showtext.text; } }
+    static void Clean() { Assert.Empty(EngineHost.Errors); }
+    static string Text(object page, string field) { return ((TMPro.TextMeshProUGUI)page.GetType().GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(page)).text; }
+    static decimal Chips { get { return PlayerProfile.Instance.playerdb.chippouch.GetPouch.Value; } }
+
+    // Guest "ravi" logs in; the lobby server's detail gives the chips, 3 hammers and 2 shoes.
+    // A Facebook player (more than the guests' 10K crore) is "ravi" too.
+    static void AtMenu(decimal chips, bool facebook = false)
+    {
+        Environment.SetEnvironmentVariable("STANDIN_GOOGLE_ACCOUNTS", "ravi@gmail.com");
+        Host.Start("lobby");
+        Environment.SetEnvironmentVariable("STANDIN_FB_USER", facebook ? "ravi,Ravi" : null);
+        Host.Tap(facebook ? "LoginPage.FacebookLoginOperation" : "LoginPage.PlayAsGuestOperation");
+        Environment.SetEnvironmentVariable("STANDIN_GOOGLE_ACCOUNTS", null);
+        Host.Deliver("PlayerDetail", "ravi", chips.ToString(), "0", "Ravi", "ravi", "ravi", "", "", 3, 2, "", 1, "", "", 10000.0);
+        Assert.True(Shown<MenuPage>());
+    }
+
+    static GamePlayThreeCard AtTable(string tap, decimal chips)
+    {
+        AtMenu(chips);
+        Host.Tap(tap, 3);
+        return Page<GamePlayThreeCard>();
+    }
+
+    // A room another player sits in, whose server counts 2 of 5 seats taken.
+    static void OthersRoom(string id, string type)
+    {
+        PlayerIO.Authenticate("game", "public", new Dictionary<string, string> { ["userId"] = "cy" }, null,
+            c => c.Multiplayer.CreateJoinRoom(id, type, true, new Dictionary<string, string> { ["maxplayers"] = "2" }, null, x => { }), null);
+    }
+
+    static int Users(string type, string room)
+    {
+        int users = 0;
+        Server.gameclient.Multiplayer.ListRooms(type, null, 0, 0, r => users = r.Single(x => x.Id == room).OnlineUsers, null);
+        return users;
+    }
+
+    [Fact]
+    public void PlayNowNeedsTenThousandChipsThenJoinsAListedRoomOrCreatesOne()
+    {
+        AtMenu(9999);
+        int connections = PlayerIOHost.Connections.Count;
+        Host.Tap("MenuPage.PlayNowRoomJoin");
+        Assert.Equal("No Sufficient Chips....10000 ", Popup);
+        Assert.Equal(connections, PlayerIOHost.Connections.Count);
+
+        AtTable("MenuPage.PlayNowRoomJoin", 10000);
+        Assert.True(Shown<GamePlayThreeCard>() && !Shown<MenuPage>() && Newest.Connected);
+        Assert.Equal("PN5001", Server.currentTablename);
+        var room = Newest;
+        Assert.Equal("GetServerCardMinimumTurnAmount", room.Sent.Single().Type);
+        EngineHost.RunSeconds(5);
+        Assert.True(room.Connected && PlayerIOHost.Connections.Count(c => c.Connected) == 1);
+
+        AtMenu(10000);
+        OthersRoom("cyroom", "PN5001");
+        Host.Tap("MenuPage.PlayNowRoomJoin", 3);
+        Assert.Equal("cyroom", Server.connectedroomname);
+        Clean();
+    }
+
+    // Each no-limit stake's table with the chips it asks; a chip fewer gets the popup and no table.
+    [Theory]
+    [InlineData("TwoFiftyOperation", 250, "NLTWOFIFTY")]
+    [InlineData("FiveThousandOperation", 5000, "NLFIVETHOUSAND")]
+    [InlineData("TenThousandBootOperation", 10000, "NLTENTHOUSAND")]
+    [InlineData("FiftyThousandOperation", 50000, "NLFIFTYTHOUSAND")]
+    [InlineData("FiveLakhOperation", 500000, "NLFIVELAKH")]
+    [InlineData("TenLakhBootOperation", 1000000, "NLTENLAKH")]
+    [InlineData("TwentyFiveLakhBootOperation", 2500000, "NLTFIVELAKH")]
+    [InlineData("OneCroreBootOperation", 10000001, "NLCRORE")]
+    public void NoLimitStakesJoinTheirTableWithTheChipsTheyAsk(string option, decimal chips, string table)
+    {
+        AtMenu(chips - 1);
+        Host.Tap("MenuPage.NoLimitPopupOpen");
+        Host.Tap("NoLimitPage." + option);
+        Assert.True(Shown<PopupPanelPage>() && Shown<MenuPage>() && !Shown<GamePlayThreeCard>());
+
+        AtMenu(chips);
+        Host.Tap("MenuPage.NoLimitPopupOpen");
+        Assert.True(Shown<NoLimitPage>());
+        Host.Tap("NoLimitPage." + option, 3);
+        Assert.Equal(table, Server.currentTablename);
+        Assert.True(Shown<GamePlayThreeCard>() && !Shown<NoLimitPage>() && Newest.Connected);
+        Clean();
+    }
+
+    // Three seats: the server seats bo, ravi and cy (ravi turned to seat 0), deals, takes the boots.
+    static GamePlayThreeCard Dealt()
+    {
+        var t = AtTable("MenuPage.PlayNowRoomJoin", 50000);
+        Host.Deliver("SittingOrder", "bo,ravi,cy");
+        Host.Deliver("JsonPlayerCards", "[{\"uniqueid\":\"ravi\",\"playername\":\"Ravi\",\"chips\":\"50000\",\"totalplayers\":3},{\"uniqueid\":\"cy\",\"playername\":\"Cy\",\"chips\":\"20000\",\"totalplayers\":3},"
+            + "{\"uniqueid\":\"bo\",\"playername\":\"Bo\",\"chips\":\"30000\",\"totalplayers\":3}]", "", "");
+        Host.Deliver("RoomDetails", "12800", "400000", "1600", "100");
+        Host.Deliver("GameStart", 1);
+        foreach (var p in new[] { "ravi", "cy", "bo" }) Host.Deliver("BootAmount", "g1", p, "100");
+        Host.Deliver("TableAmount", "300");
+        Host.Deliver("Playercards", "ravi", "SEVENSPADE,EIGHTSPADE,NINESPADE");
+        Host.Deliver("Playercards", "cy", "TWOHEART,FIVECLUB,KINGDIAMOND");
+        Host.Deliver("Playercards", "bo", "ACEHEART,ACECLUB,THREEDIAMOND");
+        EngineHost.RunSeconds(3);
+        Host.Deliver("Connected");
+        return t;
+    }
+
+    static string Seat(TeenPattiPlayer s) { return s.pronametext.text + " " + s.prochipstext.text + " " + s.cardimages.Count(c => c.gameObject.activeSelf); }
+
+    [Fact]
+    public void AHandWithThreeSeats()
+    {
+        var t = Dealt();
+        var me = t.teenpattiplayers[0];
+        Assert.Equal(new[] { "Ravi 49,900 3", "Cy 19,900 3", "Bo 29,900 3", "  0", "  0" }, t.teenpattiplayers.Select(Seat));
+        int sent = Newest.Sent.Count;
+        Host.Tap("GamePlayThreeCard.ChaalOperation", 0.2f);
+        Assert.Equal(sent, Newest.Sent.Count);
+        Assert.Contains("Chaal refused: not your turn", EngineHost.Log);
+
+        Host.Deliver("TurnPlayer", "ravi");
+        Host.Tap("GamePlayThreeCard.PlusOperation", 0.2f);
+        Host.Deliver("TakeMinusAmount", "ravi", "200", true, true, "100", false, true);
+        Host.Tap("GamePlayThreeCard.MinusOperation", 0.2f);
+        Host.Deliver("TakeMinusAmount", "ravi", "100", true, false, "100", false, true);
+        Host.Tap("GamePlayThreeCard.ChaalOperation", 0.2f);
+        Host.Deliver("LastChaal", "ravi", "100", false);
+        Host.Deliver("TableAmount", "400");
+        Assert.Equal("400", Text(t, "pottext"));
+        Assert.Equal("49,800", me.prochipstext.text);
+
+        me.mainplayerseebtn.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+        Host.Deliver("TakeSendSeen", "ravi");
+        Assert.Equal("STRAIGHTRUN", Text(t, "handtext"));
+        Host.Deliver("TurnPlayer", "ravi");
+        Host.Tap("GamePlayThreeCard.SideShowOperation", 0.2f);
+        Host.Deliver("TakeSideShowAnim", "cy", "ravi");
+        me.SideShowAccept();
+        Host.Deliver("TakeSideShowAnim", "bo", "ravi");
+        me.SideShowCancel();
+        Host.Deliver("TurnPlayer", "ravi");
+        Host.Tap("GamePlayThreeCard.ShowOperation", 0.2f);
+        Host.Deliver("GameWinner", "ravi", "600", "STRAIGHTRUN", Server.connectedroomname);
+        EngineHost.RunSeconds(5);
+        Assert.Equal("50,400", me.prochipstext.text);
+        Assert.Equal(50400, Chips);
+        Host.Tap("GamePlayThreeCard.PackOperation", 0.2f);
+        Assert.EndsWith("[PlusAmount]();[MinusAmount]();[Chaal](1);[SendSeen](1);[Seen](1);[SideShow]();[SideShowAccept](1);[SideShowCancel](1);[Show]();[Pack](1)",
+            Sent.Replace("msg", ""));
+        Clean();
+    }
+
+    static void Press(object page, string button) { ((UnityEngine.UI.Button)page.GetType().GetField(button, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(page)).onClick.Invoke(); EngineHost.RunSeconds(0.2f); }
+
+    [Theory]
+    [InlineData("TwoFiftyOperation", 250, "VRNLTWOFIFTY")]
+    [InlineData("FiveThousandOperation", 5000, "VRNLFIVETHOUSAND")]
+    [InlineData("TenThousandBootOperation", 10000, "VRTENTHOUSAND")]
+    [InlineData("FiftyThousandOperation", 50000, "VRNLFIFTYTHOUSAND")]
+    [InlineData("FiveLakhBootOperation", 500000, "VRNLFIVELAKH")]
+    [InlineData("TenLakhBootOperation", 20000000001, "VRNLTENLAKH")]
+    [InlineData("TwentyFiveLakhBootOperation", 20000000001, "VRNLTFLAKH")]
+    [InlineData("OneCroreBootOperation", 20000000001, "VRNLOC")]
+    public void VariationStakesJoinTheirTableWithTheChipsTheyAsk(string option, decimal chips, string table)
+    {
+        AtMenu(chips - 1, chips > 1e10m);
+        Host.Tap("MenuPage.VariationPanelOperation");
+        Host.Tap("VariationPanel." + option);
+        Assert.True(Shown<PopupPanelPage>() && Shown<MenuPage>() && !Shown<GamePlayThreeCard>());
+
+        AtMenu(chips, chips > 1e10m);
+        Host.Tap("MenuPage.VariationPanelOperation");
+        Assert.True(Shown<VariationPanel>());
+        Host.Tap("VariationPanel." + option, 3);
+        Assert.Equal(table, Server.currentTablename);
+        Assert.True(Shown<GamePlayThreeCard>() && !Shown<VariationPanel>() && Newest.Connected);
+        Clean();
+    }
+
+    [Fact]
+    public void TheChosenVariationIsSentAndChangesTheTable()
+    {
+        var t = Dealt();
+        var me = t.teenpattiplayers[0];
+        Host.Deliver("VariationSelecting", "ravi", "Ravi");
+        Assert.True(((GameObject)typeof(GamePlayThreeCard).GetField("variationpanel", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(t)).activeSelf);
+        Assert.Equal("Ravi is selecting variation", Text(t, "variationtext"));
+        int sent = Newest.Sent.Count;
+        foreach (var b in new[] { "muflisbtn", "ak47btn", "tripleninebtn", "faceoffbtn", "tenxbtn", "highjokerbtn", "lowjokerbtn", "inoutbtn", "kaalajaadubtn", "bajrangibtn" }) Press(t, b);
+        Assert.Equal("Muflis;AK;TripleNine;FaceOff;TenX;HighJoker;LowJoker;InOut;KaalaJaadu;Bajrangi", string.Join(";", Newest.Sent.Skip(sent).Select(m => m.Type)));
+
+        Host.Deliver("VariationSelected", "ravi", "AK47");
+        Assert.Equal("AK47", Text(t, "variationtext"));
+        Host.Deliver("Akcards", "ravi", "ACESPADE,KINGHEART,TWOCLUB");
+        Assert.Equal("TWOSPADEJOKER,TWOHEARTJOKER,TWOCLUB", string.Join(",", me.player_cards.Select(c => c.StandardCardID)));
+        Host.Deliver("ReplaceCard", "ravi", "SEVENSPADE,EIGHTSPADE,TWOHEART", "HIGHJOKER", 1, "EIGHTSPADE");
+        Assert.Equal("SEVENSPADE,SEVENSPADEJOKER,TWOHEART", string.Join(",", me.player_cards.Select(c => c.StandardCardID)));
+        Host.Deliver("KaalaJaaduTimer", 5);
+        Assert.Equal("5", Text(t, "kaalajaadutimertext"));
+        Assert.Equal("KaalaJaadu", t.kalajadutext);
+        Clean();
+    }
+
+    [Fact]
+    public void TheInGameMenuOpensSettingsAndStoreSwitchesTableAndLeavesToTheLobby()
+    {
+        AtMenu(50000);
+        OthersRoom("cyroom", "PN5001");
+        Host.Tap("MenuPage.PlayNowRoomJoin", 3);
+        var t = Page<GamePlayThreeCard>();
+        Assert.Equal("cyroom", Server.connectedroomname);
+        Press(t, "menubtn");
+        Assert.Equal("BackMenuOperation", Newest.Sent.Last().Type);
+        Host.Deliver("TakeBackMenu", "ravi");
+        Assert.True(Shown<GamePlayMenuPage>());
+        Host.Tap("GamePlayMenuPage.SettingOperation", 1);
+        Assert.True(Shown<SettingPage>() && !Shown<GamePlayMenuPage>());
+        Host.Deliver("TakeBackMenu", "ravi");
+        Host.Tap("GamePlayMenuPage.StoreOperation", 1);
+        Assert.True(Shown<InAppPage>() && !Shown<GamePlayMenuPage>());
+
+        Host.Deliver("TakeBackMenu", "ravi");
+        Host.Tap("GamePlayMenuPage.SwitchTableOperation", 1);
+        Assert.Equal("SwitchLeaveResp", Newest.Sent.Last().Type);
+        Host.Deliver("TakeSwitchLeaveResp", "ravi");
+        EngineHost.RunSeconds(3);
+        Host.Deliver("Connected");
+        Assert.NotEqual("cyroom", Server.connectedroomname);
+        Assert.True(Shown<GamePlayThreeCard>() && Newest.Connected && PlayerIOHost.Connections.Count(c => c.Connected) == 2);
+
+        Host.Deliver("TakeBackMenu", "ravi");
+        Host.Tap("GamePlayMenuPage.ExitLobbyOperation", 1);
+        Assert.Equal("ManualLeave", Newest.Sent.Last().Type);
+        Host.Deliver("LeaveMenu", "ravi");
+        EngineHost.RunSeconds(3);
+        Assert.DoesNotContain(EngineHost.Log, l => l.StartsWith("Error"));
+        Assert.True(Shown<MenuPage>() && !Shown<GamePlayThreeCard>() && !Shown<GamePlayMenuPage>());
+        Clean();
+    }
+
+    [Fact]
+    public void ShoesAndHammersAreThrownUntilNoneAreLeft()
+    {
+        var t = Dealt();
+        Press(t, "shoebtn");
+        Press(t.teenpattiplayers[1], "playerprofilebutton");
+        Assert.Equal("msg[Shoe](\"cy\")", Newest.Sent.Last().ToString());
+        Host.Deliver("ShoeAnim", "ravi", "cy");
+        Assert.Contains(EngineHost.FindObjects<ShoeAnimator>(), a => a.gameObject.activeInHierarchy);
+        Assert.Equal(1, PlayerProfile.Instance.teenpattiserverplayer.shoes);
+        Host.Deliver("TurnPlayer", "ravi");
+        Press(t, "hammerbtn");
+        Assert.Equal("Hammer", Newest.Sent.Last().Type);
+        Host.Deliver("TakeHammerAnim", "ravi", "cy");
+        Assert.Contains(EngineHost.FindObjects<HammerAnimator>(), a => a.gameObject.activeInHierarchy);
+        Assert.Equal(2, PlayerProfile.Instance.teenpattiserverplayer.hammer);
+        Assert.Equal("1", Text(t, "shoestext"));
+        Assert.Equal("2", Text(t, "hammertext"));
+        EngineHost.RunSeconds(5);
+
+        Host.Deliver("PlayerHammerShoes", "ravi,0,0");
+        Press(t, "shoebtn");
+        Assert.Equal("You have no shoes left", Popup);
+        Press(t, "hammerbtn");
+        Assert.True(Shown<ForceSideShowPage>());
+        Clean();
+    }
+
+    // The stake doubles up to the blind limit (unseen) or the chaal limit (seen) and halves down to the turn's minimum.
+    [Fact]
+    public void PlusStopsAtTheBlindOrChaalLimitAndMinusAtTheTurnMinimum()
+    {
+        var t = Dealt();
+        Host.Deliver("TurnPlayer", "ravi");
+        int sent = Newest.Sent.Count;
+        foreach (var (stake, seen, tap) in new[] { ("800", false, "Plus"), ("1600", false, "Plus"), ("1600", true, "Plus"), ("12800", true, "Plus"), ("200", true, "Minus"), ("100", true, "Minus") })
+        {
+            Host.Deliver("TakeMinusAmount", "ravi", stake, true, true, "100", seen, true);
+            Host.Tap("GamePlayThreeCard." + tap + "Operation", 0.2f);
+        }
+        Assert.Equal("PlusAmount;PlusAmount;MinusAmount", string.Join(";", Newest.Sent.Skip(sent).Select(m => m.Type)));
+        Assert.Contains("Plus refused: chaal limit 1600", EngineHost.Log);
+        Assert.Contains("Plus refused: chaal limit 12800", EngineHost.Log);
+        Assert.Contains("Minus refused: minimum chaal 100", EngineHost.Log);
+    }
+
+    [Fact]
+    public void TheVvipTableNeedsTenThousandCroreAndVipIsMadeAndUnmade()
+    {
+        AtMenu(99999999999, true);
+        Host.Tap("MenuPage.VVIPOperation");
+        Assert.Equal("you must have atleast 10k Cr chips", Popup);
+        Assert.False(Shown<GamePlayThreeCard>());
+        AtMenu(100000000000, true);
+        Host.Tap("MenuPage.VVIPOperation", 3);
+        Assert.Equal("VVIP", Server.currentTablename);
+        Assert.True(Shown<GamePlayThreeCard>() && Newest.Connected);
+
+        PlayerIOHost.BigDB.LoadOrCreate("VVIPTables", "ravi", x => { x.Set("MCounter", 3); x.Save(); });
+        var answers = new List<bool>();
+        Server.MakeCheckVip("ravi", true, answers.Add);
+        Server.CheckVip("ravi", answers.Add);
+        Server.MakeCheckVip("ravi", false, answers.Add);
+        Server.CheckVip("ravi", answers.Add);
+        Assert.Equal(new[] { true, true, true, false }, answers);
+        Clean();
+    }
+
+    [Fact]
+    public void APrivateTableIsCreatedByTheSliderAndEnteredByItsCode()
+    {
+        AtMenu(50000);
+        var pvt = Page<PrivateTable>();
+        pvt.gameObject.SetActive(false);
+        Host.Tap("MenuPage.PrivateTableOperation");
+        Assert.True(pvt.gameObject.activeSelf);
+        pvt.transform.FindChild("popup").FindChild("Slider").GetComponent<UnityEngine.UI.Slider>().value = 0.9f;
+        Host.Tap("PrivateTable.OnSliderMoved");
+        Host.Tap("PrivateTable.CreateOperation", 3);
+        Assert.Equal("PRIVATETWOTHOUSAND", Server.currentTablename);
+        Assert.Equal("10002", Text(Page<GamePlayThreeCard>(), "sharetext"));
+        Assert.True(Shown<GamePlayThreeCard>() && Newest.Connected && Server.connectedroomname == "10002");
+
+        AtMenu(50000);
+        OthersRoom("20001", "PRIVATETHOUSAND");
+        Host.Tap("MenuPage.PrivateTableOperation");
+        pvt = Page<PrivateTable>();
+        pvt.txtCode.text = "99999";
+        Host.Tap("PrivateTable.EnterOperation", 3);
+        Assert.Equal("No room found....", Popup);
+        pvt.txtCode.text = "20001";
+        Host.Tap("PrivateTable.EnterOperation", 3);
+        Assert.Equal("PRIVATETHOUSAND", Server.currentTablename);
+        var room = Newest;
+        Assert.Equal("GetServerCardMinimumTurnAmount", room.Sent.Single().Type);
+        Assert.True(Shown<GamePlayThreeCard>() && room.Connected && Server.connectedroomname == "20001");
+        EngineHost.RunSeconds(5);
+        Assert.True(room.Connected && Server.pioconnection == room);
+        Assert.Equal(2, Users("PRIVATETHOUSAND", "20001"));
+        Clean();
+    }
+}

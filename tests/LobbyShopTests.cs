@@ -8,8 +8,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// L12–L14 from the menu: the shop and its offers through the billing check, the bonuses, the
-// rewarded video; the host plays the game server.
+// L12–L14 from the menu: the shop and its offers through the billing check, the bonuses (the
+// hundred bonus at a no-limit table), the rewarded video; the host plays the game server.
 public class LobbyShopTests : IDisposable
 {
     Connection server;
@@ -183,6 +183,24 @@ public class LobbyShopTests : IDisposable
         EngineHost.RunSeconds(3);
         Assert.Equal("120000", Chips());
         Assert.Equal("Monthly Reward", Popup.titletext.text);
+        Assert.Empty(EngineHost.Errors);
+    }
+
+    [Fact]
+    public void AtANoLimitTableTheGamesPlayedShowAndTheHundredBonusIsClaimed()
+    {
+        Login();
+        Host.Tap("MenuPage.NoLimitPopupOpen", 1);
+        Host.Tap("NoLimitPage.TwoFiftyOperation", 3);
+        server = PlayerIOHost.Connections.Last();
+        Deliver("NoLimitPlayed", "tester", 4);
+        Assert.True(Shown<NoLimitBonusPage>());
+        Assert.Equal("4", ((TextMeshProUGUI)typeof(NoLimitBonusPage).GetField("countertext", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Page<NoLimitBonusPage>())).text);
+        Host.Tap("GamePlayThreeCard.HundredBonusOperation", 0.2f);
+        Assert.EndsWith("msg[NoLimitClaim](\"100\")", Sent());
+        Deliver("NoLimitClaimBonusAdded", "tester", "100");
+        Assert.Equal(100100, PlayerProfile.Instance.playerdb.chippouch.GetPouch.Value);
+        Assert.Equal("Hundred Bonus", Popup.titletext.text);
         Assert.Empty(EngineHost.Errors);
     }
 

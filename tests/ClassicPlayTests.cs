@@ -201,7 +201,8 @@ public class ClassicHandTests
         Assert.False(Game.SideShowTimerSendPanel.activeSelf);
         NextTurn();
         NextTurn();
-        Host.Tap("GamePlayController.OnHammerButton", 0);
+        // A frame between the taps: their chip updates reach the web service in order.
+        Host.Tap("GamePlayController.OnHammerButton", EngineHost.FrameSeconds);
         Assert.Equal((94000, 4, "4"), (Chips, WebServiceData._webInstance.userJSON.totalHammer, Game.hammerbuttontext.text));
         Host.Tap("UIManager.BootThrowStarting", 0);
         Assert.Equal(4, WebServiceData._webInstance.userJSON.totalSho);

@@ -1,21 +1,14 @@
 using UnityEngine;
-using UnityEngine.UI;
 using TMPro;
 
 /// <summary>
 /// The hourly bonus popup: shows the chips and hammers the three-hour bonus gives (from the
 /// settings) and closes with the click sound.
 /// </summary>
-public class BonusPage : TargetBaseViewer<BonusPage>
+public class BonusPage : ClosablePage<BonusPage>
 {
 	[SerializeField] private TextMeshProUGUI chipstext;
 	[SerializeField] private TextMeshProUGUI hammertext;
-	[SerializeField] private Button closebtn;
-
-	void Start()
-	{
-		closebtn.onClick.AddListener(CloseOperation);
-	}
 
 	protected override void Show(BonusPage page)
 	{
@@ -26,12 +19,5 @@ public class BonusPage : TargetBaseViewer<BonusPage>
 			chipstext.SetText(TeenPattiUtils.AddCommasOrConvertToLAndCr(load.defaultvalues.threebonuschips));
 			hammertext.SetText(load.defaultvalues.threebonushammer + string.Empty);
 		}
-	}
-
-	private void CloseOperation()
-	{
-		SoundPage sa = Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
-		EventSender.SendEvent<string>(sa.playsoundbystate, "button");
-		base.Hide();
 	}
 }

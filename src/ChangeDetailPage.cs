@@ -7,20 +7,19 @@ using UnityEngine.UI;
 /// name through profileimagehandler; the page shows that picture and stores its place in the
 /// avatar list as the player's avatar id, saved with the player's details on the server.
 /// </summary>
-public class ChangeDetailPage : TargetBaseViewer<ChangeDetailPage>
+public class ChangeDetailPage : ClosablePage<ChangeDetailPage>
 {
 	[SerializeField] private Image profileimage;
-	[SerializeField] private Button closebtn;
 
 	/// <summary>
 	/// Starts as an empty delegate so a tap before Start does nothing.
 	/// </summary>
 	public Action<string> profileimagehandler = delegate { };
 
-	void Start()
+	protected override void Start()
 	{
+		base.Start();
 		profileimagehandler += ProfileImageOperation;
-		closebtn.onClick.AddListener(CloseOperation);
 	}
 
 	private void ProfileImageOperation(string spritename)
@@ -36,12 +35,5 @@ public class ChangeDetailPage : TargetBaseViewer<ChangeDetailPage>
 		TeenPattiServer.instance.SendUserDetailToServer();
 		SoundPage sa = Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
 		EventSender.SendEvent<string>(sa.playsoundbystate, "button");
-	}
-
-	private void CloseOperation()
-	{
-		SoundPage sa = Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
-		EventSender.SendEvent<string>(sa.playsoundbystate, "button");
-		base.Hide();
 	}
 }

@@ -1,19 +1,12 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// The table chat panel (Chattting sends the typed text). The on-screen keyboard opens with the
 /// page and closes with it.
 /// </summary>
-public class ChatPage : TargetBaseViewer<ChatPage>
+public class ChatPage : ClosablePage<ChatPage>
 {
 	public OpenVirtualKeyboard virtualkeyboard;
-	[SerializeField] private Button closebtn;
-
-	void Start()
-	{
-		closebtn.onClick.AddListener(CloseOperation);
-	}
 
 	protected override void Show(ChatPage page)
 	{
@@ -26,12 +19,5 @@ public class ChatPage : TargetBaseViewer<ChatPage>
 	{
 		virtualkeyboard.CloseKeyboard();
 		base.Hide();
-	}
-
-	private void CloseOperation()
-	{
-		SoundPage sa = Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
-		EventSender.SendEvent<string>(sa.playsoundbystate, "button");
-		Hide();
 	}
 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.UI;
 using TMPro;
 
 /// <summary>
@@ -10,9 +9,8 @@ using TMPro;
 /// offers in one list and hammer/shoe offers in the other; a tapped offer's id comes through
 /// inappidaction and starts its purchase.
 /// </summary>
-public class FlashInApp : TargetBaseViewer<FlashInApp>
+public class FlashInApp : ClosablePage<FlashInApp>
 {
-	public Button closebutton;
 	[SerializeField] private TextMeshProUGUI titletext;
 
 	[SerializeField] private GameObject chipparent;
@@ -27,17 +25,10 @@ public class FlashInApp : TargetBaseViewer<FlashInApp>
 
 	public List<InAppData> inapps = new List<InAppData>();
 
-	void Start()
+	protected override void Start()
 	{
+		base.Start();
 		inappidaction += InAppIdActionOperation;
-		closebutton.onClick.AddListener(CloseOperation);
-	}
-
-	private void CloseOperation()
-	{
-		SoundPage soundpage = Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
-		EventSender.SendEvent<string>(soundpage.playsoundbystate, "button");
-		Hide();
 	}
 
 	protected override void Show(FlashInApp page)

@@ -981,11 +981,7 @@ public class GamePlayThreeCard : TargetBaseViewer<GamePlayThreeCard>
 
 	public void OpenHammerCardAnimation(string playerid, string cards)
 	{
-		TeenPattiPlayer seat = GetPlayer(playerid);
-		if(seat==null)
-			return;
-		ShowSeatCards(seat, cards);
-		seat.ShowOpenCard();
+		ShowOpenCardOperation(playerid, cards);
 	}
 
 	public void CloseHammerCardAnimation(string playerid)

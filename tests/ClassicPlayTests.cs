@@ -3,15 +3,13 @@ using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Host;
 
 // The classic table's play (issue 9): a hand (C3), variations (C4), daily reward (C5), lucky
 // wheel (C6), six-card table (C7), trick game (C10), and the rules these rest on. Where a call
 // came from another device, the test makes it, as that device's message would.
 public class TrickGameTests
 {
-    static T Field<T>(object owner, string name) =>
-        (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
-
     [Fact]
     public void TrickGameDealsFiveCardsEachAndTheComputerPicksFromTheRemainingDeck()
     {
@@ -99,9 +97,6 @@ public class SixCardTableTests
         Assert.Equal(dealt.OrderBy(n => n), six.player1CardsData.Select(i => int.Parse(i.sprite.name)));
         Assert.Empty(EngineHost.Errors);
     }
-
-    static T Field<T>(object owner, string name) =>
-        (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
 }
 
 public class DailyRewardTests

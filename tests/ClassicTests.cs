@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Host;
 
 // The classic table from its start: login (C1), tables (C2), profile and settings (C8), private
 // table numbers (C9), and the rules these rest on.
@@ -15,9 +15,6 @@ public class ClassicTests
     // What the web service stand-in holds for a device id or Facebook id.
     static string StoredUser(string token) =>
         StandIn.PhpService.Handle("registration.php", new Dictionary<string, string> { ["action"] = "User_detail", ["device_token"] = token }).body;
-
-    static T Field<T>(object owner, string name) =>
-        (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
 
     [Fact]
     public void GuestRegistersAndSeesTheChips()

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -43,4 +44,24 @@ static class Host
         PlayerIOClient.PlayerIOHost.Connections[PlayerIOClient.PlayerIOHost.Connections.Count - 1].Deliver(PlayerIOClient.Message.Create(type, values));
         EngineHost.RunSeconds(0.2f);
     }
+
+    // A guest signs in to the lobby with the device's Google account.
+    public static void Guest(string account, float seconds = 5)
+    {
+        Environment.SetEnvironmentVariable("STANDIN_GOOGLE_ACCOUNTS", account);
+        try
+        {
+            Start("lobby");
+            Tap("LoginPage.PlayAsGuestOperation", seconds);
+        }
+        finally { Environment.SetEnvironmentVariable("STANDIN_GOOGLE_ACCOUNTS", null); }
+    }
+
+    // A page of the scene, whether it is up (its hidedobject active), and a field of any visibility.
+    public static T Page<T>() where T : MonoBehaviour => (T)Scenes.Find(typeof(T).Name);
+
+    public static bool Shown<T>() where T : MonoBehaviour => ((GameObject)typeof(T).GetField("hidedobject").GetValue(Page<T>())).activeSelf;
+
+    public static T Field<T>(object owner, string name) =>
+        (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
 }

@@ -1,17 +1,14 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using PlayerIOClient;
 using StandIn;
 using UnityEngine;
 using Xunit;
+using static Host;
 
 // L1–L3: the lobby from its start to the menu, as start/ runs it.
 public class LobbyLoginTests
 {
-    static T Page<T>() where T : MonoBehaviour { return (T)Scenes.Find(typeof(T).Name); }
-    static bool Shown<T>() where T : MonoBehaviour { return ((GameObject)typeof(T).GetField("hidedobject").GetValue(Page<T>())).activeSelf; }
-    static object Field(object o, string name) { return o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(o); }
 
     static DatabaseObject Row(string table, string key)
     {
@@ -41,7 +38,7 @@ public class LobbyLoginTests
     public void AnOlderBuildIsAskedToUpdate()
     {
         Host.Start("lobby", 0);
-        ((GameInfoAsset)Field(Page<LoadResources>(), "gameasset")).versioncode = "0.0";
+        Field<GameInfoAsset>(Page<LoadResources>(), "gameasset").versioncode = "0.0";
         EngineHost.RunSeconds(10);
         Assert.False(Page<LoadResources>().defaultvalues.isGameEntry);
         Assert.True(Shown<PopupPanelPage>() && Shown<LoginPage>());
@@ -51,13 +48,7 @@ public class LobbyLoginTests
     [Fact]
     public void GuestLogsInWithTheDeviceGoogleAccountAndTheMenuShowsTheServerDetail()
     {
-        Environment.SetEnvironmentVariable("STANDIN_GOOGLE_ACCOUNTS", "ravi.kumar@gmail.com");
-        try
-        {
-            Host.Start("lobby");
-            Host.Tap("LoginPage.PlayAsGuestOperation");
-        }
-        finally { Environment.SetEnvironmentVariable("STANDIN_GOOGLE_ACCOUNTS", null); }
+        Guest("ravi.kumar@gmail.com");
         Assert.True(Shown<MenuPage>() && !Shown<LoginPage>());
         Assert.Single(PlayerIOHost.Connections);
         Assert.Equal("ravigtpkumar", Row("DeviceID", SystemInfo.deviceUniqueIdentifier).GetString("GuestID"));
@@ -66,9 +57,9 @@ public class LobbyLoginTests
             "ravigtpkumar", "ravi.kumar", "", "", 7, 3, "", 2, 0, 0, 123456.0));
         EngineHost.RunSeconds(1);
         var menu = Page<MenuPage>();
-        Assert.Equal("Ravi K", ((UnityEngine.UI.Text)Field(menu, "playername")).text);
-        Assert.Equal("250,000", ((TMPro.TextMeshProUGUI)Field(menu, "playerchips")).text);
-        Assert.Equal("7", ((TMPro.TextMeshProUGUI)Field(menu, "hammers")).text);
+        Assert.Equal("Ravi K", Field<UnityEngine.UI.Text>(menu, "playername").text);
+        Assert.Equal("250,000", Field<TMPro.TextMeshProUGUI>(menu, "playerchips").text);
+        Assert.Equal("7", Field<TMPro.TextMeshProUGUI>(menu, "hammers").text);
         Assert.Empty(EngineHost.Errors);
     }
 

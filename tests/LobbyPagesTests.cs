@@ -1,25 +1,20 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using PlayerIOClient;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Host;
 
 // The lobby's pages from the menu (L15–L22): leaderboard, referral and admin panel, chat, invite,
 // rate us, support, settings, fortune wheel, connection care, push registration.
 public class LobbyPagesTests
 {
-    static T Page<T>() where T : MonoBehaviour => (T)Scenes.Find(typeof(T).Name);
-
     // A guest signs in with the device's Google account and reaches the menu.
     static void Login()
     {
-        Environment.SetEnvironmentVariable("STANDIN_GOOGLE_ACCOUNTS", "asha@gmail.com");
-        Host.Start("lobby");
-        Host.Tap("LoginPage.PlayAsGuestOperation", 10);
-        Environment.SetEnvironmentVariable("STANDIN_GOOGLE_ACCOUNTS", null);
-        Assert.True(Up<MenuPage>());
+        Host.Guest("asha@gmail.com", 10);
+        Assert.True(Host.Shown<MenuPage>());
     }
 
     // The table's seats (the scene's part): mine, then Ravi's.
@@ -31,8 +26,6 @@ public class LobbyPagesTests
         EngineHost.Frame();
         return table;
     }
-
-    static bool Up<T>() where T : MonoBehaviour => ((GameObject)typeof(T).GetField("hidedobject").GetValue(Page<T>())).activeSelf;
 
     static string LastLog(string start) => EngineHost.Log.LastOrDefault(l => l.StartsWith(start));
 
@@ -59,9 +52,6 @@ public class LobbyPagesTests
         PlayerIOHost.BigDB.Load(table, key, o => found = o);
         return found;
     }
-
-    static T Field<T>(object owner, string name) =>
-        (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
 
     static string Shown(Component row, string name) => row.transform.Find(name).GetComponent<Text>().text;
 
@@ -150,7 +140,7 @@ public class LobbyPagesTests
         Login();
         Detail();
         Host.Tap("MenuPage.FreeChipsOperation");
-        Assert.True(Up<InvitePage>());
+        Assert.True(Host.Shown<InvitePage>());
         Assert.Equal(" Referal Code : 1001", Page<InvitePage>().referalcodetext.text);
 
         Host.Tap("MenuPage.RateOperation");
@@ -158,7 +148,7 @@ public class LobbyPagesTests
         Host.Tap("RateusPage.GoodOperation");
         Assert.Equal(new[] { "star0", "star1", "star2tapped", "star3", "star4" }, rate.images.Select(i => i.sprite.name));
         Host.Tap("RateusPage.SubmitOperation");
-        Assert.False(Up<RateusPage>());
+        Assert.False(Host.Shown<RateusPage>());
         Assert.Equal("Application.OpenURL: market://details?id=com.example.cardgame", LastLog("Application.OpenURL"));
         Assert.Equal("star2", rate.images[2].sprite.name);
 
@@ -199,9 +189,9 @@ public class LobbyPagesTests
         Host.Tap("MenuPage.SettingOperation");
         Assert.Equal("asha", Page<SettingPage>().pro.text);
         Host.Tap("SettingPage.AboutOperation");
-        Assert.True(Up<AboutPage>());
+        Assert.True(Host.Shown<AboutPage>());
         Host.Tap("AboutPage.CloseOperation");
-        Assert.False(Up<AboutPage>());
+        Assert.False(Host.Shown<AboutPage>());
         Host.Tap("SettingPage.ChangeDetailOperation");
         Page<ChangeDetailPage>().profileimagehandler("avatar2");
         Assert.Equal(2, PlayerProfile.Instance.teenpattiserverplayer.avatarid);
@@ -209,14 +199,14 @@ public class LobbyPagesTests
         var saved = PlayerIOHost.Connections.Last().Sent.Last();
         Assert.Equal(("LoadPlayerDB", "asha", 2), (saved.Type, saved.GetString(0), saved.GetInt(12)));
         Host.Tap("MenuPage.MessageOperation");
-        Assert.True(Up<ComingSoonPage>());
+        Assert.True(Host.Shown<ComingSoonPage>());
         Host.Tap("ComingSoonPage.CloseOperation");
-        Assert.False(Up<ComingSoonPage>());
+        Assert.False(Host.Shown<ComingSoonPage>());
 
         var lobby = PlayerIOHost.Connections.Last();
         Host.Tap("SettingPage.TakeLogoutOperation");
-        Assert.True(Up<LoginPage>());
-        Assert.False(Up<MenuPage>());
+        Assert.True(Host.Shown<LoginPage>());
+        Assert.False(Host.Shown<MenuPage>());
         Assert.Contains("msg[Leave](1)", lobby.Sent.Select(m => m.ToString()));
         Assert.False(lobby.Connected);
         Assert.Empty(EngineHost.Errors);
@@ -234,13 +224,13 @@ public class LobbyPagesTests
         lobby.Deliver(Message.Create("SuccessClientData", "asha"));
         EngineHost.Frame();
         Assert.Equal("msg[FortuneWheel](0, 0, 0)", lobby.Sent.Last().ToString());
-        Assert.True(Up<ChipsProcessPage>());
+        Assert.True(Host.Shown<ChipsProcessPage>());
         lobby.Deliver(Message.Create("SendFortuneWheelAdded", "asha"));
         EngineHost.Frame();
-        Assert.False(Up<ChipsProcessPage>());
+        Assert.False(Host.Shown<ChipsProcessPage>());
         Displayer.Instance.Display(typeof(GamePlayThreeCard));
         EngineHost.Frame();
-        Assert.False(Up<FortuneWheel>());
+        Assert.False(Host.Shown<FortuneWheel>());
         Assert.Empty(EngineHost.Errors);
     }
 
@@ -263,10 +253,10 @@ public class LobbyPagesTests
         EngineHost.RunSeconds(2);
         Assert.NotSame(lobby, PlayerIOHost.Connections.Last());
         Assert.True(PlayerIOHost.Connections.Last().Connected);
-        Assert.True(Up<ConnectingPage>());
+        Assert.True(Host.Shown<ConnectingPage>());
         Detail();
-        Assert.False(Up<ConnectingPage>());
-        Assert.True(Up<MenuPage>());
+        Assert.False(Host.Shown<ConnectingPage>());
+        Assert.True(Host.Shown<MenuPage>());
 
         Seats();
         Host.Tap("MenuPage.PlayNowRoomJoin", 3);

@@ -7,15 +7,14 @@ using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Host;
 
 // L12–L14 from the menu: the shop and its offers through the billing check, the bonuses (the
 // hundred bonus at a no-limit table), the rewarded video; the host plays the game server.
-public class LobbyShopTests : IDisposable
+public class LobbyShopTests
 {
     Connection server;
 
-    static T Page<T>() where T : MonoBehaviour { return (T)Scenes.Find(typeof(T).Name); }
-    static bool Shown<T>() where T : MonoBehaviour { return ((GameObject)typeof(T).GetField("hidedobject").GetValue(Page<T>())).activeSelf; }
     static PopupPanelPage Popup => Page<PopupPanelPage>();
     string Sent() { return string.Join(";", server.Sent.Select(m => m.ToString())); }
 
@@ -34,9 +33,7 @@ public class LobbyShopTests : IDisposable
             if (f.GetValue(null) is IList list) list.Clear();
             else if (f.GetValue(null) is IDictionary owned) owned.Clear();
             else if (f.FieldType != typeof(int)) f.SetValue(null, null);
-        Environment.SetEnvironmentVariable("STANDIN_GOOGLE_ACCOUNTS", "tester@gmail.com");
-        Host.Start("lobby");
-        Host.Tap("LoginPage.PlayAsGuestOperation");
+        Guest("tester@gmail.com");
         server = PlayerIOHost.Connections.Last();
         PlayerIOHost.BigDB.LoadOrCreate("UserDetails", "tester", x => x.Set("chips", "100000").Set("PlayerName", "tester").Set("FbId", "")
             .Set("Id", "tester").Set("GuestID", "tester").Set("GuestName", "tester").Set("FbName", "").Set("DateTime", DateTime.Now)
@@ -44,8 +41,6 @@ public class LobbyShopTests : IDisposable
             .Set("CreatedDate", DateTime.Now).Set("IsBlock", false).Set("NoLimitPlayed", 0).Set("VariationPlayed", 0).Set("AdsCounter", 0).Save());
         Deliver("PlayerDetail", "tester", "100000", "0", "tester", "tester", "tester", "", "", 5, 5, "", -1, 0, 0, 0.0);
     }
-
-    public void Dispose() { Environment.SetEnvironmentVariable("STANDIN_GOOGLE_ACCOUNTS", null); }
 
     void Deliver(string type, params object[] args)
     {
@@ -140,8 +135,8 @@ public class LobbyShopTests : IDisposable
     {
         Login();
         var menu = Page<MenuPage>();
-        var label = (TextMeshProUGUI)typeof(MenuPage).GetField("bonuslabel", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(menu);
-        var button = (Button)typeof(MenuPage).GetField("bonusbtn", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(menu);
+        var label = Field<TextMeshProUGUI>(menu, "bonuslabel");
+        var button = Field<Button>(menu, "bonusbtn");
         DeliverTime("PlayerThreeBonusTime", DateTime.Now.AddHours(-1));
         Assert.StartsWith("01:59:", label.text);
         Assert.False(button.interactable);
@@ -195,7 +190,7 @@ public class LobbyShopTests : IDisposable
         server = PlayerIOHost.Connections.Last();
         Deliver("NoLimitPlayed", "tester", 4);
         Assert.True(Shown<NoLimitBonusPage>());
-        Assert.Equal("4", ((TextMeshProUGUI)typeof(NoLimitBonusPage).GetField("countertext", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Page<NoLimitBonusPage>())).text);
+        Assert.Equal("4", Field<TextMeshProUGUI>(Page<NoLimitBonusPage>(), "countertext").text);
         Host.Tap("GamePlayThreeCard.HundredBonusOperation", 0.2f);
         Assert.EndsWith("msg[NoLimitClaim](\"100\")", Sent());
         Deliver("NoLimitClaimBonusAdded", "tester", "100");

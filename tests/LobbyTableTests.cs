@@ -4,18 +4,17 @@ using System.Linq;
 using PlayerIOClient;
 using UnityEngine;
 using Xunit;
+using static Host;
 
 // L4–L11: the lobby's tables from the menu to a finished hand; the test plays the game server.
 public class LobbyTableTests
 {
-    static T Page<T>() where T : MonoBehaviour { return (T)Scenes.Find(typeof(T).Name); }
-    static bool Shown<T>() where T : MonoBehaviour { return ((GameObject)typeof(T).GetField("hidedobject").GetValue(Page<T>())).activeSelf; }
     static TeenPattiServer Server { get { return TeenPattiServer.instance; } }
     static Connection Newest { get { return PlayerIOHost.Connections.Last(); } }
     static string Sent { get { return string.Join(";", Newest.Sent.Select(m => m.ToString())); } }
     static string Popup { get { return Page<PopupPanelPage>().showtext.text; } }
     static void Clean() { Assert.Empty(EngineHost.Errors); }
-    static string Text(object page, string field) { return ((TMPro.TextMeshProUGUI)page.GetType().GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(page)).text; }
+    static string Text(object page, string field) { return Field<TMPro.TextMeshProUGUI>(page, field).text; }
     static decimal Chips { get { return PlayerProfile.Instance.playerdb.chippouch.GetPouch.Value; } }
 
     // Guest "ravi" logs in; the lobby server's detail gives the chips, 3 hammers and 2 shoes.
@@ -166,7 +165,7 @@ public class LobbyTableTests
         Clean();
     }
 
-    static void Press(object page, string button) { ((UnityEngine.UI.Button)page.GetType().GetField(button, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(page)).onClick.Invoke(); EngineHost.RunSeconds(0.2f); }
+    static void Press(object page, string button) { Field<UnityEngine.UI.Button>(page, button).onClick.Invoke(); EngineHost.RunSeconds(0.2f); }
 
     [Theory]
     [InlineData("TwoFiftyOperation", 250, "VRNLTWOFIFTY")]
@@ -199,7 +198,7 @@ public class LobbyTableTests
         var t = Dealt();
         var me = t.teenpattiplayers[0];
         Host.Deliver("VariationSelecting", "ravi", "Ravi");
-        Assert.True(((GameObject)typeof(GamePlayThreeCard).GetField("variationpanel", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(t)).activeSelf);
+        Assert.True(Field<GameObject>(t, "variationpanel").activeSelf);
         Assert.Equal("Ravi is selecting variation", Text(t, "variationtext"));
         int sent = Newest.Sent.Count;
         foreach (var b in new[] { "muflisbtn", "ak47btn", "tripleninebtn", "faceoffbtn", "tenxbtn", "highjokerbtn", "lowjokerbtn", "inoutbtn", "kaalajaadubtn", "bajrangibtn" }) Press(t, b);

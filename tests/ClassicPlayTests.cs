@@ -111,7 +111,7 @@ public class DailyRewardTests
         Host.Tap("DailyRewardTimer.OnDailyRewardOkButton", 2);
         Assert.Equal(110000, WebServiceData._webInstance.userJSON.userChips);
         Assert.Equal("110000", GamePlayController._instance.myTotalMoneyTxt.text);
-        Assert.Contains("\"userChips\":110000", StandIn.PhpService.Handle("registration.php", new System.Collections.Generic.Dictionary<string, string> { ["action"] = "User_detail", ["device_token"] = "standin-device-0001" }).body);
+        Assert.Contains("\"userChips\":110000", StoredUser("standin-device-0001"));
         // Before the day is over the button stays off and the time left shows.
         Assert.False(reward.dailyRewardButton.interactable);
         Assert.Matches("^2[34]:[0-5][0-9]:[0-5][0-9]$", reward.dailyRewardTimerText.text);
@@ -152,8 +152,6 @@ public class ClassicHandTests
 
     // The turn message: the turn passes to the next player in the hand.
     static void NextTurn() => Host.Tap("GamePlayController.CheckWhichPlayerTurnFunction(1,False,1)", 2);
-
-    static string Stored() => StandIn.PhpService.Handle("registration.php", new System.Collections.Generic.Dictionary<string, string> { ["action"] = "User_detail", ["device_token"] = "standin-device-0001" }).body;
 
     [Fact]
     public void AHandTakesTheBootDealsThreeCardsEachPlaysTurnsAndShowsTheWinner()
@@ -203,7 +201,7 @@ public class ClassicHandTests
         Assert.Equal(4, WebServiceData._webInstance.userJSON.totalSho);
         Assert.Equal("Choose whom to \nthrow this boot.", Game.dialoguePopUp.transform.GetChild(0).GetChild(0).GetComponent<Text>().text);
         EngineHost.RunSeconds(1);
-        Assert.Contains("\"userChips\":94000,\"sho_points\":4,\"hammer_points\":4", Stored());
+        Assert.Contains("\"userChips\":94000,\"sho_points\":4,\"hammer_points\":4", StoredUser("standin-device-0001"));
         WebServiceData._webInstance.userJSON.totalSho = 0;
         Host.Tap("UIManager.BootThrowStarting", 0);
         Assert.StartsWith("Not enough boots.", Game.dialoguePopUp.transform.GetChild(0).GetChild(0).GetComponent<Text>().text);

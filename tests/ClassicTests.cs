@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -11,10 +10,6 @@ public class ClassicTests
 {
     static GamePlayController Game => GamePlayController._instance;
     static UIManager UI => UIManager._instance;
-
-    // What the web service stand-in holds for a device id or Facebook id.
-    static string StoredUser(string token) =>
-        StandIn.PhpService.Handle("registration.php", new Dictionary<string, string> { ["action"] = "User_detail", ["device_token"] = token }).body;
 
     [Fact]
     public void GuestRegistersAndSeesTheChips()

@@ -64,4 +64,8 @@ static class Host
 
     public static T Field<T>(object owner, string name) =>
         (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
+
+    // What the classic table's web service stand-in holds for a device id or Facebook id.
+    public static string StoredUser(string token) =>
+        StandIn.PhpService.Handle("registration.php", new System.Collections.Generic.Dictionary<string, string> { ["action"] = "User_detail", ["device_token"] = token }).body;
 }

@@ -75,29 +75,39 @@ public class LobbyTableTests
         Clean();
     }
 
-    // Each no-limit stake's table with the chips it asks; a chip fewer gets the popup and no table.
+    // Each no-limit (L5) and variation (L6) stake's table with the chips it asks; a chip fewer gets
+    // the popup and no table. Above 10,000 crore the player is a Facebook one.
     [Theory]
-    [InlineData("TwoFiftyOperation", 250, "NLTWOFIFTY")]
-    [InlineData("FiveThousandOperation", 5000, "NLFIVETHOUSAND")]
-    [InlineData("TenThousandBootOperation", 10000, "NLTENTHOUSAND")]
-    [InlineData("FiftyThousandOperation", 50000, "NLFIFTYTHOUSAND")]
-    [InlineData("FiveLakhOperation", 500000, "NLFIVELAKH")]
-    [InlineData("TenLakhBootOperation", 1000000, "NLTENLAKH")]
-    [InlineData("TwentyFiveLakhBootOperation", 2500000, "NLTFIVELAKH")]
-    [InlineData("OneCroreBootOperation", 10000001, "NLCRORE")]
-    public void NoLimitStakesJoinTheirTableWithTheChipsTheyAsk(string option, decimal chips, string table)
+    [InlineData("NoLimitPopupOpen", "NoLimitPage", "TwoFiftyOperation", 250, "NLTWOFIFTY")]
+    [InlineData("NoLimitPopupOpen", "NoLimitPage", "FiveThousandOperation", 5000, "NLFIVETHOUSAND")]
+    [InlineData("NoLimitPopupOpen", "NoLimitPage", "TenThousandBootOperation", 10000, "NLTENTHOUSAND")]
+    [InlineData("NoLimitPopupOpen", "NoLimitPage", "FiftyThousandOperation", 50000, "NLFIFTYTHOUSAND")]
+    [InlineData("NoLimitPopupOpen", "NoLimitPage", "FiveLakhOperation", 500000, "NLFIVELAKH")]
+    [InlineData("NoLimitPopupOpen", "NoLimitPage", "TenLakhBootOperation", 1000000, "NLTENLAKH")]
+    [InlineData("NoLimitPopupOpen", "NoLimitPage", "TwentyFiveLakhBootOperation", 2500000, "NLTFIVELAKH")]
+    [InlineData("NoLimitPopupOpen", "NoLimitPage", "OneCroreBootOperation", 10000001, "NLCRORE")]
+    [InlineData("VariationPanelOperation", "VariationPanel", "TwoFiftyOperation", 250, "VRNLTWOFIFTY")]
+    [InlineData("VariationPanelOperation", "VariationPanel", "FiveThousandOperation", 5000, "VRNLFIVETHOUSAND")]
+    [InlineData("VariationPanelOperation", "VariationPanel", "TenThousandBootOperation", 10000, "VRTENTHOUSAND")]
+    [InlineData("VariationPanelOperation", "VariationPanel", "FiftyThousandOperation", 50000, "VRNLFIFTYTHOUSAND")]
+    [InlineData("VariationPanelOperation", "VariationPanel", "FiveLakhBootOperation", 500000, "VRNLFIVELAKH")]
+    [InlineData("VariationPanelOperation", "VariationPanel", "TenLakhBootOperation", 20000000001, "VRNLTENLAKH")]
+    [InlineData("VariationPanelOperation", "VariationPanel", "TwentyFiveLakhBootOperation", 20000000001, "VRNLTFLAKH")]
+    [InlineData("VariationPanelOperation", "VariationPanel", "OneCroreBootOperation", 20000000001, "VRNLOC")]
+    public void NoLimitAndVariationStakesJoinTheirTableWithTheChipsTheyAsk(string open, string page, string option, decimal chips, string table)
     {
-        AtMenu(chips - 1);
-        Host.Tap("MenuPage.NoLimitPopupOpen");
-        Host.Tap("NoLimitPage." + option);
+        AtMenu(chips - 1, chips > 1e10m);
+        Host.Tap("MenuPage." + open);
+        Host.Tap(page + "." + option);
         Assert.True(Shown<PopupPanelPage>() && Shown<MenuPage>() && !Shown<GamePlayThreeCard>());
 
-        AtMenu(chips);
-        Host.Tap("MenuPage.NoLimitPopupOpen");
-        Assert.True(Shown<NoLimitPage>());
-        Host.Tap("NoLimitPage." + option, 3);
+        AtMenu(chips, chips > 1e10m);
+        Host.Tap("MenuPage." + open);
+        var stakes = Field<GameObject>(Scenes.Find(page), "hidedobject");
+        Assert.True(stakes.activeSelf);
+        Host.Tap(page + "." + option, 3);
         Assert.Equal(table, Server.currentTablename);
-        Assert.True(Shown<GamePlayThreeCard>() && !Shown<NoLimitPage>() && Newest.Connected);
+        Assert.True(Shown<GamePlayThreeCard>() && !stakes.activeSelf && Newest.Connected);
         Clean();
     }
 
@@ -166,31 +176,6 @@ public class LobbyTableTests
     }
 
     static void Press(object page, string button) { Field<UnityEngine.UI.Button>(page, button).onClick.Invoke(); EngineHost.RunSeconds(0.2f); }
-
-    [Theory]
-    [InlineData("TwoFiftyOperation", 250, "VRNLTWOFIFTY")]
-    [InlineData("FiveThousandOperation", 5000, "VRNLFIVETHOUSAND")]
-    [InlineData("TenThousandBootOperation", 10000, "VRTENTHOUSAND")]
-    [InlineData("FiftyThousandOperation", 50000, "VRNLFIFTYTHOUSAND")]
-    [InlineData("FiveLakhBootOperation", 500000, "VRNLFIVELAKH")]
-    [InlineData("TenLakhBootOperation", 20000000001, "VRNLTENLAKH")]
-    [InlineData("TwentyFiveLakhBootOperation", 20000000001, "VRNLTFLAKH")]
-    [InlineData("OneCroreBootOperation", 20000000001, "VRNLOC")]
-    public void VariationStakesJoinTheirTableWithTheChipsTheyAsk(string option, decimal chips, string table)
-    {
-        AtMenu(chips - 1, chips > 1e10m);
-        Host.Tap("MenuPage.VariationPanelOperation");
-        Host.Tap("VariationPanel." + option);
-        Assert.True(Shown<PopupPanelPage>() && Shown<MenuPage>() && !Shown<GamePlayThreeCard>());
-
-        AtMenu(chips, chips > 1e10m);
-        Host.Tap("MenuPage.VariationPanelOperation");
-        Assert.True(Shown<VariationPanel>());
-        Host.Tap("VariationPanel." + option, 3);
-        Assert.Equal(table, Server.currentTablename);
-        Assert.True(Shown<GamePlayThreeCard>() && !Shown<VariationPanel>() && Newest.Connected);
-        Clean();
-    }
 
     [Fact]
     public void TheChosenVariationIsSentAndChangesTheTable()

@@ -78,17 +78,10 @@ public class Displayer : Singleton<Displayer>
 	}
 
 	/// <summary>
-	/// Shows the popup's message on the ErrorPopup page with its OK (and cancel) action.
+	/// Shows the popup's message on the ErrorPopup page with its OK (and cancel) action; onclose
+	/// runs after the popup's own action once the player closes it.
 	/// </summary>
-	public void Display(ErrorPopup.Popup popup)
-	{
-		Display(popup, null);
-	}
-
-	/// <summary>
-	/// As Display(popup); onclose runs after the popup's own action once the player closes it.
-	/// </summary>
-	public void Display(ErrorPopup.Popup popup, Action onclose)
+	public void Display(ErrorPopup.Popup popup, Action onclose = null)
 	{
 		ITargetViewer viewer = GetTargetViewer(typeof(ErrorPopup));
 		if (viewer == null && errorpopup != null)

@@ -3,7 +3,6 @@ using UnityEngine;
 /// <summary>
 /// One shared instance of a component. The first instance to wake up becomes Instance; asking for
 /// Instance before any exists finds the one in the scene or creates it on a new GameObject.
-/// Instance can also be assigned directly.
 /// </summary>
 public class Singleton<T> : MonoBehaviour where T : MonoBehaviour
 {
@@ -28,10 +27,6 @@ public class Singleton<T> : MonoBehaviour where T : MonoBehaviour
 				}
 			}
 			return instance;
-		}
-		set
-		{
-			instance = value;
 		}
 	}
 

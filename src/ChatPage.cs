@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// The table chat panel (Chattting sends the typed text). The on-screen keyboard opens with the
 /// page and closes with it.

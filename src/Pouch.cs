@@ -1,5 +1,4 @@
 using System.Collections;
-using UnityEngine;
 
 /// <summary>
 /// One amount of a currency (chips, coins) the player holds. Increment adds, Decrement takes away

@@ -1,6 +1,7 @@
+using System;
 using Xunit;
 
-// R3: money text of TeenPattiUtils.
+// R3: money text and card names of TeenPattiUtils.
 public class TeenPattiUtilsTests
 {
     [Theory]
@@ -19,5 +20,22 @@ public class TeenPattiUtilsTests
     {
         Assert.Equal("500000", TeenPattiUtils.convertToLacsAndCrores(500000));
         Assert.Equal("2.5L", TeenPattiUtils.RuntimeChaalConversion(250000));
+    }
+
+    [Fact]
+    public void GetCardsSplitsAndTrims()
+    {
+        Assert.Equal(new[] { "ACESPADE", "TENHEARTJOKER" }, TeenPattiUtils.getCards("ACESPADE, TENHEARTJOKER"));
+    }
+
+    [Fact]
+    public void RankAndSuitComeBackFromEveryCardId()
+    {
+        foreach (var card in DeckFactory.BuildStandartDeck().GetDeck)
+        {
+            Assert.Equal(card.rank, TeenPattiUtils.getCardRankByName(card.StandardCardID));
+            Assert.Equal(card.Suit, TeenPattiUtils.getCardSuitByName(card.StandardCardID));
+        }
+        Assert.Throws<FormatException>(() => TeenPattiUtils.getCardRankByName("BLANK"));
     }
 }

@@ -7,7 +7,7 @@ namespace PlayerIOClient
         {
             ConnectUserId = connectUserId;
             BigDB = new BigDB();
-            Multiplayer = new Multiplayer(this);
+            Multiplayer = new Multiplayer();
             Notifications = new Notifications(this);
         }
 

@@ -7,15 +7,13 @@ namespace PlayerIOClient
 {
     public class Connection
     {
-        internal Connection(Room room, string userId)
+        internal Connection(Room room)
         {
             Room = room;
-            UserId = userId;
             Connected = true;
         }
 
         internal Room Room { get; private set; }
-        internal string UserId { get; private set; }
 
         public bool Connected { get; private set; }
 

@@ -8,11 +8,8 @@ namespace PlayerIOClient
 {
     public class Multiplayer
     {
-        private readonly Client client;
-
-        internal Multiplayer(Client client)
+        internal Multiplayer()
         {
-            this.client = client;
         }
 
         // Kept, not used: the stand-in has no server to point at.
@@ -57,7 +54,7 @@ namespace PlayerIOClient
             {
                 PlayerIOHost.CreateRoom(roomId, roomType, visible, roomData, out room);
             }
-            PlayerIOHost.Call(successCallback, PlayerIOHost.Join(room, client.ConnectUserId));
+            PlayerIOHost.Call(successCallback, PlayerIOHost.Join(room));
         }
 
         public void JoinRoom(string roomId, Dictionary<string, string> joinData, Callback<Connection> successCallback, Callback<PlayerIOError> errorCallback)
@@ -68,7 +65,7 @@ namespace PlayerIOClient
                 PlayerIOHost.Fail(errorCallback, new PlayerIOError(ErrorCode.UnknownRoom, "No room with id " + roomId));
                 return;
             }
-            PlayerIOHost.Call(successCallback, PlayerIOHost.Join(room, client.ConnectUserId));
+            PlayerIOHost.Call(successCallback, PlayerIOHost.Join(room));
         }
 
         // Visible rooms of roomType whose room data holds every searchCriteria pair, in the

@@ -112,9 +112,9 @@ namespace PlayerIOClient
             return null;
         }
 
-        internal static Connection Join(Room room, string userId)
+        internal static Connection Join(Room room)
         {
-            Connection connection = new Connection(room, userId);
+            Connection connection = new Connection(room);
             room.Connections.Add(connection);
             Connections.Add(connection);
             return connection;

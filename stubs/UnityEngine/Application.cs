@@ -89,7 +89,8 @@ namespace UnityEngine
 
     public static class Input
     {
-        public static bool GetKeyDown(KeyCode key) { return EngineHost.keysDown.Contains(key); }
+        // Headless: no key is ever pressed.
+        public static bool GetKeyDown(KeyCode key) { return false; }
     }
 
     public enum TouchScreenKeyboardType { Default, ASCIICapable, NumbersAndPunctuation, URL, NumberPad, PhonePad, NamePhonePad, EmailAddress }

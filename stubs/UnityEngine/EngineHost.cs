@@ -23,11 +23,7 @@ namespace UnityEngine
         internal static readonly List<Object> destroyQueue = new List<Object>();
         internal static readonly List<string> sceneNames = new List<string>();
         internal static string pendingScene;
-        internal static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
         static bool anyDestroyed;
-
-        // The key reads as pressed (Input.GetKeyDown) during the next frame.
-        public static void PressKey(KeyCode key) { keysDown.Add(key); }
 
         internal sealed class Invocation
         {
@@ -39,7 +35,7 @@ namespace UnityEngine
             foreach (var go in objects.ToArray()) if (go.transform.parentT == null) DestroyNow(go);
             objects.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear();
             now = 0; frameCount = 0; pendingScene = null; LoadedScene = ""; sceneNames.Clear();
-            Log.Clear(); Errors.Clear(); keysDown.Clear(); anyDestroyed = false;
+            Log.Clear(); Errors.Clear(); anyDestroyed = false;
             PlayerPrefs.Forget();
             Random.InitState(0);
         }
@@ -66,7 +62,6 @@ namespace UnityEngine
                 if (!co.done && co.Ready) co.Step();
             }
             Tick(2);
-            keysDown.Clear();
             EndOfFrame();
         }
 

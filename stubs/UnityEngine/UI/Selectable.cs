@@ -1,5 +1,5 @@
 // Stands in for the Unity engine: UnityEngine.UI controls (Selectable, Button, Toggle, Slider,
-// InputField, ColorBlock, LayoutElement). A tap is onClick.Invoke(); setters raise onValueChanged as Unity's do.
+// InputField, ColorBlock, LayoutElement). A tap is onClick.Invoke(); setting InputField.text raises onValueChanged as Unity's does.
 using UnityEngine.EventSystems;
 using UnityEngine.Events;
 
@@ -23,18 +23,12 @@ namespace UnityEngine.UI
 
     public class Toggle : Selectable
     {
-        public class ToggleEvent : UnityEvent<bool> { }
-        bool on;
-        public ToggleEvent onValueChanged { get; set; } = new ToggleEvent();
-        public bool isOn { get { return on; } set { if (on == value) return; on = value; onValueChanged.Invoke(value); } }
+        public bool isOn { get; set; }
     }
 
     public class Slider : Selectable
     {
-        public class SliderEvent : UnityEvent<float> { }
-        float current;
-        public SliderEvent onValueChanged { get; set; } = new SliderEvent();
-        public float value { get { return current; } set { if (current == value) return; current = value; onValueChanged.Invoke(value); } }
+        public float value { get; set; }
     }
 
     public class InputField : Selectable

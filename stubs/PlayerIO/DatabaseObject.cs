@@ -46,9 +46,6 @@ namespace PlayerIOClient
         // Setting a null string removes the property, as BigDB stores no nulls.
         public DatabaseObject Set(string propertyExpression, string value) { return SetValue(propertyExpression, value); }
         public DatabaseObject Set(string propertyExpression, int value) { return SetValue(propertyExpression, value); }
-        public DatabaseObject Set(string propertyExpression, uint value) { return SetValue(propertyExpression, value); }
-        public DatabaseObject Set(string propertyExpression, long value) { return SetValue(propertyExpression, value); }
-        public DatabaseObject Set(string propertyExpression, float value) { return SetValue(propertyExpression, value); }
         public DatabaseObject Set(string propertyExpression, double value) { return SetValue(propertyExpression, value); }
         public DatabaseObject Set(string propertyExpression, bool value) { return SetValue(propertyExpression, value); }
         public DatabaseObject Set(string propertyExpression, DateTime value) { return SetValue(propertyExpression, value); }

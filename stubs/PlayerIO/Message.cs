@@ -16,11 +16,6 @@ namespace PlayerIOClient
 
         public string Type { get; private set; }
 
-        public uint Count
-        {
-            get { return (uint)values.Count; }
-        }
-
         // As in the SDK, a value must be a string, int, uint, long, ulong, float, double, bool
         // or byte[]; anything else (null, decimal, ...) throws.
         public static Message Create(string type, params object[] parameters)

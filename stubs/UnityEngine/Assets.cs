@@ -48,16 +48,14 @@ namespace UnityEngine
 
     public class TextAsset : Object
     {
-        public TextAsset(byte[] bytes) { this.bytes = bytes; }
-        public byte[] bytes { get; private set; }
-        public string text { get { return Encoding.UTF8.GetString(bytes); } }
+        readonly string text;
+        public TextAsset(byte[] bytes) { text = Encoding.UTF8.GetString(bytes); }
         public override string ToString() { return text; }
     }
 
     public class ScriptableObject : Object
     {
-        public static T CreateInstance<T>() where T : ScriptableObject { return (T)CreateInstance(typeof(T)); }
-        public static ScriptableObject CreateInstance(Type type) { return CreateInstance(type, 0); }
+        public static T CreateInstance<T>() where T : ScriptableObject { return (T)CreateInstance(typeof(T), 0); }
         internal static ScriptableObject CreateInstance(Type type, int depth)
         {
             var so = (ScriptableObject)Activator.CreateInstance(type, true);

@@ -19,7 +19,6 @@ namespace UnityEngine
             components.Add(rect);
             EngineHost.objects.Add(this);
         }
-        public GameObject() : this("New Game Object") { }
 
         public Transform transform { get { return rect; } }
         public GameObject gameObject { get { return this; } }

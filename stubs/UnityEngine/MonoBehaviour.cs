@@ -91,11 +91,6 @@ namespace UnityEngine
         {
             foreach (var co in EngineHost.coroutines) if (co.owner == this && co.methodName == methodName) co.done = true;
         }
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (var co in EngineHost.coroutines) if (co.owner == this && co.root == routine) co.done = true;
-        }
-        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
     }
 
     // The messages a script type defines, found once per type by name (public or private, inherited).
@@ -139,7 +134,6 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction
     {
         internal readonly MonoBehaviour owner;
-        internal readonly IEnumerator root;
         internal readonly string methodName;
         readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal bool done;
@@ -149,7 +143,7 @@ namespace UnityEngine
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
         {
-            this.owner = owner; root = routine; this.methodName = methodName;
+            this.owner = owner; this.methodName = methodName;
             stack.Push(routine);
         }
 

@@ -29,8 +29,7 @@ namespace UnityEngine
 
         public static int GetInt(string key) { return GetInt(key, 0); }
         public static int GetInt(string key, int defaultValue) { return S.ints.TryGetValue(key, out var v) ? v : defaultValue; }
-        public static string GetString(string key) { return GetString(key, ""); }
-        public static string GetString(string key, string defaultValue) { return S.strings.TryGetValue(key, out var v) ? v : defaultValue; }
+        public static string GetString(string key) { return S.strings.TryGetValue(key, out var v) ? v : ""; }
 
         public static void SetInt(string key, int value) { Set(S.ints, key, value); }
         public static void SetString(string key, string value) { Set(S.strings, key, value ?? ""); }

@@ -1,10 +1,6 @@
-// Stands in for the Unity engine: UnityEngine.SceneManagement. Loading a scene destroys what is
-// not DontDestroyOnLoad at the end of the frame and raises EngineHost.SceneLoaded (start/ builds it).
+// Stands in for the Unity engine: UnityEngine.SceneManagement. The scripts import the namespace but
+// load scenes through Application.LoadLevel, so SceneManager has no members; it keeps the namespace.
 namespace UnityEngine.SceneManagement
 {
-    public static class SceneManager
-    {
-        public static void LoadScene(string sceneName) { EngineHost.LoadScene(sceneName); }
-        public static void LoadScene(int sceneBuildIndex) { EngineHost.LoadScene(EngineHost.SceneName(sceneBuildIndex)); }
-    }
+    public static class SceneManager { }
 }

@@ -11,7 +11,7 @@ namespace UnityEngine.UI
     {
         Image targetImage;
         public bool interactable { get; set; } = true;
-        public Image image { get { return targetImage != null ? targetImage : targetImage = GetComponent<Image>(); } set { targetImage = value; } }
+        public Image image { get { return targetImage != null ? targetImage : targetImage = GetComponent<Image>(); } }
         public virtual void Select() { EventSystem.current.SetSelectedGameObject(gameObject); }
     }
 

@@ -59,7 +59,7 @@ public static class LobbyScene
             {
                 var template = (GameObject)typeof(TeenPattiPlayer).GetField(part, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(player);
                 template.SetActive(false);
-                var animator = typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(template, null);
+                var animator = template.AddComponent(type);
                 foreach (var f in type.GetFields().Where(f => f.FieldType == typeof(TeenPattiPlayer)))
                 {
                     Object.Destroy(((Component)f.GetValue(animator)).gameObject);

@@ -39,7 +39,7 @@ public static class Scenes
             if (type == null) { Debug.Log("scene: " + name + " is not in the build"); continue; }
             var go = EngineHost.SceneObject(name);
             go.SetActive(false);
-            roots.Add((MonoBehaviour)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(go, null));
+            roots.Add((MonoBehaviour)go.AddComponent(type));
         }
         return roots.LastOrDefault();
     }

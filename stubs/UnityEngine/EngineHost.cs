@@ -231,7 +231,7 @@ namespace UnityEngine
         internal static void LoadScene(string name)
         {
             SceneIndex(LoadedScene);
-            if (!sceneNames.Contains(name)) sceneNames.Add(name);
+            SceneIndex(name);
             pendingScene = name;
         }
 

@@ -145,7 +145,7 @@ namespace StandIn
             }
         }
 
-        /// Query fields, then the body's fields (application/x-www-form-urlencoded or multipart/form-data).
+        /// Query fields, then the body's fields (application/x-www-form-urlencoded, as WWW posts a form).
         static Dictionary<string, string> ReadFields(HttpListenerRequest req)
         {
             var fields = new Dictionary<string, string>();
@@ -153,11 +153,7 @@ namespace StandIn
             if (!req.HasEntityBody) return fields;
             string text;
             using (var reader = new StreamReader(req.InputStream, Encoding.UTF8)) text = reader.ReadToEnd();
-            string ct = req.ContentType ?? "";
-            if (ct.StartsWith("multipart/form-data", StringComparison.OrdinalIgnoreCase))
-                ParseMultipart(text, ct, fields);
-            else
-                ParseUrlEncoded(text, fields);
+            ParseUrlEncoded(text, fields);
             return fields;
         }
 
@@ -169,25 +165,6 @@ namespace StandIn
                 string key = eq < 0 ? pair : pair.Substring(0, eq);
                 string value = eq < 0 ? "" : pair.Substring(eq + 1);
                 fields[WebUtility.UrlDecode(key)] = WebUtility.UrlDecode(value);
-            }
-        }
-
-        static void ParseMultipart(string text, string contentType, Dictionary<string, string> fields)
-        {
-            string boundary = contentType.Split(';').Select(p => p.Trim())
-                .FirstOrDefault(p => p.StartsWith("boundary=", StringComparison.OrdinalIgnoreCase))?.Substring(9).Trim('"');
-            if (string.IsNullOrEmpty(boundary)) return;
-            foreach (string part in text.Split("--" + boundary))
-            {
-                int split = part.IndexOf("\r\n\r\n", StringComparison.Ordinal);
-                if (split < 0) continue;
-                string head = part.Substring(0, split);
-                int n = head.IndexOf("name=", StringComparison.OrdinalIgnoreCase);
-                if (n < 0) continue;
-                string name = head.Substring(n + 5).Split(';', '\r', '\n')[0].Trim().Trim('"');
-                string value = part.Substring(split + 4);
-                if (value.EndsWith("\r\n", StringComparison.Ordinal)) value = value.Substring(0, value.Length - 2);
-                fields[name] = value;
             }
         }
     }

@@ -29,7 +29,6 @@ namespace UnityEngine
         public WWW(string url) : this(url, null) { }
         public WWW(string url, WWWForm form)
         {
-            this.url = url;
             var baseUrl = Environment.GetEnvironmentVariable("STANDIN_HTTP_BASE");
             if (string.IsNullOrEmpty(baseUrl)) { failure = "Cannot connect to destination host (the network is not reachable in the stand-in)"; return; }
             task = Send(Redirect(url, baseUrl), form);
@@ -67,7 +66,6 @@ namespace UnityEngine
             Task.WaitAll(waiting, 30000);
         }
 
-        public string url { get; private set; }
         public bool isDone { get { return task == null || task.IsCompleted; } }
         public string error { get { return isDone ? failure : null; } }
         public byte[] bytes { get { return isDone && body != null ? body : new byte[0]; } }

@@ -8,7 +8,6 @@ using UnityEngine;
 
 public class AndroidAdMobController : SA.Common.Pattern.Singleton<AndroidAdMobController>
 {
-    private string bannersUnitId;
     private string interstitialUnitId;
     private string rewardedVideoUnitId;
     private bool interstitialLoaded;
@@ -20,9 +19,9 @@ public class AndroidAdMobController : SA.Common.Pattern.Singleton<AndroidAdMobCo
     public event Action OnRewardedVideoAdClosed;
     public event Action<string, int> OnRewarded;
 
+    // The banner ad unit: no banner is ever shown, so it is not kept.
     public void Init(string adUnitId)
     {
-        bannersUnitId = adUnitId;
     }
 
     public void SetInterstisialsUnitID(string adUnitId)

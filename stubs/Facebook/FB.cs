@@ -21,7 +21,6 @@ namespace Facebook.Unity
     {
         private static string userId;
         private static string userName;
-        private static List<string> grantedPermissions = new List<string>();
 
         public static bool IsInitialized { get; private set; }
 
@@ -53,7 +52,7 @@ namespace Facebook.Unity
             {
                 userId = setting.Substring(0, comma).Trim();
                 userName = setting.Substring(comma + 1).Trim();
-                grantedPermissions = (permissions ?? Enumerable.Empty<string>()).Where(p => p == "public_profile" || p == "user_friends").ToList();
+                List<string> grantedPermissions = (permissions ?? Enumerable.Empty<string>()).Where(p => p == "public_profile" || p == "user_friends").ToList();
                 if (!grantedPermissions.Contains("public_profile"))
                 {
                     grantedPermissions.Insert(0, "public_profile");
@@ -76,7 +75,6 @@ namespace Facebook.Unity
             CheckInit();
             userId = null;
             userName = null;
-            grantedPermissions = new List<string>();
         }
 
         public static void API(string query, HttpMethod method, FacebookDelegate<IGraphResult> callback = null, IDictionary<string, string> formData = null)

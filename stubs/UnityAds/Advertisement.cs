@@ -1,13 +1,11 @@
 // Stand-in for Unity Ads (UnityEngine.Advertisements): Advertisement. The build is for Android, a
-// supported platform; Initialize records the game id and test mode (no ad is ever fetched).
+// supported platform; Initialize logs the game id and test mode (no ad is ever fetched).
 using UnityEngine;
 
 namespace UnityEngine.Advertisements
 {
     public static class Advertisement
     {
-        private static string initializedGameId;
-
         public static bool isSupported
         {
             get { return true; }
@@ -15,7 +13,6 @@ namespace UnityEngine.Advertisements
 
         public static void Initialize(string gameId, bool testMode)
         {
-            initializedGameId = gameId;
             Debug.Log("Unity Ads initialised: " + gameId + (testMode ? " (test mode)" : string.Empty));
         }
     }

@@ -32,14 +32,12 @@ namespace StandIn
             public string name = "";
         }
 
-        class Pin { public int roomType; public string device_token; }
-
         // Plain UTF-8 text (names stay readable), as a PHP json_encode with JSON_UNESCAPED_UNICODE gives.
         static readonly JsonSerializerOptions Json = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
         static readonly object gate = new object();
         static readonly List<User> users = new List<User>();
         static readonly List<Room> rooms = new List<Room>();
-        static readonly Dictionary<string, Pin> pins = new Dictionary<string, Pin>();
+        static readonly Dictionary<string, int> pins = new Dictionary<string, int>();   // private table number -> its table type
         static int nextUserId = 1, nextRoomId = 1;
 
         /// Forgets every user, room and private table number.
@@ -76,7 +74,7 @@ namespace StandIn
                     case "registration.php:check_pin":
                         // WebServiceData reads this answer as a bare number (int.Parse(www.text)) into
                         // privateTableCode: the table type the pin was added with, 0 when no such pin.
-                        return ("text/plain; charset=utf-8", pins.TryGetValue(Field(f, "pin"), out Pin p) ? p.roomType.ToString() : "0");
+                        return ("text/plain; charset=utf-8", pins.TryGetValue(Field(f, "pin"), out int roomType) ? roomType.ToString() : "0");
                     case "registration.php:remove_pin":
                         answer = new { success = pins.Remove(Field(f, "pin")) ? 1 : 0, pin = Field(f, "pin"), pins = pins.Count };
                         break;
@@ -189,8 +187,8 @@ namespace StandIn
         {
             string pin = Field(f, "pin");
             if (pin == "" || pins.ContainsKey(pin)) return new { success = 0, error = pin == "" ? "pin required" : "pin " + pin + " taken" };
-            pins[pin] = new Pin { roomType = Int(f, "roomType"), device_token = Field(f, "device_token") };
-            return new { success = 1, pin, roomType = pins[pin].roomType, pins = pins.Count };
+            pins[pin] = Int(f, "roomType");
+            return new { success = 1, pin, roomType = pins[pin], pins = pins.Count };
         }
 
         // add_room: name, joined_players, max_players, table_id -> a new room with the next id.

@@ -16,7 +16,6 @@ namespace UnityEngine
 
     public class Texture2D : Texture
     {
-        internal byte[] data;
         internal Texture2D(int width, int height) { this.width = width; this.height = height; }
         internal Texture2D() : this(0, 0) { }
 
@@ -29,7 +28,7 @@ namespace UnityEngine
             else if (b != null && b.Length > 4 && b[0] == 0xFF && b[1] == 0xD8)
                 for (int i = 2; i + 9 < b.Length && b[i] == 0xFF; i += 2 + (b[i + 2] << 8 | b[i + 3]))
                     if (b[i + 1] >= 0xC0 && b[i + 1] <= 0xC3) { h = b[i + 5] << 8 | b[i + 6]; w = b[i + 7] << 8 | b[i + 8]; break; }
-            return new Texture2D(w, h) { data = b };
+            return new Texture2D(w, h);
         }
     }
 

@@ -4,17 +4,12 @@ namespace UnityEngine
 {
     public class Animator : Behaviour { public void Play(string stateName) { } }
 
-    public class Animation : Behaviour
-    {
-        public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = true; }
-    }
+    public class Animation : Behaviour { public void Play() { } }
 
     public class ParticleSystem : Component
     {
-        public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
+        public void Play() { }
+        public void Stop() { }
     }
 
     public class AudioSource : Behaviour

@@ -32,12 +32,8 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object
         {
-            if (original is GameObject go) return (T)(Object)CloneHierarchy(go, go.transform.position, go.transform.rotation, out _);
-            if (original is Component c)
-            {
-                CloneHierarchy(c.gameObject, c.transform.position, c.transform.rotation, out var map);
-                return (T)map[c];
-            }
+            var go = original is Component c ? c.gameObject : original as GameObject;
+            if (go is object) return (T)CloneHierarchy(go, go.transform.position, go.transform.rotation)[original];
             var copy = (T)original.MemberwiseClone();
             copy.objectName = original.name + "(Clone)";
             return copy;
@@ -47,15 +43,15 @@ namespace UnityEngine
         {
             var go = original is Component c ? c.gameObject : original as GameObject;
             if (go == null) return Instantiate(original);
-            var clone = CloneHierarchy(go, position, rotation, out var map);
-            return (T)map[original];
+            return (T)CloneHierarchy(go, position, rotation)[original];
         }
 
         // Clones a GameObject hierarchy: components by MemberwiseClone, then every reference into
         // the original hierarchy is pointed at its clone, then the clones are woken as Unity does.
-        static GameObject CloneHierarchy(GameObject src, Vector3 position, Quaternion rotation, out Dictionary<Object, Object> map)
+        // Gives the map from each original object to its clone.
+        static Dictionary<Object, Object> CloneHierarchy(GameObject src, Vector3 position, Quaternion rotation)
         {
-            map = new Dictionary<Object, Object>();
+            var map = new Dictionary<Object, Object>();
             var root = CloneTree(src, null, map);
             root.objectName = src.name + "(Clone)";
             root.transform.position = position;
@@ -64,7 +60,7 @@ namespace UnityEngine
             foreach (var k in clones) Remap(k, map);
             foreach (var k in clones) k.gameObject.components.Add(k);
             foreach (var k in clones) if (k is MonoBehaviour mb) mb.Born();
-            return root;
+            return map;
         }
 
         static GameObject CloneTree(GameObject src, Transform parent, Dictionary<Object, Object> map)

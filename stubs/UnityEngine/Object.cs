@@ -121,13 +121,10 @@ namespace UnityEngine
             else go.keepOnLoad = true;
         }
 
+        // The live components of type T on active objects.
         public static T[] FindObjectsOfType<T>() where T : Object
         {
-            var found = new List<T>();
-            foreach (var go in EngineHost.objects)
-                if (!go.destroyed && go.activeInHierarchy)
-                    foreach (var c in go.components) if (c is T t && !c.destroyed) found.Add(t);
-            return found.ToArray();
+            return Array.FindAll(EngineHost.FindObjects<T>(), t => ((Component)(Object)t).gameObject.activeInHierarchy);
         }
     }
 

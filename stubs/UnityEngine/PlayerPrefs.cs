@@ -42,10 +42,7 @@ namespace UnityEngine
         }
 
         public static void DeleteAll() { store = new Store(); Save(); }
-        public static void Save()
-        {
-            Directory.CreateDirectory(Application.persistentDataPath);
-            File.WriteAllText(FilePath, JsonSerializer.Serialize(S));
-        }
+        // persistentDataPath makes the folder when it is missing.
+        public static void Save() { File.WriteAllText(FilePath, JsonSerializer.Serialize(S)); }
     }
 }

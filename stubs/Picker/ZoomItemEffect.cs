@@ -1,6 +1,6 @@
 // Stand-in for the Picker UI asset (namespace Picker): the effect that hides the part of an
 // item's graphic under the zoom area, where its SyncGraphic copy shows instead. Headless nothing
-// is drawn; it keeps the pair it joins.
+// is drawn, so Setup has nothing to keep.
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
@@ -8,13 +8,8 @@ namespace Picker
 {
     public class ZoomItemEffect : UIBehaviour
     {
-        private Graphic graphic;
-        private SyncGraphic zoomGraphic;
-
         public void Setup(Graphic graphic, SyncGraphic zoomGraphic)
         {
-            this.graphic = graphic;
-            this.zoomGraphic = zoomGraphic;
         }
     }
 }

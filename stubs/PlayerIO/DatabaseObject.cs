@@ -85,8 +85,9 @@ namespace PlayerIOClient
 
         public double GetDouble(string propertyExpression)
         {
+            // Set stores no other numbers than int and double.
             object value = Get(propertyExpression, null);
-            if (value is double || value is float || value is int || value is uint || value is long)
+            if (value is double || value is int)
             {
                 return Convert.ToDouble(value);
             }

@@ -40,7 +40,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { EngineHost.LogLine(message == null ? "Null" : message.ToString()); }
-        public static void LogWarning(object message) { Log("Warning: " + (message ?? "Null")); }
         public static void LogError(object message) { Log("Error: " + (message ?? "Null")); }
     }
 

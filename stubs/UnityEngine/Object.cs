@@ -117,7 +117,7 @@ namespace UnityEngine
         {
             var go = target is Component c ? c.gameObject : target as GameObject;
             if (go == null) return;
-            if (go.transform.parentT != null) Debug.LogWarning("DontDestroyOnLoad only works for root GameObjects or components on root GameObjects.");
+            if (go.transform.parentT != null) Debug.Log("Warning: DontDestroyOnLoad only works for root GameObjects or components on root GameObjects.");
             else go.keepOnLoad = true;
         }
 

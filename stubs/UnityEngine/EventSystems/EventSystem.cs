@@ -16,8 +16,7 @@ namespace UnityEngine.EventSystems
         {
             get { return last != null ? last : last = new GameObject("EventSystem").AddComponent<EventSystem>(); }
         }
-        public GameObject currentSelectedGameObject { get; private set; }
-        public void SetSelectedGameObject(GameObject selected) { currentSelectedGameObject = selected; }
+        public GameObject currentSelectedGameObject { get; internal set; }
         protected override void Awake() { last = this; }
     }
 

@@ -12,7 +12,7 @@ namespace UnityEngine.UI
         Image targetImage;
         public bool interactable { get; set; } = true;
         public Image image { get { return targetImage != null ? targetImage : targetImage = GetComponent<Image>(); } }
-        public virtual void Select() { EventSystem.current.SetSelectedGameObject(gameObject); }
+        public virtual void Select() { EventSystem.current.currentSelectedGameObject = gameObject; }
     }
 
     public class Button : Selectable

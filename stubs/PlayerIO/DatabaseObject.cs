@@ -46,9 +46,6 @@ namespace PlayerIOClient
         // Setting a null string removes the property, as BigDB stores no nulls.
         public DatabaseObject Set(string propertyExpression, string value) { return SetValue(propertyExpression, value); }
         public DatabaseObject Set(string propertyExpression, int value) { return SetValue(propertyExpression, value); }
-        public DatabaseObject Set(string propertyExpression, uint value) { return SetValue(propertyExpression, value); }
-        public DatabaseObject Set(string propertyExpression, long value) { return SetValue(propertyExpression, value); }
-        public DatabaseObject Set(string propertyExpression, float value) { return SetValue(propertyExpression, value); }
         public DatabaseObject Set(string propertyExpression, double value) { return SetValue(propertyExpression, value); }
         public DatabaseObject Set(string propertyExpression, bool value) { return SetValue(propertyExpression, value); }
         public DatabaseObject Set(string propertyExpression, DateTime value) { return SetValue(propertyExpression, value); }
@@ -88,8 +85,9 @@ namespace PlayerIOClient
 
         public double GetDouble(string propertyExpression)
         {
+            // Set stores no other numbers than int and double.
             object value = Get(propertyExpression, null);
-            if (value is double || value is float || value is int || value is uint || value is long)
+            if (value is double || value is int)
             {
                 return Convert.ToDouble(value);
             }

@@ -40,7 +40,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { EngineHost.LogLine(message == null ? "Null" : message.ToString()); }
-        public static void LogWarning(object message) { Log("Warning: " + (message ?? "Null")); }
         public static void LogError(object message) { Log("Error: " + (message ?? "Null")); }
     }
 
@@ -89,7 +88,8 @@ namespace UnityEngine
 
     public static class Input
     {
-        public static bool GetKeyDown(KeyCode key) { return EngineHost.keysDown.Contains(key); }
+        // Headless: no key is ever pressed.
+        public static bool GetKeyDown(KeyCode key) { return false; }
     }
 
     public enum TouchScreenKeyboardType { Default, ASCIICapable, NumbersAndPunctuation, URL, NumberPad, PhonePad, NamePhonePad, EmailAddress }

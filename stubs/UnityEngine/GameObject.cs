@@ -19,7 +19,6 @@ namespace UnityEngine
             components.Add(rect);
             EngineHost.objects.Add(this);
         }
-        public GameObject() : this("New Game Object") { }
 
         public Transform transform { get { return rect; } }
         public GameObject gameObject { get { return this; } }
@@ -44,7 +43,7 @@ namespace UnityEngine
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
-        internal Component AddComponent(Type type)
+        public Component AddComponent(Type type)
         {
             var c = (Component)Activator.CreateInstance(type, true);
             c.gameObject = this;

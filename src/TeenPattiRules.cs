@@ -2702,9 +2702,9 @@ public class TeenPattiRules : MonoBehaviour {
         }
 	
 	/// <summary>
-	/// Points value of slot i's hand: 10, 11 and 12 count 0, 13 counts 1, every other CardNumber
-	/// counts as itself, and the three are summed. Example: 13, 5, 11 gives 1 + 5 + 0 = 6. With
-	/// CardNumber 1-13 the total lies between 0 and 27.
+	/// Points value of slot i's hand: 1 to 8 (TWO to NINE) count their face value 2 to 9, 9 to 12
+	/// (TEN to KING) count 0, 13 (ACE) counts 1, and the three are summed. Example: 13, 5, 11 gives
+	/// 1 + 6 + 0 = 7. With CardNumber 1-13 the total lies between 0 and 27.
 	/// </summary>
 	private int countAllCardsValue(int i)
 	{

@@ -13,7 +13,7 @@ using UnityEngine.UI;
 /// Money text follows the classic table's AddCommasOrConvertToLAndCr1 (GamePlayController,
 /// Table666Script): under 10 lakh the amount is grouped by thousands ("10,000"), from there it is
 /// shown in lakhs ("25L", "12.35L"), from a crore in crores ("5Cr"), and from a lakh crore in lakh
-/// crores ("1L Cr"), rounded to two places.
+/// crores ("1L Cr", from 99,999 crore and more), a half rounded up to two places.
 /// </summary>
 public static class TeenPattiUtils
 {
@@ -78,15 +78,15 @@ public static class TeenPattiUtils
     {
         if (value < crore)
             return TwoDecimals(value / lakh) + "L";
-        decimal crores = decimal.Round(value / crore, 2);
-        if (crores >= lakh)
+        decimal crores = decimal.Round(value / crore, 2, MidpointRounding.AwayFromZero);
+        if (crores > 99999)
             return TwoDecimals(crores / lakh) + "L Cr";
         return TwoDecimals(crores) + "Cr";
     }
 
     private static string TwoDecimals(decimal value)
     {
-        return decimal.Round(value, 2).ToString("0.##", CultureInfo.InvariantCulture);
+        return decimal.Round(value, 2, MidpointRounding.AwayFromZero).ToString("0.##", CultureInfo.InvariantCulture);
     }
 
     private static string OneDecimal(decimal value)

@@ -50,7 +50,7 @@ public static class ClassicScene
         }
     }
 
-    // The play (issue 9): the game settings asset, the seats' marks and labels, the trick game's
+    // The play: the game settings asset, the seats' marks and labels, the trick game's
     // six places and card slots, the lucky wheel's popup, the six-card panel and deck ("1".."52").
     static void PlayScene(GamePlayController game)
     {

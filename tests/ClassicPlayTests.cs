@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 using static Host;
 
-// The classic table's play (issue 9): a hand (C3), variations (C4), daily reward (C5), lucky
+// The classic table's play: a hand (C3), variations (C4), daily reward (C5), lucky
 // wheel (C6), six-card table (C7), trick game (C10), and the rules these rest on. Where a call
 // came from another device, the test makes it, as that device's message would.
 public class TrickGameTests

@@ -8,8 +8,10 @@ public class TeenPattiUtilsTests
     [InlineData(950, "950")]
     [InlineData(999999, "999,999")]
     [InlineData(1234567, "12.35L")]
+    [InlineData(1000500, "10.01L")]
     [InlineData(50000000, "5Cr")]
     [InlineData(1000000000000, "1L Cr")]
+    [InlineData(999995000000, "1L Cr")]
     public void MoneyTextGroupsThenLakhsThenCrores(decimal amount, string text)
     {
         Assert.Equal(text, TeenPattiUtils.AddCommasOrConvertToLAndCr(amount));

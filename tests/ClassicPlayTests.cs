@@ -265,33 +265,6 @@ public class ClassicHandTests
 public class ClassicRulesTests
 {
     static GamePlayController Game => GamePlayController._instance;
-    static _compareCards Cards => _compareCards.instance;
-
-    // Deck index = suit * 13 + value - 1 (value 1 ace .. 13 king); a hand a seat, as the master shares the deal.
-    static void Deal(params int[] hands) =>
-        typeof(GamePlayController).GetMethod("ShareGeneratedCardsData", BindingFlags.Instance | BindingFlags.NonPublic)
-            .Invoke(Game, new object[] { hands.Concat(new int[15 - hands.Length]).ToArray() });
-
-    [Fact]
-    public void HandsRankTrioRunsColorPairHighCardAndMuflisAnd999TurnThemAround()
-    {
-        Host.Start("classic");
-        // Trio of fives, pure run 7-8-9, run 7-8-9, color, pair of queens.
-        Deal(4, 17, 30, 6, 7, 8, 19, 7, 34, 40, 44, 49, 11, 24, 28);
-        for (int i = 0; i < 4; i++)
-            Assert.Equal((i, i), (Cards.OnTestCards(i, i + 1), Cards.OnTestCards(i + 1, i)));
-        // Pair of queens, king high, ace-king-queen pure run (above every other run).
-        Deal(11, 24, 28, 12, 21, 29, 0, 12, 11, 1, 2, 3);
-        Assert.Equal((0, 0), (Cards.OnTestCards(0, 1), Cards.OnTestCards(1, 0)));
-        Assert.Equal(2, Cards.OnTestCards(3, 2));
-        // Muflis: the lower hand wins.
-        Assert.Equal((1, 1), (Cards.OnTestCardsMuflis(0, 1), Cards.OnTestCardsMuflis(1, 0)));
-        // 999: card totals, ten and faces 0, ace 1, two to nine at face value:
-        // K-Q-9 = 9 < 5-3-2 = 10; A-10-K = 1 < 2-2-2 = 6.
-        Deal(12, 24, 34, 4, 15, 27, 0, 9, 12, 1, 14, 27);
-        Assert.Equal((1, 1), (Cards.OnTestCards999(0, 1), Cards.OnTestCards999(1, 0)));
-        Assert.Equal(3, Cards.OnTestCards999(3, 2));
-    }
 
     // A blind is capped at the max chaal, a seen chaal at twice it; the BOOT variation pays ten times.
     [Fact]

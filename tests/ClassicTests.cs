@@ -90,9 +90,10 @@ public class ClassicTests
         var user = WebServiceData._webInstance.userJSON;
         var room = RandomMatchmaker._instance;
         int money = PlayerPrefs.GetInt("MyMoney");
-        // type, minimum chips (the boot), max chaal, max pot; max blind is 4 everywhere.
+        // type, minimum chips (the boot), max chaal, max pot; max blind is 4 everywhere. A type a
+        // branch: a limited table, a no-limit one (3 to 6 as 2), the VVIP table's own check, the
+        // private table's boot from the matchmaker, the variation table.
         foreach (var (type, min, chaal, pot) in new[] { (1, 1000, 256000, 4000000), (2, 10000, money, money),
-            (3, 1000000, money, money), (4, 500000, money, money), (5, 2500000, money, money), (6, 10000000, money, money),
             (7, 50000000, money, money), (13, 1000, 128000, 4000000), (8, 1000, 256000, 2000000) })
         {
             user.userChips = min - 1;

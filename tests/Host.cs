@@ -45,16 +45,45 @@ static class Host
         EngineHost.RunSeconds(0.2f);
     }
 
-    // A guest signs in to the lobby with the device's Google account.
-    public static void Guest(string account, float seconds = 5)
+    // A guest signs in to the lobby with the device's Google account (or the Facebook user "id,name"
+    // when one is given), the game server sends its "PlayerDetail" when one is given, and the menu is up.
+    public static void Login(string account, string facebook = null, params object[] detail)
     {
         Environment.SetEnvironmentVariable("STANDIN_GOOGLE_ACCOUNTS", account);
         try
         {
             Start("lobby");
-            Tap("LoginPage.PlayAsGuestOperation", seconds);
+            Environment.SetEnvironmentVariable("STANDIN_FB_USER", facebook);
+            Tap(facebook != null ? "LoginPage.FacebookLoginOperation" : "LoginPage.PlayAsGuestOperation");
         }
         finally { Environment.SetEnvironmentVariable("STANDIN_GOOGLE_ACCOUNTS", null); }
+        if (detail.Length > 0) Deliver("PlayerDetail", detail);
+        Assert.True(Shown<MenuPage>());
+    }
+
+    // A player's record as the lobby's game server saves it at a login.
+    public static void Player(string key, string name, double chips, double refcode = 0)
+    {
+        PlayerIOClient.PlayerIOHost.BigDB.LoadOrCreate("UserDetails", key, o => o.Set("Id", key).Set("PlayerName", name).Set("GuestID", key)
+            .Set("GuestName", name).Set("FbId", "").Set("FbName", "").Set("coins", "0").Set("chips", "" + chips).Set("LChips", chips)
+            .Set("Hammer", 5).Set("Shoes", 5).Set("TableIds", "").Set("AvatarID", -1).Set("DateTime", DateTime.Today)
+            .Set("CreatedDate", DateTime.Today).Set("DailyBonus", DateTime.Today).Set("IsBlock", false).Set("NoLimitPlayed", 0)
+            .Set("VariationPlayed", 0).Set("AdsCounter", 0).Set("ReferalCode", refcode).Save());
+    }
+
+    // A record of the lobby's BigDB (made when missing).
+    public static PlayerIOClient.DatabaseObject Row(string table, string key)
+    {
+        PlayerIOClient.DatabaseObject row = null;
+        PlayerIOClient.PlayerIOHost.BigDB.LoadOrCreate(table, key, x => row = x);
+        return row;
+    }
+
+    // A tap on a button, then the frames that follow it.
+    public static void Press(Component button)
+    {
+        button.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+        EngineHost.RunSeconds(0.2f);
     }
 
     // A page of the scene, whether it is up (its hidedobject active), and a field of any visibility.

@@ -9,14 +9,6 @@ using static Host;
 // L1–L3: the lobby from its start to the menu, as start/ runs it.
 public class LobbyLoginTests
 {
-
-    static DatabaseObject Row(string table, string key)
-    {
-        DatabaseObject row = null;
-        PlayerIOHost.BigDB.LoadOrCreate(table, key, x => row = x);
-        return row;
-    }
-
     [Fact]
     public void BootRetriesTheFailedDownloadThenShowsTheLoginPage()
     {
@@ -48,7 +40,7 @@ public class LobbyLoginTests
     [Fact]
     public void GuestLogsInWithTheDeviceGoogleAccountAndTheMenuShowsTheServerDetail()
     {
-        Guest("ravi.kumar@gmail.com");
+        Login("ravi.kumar@gmail.com");
         Assert.True(Shown<MenuPage>() && !Shown<LoginPage>());
         Assert.Single(PlayerIOHost.Connections);
         Assert.Equal("ravigtpkumar", Row("DeviceID", SystemInfo.deviceUniqueIdentifier).GetString("GuestID"));

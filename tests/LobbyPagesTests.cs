@@ -10,13 +10,6 @@ using static Host;
 // rate us, support, settings, fortune wheel, connection care, push registration.
 public class LobbyPagesTests
 {
-    // A guest signs in with the device's Google account and reaches the menu.
-    static void Login()
-    {
-        Host.Guest("asha@gmail.com", 10);
-        Assert.True(Host.Shown<MenuPage>());
-    }
-
     // The table's seats (the scene's part): mine, then Ravi's.
     static GamePlayThreeCard Seats()
     {
@@ -36,29 +29,12 @@ public class LobbyPagesTests
         EngineHost.Frame();
     }
 
-    // A player record as the game server saves it at a login.
-    static void Player(string key, string name, double chips, double refcode)
-    {
-        PlayerIOHost.BigDB.LoadOrCreate("UserDetails", key, o => o.Set("Id", key).Set("PlayerName", name).Set("GuestID", key)
-            .Set("GuestName", name).Set("FbId", "").Set("FbName", "").Set("coins", "0").Set("chips", "" + chips).Set("LChips", chips)
-            .Set("Hammer", 5).Set("Shoes", 5).Set("TableIds", "").Set("AvatarID", -1).Set("DateTime", DateTime.Today)
-            .Set("CreatedDate", DateTime.Today).Set("DailyBonus", DateTime.Today).Set("IsBlock", false).Set("NoLimitPlayed", 0)
-            .Set("VariationPlayed", 0).Set("AdsCounter", 0).Set("ReferalCode", refcode).Save());
-    }
-
-    static DatabaseObject Stored(string table, string key)
-    {
-        DatabaseObject found = null;
-        PlayerIOHost.BigDB.Load(table, key, o => found = o);
-        return found;
-    }
-
     static string Shown(Component row, string name) => row.transform.Find(name).GetComponent<Text>().text;
 
     [Fact]
     public void LeaderboardListsThePlayersRichestFirst()
     {
-        Login();
+        Login("asha@gmail.com");
         Player("asha", "asha@gmail.com", 250000, 1001);
         Player("ravi", "Ravi", 12000000, 1002);
         Player("meera", "Meera", 20000, 1003);
@@ -71,7 +47,7 @@ public class LobbyPagesTests
     [Fact]
     public void AdminPanelFindsAPlayerSavesTheChipsAndSetsTheVip()
     {
-        Login();
+        Login("asha@gmail.com");
         Player("ravi", "Ravi", 12000000, 1002);
         Player("meera", "Meera", 20000, 1003);
         PlayerIOHost.BigDB.LoadOrCreate("VVIPTables", "ravi", o => o.Set("MCounter", 3).Save());
@@ -81,8 +57,8 @@ public class LobbyPagesTests
         Assert.Equal(new[] { "ravi", "Ravi", "12000000" }, new[] { menu.referalid, Field<InputField>(menu, "referalname"), Field<InputField>(menu, "referalchipsinput") }.Select(f => f.text));
         Field<InputField>(menu, "referalchipsinput").text = "500000";
         Host.Tap("MenuPage.SaveOperation");
-        Assert.Equal("500000", Stored("UserDetails", "ravi").GetString("chips"));
-        Assert.Equal(500000d, Stored("UserDetails", "ravi").GetDouble("LChips"));
+        Assert.Equal("500000", Row("UserDetails", "ravi").GetString("chips"));
+        Assert.Equal(500000d, Row("UserDetails", "ravi").GetDouble("LChips"));
 
         var panel = Page<PanelBoard>();
         Host.Tap("PanelBoard.MakeVipOperation");
@@ -93,7 +69,7 @@ public class LobbyPagesTests
         Assert.Equal("No Vip User", panel.viptext.text);
         menu.referalid.text = "";
         Host.Tap("PanelBoard.MakeVipOperation");
-        Assert.Equal(3, Stored("VVIPTables", "ravi").GetInt("MCounter"));
+        Assert.Equal(3, Row("VVIPTables", "ravi").GetInt("MCounter"));
 
         var content = Field<Transform>(panel.board, "content");
         Host.Tap("PanelBoard.LeaderboardOperation");
@@ -113,7 +89,7 @@ public class LobbyPagesTests
     [Fact]
     public void ChatGoesToTheServerAndShowsAtTheSendersSeat()
     {
-        Login();
+        Login("asha@gmail.com");
         // Ravi and I sit at the table (joining one is L4's job).
         var table = Seats();
         TeenPattiServer.instance.rtest = table;
@@ -137,7 +113,7 @@ public class LobbyPagesTests
     [Fact]
     public void InviteShowsTheReferralCodeRateUsOpensTheStoreSupportWritesAMail()
     {
-        Login();
+        Login("asha@gmail.com");
         Detail();
         Host.Tap("MenuPage.FreeChipsOperation");
         Assert.True(Host.Shown<InvitePage>());
@@ -165,7 +141,7 @@ public class LobbyPagesTests
     [Fact]
     public void SoundAndVibrationTogglesAreKeptAndTheSoundsObeyThem()
     {
-        Login();
+        Login("asha@gmail.com");
         var sources = Page<SoundPage>().audiosources;
         Assert.Equal(9, sources.Count(a => !a.mute));
         Host.Tap("SettingPage.SoundOperation");
@@ -185,7 +161,7 @@ public class LobbyPagesTests
     [Fact]
     public void SettingsAboutChangeDetailsComingSoonAndLogout()
     {
-        Login();
+        Login("asha@gmail.com");
         Host.Tap("MenuPage.SettingOperation");
         Assert.Equal("asha", Page<SettingPage>().pro.text);
         Host.Tap("SettingPage.AboutOperation");
@@ -215,7 +191,7 @@ public class LobbyPagesTests
     [Fact]
     public void FortuneWheelSpinIsSentAndTheWheelClosesAtATable()
     {
-        Login();
+        Login("asha@gmail.com");
         Seats();
         Displayer.Instance.Display(typeof(FortuneWheel));
         TeenPattiPlayerInApp.Purchase("SpinWheel", "SpinWheel", null);
@@ -237,7 +213,7 @@ public class LobbyPagesTests
     [Fact]
     public void PushRegistrationReachesPlayerIO()
     {
-        Login();
+        Login("asha@gmail.com");
         Assert.Equal(new[] { "asha/google-cloud-messaging/" + GoogleCloudMessageService.Instance.registrationId }, PlayerIOHost.Endpoints.Keys);
         Assert.StartsWith("gcm:", GoogleCloudMessageService.Instance.registrationId);
         Assert.Empty(EngineHost.Errors);
@@ -246,7 +222,8 @@ public class LobbyPagesTests
     [Fact]
     public void ConnectionCareReconnectsTheLobbyAndShowsTheSignalAtATable()
     {
-        Login();
+        Login("asha@gmail.com");
+        EngineHost.RunSeconds(5);
         Assert.True(TeenPattiInternet.instance.isinternetavailable);
         var lobby = PlayerIOHost.Connections.Last();
         lobby.Disconnect(); // the lobby connection drops

@@ -18,39 +18,27 @@ public class LobbyShopTests
     static PopupPanelPage Popup => Page<PopupPanelPage>();
     string Sent() { return string.Join(";", server.Sent.Select(m => m.ToString())); }
 
-    static string Chips()
-    {
-        string chips = null;
-        PlayerIOHost.BigDB.Load("UserDetails", "tester", x => chips = x.GetString("chips"));
-        return chips;
-    }
-
     // A guest on the menu, its row and detail as the game server keeps them. Billing's purchases
     // and listeners outlive EngineHost.Reset (as the Play Store's do): a fresh store first.
-    void Login()
+    void AtMenu()
     {
         foreach (var f in typeof(AndroidInAppPurchaseManager).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
             if (f.GetValue(null) is IList list) list.Clear();
             else if (f.GetValue(null) is IDictionary owned) owned.Clear();
             else if (f.FieldType != typeof(int)) f.SetValue(null, null);
-        Guest("tester@gmail.com");
+        Login("tester@gmail.com");
         server = PlayerIOHost.Connections.Last();
-        PlayerIOHost.BigDB.LoadOrCreate("UserDetails", "tester", x => x.Set("chips", "100000").Set("PlayerName", "tester").Set("FbId", "")
-            .Set("Id", "tester").Set("GuestID", "tester").Set("GuestName", "tester").Set("FbName", "").Set("DateTime", DateTime.Now)
-            .Set("Hammer", 5).Set("Shoes", 5).Set("TableIds", "").Set("AvatarID", -1).Set("DailyBonus", DateTime.Now)
-            .Set("CreatedDate", DateTime.Now).Set("IsBlock", false).Set("NoLimitPlayed", 0).Set("VariationPlayed", 0).Set("AdsCounter", 0).Save());
+        Player("tester", "tester", 100000);
         Deliver("PlayerDetail", "tester", "100000", "0", "tester", "tester", "tester", "", "", 5, 5, "", -1, 0, 0, 0.0);
-    }
-
-    void Deliver(string type, params object[] args)
-    {
-        server.Deliver(Message.Create(type, args));
         EngineHost.RunSeconds(2);
     }
+
+    static string Chips => Row("UserDetails", "tester").GetString("chips");
 
     void DeliverTime(string type, DateTime t)
     {
         Deliver(type, "tester", t.Year, t.Month, t.Day, t.Hour, t.Minute, t.Second);
+        EngineHost.RunSeconds(2);
     }
 
     // A tap that starts a purchase; the server answers the check at once (the menu reconnects
@@ -60,27 +48,26 @@ public class LobbyShopTests
         tap();
         EngineHost.RunSeconds(0.2f);
         Deliver("SuccessClientData", "tester");
+        EngineHost.RunSeconds(2);
     }
-
-    static Action Press(Component button) { return () => button.GetComponent<Button>().onClick.Invoke(); }
 
     [Fact]
     public void AShopPackIsRefusedUnpaidAndCreditedOnceTheTestPaysForIt()
     {
-        Login();
+        AtMenu();
         Host.Tap("MenuPage.BuyChipsOperation");
         Assert.True(Shown<InAppPage>());
         Assert.Equal(new[] { "chips_pack_1", "chips_pack_2", "chips_pack_3", "hammer_pack_1", "hammer_pack_2" }, Page<InAppPage>().inapps.Select(p => p.inappid));
         var pack = EngineHost.FindObjects<InAppBtn>().Single(b => b.inapdata.inappid == "chips_pack_2");
 
-        Buy(Press(pack));
+        Buy(() => Press(pack));
         Assert.Contains("msg[CheckInAppResponse]()", Sent());
         Assert.True(Shown<PopupPanelPage>());
         Assert.Equal("InApp Failed", Popup.titletext.text);
         Assert.DoesNotContain("Validation", Sent());
 
         AndroidInAppPurchaseManager.MarkPaidForTest("chips_pack_2");
-        Buy(Press(pack));
+        Buy(() => Press(pack));
         Assert.Contains("msg[AndroidInAppValidation](\"{\"orderId\":\"GPA.0000-0000-0000-00001\",\"productId\":\"chips_pack_2\"", Sent());
         Assert.DoesNotContain("InAppAdd", Sent());
         Deliver("SuccessInApp", "tester");
@@ -110,13 +97,13 @@ public class LobbyShopTests
     [Fact]
     public void FlashGlobalRunningOutAndMembershipOffersPassTheSameBillingCheck()
     {
-        Login();
+        AtMenu();
         Host.Tap("MenuPage.FlashSaleOperationA");
         Assert.True(Shown<FlashInApp>());
-        Offer(Press(EngineHost.FindObjects<FlashInAppBtn>().Single()), "flash_chips_1", "msg[InAppAdd](\"22500000\", 0, 0)");
+        Offer(() => Press(EngineHost.FindObjects<FlashInAppBtn>().Single()), "flash_chips_1", "msg[InAppAdd](\"22500000\", 0, 0)");
 
         Host.Tap("MenuPage.GlobalOfferOperation");
-        Press(EngineHost.FindObjects<GlobalInAppBtn>().Single())();
+        Press(EngineHost.FindObjects<GlobalInAppBtn>().Single());
         Assert.EndsWith("msg[UserGlobalPage](1)", Sent());
         Deliver("SendUserGlobalPage", "tester", 1, 3);
         Assert.True(Shown<GlobalShopPage>());
@@ -133,7 +120,7 @@ public class LobbyShopTests
     [Fact]
     public void TheHourlyBonusOpensThreeHoursAfterTheLastOneAndIsClaimedThroughTheServer()
     {
-        Login();
+        AtMenu();
         var menu = Page<MenuPage>();
         var label = Field<TextMeshProUGUI>(menu, "bonuslabel");
         var button = Field<Button>(menu, "bonusbtn");
@@ -147,6 +134,7 @@ public class LobbyShopTests
         Buy(() => Scenes.Tap("MenuPage.BonusOperation"));
         Assert.Contains(", 10000, 1)", Sent().Split(';').Single(m => m.StartsWith("msg[SetHourBonus]")));
         Deliver("SendHourBonusAdded", "tester");
+        EngineHost.RunSeconds(2);
         Assert.True(Shown<BonusPage>());
         Assert.StartsWith("02:59:", label.text);
         Assert.False(button.interactable);
@@ -156,7 +144,7 @@ public class LobbyShopTests
     [Fact]
     public void TheDailyBonusComesADayAfterTheLastAndTheFestivalDayAndTheMonthsRewardPayTheirChips()
     {
-        Login();
+        AtMenu();
         DeliverTime("PlayerDailyBonus", DateTime.Now.AddDays(-1).AddMinutes(-1));
         EngineHost.RunSeconds(1);   // the menu waits two seconds before it shows the day's bonus
         Assert.True(Shown<DailyRewardPage>());
@@ -168,7 +156,7 @@ public class LobbyShopTests
         settings.festday = 14; settings.festmonth = 12; settings.festyear = 2026;
         Deliver("FestChips", "tester", 14, 12, 2026);
         EngineHost.RunSeconds(3);
-        Assert.Equal("110000", Chips());
+        Assert.Equal("110000", Chips);
         Assert.Equal("Festival Reward", Popup.titletext.text);
 
         settings.isRewardAvailable = true;   // and the month's reward, with the chips the server now sends
@@ -176,7 +164,7 @@ public class LobbyShopTests
         Deliver("PlayerDetail", "tester", "110000", "0", "tester", "tester", "tester", "", "", 5, 5, "", -1, 0, 0, 0.0);
         Deliver("RewardDay", "tester", 20, 12, 2026);
         EngineHost.RunSeconds(3);
-        Assert.Equal("120000", Chips());
+        Assert.Equal("120000", Chips);
         Assert.Equal("Monthly Reward", Popup.titletext.text);
         Assert.Empty(EngineHost.Errors);
     }
@@ -184,7 +172,7 @@ public class LobbyShopTests
     [Fact]
     public void AtANoLimitTableTheGamesPlayedShowAndTheHundredBonusIsClaimed()
     {
-        Login();
+        AtMenu();
         Host.Tap("MenuPage.NoLimitPopupOpen", 1);
         Host.Tap("NoLimitPage.TwoFiftyOperation", 3);
         server = PlayerIOHost.Connections.Last();
@@ -202,22 +190,23 @@ public class LobbyShopTests
     [Fact]
     public void ARewardedVideoPaysTheVideoBonusSevenTimesADay()
     {
-        Login();
+        AtMenu();
         for (int i = 0; i < 8; i++)
         {
             Host.Tap("VideoAdPopup.VideoAdsOpreation", 0.2f);
             Assert.EndsWith("msg[VideoAdConnection]()", Sent());
             Deliver("TakeVideoAdConnection", "14");
-            EngineHost.RunSeconds(2);   // the next ad loads three seconds after one closes
+            EngineHost.RunSeconds(4);   // the next ad loads three seconds after one closes
         }
         Assert.Equal(7, EngineHost.Log.Count(l => l.StartsWith("AdMob rewarded video shown")));
-        Assert.Equal("135000", Chips());
+        Assert.Equal("135000", Chips);
         Assert.Equal("5000", Page<VideoAdPopup>().chipstext.text);
         Assert.Equal("Limit Over pls try after a day.", Popup.showtext.text);
 
         Host.Tap("GTPVideoAds.ShowAd", 0.2f);   // the next day
         Deliver("TakeVideoAdConnection", "15");
-        Assert.Equal("140000", Chips());
+        EngineHost.RunSeconds(2);
+        Assert.Equal("140000", Chips);
         Assert.Empty(EngineHost.Errors);
     }
 }

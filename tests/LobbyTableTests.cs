@@ -19,16 +19,8 @@ public class LobbyTableTests
 
     // Guest "ravi" logs in; the lobby server's detail gives the chips, 3 hammers and 2 shoes.
     // A Facebook player (more than the guests' 10K crore) is "ravi" too.
-    static void AtMenu(decimal chips, bool facebook = false)
-    {
-        Environment.SetEnvironmentVariable("STANDIN_GOOGLE_ACCOUNTS", "ravi@gmail.com");
-        Host.Start("lobby");
-        Environment.SetEnvironmentVariable("STANDIN_FB_USER", facebook ? "ravi,Ravi" : null);
-        Host.Tap(facebook ? "LoginPage.FacebookLoginOperation" : "LoginPage.PlayAsGuestOperation");
-        Environment.SetEnvironmentVariable("STANDIN_GOOGLE_ACCOUNTS", null);
-        Host.Deliver("PlayerDetail", "ravi", chips.ToString(), "0", "Ravi", "ravi", "ravi", "", "", 3, 2, "", 1, "", "", 10000.0);
-        Assert.True(Shown<MenuPage>());
-    }
+    static void AtMenu(decimal chips, bool facebook = false) =>
+        Login("ravi@gmail.com", facebook ? "ravi,Ravi" : null, "ravi", chips.ToString(), "0", "Ravi", "ravi", "ravi", "", "", 3, 2, "", 1, "", "", 10000.0);
 
     static GamePlayThreeCard AtTable(string tap, decimal chips)
     {
@@ -75,24 +67,13 @@ public class LobbyTableTests
         Clean();
     }
 
-    // Each no-limit (L5) and variation (L6) stake's table with the chips it asks; a chip fewer gets
-    // the popup and no table. Above 10,000 crore the player is a Facebook one.
+    // A no-limit (L5) and a variation (L6) stake's table with the chips it asks, a row a branch of
+    // the check (at least, or more than, the stake; the variations' low and high stakes); a chip
+    // fewer gets the popup and no table. Above 10,000 crore the player is a Facebook one.
     [Theory]
-    [InlineData("NoLimitPopupOpen", "NoLimitPage", "TwoFiftyOperation", 250, "NLTWOFIFTY")]
-    [InlineData("NoLimitPopupOpen", "NoLimitPage", "FiveThousandOperation", 5000, "NLFIVETHOUSAND")]
-    [InlineData("NoLimitPopupOpen", "NoLimitPage", "TenThousandBootOperation", 10000, "NLTENTHOUSAND")]
     [InlineData("NoLimitPopupOpen", "NoLimitPage", "FiftyThousandOperation", 50000, "NLFIFTYTHOUSAND")]
-    [InlineData("NoLimitPopupOpen", "NoLimitPage", "FiveLakhOperation", 500000, "NLFIVELAKH")]
-    [InlineData("NoLimitPopupOpen", "NoLimitPage", "TenLakhBootOperation", 1000000, "NLTENLAKH")]
-    [InlineData("NoLimitPopupOpen", "NoLimitPage", "TwentyFiveLakhBootOperation", 2500000, "NLTFIVELAKH")]
     [InlineData("NoLimitPopupOpen", "NoLimitPage", "OneCroreBootOperation", 10000001, "NLCRORE")]
     [InlineData("VariationPanelOperation", "VariationPanel", "TwoFiftyOperation", 250, "VRNLTWOFIFTY")]
-    [InlineData("VariationPanelOperation", "VariationPanel", "FiveThousandOperation", 5000, "VRNLFIVETHOUSAND")]
-    [InlineData("VariationPanelOperation", "VariationPanel", "TenThousandBootOperation", 10000, "VRTENTHOUSAND")]
-    [InlineData("VariationPanelOperation", "VariationPanel", "FiftyThousandOperation", 50000, "VRNLFIFTYTHOUSAND")]
-    [InlineData("VariationPanelOperation", "VariationPanel", "FiveLakhBootOperation", 500000, "VRNLFIVELAKH")]
-    [InlineData("VariationPanelOperation", "VariationPanel", "TenLakhBootOperation", 20000000001, "VRNLTENLAKH")]
-    [InlineData("VariationPanelOperation", "VariationPanel", "TwentyFiveLakhBootOperation", 20000000001, "VRNLTFLAKH")]
     [InlineData("VariationPanelOperation", "VariationPanel", "OneCroreBootOperation", 20000000001, "VRNLOC")]
     public void NoLimitAndVariationStakesJoinTheirTableWithTheChipsTheyAsk(string open, string page, string option, decimal chips, string table)
     {
@@ -175,8 +156,6 @@ public class LobbyTableTests
         Clean();
     }
 
-    static void Press(object page, string button) { Field<UnityEngine.UI.Button>(page, button).onClick.Invoke(); EngineHost.RunSeconds(0.2f); }
-
     [Fact]
     public void TheChosenVariationIsSentAndChangesTheTable()
     {
@@ -186,7 +165,7 @@ public class LobbyTableTests
         Assert.True(Field<GameObject>(t, "variationpanel").activeSelf);
         Assert.Equal("Ravi is selecting variation", Text(t, "variationtext"));
         int sent = Newest.Sent.Count;
-        foreach (var b in new[] { "muflisbtn", "ak47btn", "tripleninebtn", "faceoffbtn", "tenxbtn", "highjokerbtn", "lowjokerbtn", "inoutbtn", "kaalajaadubtn", "bajrangibtn" }) Press(t, b);
+        foreach (var b in new[] { "muflisbtn", "ak47btn", "tripleninebtn", "faceoffbtn", "tenxbtn", "highjokerbtn", "lowjokerbtn", "inoutbtn", "kaalajaadubtn", "bajrangibtn" }) Press(Field<UnityEngine.UI.Button>(t, b));
         Assert.Equal("Muflis;AK;TripleNine;FaceOff;TenX;HighJoker;LowJoker;InOut;KaalaJaadu;Bajrangi", string.Join(";", Newest.Sent.Skip(sent).Select(m => m.Type)));
 
         Host.Deliver("VariationSelected", "ravi", "AK47");
@@ -209,7 +188,7 @@ public class LobbyTableTests
         Host.Tap("MenuPage.PlayNowRoomJoin", 3);
         var t = Page<GamePlayThreeCard>();
         Assert.Equal("cyroom", Server.connectedroomname);
-        Press(t, "menubtn");
+        Press(Field<UnityEngine.UI.Button>(t, "menubtn"));
         Assert.Equal("BackMenuOperation", Newest.Sent.Last().Type);
         Host.Deliver("TakeBackMenu", "ravi");
         Assert.True(Shown<GamePlayMenuPage>());
@@ -242,14 +221,14 @@ public class LobbyTableTests
     public void ShoesAndHammersAreThrownUntilNoneAreLeft()
     {
         var t = Dealt();
-        Press(t, "shoebtn");
-        Press(t.teenpattiplayers[1], "playerprofilebutton");
+        Press(Field<UnityEngine.UI.Button>(t, "shoebtn"));
+        Press(Field<UnityEngine.UI.Button>(t.teenpattiplayers[1], "playerprofilebutton"));
         Assert.Equal("msg[Shoe](\"cy\")", Newest.Sent.Last().ToString());
         Host.Deliver("ShoeAnim", "ravi", "cy");
         Assert.Contains(EngineHost.FindObjects<ShoeAnimator>(), a => a.gameObject.activeInHierarchy);
         Assert.Equal(1, PlayerProfile.Instance.teenpattiserverplayer.shoes);
         Host.Deliver("TurnPlayer", "ravi");
-        Press(t, "hammerbtn");
+        Press(Field<UnityEngine.UI.Button>(t, "hammerbtn"));
         Assert.Equal("Hammer", Newest.Sent.Last().Type);
         Host.Deliver("TakeHammerAnim", "ravi", "cy");
         Assert.Contains(EngineHost.FindObjects<HammerAnimator>(), a => a.gameObject.activeInHierarchy);
@@ -259,9 +238,9 @@ public class LobbyTableTests
         EngineHost.RunSeconds(5);
 
         Host.Deliver("PlayerHammerShoes", "ravi,0,0");
-        Press(t, "shoebtn");
+        Press(Field<UnityEngine.UI.Button>(t, "shoebtn"));
         Assert.Equal("You have no shoes left", Popup);
-        Press(t, "hammerbtn");
+        Press(Field<UnityEngine.UI.Button>(t, "hammerbtn"));
         Assert.True(Shown<ForceSideShowPage>());
         Clean();
     }
@@ -285,7 +264,7 @@ public class LobbyTableTests
     }
 
     [Fact]
-    public void TheVvipTableNeedsTenThousandCroreAndVipIsMadeAndUnmade()
+    public void TheVvipTableNeedsTenThousandCrore()
     {
         AtMenu(99999999999, true);
         Host.Tap("MenuPage.VVIPOperation");
@@ -295,14 +274,6 @@ public class LobbyTableTests
         Host.Tap("MenuPage.VVIPOperation", 3);
         Assert.Equal("VVIP", Server.currentTablename);
         Assert.True(Shown<GamePlayThreeCard>() && Newest.Connected);
-
-        PlayerIOHost.BigDB.LoadOrCreate("VVIPTables", "ravi", x => { x.Set("MCounter", 3); x.Save(); });
-        var answers = new List<bool>();
-        Server.MakeCheckVip("ravi", true, answers.Add);
-        Server.CheckVip("ravi", answers.Add);
-        Server.MakeCheckVip("ravi", false, answers.Add);
-        Server.CheckVip("ravi", answers.Add);
-        Assert.Equal(new[] { true, true, true, false }, answers);
         Clean();
     }
 

@@ -41,7 +41,11 @@ public class FacebookBind : MonoBehaviour
 
     void initcompleted()
     {
-
+        // A player who logged in with Facebook before is signed back in on this start.
+        if (PlayerPrefs.GetString("FBLoggedIn") == "true")
+        {
+            Login();
+        }
     }
 
     void OnDestroy()

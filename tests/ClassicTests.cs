@@ -45,7 +45,9 @@ public class ClassicTests
         Host.Restart("classic");
         Assert.False(Game.loginPanel.activeSelf);
         Assert.True(Game.gameStartingMenu.activeSelf);
-        Assert.Equal(PlayerPrefs.GetInt("MyMoney").ToString(), Game.myTotalMoneyTxt.text);
+        Assert.Equal(("100000", "000001"), (Game.myTotalMoneyTxt.text, Game.myReferalCodeTxt.text));
+        Host.Tap("GamePlayController.JoinARandomRoom(1)");
+        Assert.True(Game.mainCanvas.activeSelf);
         Assert.Empty(EngineHost.Errors);
     }
 

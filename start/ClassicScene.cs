@@ -38,6 +38,13 @@ public static class ClassicScene
         // The table (its look picked on enable) sits in the game canvas, hidden until a room is joined.
         ui.tableSpriteSelector.transform.SetParent(game.mainCanvas.transform, false);
         game.mainCanvas.SetActive(false);
+        // The panels and buttons the scene keeps hidden until the code opens them.
+        foreach (var panel in new[] { ui.DailyRewardPanel, ui.notEnoughMoneyPanel, game.variationSelectionPopup, ui.inButton, ui.outButton,
+            ui.changeDetailsPanel, ui.changableNamesPanel, ui.HelpScreen, ui.variationHelp, ui.inappCompletePanel }) panel.SetActive(false);
+        // The chips and the table code each sit in their own bar; the code's bar shows at a private table.
+        game.PlayerChipsInfo.transform.SetParent(EngineHost.SceneObject("ChipsBar").transform, false);
+        game.PlayerTableCode.transform.SetParent(EngineHost.SceneObject("TableCodeBar").transform, false);
+        game.PlayerTableCode.transform.parent.gameObject.SetActive(false);
         Scenes.Find("XMLParser").GetComponent<AudioSource>().clip = new AudioClip { name = "Music" };
         PlayScene(game);
 
@@ -94,6 +101,8 @@ public static class ClassicScene
         // The six-card level panel (Table666Script) is shown from the menu.
         var six = (Table6PattiGamePlayManagerScript)Scenes.Find("Table6PattiGamePlayManagerScript");
         six.table6PattiPanel.SetActive(false);
+        six.playGamePanel.SetActive(false);
+        six.levelSelectPanel.SetActive(false);
         six.table6PattiPanel.AddComponent<Table666Script>();
         six.allCards = Enumerable.Range(1, 52).Select(n => new Sprite { name = n.ToString() }).ToArray();
         six.player1CardsData = Objects("SixCard", 6).Select(o => o.AddComponent<Image>()).ToArray();

@@ -117,12 +117,17 @@ public class DailyRewardTests
         Assert.Matches("^2[34]:[0-5][0-9]:[0-5][0-9]$", reward.dailyRewardTimerText.text);
         Host.Restart("classic");
         Assert.False(DailyRewardTimer._instance.dailyRewardButton.interactable);
+        Host.Tap("GamePlayController.PlayAsGuest");
+        Assert.False(UIManager._instance.DailyRewardPanel.activeSelf);
+        Assert.False(UIManager._instance.notEnoughMoneyPanel.activeSelf);
 
         // A day later.
         PlayerPrefs.SetString("LastRewardTime", System.Convert.ToString(System.DateTime.Now.AddHours(-24)));
         Host.Restart("classic");
         Assert.True(DailyRewardTimer._instance.dailyRewardButton.interactable);
         Assert.Equal("Collect Bonus", DailyRewardTimer._instance.dailyRewardTimerText.text);
+        Host.Tap("GamePlayController.PlayAsGuest");
+        Assert.True(UIManager._instance.DailyRewardPanel.activeSelf);
         Assert.Empty(EngineHost.Errors);
     }
 }

@@ -106,6 +106,7 @@ public class ClassicTests
             Assert.False(UI.notEnoughMoneyPanel.activeSelf, "type " + type);
             Assert.Equal((type, min, min, 4, chaal, pot), (Game.joinedRoomType, Game.startingBootAmount, room.bootAmount, room.maxBlind, room.maxChaal, room.maxPot));
         }
+        Assert.Equal((false, true), (Game.PlayerChipsInfo.transform.parent.gameObject.activeSelf, Game.PlayerTableCode.transform.parent.gameObject.activeSelf));
         Game.currentVariation = "BOOT";
         room.DefineRoomProperties(13);
         Assert.Equal((money, money), (room.maxChaal, room.maxPot));

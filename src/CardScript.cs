@@ -379,6 +379,9 @@ public class CardScript : MonoBehaviour {
 	void LetsSeeWhoWonBidding( string randomCardCategoryFromDeck, string randomCardNumberFromDeck)
 	{
 
+		// In single player the player always wins the bid, so player 1's bid card is swapped with the deck card.
+		ReplaceTheBiddingCard (1, randomCardCategoryFromDeck, randomCardNumberFromDeck);
+		CheckIfBiddibgGameOver ();
 
 	}
 

@@ -30,10 +30,16 @@ public class TrickGameTests
         var dealt = cs.player1Cards.Concat(cs.player2Cards).Select(c => c.name).ToList();
         Assert.Equal(10, dealt.Distinct().Count());
 
-        Host.Tap("CardScript.RandomCardFromRemainingCards");
+        // The player bids with the third card; the computer's pick from the deck is swapped in for it.
+        string bid = cs.player1Cards[2].name;
+        Host.Tap("CardScript.AddSelectedCardDuringBiddingInList(1," + bid.Replace('_', ',') + ")", 0);
+        Host.Tap("CardScript.RandomCardFromRemainingCards", 0);
         string picked = Field<string>(cs, "selectedRandomCardNameFromBidding") + "_" + Field<string>(cs, "selectedRandomCardNumberFromBidding");
         Assert.Contains(picked, cs.cards.Select(c => c.name));
         Assert.DoesNotContain(picked, dealt);
+        EngineHost.RunSeconds(5);
+        Assert.Equal((picked, picked, true), (cs.player1Cards[2].name, cs.myCards[2].GetComponent<Image>().sprite.name, cs.isBiddingGameOver));
+        Assert.Contains(bid, cs.cards.Select(c => c.name));
         Assert.Empty(EngineHost.Errors);
     }
 

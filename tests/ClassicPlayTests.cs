@@ -30,10 +30,16 @@ public class TrickGameTests
         var dealt = cs.player1Cards.Concat(cs.player2Cards).Select(c => c.name).ToList();
         Assert.Equal(10, dealt.Distinct().Count());
 
-        Host.Tap("CardScript.RandomCardFromRemainingCards");
+        // The player bids with the third card; the computer's pick from the deck is swapped in for it.
+        string bid = cs.player1Cards[2].name;
+        Host.Tap("CardScript.AddSelectedCardDuringBiddingInList(1," + bid.Replace('_', ',') + ")", 0);
+        Host.Tap("CardScript.RandomCardFromRemainingCards", 0);
         string picked = Field<string>(cs, "selectedRandomCardNameFromBidding") + "_" + Field<string>(cs, "selectedRandomCardNumberFromBidding");
         Assert.Contains(picked, cs.cards.Select(c => c.name));
         Assert.DoesNotContain(picked, dealt);
+        EngineHost.RunSeconds(5);
+        Assert.Equal((picked, picked, true), (cs.player1Cards[2].name, cs.myCards[2].GetComponent<Image>().sprite.name, cs.isBiddingGameOver));
+        Assert.Contains(bid, cs.cards.Select(c => c.name));
         Assert.Empty(EngineHost.Errors);
     }
 
@@ -117,12 +123,17 @@ public class DailyRewardTests
         Assert.Matches("^2[34]:[0-5][0-9]:[0-5][0-9]$", reward.dailyRewardTimerText.text);
         Host.Restart("classic");
         Assert.False(DailyRewardTimer._instance.dailyRewardButton.interactable);
+        Host.Tap("GamePlayController.PlayAsGuest");
+        Assert.False(UIManager._instance.DailyRewardPanel.activeSelf);
+        Assert.False(UIManager._instance.notEnoughMoneyPanel.activeSelf);
 
         // A day later.
         PlayerPrefs.SetString("LastRewardTime", System.Convert.ToString(System.DateTime.Now.AddHours(-24)));
         Host.Restart("classic");
         Assert.True(DailyRewardTimer._instance.dailyRewardButton.interactable);
         Assert.Equal("Collect Bonus", DailyRewardTimer._instance.dailyRewardTimerText.text);
+        Host.Tap("GamePlayController.PlayAsGuest");
+        Assert.True(UIManager._instance.DailyRewardPanel.activeSelf);
         Assert.Empty(EngineHost.Errors);
     }
 }

@@ -45,7 +45,9 @@ public class ClassicTests
         Host.Restart("classic");
         Assert.False(Game.loginPanel.activeSelf);
         Assert.True(Game.gameStartingMenu.activeSelf);
-        Assert.Equal(PlayerPrefs.GetInt("MyMoney").ToString(), Game.myTotalMoneyTxt.text);
+        Assert.Equal(("100000", "000001"), (Game.myTotalMoneyTxt.text, Game.myReferalCodeTxt.text));
+        Host.Tap("GamePlayController.JoinARandomRoom(1)");
+        Assert.True(Game.mainCanvas.activeSelf);
         Assert.Empty(EngineHost.Errors);
     }
 
@@ -105,6 +107,7 @@ public class ClassicTests
             Assert.False(UI.notEnoughMoneyPanel.activeSelf, "type " + type);
             Assert.Equal((type, min, min, 4, chaal, pot), (Game.joinedRoomType, Game.startingBootAmount, room.bootAmount, room.maxBlind, room.maxChaal, room.maxPot));
         }
+        Assert.Equal((false, true), (Game.PlayerChipsInfo.transform.parent.gameObject.activeSelf, Game.PlayerTableCode.transform.parent.gameObject.activeSelf));
         Game.currentVariation = "BOOT";
         room.DefineRoomProperties(13);
         Assert.Equal((money, money), (room.maxChaal, room.maxPot));

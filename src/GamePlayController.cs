@@ -1254,6 +1254,7 @@ public class GamePlayController : MonoBehaviour
 			// until FinishingUpTheRound or a reset clears it.
 			if (totalCardsDistrbuted > 2 && !roundOver) {
 				roundOver = true;
+				ActivateSeeButton ();
 				return;
 			}
 
@@ -1454,6 +1455,13 @@ public class GamePlayController : MonoBehaviour
         seeMyCardsButton.gameObject.SetActive (false);
         hasSeenCards = true;
         UpdateStakeAmountText ();
+        foreach (Transform t in cardParent.transform)
+        {
+            if (t.GetComponent<CardProperties>().whichPlayerHaveThisCard == myTableID)
+            {
+                t.GetComponent<Image>().sprite = cardsList[myTableID - 1][t.GetComponent<CardProperties>().cardNumberPosition].GetComponent<Image>().sprite;
+            }
+        }
     }
 
     public void changeCardData (int i, int j, _CardData.Suits s, int value, string name)	

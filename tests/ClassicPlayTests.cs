@@ -153,16 +153,19 @@ public class ClassicHandTests
     // The turn message: the turn passes to the next player in the hand.
     static void NextTurn() => Host.Tap("GamePlayController.CheckWhichPlayerTurnFunction(1,False,1)", 2);
 
+    static string[] Faces(int table) => Game.cardParent.GetComponentsInChildren<CardProperties>(true)
+        .Where(c => c.whichPlayerHaveThisCard == table).Select(c => c.GetComponent<Image>().sprite?.name).ToArray();
+
     [Fact]
     public void AHandTakesTheBootDealsThreeCardsEachPlaysTurnsAndShowsTheWinner()
     {
         JoinWithTwoOthers();
         EngineHost.RunSeconds(7);
         Assert.Equal(99000, Chips);
-        Assert.True(Game.dealerIcons[0].activeSelf);
+        Assert.True(Game.dealerIcons[0].activeSelf && Game.seeMyCardsButton.gameObject.activeSelf);
         Assert.Equal(new[] { 1, 1, 1, 2, 2, 2, 3, 3, 3 }, Game.cardParent.GetComponentsInChildren<CardProperties>(true).Select(c => c.whichPlayerHaveThisCard).OrderBy(n => n));
-        // The deal as the master shares it: table 1 a nine high, table 2 three fives, table 3 J-Q-K.
-        Call("ShareGeneratedCardsData", new[] { new[] { 1, 19, 34, 4, 17, 30, 10, 24, 38, 0, 0, 0, 0, 0, 0 } });
+        // The deal as the master shares it: table 1 three fives, table 2 a nine high, table 3 J-Q-K.
+        Call("ShareGeneratedCardsData", new[] { new[] { 4, 17, 30, 1, 19, 34, 10, 24, 38, 0, 0, 0, 0, 0, 0 } });
 
         NextTurn();
         Assert.Equal(3, Game.whichPlayersTurn);
@@ -178,6 +181,8 @@ public class ClassicHandTests
         NextTurn();
         Host.Tap("GamePlayController.SeeMyCards", 0);
         Assert.Equal("2000", UI.betAmountText.text);
+        Assert.Equal(new[] { "Clubs 5", "Diamonds 5", "Hearts 5" }, Faces(1));
+        Assert.DoesNotContain("Clubs 2", Faces(2));
         Host.Tap("GamePlayController.OnIncreaseBetButton", 0);
         Assert.Equal("4000", UI.betAmountText.text);
         Host.Tap("GamePlayController.OnDecreaseBetButton", 0);
@@ -185,10 +190,9 @@ public class ClassicHandTests
         Host.Tap("GamePlayController.OnSideShowButton", 0);
         Assert.Equal(96000, Chips);
         Assert.True(Game.SideShowTimerSendPanel.activeSelf);
-        // Player 2 accepts (that device's message): this device sees player 2's three fives.
+        // Player 2 accepts (that device's message): this device sees player 2's nine high.
         Call("SideShowShareCards", 1, 2);
-        Assert.Equal(new[] { "Clubs 5", "Diamonds 5", "Hearts 5" }, Game.cardParent.GetComponentsInChildren<CardProperties>(true)
-            .Where(c => c.whichPlayerHaveThisCard == 2).Select(c => c.GetComponent<Image>().sprite.name));
+        Assert.Equal(new[] { "Clubs 2", "Diamonds 7", "Hearts 9" }, Faces(2));
         NextTurn();
         EngineHost.RunSeconds(15);
         Assert.False(Game.SideShowTimerSendPanel.activeSelf);
@@ -206,13 +210,13 @@ public class ClassicHandTests
         Host.Tap("UIManager.BootThrowStarting", 0);
         Assert.StartsWith("Not enough boots.", Game.dialoguePopUp.transform.GetChild(0).GetChild(0).GetComponent<Text>().text);
 
-        // Player 3 packs (that device's message); this device shows: three fives win.
+        // Player 3 packs (that device's message); this device shows: its three fives win.
         Game.StartCoroutine((System.Collections.IEnumerator)Call("TellEveryOneThatIHavePacked", 3));
         EngineHost.RunSeconds(2);
         Assert.True(Game.DarkOverlayForPack[2].activeSelf);
         Host.Tap("GamePlayController.OnShowButton", 3);
-        Assert.True(Game.winnerGameObjects[1].activeSelf);
-        Assert.False(Game.winnerGameObjects[0].activeSelf);
+        Assert.True(Game.winnerGameObjects[0].activeSelf);
+        Assert.False(Game.winnerGameObjects[1].activeSelf);
         EngineHost.RunSeconds(8);
         Assert.Equal(0, Game.cardParent.transform.childCount);
 

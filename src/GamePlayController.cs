@@ -1858,6 +1858,7 @@ public class GamePlayController : MonoBehaviour
 			WebServiceData._webInstance.userJSON.userChips = WebServiceData._webInstance.userJSON.userChips - startingBootAmount;
 			WebServiceData._webInstance.UpdateUserChips (WebServiceData._webInstance.userJSON.userChips, WebServiceData._webInstance.userJSON.totalHammer, WebServiceData._webInstance.userJSON.totalSho);
 			txtbeforechips.text = "startingbet : "+WebServiceData._webInstance.userJSON.userChips.ToString();
+			StartCoroutine (startingBetShow ());
 		}
     }
 

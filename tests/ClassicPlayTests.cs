@@ -161,7 +161,7 @@ public class ClassicHandTests
     {
         JoinWithTwoOthers();
         EngineHost.RunSeconds(7);
-        Assert.Equal(99000, Chips);
+        Assert.Equal((99000, "3,000"), (Chips, UI.currentPotText.text));
         Assert.True(Game.dealerIcons[0].activeSelf && Game.seeMyCardsButton.gameObject.activeSelf);
         Assert.Equal(new[] { 1, 1, 1, 2, 2, 2, 3, 3, 3 }, Game.cardParent.GetComponentsInChildren<CardProperties>(true).Select(c => c.whichPlayerHaveThisCard).OrderBy(n => n));
         // The deal as the master shares it: table 1 three fives, table 2 a nine high, table 3 J-Q-K.
@@ -187,8 +187,9 @@ public class ClassicHandTests
         Assert.Equal("4000", UI.betAmountText.text);
         Host.Tap("GamePlayController.OnDecreaseBetButton", 0);
         Assert.Equal("2000", UI.betAmountText.text);
+        // A side show pays the chaal, then this hand's pot before it: the boots, 3000.
         Host.Tap("GamePlayController.OnSideShowButton", 0);
-        Assert.Equal(96000, Chips);
+        Assert.Equal(93000, Chips);
         Assert.True(Game.SideShowTimerSendPanel.activeSelf);
         // Player 2 accepts (that device's message): this device sees player 2's nine high.
         Call("SideShowShareCards", 1, 2);
@@ -200,12 +201,12 @@ public class ClassicHandTests
         NextTurn();
         // A frame between the taps: their chip updates reach the web service in order.
         Host.Tap("GamePlayController.OnHammerButton", EngineHost.FrameSeconds);
-        Assert.Equal((94000, 4, "4"), (Chips, WebServiceData._webInstance.userJSON.totalHammer, Game.hammerbuttontext.text));
+        Assert.Equal((91000, 4, "4"), (Chips, WebServiceData._webInstance.userJSON.totalHammer, Game.hammerbuttontext.text));
         Host.Tap("UIManager.BootThrowStarting", 0);
         Assert.Equal(4, WebServiceData._webInstance.userJSON.totalSho);
         Assert.Equal("Choose whom to \nthrow this boot.", Game.dialoguePopUp.transform.GetChild(0).GetChild(0).GetComponent<Text>().text);
         EngineHost.RunSeconds(1);
-        Assert.Contains("\"userChips\":94000,\"sho_points\":4,\"hammer_points\":4", StoredUser("standin-device-0001"));
+        Assert.Contains("\"userChips\":91000,\"sho_points\":4,\"hammer_points\":4", StoredUser("standin-device-0001"));
         WebServiceData._webInstance.userJSON.totalSho = 0;
         Host.Tap("UIManager.BootThrowStarting", 0);
         Assert.StartsWith("Not enough boots.", Game.dialoguePopUp.transform.GetChild(0).GetChild(0).GetComponent<Text>().text);
@@ -223,6 +224,7 @@ public class ClassicHandTests
         // The next hand (the master's message): the dealer moves on, and this device's turn timer
         // packs it after 30 seconds.
         Host.Tap("GamePlayController.SetIsGameStartedAndStartGame", 7);
+        Assert.Equal("3,000", UI.currentPotText.text);
         Assert.True(Game.dealerIcons[1].activeSelf);
         Assert.Equal(9, Game.cardParent.transform.childCount);
         while (Game.whichPlayersTurn != 1) NextTurn();

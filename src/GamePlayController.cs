@@ -1676,6 +1676,7 @@ public class GamePlayController : MonoBehaviour
 		if (WebServiceData._webInstance.userJSON.userChips >= myStakeAmount) {
 			WebServiceData._webInstance.userJSON.userChips = WebServiceData._webInstance.userJSON.userChips - myStakeAmount;
 			WebServiceData._webInstance.UpdateUserChips (WebServiceData._webInstance.userJSON.userChips, WebServiceData._webInstance.userJSON.totalHammer, WebServiceData._webInstance.userJSON.totalSho);
+			MovementOfChipsInAllDevices (tableIDToPhotonIDDic [myTableID], currentStakeAmount, myStakeAmount, WebServiceData._webInstance.userJSON.userChips, hasSeenCards ? "Chaal" : "Blind", false);
 		} else {
 			UIManager._instance.DisableHideShowButton ();
 		}

@@ -174,7 +174,7 @@ public class ClassicHandTests
         Assert.Equal(1, Game.whichPlayersTurn);
         Assert.True(UI.blindButton.activeSelf);
         Host.Tap("GamePlayController.BlindOrChaalButtonClick(True)", 0);
-        Assert.Equal(98000, Chips);
+        Assert.Equal((98000, 4000L, "98,000"), (Chips, Field<long>(Game, "thisGamePotAmount"), Game.moneyGameobjects[0].GetComponent<Text>().text));
 
         NextTurn();
         NextTurn();
@@ -187,9 +187,9 @@ public class ClassicHandTests
         Assert.Equal("4000", UI.betAmountText.text);
         Host.Tap("GamePlayController.OnDecreaseBetButton", 0);
         Assert.Equal("2000", UI.betAmountText.text);
-        // A side show pays the chaal, then this hand's pot before it: the boots, 3000.
+        // A side show pays the chaal, then this hand's pot before it: boots and blind, 4000.
         Host.Tap("GamePlayController.OnSideShowButton", 0);
-        Assert.Equal(93000, Chips);
+        Assert.Equal(92000, Chips);
         Assert.True(Game.SideShowTimerSendPanel.activeSelf);
         // Player 2 accepts (that device's message): this device sees player 2's nine high.
         Call("SideShowShareCards", 1, 2);
@@ -201,12 +201,12 @@ public class ClassicHandTests
         NextTurn();
         // A frame between the taps: their chip updates reach the web service in order.
         Host.Tap("GamePlayController.OnHammerButton", EngineHost.FrameSeconds);
-        Assert.Equal((91000, 4, "4"), (Chips, WebServiceData._webInstance.userJSON.totalHammer, Game.hammerbuttontext.text));
+        Assert.Equal((90000, 4, "4"), (Chips, WebServiceData._webInstance.userJSON.totalHammer, Game.hammerbuttontext.text));
         Host.Tap("UIManager.BootThrowStarting", 0);
         Assert.Equal(4, WebServiceData._webInstance.userJSON.totalSho);
         Assert.Equal("Choose whom to \nthrow this boot.", Game.dialoguePopUp.transform.GetChild(0).GetChild(0).GetComponent<Text>().text);
         EngineHost.RunSeconds(1);
-        Assert.Contains("\"userChips\":91000,\"sho_points\":4,\"hammer_points\":4", StoredUser("standin-device-0001"));
+        Assert.Contains("\"userChips\":90000,\"sho_points\":4,\"hammer_points\":4", StoredUser("standin-device-0001"));
         WebServiceData._webInstance.userJSON.totalSho = 0;
         Host.Tap("UIManager.BootThrowStarting", 0);
         Assert.StartsWith("Not enough boots.", Game.dialoguePopUp.transform.GetChild(0).GetChild(0).GetComponent<Text>().text);

@@ -2636,14 +2636,21 @@ public class GamePlayController : MonoBehaviour
             LastChaalObjcts[i].SetActive(false);
         }
 
-		// The winner's cached money is stored at winnerTableID - 1, the same player-ID-minus-one
-		// indexing used in everyPlayersMoneyAmount.
-		everyPlayersMoneyAmount[winnerTableID - 1] = myMoney;
+		// When this device wins, the pot joins its chips, saved and counted up on its seat; its
+		// money is then stored at winnerTableID - 1, the same player-ID-minus-one indexing used in
+		// everyPlayersMoneyAmount.
+		if (winnerTableID == myTableID) {
+			WebServiceData._webInstance.userJSON.userChips += thisGamePotAmount;
+			WebServiceData._webInstance.UpdateUserChips (WebServiceData._webInstance.userJSON.userChips, WebServiceData._webInstance.userJSON.totalHammer, WebServiceData._webInstance.userJSON.totalSho);
+			myMoney = WebServiceData._webInstance.userJSON.userChips;
+			StartCoroutine (WinnerchipsCounter ((int)(myMoney - thisGamePotAmount), (int)myMoney, winnerIndex));
+			everyPlayersMoneyAmount[winnerTableID - 1] = myMoney;
 
-        if (XMLParser.instance.lstClsPlayer.Count >= winnerTableID)
-        {
-            XMLParser.instance.lstClsPlayer[winnerTableID - 1].chipsCount = long.Parse(myMoney.ToString());
-        }
+			if (XMLParser.instance.lstClsPlayer.Count >= winnerTableID)
+			{
+				XMLParser.instance.lstClsPlayer[winnerTableID - 1].chipsCount = long.Parse(myMoney.ToString());
+			}
+		}
 
 		winnerGameObjects[winnerIndex].SetActive(true);
 

@@ -211,7 +211,8 @@ public class ClassicHandTests
         Host.Tap("UIManager.BootThrowStarting", 0);
         Assert.StartsWith("Not enough boots.", Game.dialoguePopUp.transform.GetChild(0).GetChild(0).GetComponent<Text>().text);
 
-        // Player 3 packs (that device's message); this device shows: its three fives win.
+        // Player 3 packs (that device's message); this device shows: three fives win the pot of
+        // 3000 boots and 7000 of its stakes (88000 after the show's 2000).
         Game.StartCoroutine((System.Collections.IEnumerator)Call("TellEveryOneThatIHavePacked", 3));
         EngineHost.RunSeconds(2);
         Assert.True(Game.DarkOverlayForPack[2].activeSelf);
@@ -219,12 +220,13 @@ public class ClassicHandTests
         Assert.True(Game.winnerGameObjects[0].activeSelf);
         Assert.False(Game.winnerGameObjects[1].activeSelf);
         EngineHost.RunSeconds(8);
+        Assert.Contains("\"userChips\":98000,", StoredUser("standin-device-0001"));
         Assert.Equal(0, Game.cardParent.transform.childCount);
 
         // The next hand (the master's message): the dealer moves on, and this device's turn timer
         // packs it after 30 seconds.
         Host.Tap("GamePlayController.SetIsGameStartedAndStartGame", 7);
-        Assert.Equal("3,000", UI.currentPotText.text);
+        Assert.Equal(("98,000", "3,000", 97000), (Game.moneyGameobjects[0].GetComponent<Text>().text, UI.currentPotText.text, Chips));
         Assert.True(Game.dealerIcons[1].activeSelf);
         Assert.Equal(9, Game.cardParent.transform.childCount);
         while (Game.whichPlayersTurn != 1) NextTurn();

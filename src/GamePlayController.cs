@@ -1703,6 +1703,7 @@ public class GamePlayController : MonoBehaviour
     public void INButtonClick(bool FlagForNextTurn)
     {
 		showNotMyTurnUI ();
+		TellEveryOneThatIAmIn (tableIDToPhotonIDDic [myTableID]);
 
         SoundManageSource.Stop();
 
@@ -1711,6 +1712,17 @@ public class GamePlayController : MonoBehaviour
 		}
 
 		Invoke("DisableChaalBlindButton_1", 1f);
+    }
+
+    public void OUTButtonClick()
+    {
+		showNotMyTurnUI ();
+		PackButtonClick ();
+    }
+
+    void TellEveryOneThatIAmIn(int playerID)
+    {
+		InoutArrayList.Add (photonIDToTabeIDDic [playerID] - 1);
     }
 
     void DisableChaalBlindButton_1()
@@ -2020,7 +2032,8 @@ public class GamePlayController : MonoBehaviour
 
     /// <summary>
     /// On the first turn of a hand, play starts from the dealer's entry in playersCurrentlyPlaying,
-    /// wrapping to 0, and then advances one valid seat.
+    /// wrapping to 0, and then advances one valid seat. In an in-out hand the turn coming back to
+    /// a seat that went in ends the hand: every seat still playing has then chosen.
     /// </summary>
     public void CheckWhichPlayerTurnFunction(int playerID, bool isGeneratingCards, string currentTurnId)
     {
@@ -2038,6 +2051,7 @@ public class GamePlayController : MonoBehaviour
             increaseWhichPlayersTurn();
             isFirstTurn = false;
         }
+        if (InoutArrayList.Contains(whichPlayersTurn - 1)) FindAndShowWinnerForINOUTVariation();
         StartCoroutine(turnAnimation(whichPlayersTurn - 1));
         if (whichPlayersTurn == myTableID) showMyTurnUI();
 
@@ -2539,6 +2553,7 @@ public class GamePlayController : MonoBehaviour
         t = _compareCards.instance.OnTestINOUTCards(InoutArrayList);
 
         t++;
+        ShowWinner(t, winnerCards);
         isGameOver = true;
         Invoke("TimeToResetGame", 3f);
         IsAnimateorNot = false;

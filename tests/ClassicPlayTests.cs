@@ -257,15 +257,28 @@ public class ClassicHandTests
         Host.Tap("GamePlayController.OnShowButton", 3);
         Assert.True(Game.winnerGameObjects[1].activeSelf);
 
-        // Face-off deals only aces and tens to kings; in-out turns give in and out buttons.
+        // Face-off deals only aces and tens to kings.
         Host.Tap("GamePlayController.variationEffectinAll(4)", 0);
         Assert.All(Game.playerCards, c => Assert.Contains(c.GetComponent<CardInfo>().value, new[] { 1, 10, 11, 12, 13 }));
-        Host.Tap("GamePlayController.variationEffectinAll(8)", 0);
-        Game.isGameOver = false;
-        Call("showMyTurnUI");
+
+        // The next hand's dealer, table 2, picks in-out (its message). Turns give in and out
+        // buttons: this device's nine high and table 3's J-Q-K go in, table 2's three fives go out
+        // (their devices' messages); the turn coming back to a seat that is in shows the winner.
+        EngineHost.RunSeconds(8);
+        Host.Tap("GamePlayController.SetIsGameStartedAndStartGame", 2);
+        Host.Tap("GamePlayController.variationEffectinAll(8)", 2);
+        Call("ShareGeneratedCardsData", new[] { new[] { 1, 19, 34, 4, 17, 30, 10, 24, 38, 0, 0, 0, 0, 0, 0 } });
+        NextTurn();
         Assert.True(UI.inButton.activeSelf && UI.outButton.activeSelf);
-        Call("FindAndShowWinnerForINOUTVariation");
-        Assert.True(Game.isGameOver);
+        Host.Tap("GamePlayController.INButtonClick(True)", 0);
+        Assert.False(UI.inButton.activeSelf || UI.outButton.activeSelf);
+        NextTurn();
+        Game.StartCoroutine((System.Collections.IEnumerator)Call("TellEveryOneThatIHavePacked", 2));
+        NextTurn();
+        Host.Tap("GamePlayController.TellEveryOneThatIAmIn(3)", 0);
+        NextTurn();
+        Assert.True(Game.winnerGameObjects[2].activeSelf);
+        Assert.False(Game.winnerGameObjects[0].activeSelf || Game.winnerGameObjects[1].activeSelf);
         Assert.Empty(EngineHost.Errors);
     }
 }

@@ -1254,6 +1254,7 @@ public class GamePlayController : MonoBehaviour
 			// until FinishingUpTheRound or a reset clears it.
 			if (totalCardsDistrbuted > 2 && !roundOver) {
 				roundOver = true;
+				ActivateSeeButton ();
 				return;
 			}
 
@@ -1454,6 +1455,13 @@ public class GamePlayController : MonoBehaviour
         seeMyCardsButton.gameObject.SetActive (false);
         hasSeenCards = true;
         UpdateStakeAmountText ();
+        foreach (Transform t in cardParent.transform)
+        {
+            if (t.GetComponent<CardProperties>().whichPlayerHaveThisCard == myTableID)
+            {
+                t.GetComponent<Image>().sprite = cardsList[myTableID - 1][t.GetComponent<CardProperties>().cardNumberPosition].GetComponent<Image>().sprite;
+            }
+        }
     }
 
     public void changeCardData (int i, int j, _CardData.Suits s, int value, string name)	
@@ -1668,6 +1676,7 @@ public class GamePlayController : MonoBehaviour
 		if (WebServiceData._webInstance.userJSON.userChips >= myStakeAmount) {
 			WebServiceData._webInstance.userJSON.userChips = WebServiceData._webInstance.userJSON.userChips - myStakeAmount;
 			WebServiceData._webInstance.UpdateUserChips (WebServiceData._webInstance.userJSON.userChips, WebServiceData._webInstance.userJSON.totalHammer, WebServiceData._webInstance.userJSON.totalSho);
+			MovementOfChipsInAllDevices (tableIDToPhotonIDDic [myTableID], currentStakeAmount, myStakeAmount, WebServiceData._webInstance.userJSON.userChips, hasSeenCards ? "Chaal" : "Blind", false);
 		} else {
 			UIManager._instance.DisableHideShowButton ();
 		}
@@ -1694,6 +1703,7 @@ public class GamePlayController : MonoBehaviour
     public void INButtonClick(bool FlagForNextTurn)
     {
 		showNotMyTurnUI ();
+		TellEveryOneThatIAmIn (tableIDToPhotonIDDic [myTableID]);
 
         SoundManageSource.Stop();
 
@@ -1702,6 +1712,17 @@ public class GamePlayController : MonoBehaviour
 		}
 
 		Invoke("DisableChaalBlindButton_1", 1f);
+    }
+
+    public void OUTButtonClick()
+    {
+		showNotMyTurnUI ();
+		PackButtonClick ();
+    }
+
+    void TellEveryOneThatIAmIn(int playerID)
+    {
+		InoutArrayList.Add (photonIDToTabeIDDic [playerID] - 1);
     }
 
     void DisableChaalBlindButton_1()
@@ -1850,6 +1871,7 @@ public class GamePlayController : MonoBehaviour
 			WebServiceData._webInstance.userJSON.userChips = WebServiceData._webInstance.userJSON.userChips - startingBootAmount;
 			WebServiceData._webInstance.UpdateUserChips (WebServiceData._webInstance.userJSON.userChips, WebServiceData._webInstance.userJSON.totalHammer, WebServiceData._webInstance.userJSON.totalSho);
 			txtbeforechips.text = "startingbet : "+WebServiceData._webInstance.userJSON.userChips.ToString();
+			StartCoroutine (startingBetShow ());
 		}
     }
 
@@ -2010,7 +2032,8 @@ public class GamePlayController : MonoBehaviour
 
     /// <summary>
     /// On the first turn of a hand, play starts from the dealer's entry in playersCurrentlyPlaying,
-    /// wrapping to 0, and then advances one valid seat.
+    /// wrapping to 0, and then advances one valid seat. In an in-out hand the turn coming back to
+    /// a seat that went in ends the hand: every seat still playing has then chosen.
     /// </summary>
     public void CheckWhichPlayerTurnFunction(int playerID, bool isGeneratingCards, string currentTurnId)
     {
@@ -2028,6 +2051,7 @@ public class GamePlayController : MonoBehaviour
             increaseWhichPlayersTurn();
             isFirstTurn = false;
         }
+        if (InoutArrayList.Contains(whichPlayersTurn - 1)) FindAndShowWinnerForINOUTVariation();
         StartCoroutine(turnAnimation(whichPlayersTurn - 1));
         if (whichPlayersTurn == myTableID) showMyTurnUI();
 
@@ -2529,6 +2553,7 @@ public class GamePlayController : MonoBehaviour
         t = _compareCards.instance.OnTestINOUTCards(InoutArrayList);
 
         t++;
+        ShowWinner(t, winnerCards);
         isGameOver = true;
         Invoke("TimeToResetGame", 3f);
         IsAnimateorNot = false;
@@ -2626,14 +2651,21 @@ public class GamePlayController : MonoBehaviour
             LastChaalObjcts[i].SetActive(false);
         }
 
-		// The winner's cached money is stored at winnerTableID - 1, the same player-ID-minus-one
-		// indexing used in everyPlayersMoneyAmount.
-		everyPlayersMoneyAmount[winnerTableID - 1] = myMoney;
+		// When this device wins, the pot joins its chips, saved and counted up on its seat; its
+		// money is then stored at winnerTableID - 1, the same player-ID-minus-one indexing used in
+		// everyPlayersMoneyAmount.
+		if (winnerTableID == myTableID) {
+			WebServiceData._webInstance.userJSON.userChips += thisGamePotAmount;
+			WebServiceData._webInstance.UpdateUserChips (WebServiceData._webInstance.userJSON.userChips, WebServiceData._webInstance.userJSON.totalHammer, WebServiceData._webInstance.userJSON.totalSho);
+			myMoney = WebServiceData._webInstance.userJSON.userChips;
+			StartCoroutine (WinnerchipsCounter ((int)(myMoney - thisGamePotAmount), (int)myMoney, winnerIndex));
+			everyPlayersMoneyAmount[winnerTableID - 1] = myMoney;
 
-        if (XMLParser.instance.lstClsPlayer.Count >= winnerTableID)
-        {
-            XMLParser.instance.lstClsPlayer[winnerTableID - 1].chipsCount = long.Parse(myMoney.ToString());
-        }
+			if (XMLParser.instance.lstClsPlayer.Count >= winnerTableID)
+			{
+				XMLParser.instance.lstClsPlayer[winnerTableID - 1].chipsCount = long.Parse(myMoney.ToString());
+			}
+		}
 
 		winnerGameObjects[winnerIndex].SetActive(true);
 

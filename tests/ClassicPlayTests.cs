@@ -164,16 +164,19 @@ public class ClassicHandTests
     // The turn message: the turn passes to the next player in the hand.
     static void NextTurn() => Host.Tap("GamePlayController.CheckWhichPlayerTurnFunction(1,False,1)", 2);
 
+    static string[] Faces(int table) => Game.cardParent.GetComponentsInChildren<CardProperties>(true)
+        .Where(c => c.whichPlayerHaveThisCard == table).Select(c => c.GetComponent<Image>().sprite?.name).ToArray();
+
     [Fact]
     public void AHandTakesTheBootDealsThreeCardsEachPlaysTurnsAndShowsTheWinner()
     {
         JoinWithTwoOthers();
         EngineHost.RunSeconds(7);
-        Assert.Equal(99000, Chips);
-        Assert.True(Game.dealerIcons[0].activeSelf);
+        Assert.Equal((99000, "3,000"), (Chips, UI.currentPotText.text));
+        Assert.True(Game.dealerIcons[0].activeSelf && Game.seeMyCardsButton.gameObject.activeSelf);
         Assert.Equal(new[] { 1, 1, 1, 2, 2, 2, 3, 3, 3 }, Game.cardParent.GetComponentsInChildren<CardProperties>(true).Select(c => c.whichPlayerHaveThisCard).OrderBy(n => n));
-        // The deal as the master shares it: table 1 a nine high, table 2 three fives, table 3 J-Q-K.
-        Call("ShareGeneratedCardsData", new[] { new[] { 1, 19, 34, 4, 17, 30, 10, 24, 38, 0, 0, 0, 0, 0, 0 } });
+        // The deal as the master shares it: table 1 three fives, table 2 a nine high, table 3 J-Q-K.
+        Call("ShareGeneratedCardsData", new[] { new[] { 4, 17, 30, 1, 19, 34, 10, 24, 38, 0, 0, 0, 0, 0, 0 } });
 
         NextTurn();
         Assert.Equal(3, Game.whichPlayersTurn);
@@ -182,24 +185,26 @@ public class ClassicHandTests
         Assert.Equal(1, Game.whichPlayersTurn);
         Assert.True(UI.blindButton.activeSelf);
         Host.Tap("GamePlayController.BlindOrChaalButtonClick(True)", 0);
-        Assert.Equal(98000, Chips);
+        Assert.Equal((98000, 4000L, "98,000"), (Chips, Field<long>(Game, "thisGamePotAmount"), Game.moneyGameobjects[0].GetComponent<Text>().text));
 
         NextTurn();
         NextTurn();
         NextTurn();
         Host.Tap("GamePlayController.SeeMyCards", 0);
         Assert.Equal("2000", UI.betAmountText.text);
+        Assert.Equal(new[] { "Clubs 5", "Diamonds 5", "Hearts 5" }, Faces(1));
+        Assert.DoesNotContain("Clubs 2", Faces(2));
         Host.Tap("GamePlayController.OnIncreaseBetButton", 0);
         Assert.Equal("4000", UI.betAmountText.text);
         Host.Tap("GamePlayController.OnDecreaseBetButton", 0);
         Assert.Equal("2000", UI.betAmountText.text);
+        // A side show pays the chaal, then this hand's pot before it: boots and blind, 4000.
         Host.Tap("GamePlayController.OnSideShowButton", 0);
-        Assert.Equal(96000, Chips);
+        Assert.Equal(92000, Chips);
         Assert.True(Game.SideShowTimerSendPanel.activeSelf);
-        // Player 2 accepts (that device's message): this device sees player 2's three fives.
+        // Player 2 accepts (that device's message): this device sees player 2's nine high.
         Call("SideShowShareCards", 1, 2);
-        Assert.Equal(new[] { "Clubs 5", "Diamonds 5", "Hearts 5" }, Game.cardParent.GetComponentsInChildren<CardProperties>(true)
-            .Where(c => c.whichPlayerHaveThisCard == 2).Select(c => c.GetComponent<Image>().sprite.name));
+        Assert.Equal(new[] { "Clubs 2", "Diamonds 7", "Hearts 9" }, Faces(2));
         NextTurn();
         EngineHost.RunSeconds(15);
         Assert.False(Game.SideShowTimerSendPanel.activeSelf);
@@ -207,29 +212,32 @@ public class ClassicHandTests
         NextTurn();
         // A frame between the taps: their chip updates reach the web service in order.
         Host.Tap("GamePlayController.OnHammerButton", EngineHost.FrameSeconds);
-        Assert.Equal((94000, 4, "4"), (Chips, WebServiceData._webInstance.userJSON.totalHammer, Game.hammerbuttontext.text));
+        Assert.Equal((90000, 4, "4"), (Chips, WebServiceData._webInstance.userJSON.totalHammer, Game.hammerbuttontext.text));
         Host.Tap("UIManager.BootThrowStarting", 0);
         Assert.Equal(4, WebServiceData._webInstance.userJSON.totalSho);
         Assert.Equal("Choose whom to \nthrow this boot.", Game.dialoguePopUp.transform.GetChild(0).GetChild(0).GetComponent<Text>().text);
         EngineHost.RunSeconds(1);
-        Assert.Contains("\"userChips\":94000,\"sho_points\":4,\"hammer_points\":4", StoredUser("standin-device-0001"));
+        Assert.Contains("\"userChips\":90000,\"sho_points\":4,\"hammer_points\":4", StoredUser("standin-device-0001"));
         WebServiceData._webInstance.userJSON.totalSho = 0;
         Host.Tap("UIManager.BootThrowStarting", 0);
         Assert.StartsWith("Not enough boots.", Game.dialoguePopUp.transform.GetChild(0).GetChild(0).GetComponent<Text>().text);
 
-        // Player 3 packs (that device's message); this device shows: three fives win.
+        // Player 3 packs (that device's message); this device shows: three fives win the pot of
+        // 3000 boots and 7000 of its stakes (88000 after the show's 2000).
         Game.StartCoroutine((System.Collections.IEnumerator)Call("TellEveryOneThatIHavePacked", 3));
         EngineHost.RunSeconds(2);
         Assert.True(Game.DarkOverlayForPack[2].activeSelf);
         Host.Tap("GamePlayController.OnShowButton", 3);
-        Assert.True(Game.winnerGameObjects[1].activeSelf);
-        Assert.False(Game.winnerGameObjects[0].activeSelf);
+        Assert.True(Game.winnerGameObjects[0].activeSelf);
+        Assert.False(Game.winnerGameObjects[1].activeSelf);
         EngineHost.RunSeconds(8);
+        Assert.Contains("\"userChips\":98000,", StoredUser("standin-device-0001"));
         Assert.Equal(0, Game.cardParent.transform.childCount);
 
         // The next hand (the master's message): the dealer moves on, and this device's turn timer
         // packs it after 30 seconds.
         Host.Tap("GamePlayController.SetIsGameStartedAndStartGame", 7);
+        Assert.Equal(("98,000", "3,000", 97000), (Game.moneyGameobjects[0].GetComponent<Text>().text, UI.currentPotText.text, Chips));
         Assert.True(Game.dealerIcons[1].activeSelf);
         Assert.Equal(9, Game.cardParent.transform.childCount);
         while (Game.whichPlayersTurn != 1) NextTurn();
@@ -260,15 +268,28 @@ public class ClassicHandTests
         Host.Tap("GamePlayController.OnShowButton", 3);
         Assert.True(Game.winnerGameObjects[1].activeSelf);
 
-        // Face-off deals only aces and tens to kings; in-out turns give in and out buttons.
+        // Face-off deals only aces and tens to kings.
         Host.Tap("GamePlayController.variationEffectinAll(4)", 0);
         Assert.All(Game.playerCards, c => Assert.Contains(c.GetComponent<CardInfo>().value, new[] { 1, 10, 11, 12, 13 }));
-        Host.Tap("GamePlayController.variationEffectinAll(8)", 0);
-        Game.isGameOver = false;
-        Call("showMyTurnUI");
+
+        // The next hand's dealer, table 2, picks in-out (its message). Turns give in and out
+        // buttons: this device's nine high and table 3's J-Q-K go in, table 2's three fives go out
+        // (their devices' messages); the turn coming back to a seat that is in shows the winner.
+        EngineHost.RunSeconds(8);
+        Host.Tap("GamePlayController.SetIsGameStartedAndStartGame", 2);
+        Host.Tap("GamePlayController.variationEffectinAll(8)", 2);
+        Call("ShareGeneratedCardsData", new[] { new[] { 1, 19, 34, 4, 17, 30, 10, 24, 38, 0, 0, 0, 0, 0, 0 } });
+        NextTurn();
         Assert.True(UI.inButton.activeSelf && UI.outButton.activeSelf);
-        Call("FindAndShowWinnerForINOUTVariation");
-        Assert.True(Game.isGameOver);
+        Host.Tap("GamePlayController.INButtonClick(True)", 0);
+        Assert.False(UI.inButton.activeSelf || UI.outButton.activeSelf);
+        NextTurn();
+        Game.StartCoroutine((System.Collections.IEnumerator)Call("TellEveryOneThatIHavePacked", 2));
+        NextTurn();
+        Host.Tap("GamePlayController.TellEveryOneThatIAmIn(3)", 0);
+        NextTurn();
+        Assert.True(Game.winnerGameObjects[2].activeSelf);
+        Assert.False(Game.winnerGameObjects[0].activeSelf || Game.winnerGameObjects[1].activeSelf);
         Assert.Empty(EngineHost.Errors);
     }
 }

@@ -139,7 +139,7 @@ namespace PlayerIOClient
             }
             catch (Exception e)
             {
-                Log("Exception in a Player.IO callback: " + e);
+                UnityEngine.EngineHost.LogException(e, "a Player.IO callback");
             }
         }
 

@@ -69,12 +69,12 @@ public static class Scenes
 
     // "Type.Method" or "Type.Method(arg,...)": calls the handler on the live object of that type.
     // "msg:Type,arg,..." plays the game server instead: the message is delivered on the newest
-    // connection; "#5" is an int, "#5.5" a double, anything else a string.
+    // connection; "#5" is an int, "#5.5" a double, anything else a string; "\," is a comma inside one.
     public static object Tap(string tap)
     {
         if (tap.StartsWith("msg:"))
         {
-            var parts = tap.Substring(4).Split(',');
+            var parts = tap.Substring(4).Replace("\\,", "\0").Split(',').Select(a => a.Replace('\0', ',')).ToArray();
             var msgvalues = parts.Skip(1).Select(a => !a.StartsWith("#") ? a : a.Contains('.') ? (object)double.Parse(a.Substring(1)) : int.Parse(a.Substring(1)));
             PlayerIOClient.PlayerIOHost.Connections.Last().Deliver(PlayerIOClient.Message.Create(parts[0], msgvalues.ToArray()));
             return null;

@@ -50,6 +50,8 @@ public static class LobbyScene
             seat.transform.SetParent(table.hidedobject.transform, false);
             var player = seat.AddComponent<TeenPattiPlayer>();
             player.carddb = faces;
+            // The deal's and the flip's speeds.
+            (player.animspeed, player.scalespeed, player.rotatespeed) = (2, 5, 5);
             player.cardimages = Enumerable.Range(1, 3).Select(k => { var card = EngineHost.SceneObject("Card" + k); card.transform.SetParent(seat.transform, false); card.AddComponent<CardScaleUpDown>(); return card.AddComponent<Image>(); }).ToList();
             table.teenpattiplayers.Add(player);
             // The seat's animation objects, hidden templates cloned as each throw, bet or show flies, carry

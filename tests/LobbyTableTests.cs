@@ -132,6 +132,9 @@ public class LobbyTableTests
 
     static string Seat(TeenPattiPlayer s) { return s.pronametext.text + " " + s.prochipstext.text + " " + s.cardimages.Count(c => c.gameObject.activeSelf); }
 
+    // The faces a seat shows and how far each is turned (0 is flat).
+    static string Faces(TeenPattiPlayer s) { return string.Join(",", s.cardimages.Select(c => c.sprite.name + "@" + c.transform.eulerAngles.y)); }
+
     [Fact]
     public void AHandWithThreeSeats()
     {
@@ -157,6 +160,8 @@ public class LobbyTableTests
         me.mainplayerseebtn.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
         Host.Deliver("TakeSendSeen", "ravi");
         Assert.Equal("STRAIGHTRUN", Text(t, "handtext"));
+        EngineHost.RunSeconds(1);
+        Assert.Equal("SEVENSPADE@0,EIGHTSPADE@0,NINESPADE@0", Faces(me));
         Host.Deliver("TurnPlayer", "ravi");
         Host.Tap("GamePlayThreeCard.SideShowOperation", 0.2f);
         Host.Deliver("TakeSideShowAnim", "cy", "ravi");
@@ -172,6 +177,14 @@ public class LobbyTableTests
         Host.Tap("GamePlayThreeCard.PackOperation", 0.2f);
         Assert.EndsWith("[PlusAmount]();[MinusAmount]();[Chaal](1);[SendSeen](1);[Seen](1);[SideShow]();[SideShowAccept](1);[SideShowCancel](1);[Show]();[Pack](1)",
             Sent.Replace("msg", ""));
+
+        // The next hand's joker shows once the cards are seen.
+        Host.Deliver("FlushPreviousCard");
+        Host.Deliver("Playercards", "ravi", "SEVENSPADE,EIGHTSPADE,TWOHEART");
+        Host.Deliver("ReplaceCard", "ravi", "SEVENSPADE,EIGHTSPADE,TWOHEART", "HIGHJOKER", 1, "EIGHTSPADE");
+        Host.Deliver("TakeSendSeen", "ravi");
+        EngineHost.RunSeconds(1);
+        Assert.Equal("SEVENSPADE@0,EIGHTSPADEJOKER@0,TWOHEART@0", Faces(me));
         Clean();
     }
 

@@ -14,7 +14,7 @@ public static class LobbyScene
         Scenes.Roots("Displayer", "PlayerProfile", "LoadAssets", "TeenPattiInternet", "TeenPattiServer",
             "TeenPattiPlayerInApp", "GTPVideoAds", "TeenPattiRules", "ErrorPopup", "LoadingPage", "LoginPage", "MenuPage",
             "PopupPanelPage", "ConnectingPage", "ReconnectingPage", "ChipsProcessPage", "GamePlayThreeCard",
-            "GamePlayMenuPage", "GamePlaySixCard", "NoLimitPage", "VariationPanel", "VariationPage", "PrivateTable",
+            "GamePlayMenuPage", "GamePlaySixCard", "NoLimitPage", "VariationPanel", "VariationPage",
             "InAppPage", "FlashInApp", "GlobalInAppPage", "GlobalShopPage", "RuningOutPage", "InAppComplete",
             "SuperDealPage", "MembershipPage", "NotEnoughPage", "NoLimitBonusPage", "DailyRewardPage", "BonusPage",
             "VideoAdPopup", "LeaderboardPage", "InvitePage", "RateusPage", "SupportPage", "SettingPage", "SoundPage",
@@ -50,8 +50,10 @@ public static class LobbyScene
             seat.transform.SetParent(table.hidedobject.transform, false);
             var player = seat.AddComponent<TeenPattiPlayer>();
             player.carddb = faces;
-            // The deal's and the flip's speeds.
+            // The deal's and the flip's speeds; the pack overlay down, and the other seats down until someone sits there.
             (player.animspeed, player.scalespeed, player.rotatespeed) = (2, 5, 5);
+            player.packobject.SetActive(false);
+            player.pivot.SetActive(i == 0);
             player.cardimages = Enumerable.Range(1, 3).Select(k => { var card = EngineHost.SceneObject("Card" + k); card.transform.SetParent(seat.transform, false); card.AddComponent<CardScaleUpDown>(); return card.AddComponent<Image>(); }).ToList();
             table.teenpattiplayers.Add(player);
             // The seat's animation objects, hidden templates cloned as each throw, bet or show flies, carry
@@ -79,8 +81,11 @@ public static class LobbyScene
                 .Select(n => stakes.First(f => f.Name.StartsWith(n)).GetValue(page)).Cast<Button>().ToArray());
         }
 
-        // The menu's private table button opens the private table popup.
-        ((MenuPage)Scenes.Find("MenuPage")).tableobject = Scenes.Find("PrivateTable").gameObject;
+        // The menu's private table button opens the private table popup, down until then.
+        var popup = EngineHost.SceneObject("PrivateTable");
+        popup.SetActive(false);
+        popup.AddComponent<PrivateTable>();
+        ((MenuPage)Scenes.Find("MenuPage")).tableobject = popup;
 
         // The private table's four tiers, one a PVT_* room (PRIVATETHOUSAND, …TWOTHOUSAND, …SEVENFIVEHUNDRED,
         // …FIVELAKH): boot as named, pot limit and max bet as in the shipped PrivateTable.xml (x4000, x256).

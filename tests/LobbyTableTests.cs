@@ -141,6 +141,8 @@ public class LobbyTableTests
         var t = Dealt();
         var me = t.teenpattiplayers[0];
         Assert.Equal(new[] { "Ravi 49,900 3", "Cy 19,900 3", "Bo 29,900 3", "  0", "  0" }, t.teenpattiplayers.Select(Seat));
+        Assert.Equal(new[] { true, true, true, false, false }, t.teenpattiplayers.Select(s => s.pivot.activeSelf));
+        Assert.DoesNotContain(t.teenpattiplayers, s => s.packobject.activeSelf);
         int sent = Newest.Sent.Count;
         Host.Tap("GamePlayThreeCard.ChaalOperation", 0.2f);
         Assert.Equal(sent, Newest.Sent.Count);
@@ -175,7 +177,7 @@ public class LobbyTableTests
         Assert.Equal("50,400", me.prochipstext.text);
         Assert.Equal(50400, Chips);
         Host.Tap("GamePlayThreeCard.PackOperation", 0.2f);
-        Assert.EndsWith("[PlusAmount]();[MinusAmount]();[Chaal](1);[SendSeen](1);[Seen](1);[SideShow]();[SideShowAccept](1);[SideShowCancel](1);[Show]();[Pack](1)",
+        Assert.EndsWith("[PlusAmount]();[MinusAmount]();[Chaal](1);[SendSeen](1);[Seen](1);[SideShow]();[SideShowAccept](1);[SideShowCancel](1);[Show]();[GTPWinner](1);[Pack](1)",
             Sent.Replace("msg", ""));
 
         // The next hand's joker shows once the cards are seen.
@@ -324,7 +326,7 @@ public class LobbyTableTests
     {
         AtMenu(50000);
         var pvt = Page<PrivateTable>();
-        pvt.gameObject.SetActive(false);
+        Assert.False(pvt.gameObject.activeSelf);
         Host.Tap("MenuPage.PrivateTableOperation");
         Assert.True(pvt.gameObject.activeSelf);
         pvt.transform.FindChild("popup").FindChild("Slider").GetComponent<UnityEngine.UI.Slider>().value = 0.9f;

@@ -539,8 +539,8 @@ public void SendUserDetailToServer()
 	{
 		if (rtest==null) {
 			rtest = Singleton<Displayer>.Instance.GetTargetViewer (typeof(GamePlayThreeCard)) as GamePlayThreeCard;
-			rtest.HammerShoesType (gtype);
 		}
+		rtest.HammerShoesType (gtype);
 		conroomaction=connectroomaction;
 		if(gtype==GAMETYPE.PN200)
 		{

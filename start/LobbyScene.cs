@@ -131,5 +131,8 @@ public static class LobbyScene
         for (int i = 0; i < 4; i++) load.profiles.Add(new Sprite { name = "avatar" + i });
         var server = (TeenPattiServer)Scenes.Find("TeenPattiServer");
         for (int i = 0; i < 4; i++) server.towerlines.Add(new GameObject("Bar" + i).AddComponent<Image>());
+        // The table page the server finds itself on its first table: the scene leaves it empty.
+        Object.Destroy(server.rtest.gameObject);
+        server.rtest = null;
     }
 }

@@ -278,6 +278,25 @@ public class LobbyTableTests
         Assert.Equal("You have no shoes left", Popup);
         Press(t, "hammerbtn");
         Assert.True(Shown<ForceSideShowPage>());
+
+        // Back to the lobby, then the 25 lakh and 1 crore tables: a throw costs what the settings give them.
+        foreach (var (stake, cost) in new[] { ("TwentyFiveLakhBootOperation", 5), ("OneCroreBootOperation", 10) })
+        {
+            Host.Deliver("TakeBackMenu", "ravi");
+            Host.Tap("GamePlayMenuPage.ExitLobbyOperation", 1);
+            Host.Deliver("LeaveMenu", "ravi");
+            EngineHost.RunSeconds(3);
+            Host.Deliver("PlayerDetail", "ravi", "20000000", "0", "Ravi", "ravi", "ravi", "", "", 20, 20, "", 1, "", "", 10000.0);
+            Host.Tap("MenuPage.NoLimitPopupOpen");
+            Host.Tap("NoLimitPage." + stake, 3);
+            Host.Deliver("JsonPlayerCards", "[{\"uniqueid\":\"cy\",\"playername\":\"Cy\",\"chips\":\"20000\",\"totalplayers\":3}]", "", "");
+            Host.Deliver("ShoeAnim", "ravi", "cy");
+            Host.Deliver("TakeHammerAnim", "ravi", "cy");
+            Assert.Equal(20 - cost, PlayerProfile.Instance.teenpattiserverplayer.shoes);
+            Assert.Equal(20 - cost, PlayerProfile.Instance.teenpattiserverplayer.hammer);
+            Assert.Contains($"msg[ShoesDeduct]({cost});msg[HammerDeduct]({cost})", Sent);
+            EngineHost.RunSeconds(3);
+        }
         Clean();
     }
 

@@ -1020,7 +1020,7 @@ public class GamePlayThreeCard : TargetBaseViewer<GamePlayThreeCard>
 		TeenPattiPlayer seat = GetPlayer(playerid), target = GetPlayer(targetid);
 		if(seat==null || target==null || seat.isSideShow)
 			return;
-		seat.isSideShow = true;
+		seat.isSideShow = target != teenpattiplayers[0];
 		if(target == teenpattiplayers[0])
 			target.SideShowAnimationReceive(seat.gameObject, null, true);
 		else

@@ -170,6 +170,10 @@ public class LobbyTableTests
         me.SideShowAccept();
         Host.Deliver("TakeSideShowAnim", "bo", "ravi");
         me.SideShowCancel();
+        EngineHost.RunSeconds(3);
+        Host.Deliver("TakeSideShowAnim", "cy", "ravi");   // cy asks again in the same round
+        Assert.True(me.downmenusideshowreceiver.activeInHierarchy);
+        me.sideshowcancel.onClick.Invoke();
         Host.Deliver("TurnPlayer", "ravi");
         Host.Tap("GamePlayThreeCard.ShowOperation", 0.2f);
         Host.Deliver("GameWinner", "ravi", "600", "STRAIGHTRUN", Server.connectedroomname);
@@ -177,7 +181,7 @@ public class LobbyTableTests
         Assert.Equal("50,400", me.prochipstext.text);
         Assert.Equal(50400, Chips);
         Host.Tap("GamePlayThreeCard.PackOperation", 0.2f);
-        Assert.EndsWith("[PlusAmount]();[MinusAmount]();[Chaal](1);[SendSeen](1);[Seen](1);[SideShow]();[SideShowAccept](1);[SideShowCancel](1);[Show]();[GTPWinner](1);[Pack](1)",
+        Assert.EndsWith("[PlusAmount]();[MinusAmount]();[Chaal](1);[SendSeen](1);[Seen](1);[SideShow]();[SideShowAccept](1);[SideShowCancel](1);[SideShowCancel](1);[Show]();[GTPWinner](1);[Pack](1)",
             Sent.Replace("msg", ""));
 
         // The next hand's joker shows once the cards are seen.

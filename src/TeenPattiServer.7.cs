@@ -227,12 +227,15 @@ public partial class TeenPattiServer : MonoBehaviour
                     }
                     else
                     {
-                        dbObject.Set("IsReward", true);
+                        dbObject.Set("IsReward", isprofitday);
                         dbObject.Set("Day", day);
                         dbObject.Set("Month", month);
                         dbObject.Set("Year", year);
-                        Invoke("SetRewardDB", 1);
-                        Invoke("SetRewardDB", 3);
+                        if (isprofitday)
+                        {
+                            Invoke("SetRewardDB", 1);
+                            Invoke("SetRewardDB", 3);
+                        }
                     }
 
                     dbObject.Save(true, delegate ()

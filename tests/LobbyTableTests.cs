@@ -113,12 +113,17 @@ public class LobbyTableTests
 
     static string Seat(TeenPattiPlayer s) { return s.pronametext.text + " " + s.prochipstext.text + " " + s.cardimages.Count(c => c.gameObject.activeSelf); }
 
+    // The faces a seat shows and how far each is turned (0 is flat).
+    static string Faces(TeenPattiPlayer s) { return string.Join(",", s.cardimages.Select(c => c.sprite.name + "@" + c.transform.eulerAngles.y)); }
+
     [Fact]
     public void AHandWithThreeSeats()
     {
         var t = Dealt();
         var me = t.teenpattiplayers[0];
         Assert.Equal(new[] { "Ravi 49,900 3", "Cy 19,900 3", "Bo 29,900 3", "  0", "  0" }, t.teenpattiplayers.Select(Seat));
+        Assert.Equal(new[] { true, true, true, false, false }, t.teenpattiplayers.Select(s => s.pivot.activeSelf));
+        Assert.DoesNotContain(t.teenpattiplayers, s => s.packobject.activeSelf);
         int sent = Newest.Sent.Count;
         Host.Tap("GamePlayThreeCard.ChaalOperation", 0.2f);
         Assert.Equal(sent, Newest.Sent.Count);
@@ -138,12 +143,18 @@ public class LobbyTableTests
         me.mainplayerseebtn.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
         Host.Deliver("TakeSendSeen", "ravi");
         Assert.Equal("STRAIGHTRUN", Text(t, "handtext"));
+        EngineHost.RunSeconds(1);
+        Assert.Equal("SEVENSPADE@0,EIGHTSPADE@0,NINESPADE@0", Faces(me));
         Host.Deliver("TurnPlayer", "ravi");
         Host.Tap("GamePlayThreeCard.SideShowOperation", 0.2f);
         Host.Deliver("TakeSideShowAnim", "cy", "ravi");
         me.SideShowAccept();
         Host.Deliver("TakeSideShowAnim", "bo", "ravi");
         me.SideShowCancel();
+        EngineHost.RunSeconds(3);
+        Host.Deliver("TakeSideShowAnim", "cy", "ravi");   // cy asks again in the same round
+        Assert.True(me.downmenusideshowreceiver.activeInHierarchy);
+        me.sideshowcancel.onClick.Invoke();
         Host.Deliver("TurnPlayer", "ravi");
         Host.Tap("GamePlayThreeCard.ShowOperation", 0.2f);
         Host.Deliver("GameWinner", "ravi", "600", "STRAIGHTRUN", Server.connectedroomname);
@@ -151,8 +162,16 @@ public class LobbyTableTests
         Assert.Equal("50,400", me.prochipstext.text);
         Assert.Equal(50400, Chips);
         Host.Tap("GamePlayThreeCard.PackOperation", 0.2f);
-        Assert.EndsWith("[PlusAmount]();[MinusAmount]();[Chaal](1);[SendSeen](1);[Seen](1);[SideShow]();[SideShowAccept](1);[SideShowCancel](1);[Show]();[Pack](1)",
+        Assert.EndsWith("[PlusAmount]();[MinusAmount]();[Chaal](1);[SendSeen](1);[Seen](1);[SideShow]();[SideShowAccept](1);[SideShowCancel](1);[SideShowCancel](1);[Show]();[GTPWinner](1);[Pack](1)",
             Sent.Replace("msg", ""));
+
+        // The next hand's joker shows once the cards are seen.
+        Host.Deliver("FlushPreviousCard");
+        Host.Deliver("Playercards", "ravi", "SEVENSPADE,EIGHTSPADE,TWOHEART");
+        Host.Deliver("ReplaceCard", "ravi", "SEVENSPADE,EIGHTSPADE,TWOHEART", "HIGHJOKER", 1, "EIGHTSPADE");
+        Host.Deliver("TakeSendSeen", "ravi");
+        EngineHost.RunSeconds(1);
+        Assert.Equal("SEVENSPADE@0,EIGHTSPADEJOKER@0,TWOHEART@0", Faces(me));
         Clean();
     }
 
@@ -242,6 +261,25 @@ public class LobbyTableTests
         Assert.Equal("You have no shoes left", Popup);
         Press(Field<UnityEngine.UI.Button>(t, "hammerbtn"));
         Assert.True(Shown<ForceSideShowPage>());
+
+        // Back to the lobby, then the 25 lakh and 1 crore tables: a throw costs what the settings give them.
+        foreach (var (stake, cost) in new[] { ("TwentyFiveLakhBootOperation", 5), ("OneCroreBootOperation", 10) })
+        {
+            Host.Deliver("TakeBackMenu", "ravi");
+            Host.Tap("GamePlayMenuPage.ExitLobbyOperation", 1);
+            Host.Deliver("LeaveMenu", "ravi");
+            EngineHost.RunSeconds(3);
+            Host.Deliver("PlayerDetail", "ravi", "20000000", "0", "Ravi", "ravi", "ravi", "", "", 20, 20, "", 1, "", "", 10000.0);
+            Host.Tap("MenuPage.NoLimitPopupOpen");
+            Host.Tap("NoLimitPage." + stake, 3);
+            Host.Deliver("JsonPlayerCards", "[{\"uniqueid\":\"cy\",\"playername\":\"Cy\",\"chips\":\"20000\",\"totalplayers\":3}]", "", "");
+            Host.Deliver("ShoeAnim", "ravi", "cy");
+            Host.Deliver("TakeHammerAnim", "ravi", "cy");
+            Assert.Equal(20 - cost, PlayerProfile.Instance.teenpattiserverplayer.shoes);
+            Assert.Equal(20 - cost, PlayerProfile.Instance.teenpattiserverplayer.hammer);
+            Assert.Contains($"msg[ShoesDeduct]({cost});msg[HammerDeduct]({cost})", Sent);
+            EngineHost.RunSeconds(3);
+        }
         Clean();
     }
 
@@ -282,7 +320,7 @@ public class LobbyTableTests
     {
         AtMenu(50000);
         var pvt = Page<PrivateTable>();
-        pvt.gameObject.SetActive(false);
+        Assert.False(pvt.gameObject.activeSelf);
         Host.Tap("MenuPage.PrivateTableOperation");
         Assert.True(pvt.gameObject.activeSelf);
         pvt.transform.FindChild("popup").FindChild("Slider").GetComponent<UnityEngine.UI.Slider>().value = 0.9f;

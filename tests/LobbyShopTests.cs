@@ -164,7 +164,7 @@ public class LobbyShopTests
         Deliver("PlayerDetail", "tester", "110000", "0", "tester", "tester", "tester", "", "", 5, 5, "", -1, 0, 0, 0.0);
         Deliver("RewardDay", "tester", 20, 11, 2026);   // the first login falls outside the month: nothing
         EngineHost.RunSeconds(3);
-        Assert.Equal("110000", Chips());
+        Assert.Equal("110000", Chips);
         Deliver("RewardDay", "tester", 20, 12, 2026);
         EngineHost.RunSeconds(3);
         Assert.Equal("120000", Chips);

@@ -40,7 +40,7 @@ public class TrickGameTests
         EngineHost.RunSeconds(5);
         Assert.Equal((picked, picked, true), (cs.player1Cards[2].name, cs.myCards[2].GetComponent<Image>().sprite.name, cs.isBiddingGameOver));
         Assert.Contains(bid, cs.cards.Select(c => c.name));
-        Assert.Empty(EngineHost.Errors);
+        Clean();
     }
 
     // Points: 3-6 → 0, 12 → 2, 11 → 3, 13 → 4, 14 → 10, 15 → 11; the best card of the led suit
@@ -68,7 +68,7 @@ public class TrickGameTests
         Assert.Equal((2, 21), (sp.checkWhichPlayersTurn, sp.scores[1]));
         Assert.True(GamePlayController._instance.dialoguePopUp.activeSelf);
         Assert.Equal("Round won by Player 2", GamePlayController._instance.dialoguePopUp.transform.GetChild(0).GetChild(0).GetComponent<Text>().text);
-        Assert.Empty(EngineHost.Errors);
+        Clean();
     }
 }
 
@@ -77,8 +77,7 @@ public class SixCardTableTests
     [Fact]
     public void SixCardTableLevelSetsBetPotAndDealsSixCardsToMarkAndSort()
     {
-        Host.Start("classic");
-        Host.Tap("GamePlayController.PlayAsGuest");
+        ClassicGuest();
         var six = Table6PattiGamePlayManagerScript.instance;
         six.table6PattiPanel.SetActive(true);
         var level = six.table6PattiPanel.GetComponent<Table666Script>();
@@ -101,7 +100,7 @@ public class SixCardTableTests
         Assert.Equal(new[] { false, false, false, false, true, false }, Field<bool[]>(six, "isCardSelected"));
         Host.Tap("Table6PattiGamePlayManagerScript.sortButtonClicked");
         Assert.Equal(dealt.OrderBy(n => n), six.player1CardsData.Select(i => int.Parse(i.sprite.name)));
-        Assert.Empty(EngineHost.Errors);
+        Clean();
     }
 }
 
@@ -110,8 +109,7 @@ public class DailyRewardTests
     [Fact]
     public void DailyRewardCreditsOnceThenCountsDownTheDay()
     {
-        Host.Start("classic");
-        Host.Tap("GamePlayController.PlayAsGuest");
+        ClassicGuest();
         var reward = DailyRewardTimer._instance;
         Assert.True(reward.dailyRewardButton.interactable);
         Host.Tap("DailyRewardTimer.OnDailyRewardOkButton", 2);
@@ -134,7 +132,7 @@ public class DailyRewardTests
         Assert.Equal("Collect Bonus", DailyRewardTimer._instance.dailyRewardTimerText.text);
         Host.Tap("GamePlayController.PlayAsGuest");
         Assert.True(UIManager._instance.DailyRewardPanel.activeSelf);
-        Assert.Empty(EngineHost.Errors);
+        Clean();
     }
 }
 
@@ -148,8 +146,7 @@ public class ClassicHandTests
     // (their devices' seat messages).
     static void JoinWithTwoOthers(int roomType = 1)
     {
-        Host.Start("classic");
-        Host.Tap("GamePlayController.PlayAsGuest");
+        ClassicGuest();
         Host.Tap("GamePlayController.JoinARandomRoom(" + roomType + ")", 0);
         for (int id = 2; id <= 3; id++)
         {
@@ -160,6 +157,15 @@ public class ClassicHandTests
 
     static object Call(string method, params object[] args) =>
         typeof(GamePlayController).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(Game, args);
+
+    static string Dialogue => Game.dialoguePopUp.transform.GetChild(0).GetChild(0).GetComponent<Text>().text;
+
+    // A player packs (that device's message).
+    static void Pack(int table)
+    {
+        Game.StartCoroutine((System.Collections.IEnumerator)Call("TellEveryOneThatIHavePacked", table));
+        EngineHost.RunSeconds(2);
+    }
 
     // The turn message: the turn passes to the next player in the hand.
     static void NextTurn() => Host.Tap("GamePlayController.CheckWhichPlayerTurnFunction(1,False,1)", 2);
@@ -174,7 +180,7 @@ public class ClassicHandTests
         EngineHost.RunSeconds(7);
         Assert.Equal((99000, "3,000"), (Chips, UI.currentPotText.text));
         Assert.True(Game.dealerIcons[0].activeSelf && Game.seeMyCardsButton.gameObject.activeSelf);
-        Assert.Equal(new[] { 1, 1, 1, 2, 2, 2, 3, 3, 3 }, Game.cardParent.GetComponentsInChildren<CardProperties>(true).Select(c => c.whichPlayerHaveThisCard).OrderBy(n => n));
+        Assert.Equal(new[] { 3, 3, 3, 0 }, new[] { 1, 2, 3, 4 }.Select(table => Faces(table).Length));
         // The deal as the master shares it: table 1 three fives, table 2 a nine high, table 3 J-Q-K.
         Call("ShareGeneratedCardsData", new[] { new[] { 4, 17, 30, 1, 19, 34, 10, 24, 38, 0, 0, 0, 0, 0, 0 } });
 
@@ -215,17 +221,16 @@ public class ClassicHandTests
         Assert.Equal((90000, 4, "4"), (Chips, WebServiceData._webInstance.userJSON.totalHammer, Game.hammerbuttontext.text));
         Host.Tap("UIManager.BootThrowStarting", 0);
         Assert.Equal(4, WebServiceData._webInstance.userJSON.totalSho);
-        Assert.Equal("Choose whom to \nthrow this boot.", Game.dialoguePopUp.transform.GetChild(0).GetChild(0).GetComponent<Text>().text);
+        Assert.Equal("Choose whom to \nthrow this boot.", Dialogue);
         EngineHost.RunSeconds(1);
         Assert.Contains("\"userChips\":90000,\"sho_points\":4,\"hammer_points\":4", StoredUser("standin-device-0001"));
         WebServiceData._webInstance.userJSON.totalSho = 0;
         Host.Tap("UIManager.BootThrowStarting", 0);
-        Assert.StartsWith("Not enough boots.", Game.dialoguePopUp.transform.GetChild(0).GetChild(0).GetComponent<Text>().text);
+        Assert.StartsWith("Not enough boots.", Dialogue);
 
         // Player 3 packs (that device's message); this device shows: three fives win the pot of
         // 3000 boots and 7000 of its stakes (88000 after the show's 2000).
-        Game.StartCoroutine((System.Collections.IEnumerator)Call("TellEveryOneThatIHavePacked", 3));
-        EngineHost.RunSeconds(2);
+        Pack(3);
         Assert.True(Game.DarkOverlayForPack[2].activeSelf);
         Host.Tap("GamePlayController.OnShowButton", 3);
         Assert.True(Game.winnerGameObjects[0].activeSelf);
@@ -244,7 +249,7 @@ public class ClassicHandTests
         EngineHost.RunSeconds(31);
         Assert.Equal("Pack", Game.playerGamePropPackOrSeen[0].transform.GetChild(0).GetComponent<Text>().text);
         Assert.Contains(1, Game.playersWhoHavePacked);
-        Assert.Empty(EngineHost.Errors);
+        Clean();
     }
 
     // Table type 13: this device deals first and picks the variation; Muflis judges the show.
@@ -263,8 +268,7 @@ public class ClassicHandTests
         Assert.Equal(9, Game.cardParent.transform.childCount);
         // A trio of fives against a king high: under Muflis the king high wins.
         Call("ShareGeneratedCardsData", new[] { new[] { 4, 17, 30, 12, 21, 29, 10, 24, 38, 0, 0, 0, 0, 0, 0 } });
-        Game.StartCoroutine((System.Collections.IEnumerator)Call("TellEveryOneThatIHavePacked", 3));
-        EngineHost.RunSeconds(2);
+        Pack(3);
         Host.Tap("GamePlayController.OnShowButton", 3);
         Assert.True(Game.winnerGameObjects[1].activeSelf);
 
@@ -284,13 +288,13 @@ public class ClassicHandTests
         Host.Tap("GamePlayController.INButtonClick(True)", 0);
         Assert.False(UI.inButton.activeSelf || UI.outButton.activeSelf);
         NextTurn();
-        Game.StartCoroutine((System.Collections.IEnumerator)Call("TellEveryOneThatIHavePacked", 2));
+        Pack(2);
         NextTurn();
         Host.Tap("GamePlayController.TellEveryOneThatIAmIn(3)", 0);
         NextTurn();
         Assert.True(Game.winnerGameObjects[2].activeSelf);
         Assert.False(Game.winnerGameObjects[0].activeSelf || Game.winnerGameObjects[1].activeSelf);
-        Assert.Empty(EngineHost.Errors);
+        Clean();
     }
 }
 
@@ -302,8 +306,7 @@ public class ClassicRulesTests
     [Fact]
     public void BlindAndChaalAreCappedAtTheTablesMaxChaalAndBootPaysTenTimes()
     {
-        Host.Start("classic");
-        Host.Tap("GamePlayController.PlayAsGuest");
+        ClassicGuest();
         Host.Tap("GamePlayController.JoinARandomRoom(1)");
         var user = WebServiceData._webInstance.userJSON;
         foreach (var (seen, boot, stake, paid) in new[] { (false, false, 300000L, 256000L), (true, false, 600000L, 512000L),
@@ -314,7 +317,7 @@ public class ClassicRulesTests
             Host.Tap("GamePlayController.BlindOrChaalButtonClick(False)", 0);
             Assert.Equal(10000000 - paid, user.userChips);
         }
-        Assert.Empty(EngineHost.Errors);
+        Clean();
     }
 }
 
@@ -323,8 +326,7 @@ public class LuckyWheelTests
     [Fact]
     public void TheWheelSpinsSlowsToAStopThenTakesOneSectorAndCloses()
     {
-        Host.Start("classic");
-        Host.Tap("GamePlayController.PlayAsGuest");
+        ClassicGuest();
         var wheel = LucklyWheelScript.instance;
         Host.Tap("LucklyWheelScript.lucklyWheelButtonClicked", 1);
         Assert.True(wheel.popupActive[0].activeSelf && wheel.spinButton.interactable);
@@ -344,6 +346,6 @@ public class LuckyWheelTests
         Assert.False(wheel.isTriggerDetact);
         Host.Tap("LucklyWheelScript.lucklyWheelClose");
         Assert.False(wheel.popupActive[0].activeSelf);
-        Assert.Empty(EngineHost.Errors);
+        Clean();
     }
 }

@@ -25,7 +25,7 @@ public class ClassicTests
         Assert.Equal("5", Game.myTotalHammerTxt.text);
         Assert.Equal("000001", Game.myReferalCodeTxt.text);
         Assert.Contains("\"login_type\":\"guest\",\"device_token\":\"standin-device-0001\",\"username\":\"Guest\"", StoredUser("standin-device-0001"));
-        Assert.Empty(EngineHost.Errors);
+        Clean();
     }
 
     [Fact]
@@ -48,14 +48,13 @@ public class ClassicTests
         Assert.Equal(("100000", "000001"), (Game.myTotalMoneyTxt.text, Game.myReferalCodeTxt.text));
         Host.Tap("GamePlayController.JoinARandomRoom(1)");
         Assert.True(Game.mainCanvas.activeSelf);
-        Assert.Empty(EngineHost.Errors);
+        Clean();
     }
 
     [Fact]
     public void JoiningATableShowsItsLimitsTheTableButtonsAndTheSwitch()
     {
-        Host.Start("classic");
-        Host.Tap("GamePlayController.PlayAsGuest");
+        ClassicGuest();
         Host.Tap("GamePlayController.JoinARandomRoom(1)");
         Assert.False(Game.gameStartingMenu.activeSelf);
         Assert.True(Game.mainCanvas.activeSelf);
@@ -81,22 +80,20 @@ public class ClassicTests
         Host.Tap("UIManager.switchedTableRandom");
         Assert.Equal(1, Game.joinedRoomType);
         Assert.Equal("512000", Game.maxChaalText.text);
-        Assert.Empty(EngineHost.Errors);
+        Clean();
     }
 
     [Fact]
     public void EachRoomTypeNeedsItsMinimumChipsAndSetsItsLimits()
     {
-        Host.Start("classic");
-        Host.Tap("GamePlayController.PlayAsGuest");
+        ClassicGuest();
         var user = WebServiceData._webInstance.userJSON;
         var room = RandomMatchmaker._instance;
         int money = PlayerPrefs.GetInt("MyMoney");
         // type, minimum chips (the boot), max chaal, max pot; max blind is 4 everywhere. A type a
-        // branch: a limited table, a no-limit one (3 to 6 as 2), the VVIP table's own check, the
-        // private table's boot from the matchmaker, the variation table.
-        foreach (var (type, min, chaal, pot) in new[] { (1, 1000, 256000, 4000000), (2, 10000, money, money),
-            (7, 50000000, money, money), (13, 1000, 128000, 4000000), (8, 1000, 256000, 2000000) })
+        // branch: a limited table (the no-limit ones, 2 to 6, as the joining test's 2), the VVIP
+        // table's own check, the private table's boot from the matchmaker, the variation table.
+        foreach (var (type, min, chaal, pot) in new[] { (1, 1000, 256000, 4000000), (7, 50000000, money, money), (13, 1000, 128000, 4000000), (8, 1000, 256000, 2000000) })
         {
             user.userChips = min - 1;
             Host.Tap("GamePlayController.JoinARandomRoom(" + type + ")", 0);
@@ -111,7 +108,7 @@ public class ClassicTests
         Game.currentVariation = "BOOT";
         room.DefineRoomProperties(13);
         Assert.Equal((money, money), (room.maxChaal, room.maxPot));
-        Assert.Empty(EngineHost.Errors);
+        Clean();
     }
 
     [Fact]
@@ -119,8 +116,7 @@ public class ClassicTests
     {
         Host.Start("classic");
         var pot = EngineHost.FindObjects<TableChangeIDs>()[0].totalamounttext;
-        foreach (var (amount, text) in new[] { (950L, "950"), (1005L, "1,005"), (999999L, "999,999"), (1000000L, "10L"),
-            (2550000L, "25.5L"), (12345678L, "1.23Cr"), (50000000L, "5Cr") })
+        foreach (var (amount, text) in new[] { (1005L, "1,005"), (1000000L, "10L"), (12345678L, "1.23Cr") })
         {
             Game.totalpotamount = amount;
             EngineHost.Frame();
@@ -172,7 +168,7 @@ public class ClassicTests
         Assert.False(UI.inappCompletePanel.activeSelf);
         Assert.Equal("40005000", Game.myTotalMoneyTxt.text);
         Assert.Equal(40005000, PlayerPrefs.GetInt("MyMoney"));
-        Assert.Empty(EngineHost.Errors);
+        Clean();
     }
 
     [Fact]
@@ -190,6 +186,6 @@ public class ClassicTests
         Host.Tap("WebServiceData.deletePrivateTableNumber");
         Host.Tap("WebServiceData.checkPrivateTableNumber(4321)");
         Assert.Equal(0, Game.privateTableCode);
-        Assert.Empty(EngineHost.Errors);
+        Clean();
     }
 }

@@ -31,6 +31,9 @@ static class Host
         EngineHost.RunSeconds(10);
     }
 
+    // The run so far raised no exception.
+    public static void Clean() => Assert.Empty(EngineHost.Errors);
+
     // A player's tap on a scene-wired handler, then the frames that follow it.
     public static void Tap(string tap, float seconds = 5)
     {
@@ -69,6 +72,13 @@ static class Host
             .Set("Hammer", 5).Set("Shoes", 5).Set("TableIds", "").Set("AvatarID", -1).Set("DateTime", DateTime.Today)
             .Set("CreatedDate", DateTime.Today).Set("DailyBonus", DateTime.Today).Set("IsBlock", false).Set("NoLimitPlayed", 0)
             .Set("VariationPlayed", 0).Set("AdsCounter", 0).Set("ReferalCode", refcode).Save());
+    }
+
+    // The classic table started on a fresh device, a guest signed in.
+    public static void ClassicGuest()
+    {
+        Start("classic");
+        Tap("GamePlayController.PlayAsGuest");
     }
 
     // A record of the lobby's BigDB (made when missing).

@@ -23,7 +23,7 @@ public class LobbyLoginTests
         Assert.NotEmpty(TeenPattiPlayerInApp.instance.inappdatas);
         Assert.True(Page<LoadingPage>().currentptogress >= 520f);
         Assert.True(Shown<LoginPage>() && !Shown<LoadingPage>() && !Shown<PopupPanelPage>());
-        Assert.Empty(EngineHost.Errors);
+        Clean();
     }
 
     [Fact]
@@ -40,19 +40,15 @@ public class LobbyLoginTests
     [Fact]
     public void GuestLogsInWithTheDeviceGoogleAccountAndTheMenuShowsTheServerDetail()
     {
-        Login("ravi.kumar@gmail.com");
+        Login("ravi.kumar@gmail.com", null, "ravigtpkumar", "250000", "0", "Ravi K", "ravigtpkumar", "ravi.kumar", "", "", 7, 3, "", 2, 0, 0, 123456.0);
         Assert.True(Shown<MenuPage>() && !Shown<LoginPage>());
         Assert.Single(PlayerIOHost.Connections);
         Assert.Equal("ravigtpkumar", Row("DeviceID", SystemInfo.deviceUniqueIdentifier).GetString("GuestID"));
-
-        PlayerIOHost.Connections.Last().Deliver(Message.Create("PlayerDetail", "ravigtpkumar", "250000", "0", "Ravi K",
-            "ravigtpkumar", "ravi.kumar", "", "", 7, 3, "", 2, 0, 0, 123456.0));
-        EngineHost.RunSeconds(1);
         var menu = Page<MenuPage>();
         Assert.Equal("Ravi K", Field<UnityEngine.UI.Text>(menu, "playername").text);
         Assert.Equal("250,000", Field<TMPro.TextMeshProUGUI>(menu, "playerchips").text);
         Assert.Equal("7", Field<TMPro.TextMeshProUGUI>(menu, "hammers").text);
-        Assert.Empty(EngineHost.Errors);
+        Clean();
     }
 
     [Fact]
@@ -88,14 +84,14 @@ public class LobbyLoginTests
         Assert.Equal("Asha Rao", PlayerProfile.Instance.teenpattiserverplayer.playername);
         Assert.Equal("1001", Row("DeviceID", SystemInfo.deviceUniqueIdentifier).GetString("Fb"));
         Assert.Equal(1, PlayerPrefs.GetInt("AutoFb"));
-        Assert.Empty(EngineHost.Errors);
+        Clean();
 
         // The app starts again on the same device: PlayerPrefs and the server are kept.
         int connections = PlayerIOHost.Connections.Count;
         Host.Restart("lobby");
         Assert.True(Shown<MenuPage>() && !Shown<LoginPage>());
         Assert.True(PlayerIOHost.Connections.Count > connections);
-        Assert.Empty(EngineHost.Errors);
+        Clean();
     }
 
     [Fact]

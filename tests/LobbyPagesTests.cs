@@ -23,11 +23,7 @@ public class LobbyPagesTests
     static string LastLog(string start) => EngineHost.Log.LastOrDefault(l => l.StartsWith(start));
 
     // The game server's "PlayerDetail" for the signed-in guest: 2.5 lakh chips, referral code 1001.
-    static void Detail()
-    {
-        PlayerIOHost.Connections.Last().Deliver(Message.Create("PlayerDetail", "asha", "250000", "0", "Asha", "asha", "Asha", "", "", 5, 5, "", -1, "", "", 1001d));
-        EngineHost.Frame();
-    }
+    static void Detail() => Deliver("PlayerDetail", "asha", "250000", "0", "Asha", "asha", "Asha", "", "", 5, 5, "", -1, "", "", 1001d);
 
     static string Shown(Component row, string name) => row.transform.Find(name).GetComponent<Text>().text;
 
@@ -41,7 +37,7 @@ public class LobbyPagesTests
         Host.Tap("MenuPage.LeaderboardOperation");
         var rows = Page<LeaderboardPage>().childleaders.Select(r => Shown(r, "playername") + " " + Shown(r, "scoretext"));
         Assert.Equal(new[] { "Ravi 1.2Cr", "asha 250,000", "Meera 20,000" }, rows);
-        Assert.Empty(EngineHost.Errors);
+        Clean();
     }
 
     [Fact]
@@ -83,7 +79,7 @@ public class LobbyPagesTests
         Assert.Equal("20000", Shown(found, "Chips"));
         found.pkitem.onClick.Invoke();
         Assert.Equal("meera", menu.referalid.text);
-        Assert.Empty(EngineHost.Errors);
+        Clean();
     }
 
     [Fact]
@@ -102,12 +98,11 @@ public class LobbyPagesTests
         var lobby = PlayerIOHost.Connections.Last();
         Assert.Equal(new[] { "msg[Message](\"Best of luck\")", "msg[Message](\"nice hand\")" }, lobby.Sent.Where(m => m.Type == "Message").Select(m => m.ToString()));
 
-        lobby.Deliver(Message.Create("Message", "ravi", "Well played"));
-        EngineHost.Frame();
+        Deliver("Message", "ravi", "Well played");
         var bubble = Field<GameObject>(table.teenpattiplayers[1], "chattingbox");
         Assert.True(bubble.activeSelf);
         Assert.Equal("Well played", bubble.transform.Find("Text").GetComponent<TMPro.TextMeshProUGUI>().text);
-        Assert.Empty(EngineHost.Errors);
+        Clean();
     }
 
     [Fact]
@@ -134,7 +129,7 @@ public class LobbyPagesTests
         var mail = LastLog("Application.OpenURL").Split("&body=");
         Assert.Equal("Application.OpenURL: mailto:support@example.com?subject=Teen%20Patti%20Support", mail[0]);
         Assert.Equal("asha", TeenPattiUtils.Decrypt(Uri.UnescapeDataString(mail[1]).Replace("Security code: ", "").Trim()));
-        Assert.Empty(EngineHost.Errors);
+        Clean();
     }
 
     // Sound and vibration are kept on the device: the sounds obey the stored state after a restart.
@@ -155,7 +150,7 @@ public class LobbyPagesTests
         Host.Tap("SettingPage.SoundOperation");
         Assert.True(Page<SoundPage>().audiosources.All(a => !a.mute));
         Assert.Equal(1, PlayerPrefs.GetInt("SoundOn"));
-        Assert.Empty(EngineHost.Errors);
+        Clean();
     }
 
     [Fact]
@@ -185,7 +180,7 @@ public class LobbyPagesTests
         Assert.False(Host.Shown<MenuPage>());
         Assert.Contains("msg[Leave](1)", lobby.Sent.Select(m => m.ToString()));
         Assert.False(lobby.Connected);
-        Assert.Empty(EngineHost.Errors);
+        Clean();
     }
 
     [Fact]
@@ -197,17 +192,15 @@ public class LobbyPagesTests
         TeenPattiPlayerInApp.Purchase("SpinWheel", "SpinWheel", null);
         var lobby = PlayerIOHost.Connections.Last();
         Assert.Equal("CheckInAppResponse", lobby.Sent.Last().Type);
-        lobby.Deliver(Message.Create("SuccessClientData", "asha"));
-        EngineHost.Frame();
+        Deliver("SuccessClientData", "asha");
         Assert.Equal("msg[FortuneWheel](0, 0, 0)", lobby.Sent.Last().ToString());
         Assert.True(Host.Shown<ChipsProcessPage>());
-        lobby.Deliver(Message.Create("SendFortuneWheelAdded", "asha"));
-        EngineHost.Frame();
+        Deliver("SendFortuneWheelAdded", "asha");
         Assert.False(Host.Shown<ChipsProcessPage>());
         Displayer.Instance.Display(typeof(GamePlayThreeCard));
         EngineHost.Frame();
         Assert.False(Host.Shown<FortuneWheel>());
-        Assert.Empty(EngineHost.Errors);
+        Clean();
     }
 
     [Fact]
@@ -216,7 +209,7 @@ public class LobbyPagesTests
         Login("asha@gmail.com");
         Assert.Equal(new[] { "asha/google-cloud-messaging/" + GoogleCloudMessageService.Instance.registrationId }, PlayerIOHost.Endpoints.Keys);
         Assert.StartsWith("gcm:", GoogleCloudMessageService.Instance.registrationId);
-        Assert.Empty(EngineHost.Errors);
+        Clean();
     }
 
     [Fact]
@@ -240,11 +233,10 @@ public class LobbyPagesTests
         var server = TeenPattiServer.instance;
         Func<string> bars = () => string.Concat(server.towerlines.Select(b => b.color == Color.green ? "G" : b.color == Color.yellow ? "Y" : "-")) + " " + server.towertext.text;
         Assert.True(EngineHost.RunUntil(() => PlayerIOHost.Connections.Last().Connected, 30));
-        PlayerIOHost.Connections.Last().Deliver(Message.Create("Connected"));
-        EngineHost.Frame();
+        Deliver("Connected");
         Assert.Equal("GGGG Strong", bars());
         EngineHost.RunSeconds(12);
         Assert.Equal("YYY- Medium", bars());
-        Assert.Empty(EngineHost.Errors);
+        Clean();
     }
 }

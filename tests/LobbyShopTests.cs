@@ -75,7 +75,7 @@ public class LobbyShopTests
         Deliver("SendInAppAdd", "tester", "60500000", 0, 0);
         Assert.Equal(" Successfully InApp ", Popup.titletext.text);
         Assert.Equal(" Chips 60500000", Popup.showtext.text);
-        Assert.Empty(EngineHost.Errors);
+        Clean();
     }
 
     // Each offer: refused unpaid, then paid by the test's own call and the credit asked of the server.
@@ -114,7 +114,7 @@ public class LobbyShopTests
 
         Displayer.Instance.Display(typeof(MembershipPage));   // as the menu shows it to a member
         Offer(() => Scenes.Tap("MembershipPage.BuyOperation"), "membership_1", "msg[CheckMemberShipBuy]()");
-        Assert.Empty(EngineHost.Errors);
+        Clean();
     }
 
     [Fact]
@@ -138,7 +138,7 @@ public class LobbyShopTests
         Assert.True(Shown<BonusPage>());
         Assert.StartsWith("02:59:", label.text);
         Assert.False(button.interactable);
-        Assert.Empty(EngineHost.Errors);
+        Clean();
     }
 
     [Fact]
@@ -169,7 +169,7 @@ public class LobbyShopTests
         EngineHost.RunSeconds(3);
         Assert.Equal("120000", Chips);
         Assert.Equal("Monthly Reward", Popup.titletext.text);
-        Assert.Empty(EngineHost.Errors);
+        Clean();
     }
 
     [Fact]
@@ -187,7 +187,7 @@ public class LobbyShopTests
         Deliver("NoLimitClaimBonusAdded", "tester", "100");
         Assert.Equal(100100, PlayerProfile.Instance.playerdb.chippouch.GetPouch.Value);
         Assert.Equal("Hundred Bonus", Popup.titletext.text);
-        Assert.Empty(EngineHost.Errors);
+        Clean();
     }
 
     [Fact]
@@ -210,6 +210,6 @@ public class LobbyShopTests
         Deliver("TakeVideoAdConnection", "15");
         EngineHost.RunSeconds(2);
         Assert.Equal("140000", Chips);
-        Assert.Empty(EngineHost.Errors);
+        Clean();
     }
 }

@@ -1,7 +1,7 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using PlayerIOClient;
+using Button = UnityEngine.UI.Button;
 using UnityEngine;
 using Xunit;
 using static Host;
@@ -13,7 +13,6 @@ public class LobbyTableTests
     static Connection Newest { get { return PlayerIOHost.Connections.Last(); } }
     static string Sent { get { return string.Join(";", Newest.Sent.Select(m => m.ToString())); } }
     static string Popup { get { return Page<PopupPanelPage>().showtext.text; } }
-    static void Clean() { Assert.Empty(EngineHost.Errors); }
     static string Text(object page, string field) { return Field<TMPro.TextMeshProUGUI>(page, field).text; }
     static decimal Chips { get { return PlayerProfile.Instance.playerdb.chippouch.GetPouch.Value; } }
 
@@ -140,7 +139,7 @@ public class LobbyTableTests
         Assert.Equal("400", Text(t, "pottext"));
         Assert.Equal("49,800", me.prochipstext.text);
 
-        me.mainplayerseebtn.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+        me.mainplayerseebtn.GetComponent<Button>().onClick.Invoke();
         Host.Deliver("TakeSendSeen", "ravi");
         Assert.Equal("STRAIGHTRUN", Text(t, "handtext"));
         EngineHost.RunSeconds(1);
@@ -184,7 +183,7 @@ public class LobbyTableTests
         Assert.True(Field<GameObject>(t, "variationpanel").activeSelf);
         Assert.Equal("Ravi is selecting variation", Text(t, "variationtext"));
         int sent = Newest.Sent.Count;
-        foreach (var b in new[] { "muflisbtn", "ak47btn", "tripleninebtn", "faceoffbtn", "tenxbtn", "highjokerbtn", "lowjokerbtn", "inoutbtn", "kaalajaadubtn", "bajrangibtn" }) Press(Field<UnityEngine.UI.Button>(t, b));
+        foreach (var b in new[] { "muflisbtn", "ak47btn", "tripleninebtn", "faceoffbtn", "tenxbtn", "highjokerbtn", "lowjokerbtn", "inoutbtn", "kaalajaadubtn", "bajrangibtn" }) Press(Field<Button>(t, b));
         Assert.Equal("Muflis;AK;TripleNine;FaceOff;TenX;HighJoker;LowJoker;InOut;KaalaJaadu;Bajrangi", string.Join(";", Newest.Sent.Skip(sent).Select(m => m.Type)));
 
         Host.Deliver("VariationSelected", "ravi", "AK47");
@@ -207,7 +206,7 @@ public class LobbyTableTests
         Host.Tap("MenuPage.PlayNowRoomJoin", 3);
         var t = Page<GamePlayThreeCard>();
         Assert.Equal("cyroom", Server.connectedroomname);
-        Press(Field<UnityEngine.UI.Button>(t, "menubtn"));
+        Press(Field<Button>(t, "menubtn"));
         Assert.Equal("BackMenuOperation", Newest.Sent.Last().Type);
         Host.Deliver("TakeBackMenu", "ravi");
         Assert.True(Shown<GamePlayMenuPage>());
@@ -240,14 +239,14 @@ public class LobbyTableTests
     public void ShoesAndHammersAreThrownUntilNoneAreLeft()
     {
         var t = Dealt();
-        Press(Field<UnityEngine.UI.Button>(t, "shoebtn"));
-        Press(Field<UnityEngine.UI.Button>(t.teenpattiplayers[1], "playerprofilebutton"));
+        Press(Field<Button>(t, "shoebtn"));
+        Press(Field<Button>(t.teenpattiplayers[1], "playerprofilebutton"));
         Assert.Equal("msg[Shoe](\"cy\")", Newest.Sent.Last().ToString());
         Host.Deliver("ShoeAnim", "ravi", "cy");
         Assert.Contains(EngineHost.FindObjects<ShoeAnimator>(), a => a.gameObject.activeInHierarchy);
         Assert.Equal(1, PlayerProfile.Instance.teenpattiserverplayer.shoes);
         Host.Deliver("TurnPlayer", "ravi");
-        Press(Field<UnityEngine.UI.Button>(t, "hammerbtn"));
+        Press(Field<Button>(t, "hammerbtn"));
         Assert.Equal("Hammer", Newest.Sent.Last().Type);
         Host.Deliver("TakeHammerAnim", "ravi", "cy");
         Assert.Contains(EngineHost.FindObjects<HammerAnimator>(), a => a.gameObject.activeInHierarchy);
@@ -257,9 +256,9 @@ public class LobbyTableTests
         EngineHost.RunSeconds(5);
 
         Host.Deliver("PlayerHammerShoes", "ravi,0,0");
-        Press(Field<UnityEngine.UI.Button>(t, "shoebtn"));
+        Press(Field<Button>(t, "shoebtn"));
         Assert.Equal("You have no shoes left", Popup);
-        Press(Field<UnityEngine.UI.Button>(t, "hammerbtn"));
+        Press(Field<Button>(t, "hammerbtn"));
         Assert.True(Shown<ForceSideShowPage>());
 
         // Back to the lobby, then the 25 lakh and 1 crore tables: a throw costs what the settings give them.

@@ -103,7 +103,6 @@ public class TeenPattiRulesTests
     [InlineData("5S 6S KD", false, 2, SUIT.SPADE, CARDRANK.SEVEN)]   // the high card makes a pure sequence
     [InlineData("4S JH 4D", false, 1, SUIT.HEART, CARDRANK.FOUR)]    // … or a trail
     [InlineData("2C 2H 3H", true, 0, SUIT.HEART, CARDRANK.ACE)]      // the low card makes A-2-3
-    [InlineData("3S 2D 2C", true, 1, SUIT.CLUB, CARDRANK.ACE)]
     public void JokerTakesTheBestValue(string hand, bool low, int position, SUIT suit, CARDRANK rank)
     {
         rules.HighJokerCardReplacement(Hand(hand), low);

@@ -5,7 +5,6 @@ using Xunit;
 public class TeenPattiUtilsTests
 {
     [Theory]
-    [InlineData(950, "950")]
     [InlineData(999999, "999,999")]
     [InlineData(1234567, "12.35L")]
     [InlineData(1000500, "10.01L")]

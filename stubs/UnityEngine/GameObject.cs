@@ -56,7 +56,7 @@ namespace UnityEngine
         public T GetComponent<T>()
         {
             foreach (var c in components) if (c is T t && !c.destroyed) return t;
-            if (IsPlaceholder && typeof(Component).IsAssignableFrom(typeof(T)) && !typeof(T).IsAbstract)
+            if (IsPlaceholder && !destroyed && typeof(Component).IsAssignableFrom(typeof(T)) && !typeof(T).IsAbstract)
                 return (T)(object)AddComponent(typeof(T));
             return default(T);
         }

@@ -13,7 +13,7 @@ using UnityEngine.UI;
 /// Money text follows the classic table's AddCommasOrConvertToLAndCr1 (GamePlayController,
 /// Table666Script): under 10 lakh the amount is grouped by thousands ("10,000"), from there it is
 /// shown in lakhs ("25L", "12.35L"), from a crore in crores ("5Cr"), and from a lakh crore in lakh
-/// crores ("1L Cr", from 99,999 crore and more), a half rounded up to two places.
+/// crores ("1L Cr", above 99,999 crore), a half rounded up to two places.
 /// </summary>
 public static class TeenPattiUtils
 {

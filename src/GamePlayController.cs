@@ -2182,6 +2182,7 @@ public class GamePlayController : MonoBehaviour
 			MyDebug.Log("timer animation turn: "+(xIndex));
             turnAnimationGameObjects[xIndex].SetActive(true);
 
+            timerCircle[xIndex].GetComponent<Image>().fillAmount = 0f;
             timerCircle[xIndex].SetActive(true);
             turnOnTimerCheck = true;
         }
@@ -3303,8 +3304,15 @@ public class GamePlayController : MonoBehaviour
 
         Invoke("TimeToResetGame", 2f);
     }
+    /// <summary>
+    /// Ends the hand as a show does: the last seat still in, when the others packed, is shown as
+    /// the winner, and the table is cleared 6 s later.
+    /// </summary>
     public void TimeToResetGame()
     {
+        int lastIn = listOfTableIDS.Find(i => playersCurrentlyPlaying.Contains(tableIDToPhotonIDDic[i]) && !playersWhoHavePacked.Contains(tableIDToPhotonIDDic[i]));
+        if (totalPlayersInGame <= 1 && lastIn > 0) ShowWinner(lastIn, winnerCards);
+        Invoke("FinishingUpTheGame", 6f);
     }
     public void StartNextRound()
     {

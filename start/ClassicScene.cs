@@ -66,6 +66,8 @@ public static class ClassicScene
         game.gameSettings.maxBlindDefault = 4;
         game.gameSettings.dailyRewardBonusAmount = 10000;
         game.gameSettings.rewardTimeHours = 24;
+        // The reward button's label reads the scene's text until a counted wait writes it.
+        ((DailyRewardTimer)Scenes.Find("DailyRewardTimer")).dailyRewardTimerText.text = "Collect Bonus";
         // A seat's marks: five of each, hidden until the hand shows them; the winner's mark sits on its seat.
         foreach (var f in new[] { "DarkOverlayForPack", "dealerIcons", "timerCircle", "turnAnimationGameObjects", "playerGamePropPackOrSeen",
             "othervariation_lbl", "LastChaalObjcts", "winnerGameObjects", "WinningParticle", "hammerObjects", "playerWinCards" })

@@ -91,6 +91,9 @@ public static class Scenes
         if (method == null) { Debug.Log("tap " + tap + ": no such handler"); return null; }
         var values = method.GetParameters().Select((p, i) => p.ParameterType.IsEnum
             ? Enum.Parse(p.ParameterType, args[i].Trim()) : Convert.ChangeType(args[i].Trim(), p.ParameterType)).ToArray();
-        return method.Invoke(target, values);
+        var result = method.Invoke(target, values);
+        // A handler that is a coroutine runs as one, as a device's message starts it.
+        if (result is System.Collections.IEnumerator routine) target.StartCoroutine(routine);
+        return result;
     }
 }

@@ -111,7 +111,8 @@ public class DailyRewardTests
     {
         ClassicGuest();
         var reward = DailyRewardTimer._instance;
-        Assert.True(reward.dailyRewardButton.interactable);
+        // A new player's first login opens the reward.
+        Assert.True(reward.dailyRewardButton.interactable && UIManager._instance.DailyRewardPanel.activeSelf);
         Host.Tap("DailyRewardTimer.OnDailyRewardOkButton", 2);
         Assert.Equal(110000, WebServiceData._webInstance.userJSON.userChips);
         Assert.Equal("110000", GamePlayController._instance.myTotalMoneyTxt.text);
@@ -161,11 +162,7 @@ public class ClassicHandTests
     static string Dialogue => Game.dialoguePopUp.transform.GetChild(0).GetChild(0).GetComponent<Text>().text;
 
     // A player packs (that device's message).
-    static void Pack(int table)
-    {
-        Game.StartCoroutine((System.Collections.IEnumerator)Call("TellEveryOneThatIHavePacked", table));
-        EngineHost.RunSeconds(2);
-    }
+    static void Pack(int table) => Host.Tap("GamePlayController.TellEveryOneThatIHavePacked(" + table + ")", 2);
 
     // The turn message: the turn passes to the next player in the hand.
     static void NextTurn() => Host.Tap("GamePlayController.CheckWhichPlayerTurnFunction(1,False,1)", 2);
@@ -239,16 +236,41 @@ public class ClassicHandTests
         Assert.Contains("\"userChips\":98000,", StoredUser("standin-device-0001"));
         Assert.Equal(0, Game.cardParent.transform.childCount);
 
-        // The next hand (the master's message): the dealer moves on, and this device's turn timer
-        // packs it after 30 seconds.
+        // The next hand (the master's message): the dealer moves on. Each turn's timer starts
+        // empty: this device waits 20 s on its first turn, its second turn lasts 30 s, then the
+        // timer packs it.
         Host.Tap("GamePlayController.SetIsGameStartedAndStartGame", 7);
         Assert.Equal(("98,000", "3,000", 97000), (Game.moneyGameobjects[0].GetComponent<Text>().text, UI.currentPotText.text, Chips));
         Assert.True(Game.dealerIcons[1].activeSelf);
         Assert.Equal(9, Game.cardParent.transform.childCount);
         while (Game.whichPlayersTurn != 1) NextTurn();
-        EngineHost.RunSeconds(31);
+        EngineHost.RunSeconds(20);
+        Host.Tap("GamePlayController.BlindOrChaalButtonClick(True)", 0);
+        do NextTurn(); while (Game.whichPlayersTurn != 1);
+        EngineHost.RunSeconds(28);
+        Assert.DoesNotContain(1, Game.playersWhoHavePacked);
+        EngineHost.RunSeconds(4);
         Assert.Equal("Pack", Game.playerGamePropPackOrSeen[0].transform.GetChild(0).GetComponent<Text>().text);
         Assert.Contains(1, Game.playersWhoHavePacked);
+
+        // Table 3 packs too: table 2, the last seat in, wins and this device's chips stay. The
+        // table is cleared, so the next hand takes the boot and deals; when tables 2 and 3 pack,
+        // this device wins the pot of 3000 boots.
+        Pack(3);
+        EngineHost.RunSeconds(2);
+        Assert.True(Game.winnerGameObjects[1].activeSelf);
+        Assert.False(Game.winnerGameObjects[0].activeSelf || Game.winnerGameObjects[2].activeSelf);
+        EngineHost.RunSeconds(6);
+        Assert.Equal((0, 96000), (Game.cardParent.transform.childCount, Chips));
+        Host.Tap("GamePlayController.SetIsGameStartedAndStartGame", 7);
+        Assert.Equal((9, 95000), (Game.cardParent.transform.childCount, Chips));
+        Pack(2);
+        Pack(3);
+        EngineHost.RunSeconds(2);
+        Assert.True(Game.winnerGameObjects[0].activeSelf);
+        Assert.Contains("\"userChips\":98000,", StoredUser("standin-device-0001"));
+        EngineHost.RunSeconds(6);
+        Assert.Equal(0, Game.cardParent.transform.childCount);
         Clean();
     }
 
@@ -294,6 +316,8 @@ public class ClassicHandTests
         NextTurn();
         Assert.True(Game.winnerGameObjects[2].activeSelf);
         Assert.False(Game.winnerGameObjects[0].activeSelf || Game.winnerGameObjects[1].activeSelf);
+        EngineHost.RunSeconds(9);
+        Assert.Equal(0, Game.cardParent.transform.childCount);
         Clean();
     }
 }

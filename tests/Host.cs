@@ -12,6 +12,7 @@ static class Host
 {
     public static void Start(string scene, float seconds = 10)
     {
+        Environment.SetEnvironmentVariable("STANDIN_SERVER_DIR", Path.Combine(Path.GetTempPath(), "tp-server-" + Guid.NewGuid().ToString("N")));
         EngineHost.Reset();
         PlayerIOClient.PlayerIOHost.Reset();
         StandIn.PhpService.Reset();

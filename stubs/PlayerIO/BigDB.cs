@@ -1,6 +1,6 @@
-// Stand-in for the Player.IO client SDK (PlayerIOClient): BigDB, a real in-memory store shared by
-// every client in the process (PlayerIOHost keeps the tables). Loads give copies of the stored
-// objects; DatabaseObject.Save writes back.
+// Stand-in for the Player.IO client SDK (PlayerIOClient): BigDB, a real store shared by every client
+// in the process (PlayerIOHost keeps the tables, in a file in STANDIN_SERVER_DIR, so a second start
+// finds them). Loads give copies of the stored objects; DatabaseObject.Save writes back.
 //
 // Indexes: LoadRange/LoadSingle order rows by one property. Player.IO indexes are set up in the
 // game's admin panel, which the stand-in does not have, so the host names them with

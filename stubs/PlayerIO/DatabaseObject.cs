@@ -149,6 +149,7 @@ namespace PlayerIOClient
             changed.Clear();
             stored.Version++;
             version = stored.Version;
+            PlayerIOHost.Write();
             PlayerIOHost.Call(successCallback);
         }
 

@@ -1,6 +1,7 @@
 // Stand-in only (no Player.IO counterpart): the process-wide state of the Player.IO stand-in (BigDB
 // tables, rooms, connections) and the host's handle on it. Only start/ and tests call the public
-// members here.
+// members here. The BigDB tables are kept in BigDB.json in STANDIN_SERVER_DIR (LocalServer.DataDir),
+// read when first used and written when an object is created or saved; the rest is in memory.
 //
 // Callbacks: the real SDK answers later, on its own thread or a later frame. The stand-in calls
 // every callback at once, inside the call that asked. As the SDK does, an exception thrown by a
@@ -8,7 +9,10 @@
 // error callback is logged too.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
 using System.Linq;
+using System.Text.Json;
 
 namespace PlayerIOClient
 {
@@ -21,7 +25,14 @@ namespace PlayerIOClient
             public bool Explicit;
         }
 
-        private static readonly Dictionary<string, Dictionary<string, StoredObject>> tables = new Dictionary<string, Dictionary<string, StoredObject>>();
+        // A stored object in the file: each value as "Type:text", so it reads back as the same type.
+        private class SavedObject
+        {
+            public int Version { get; set; }
+            public Dictionary<string, string> Properties { get; set; }
+        }
+
+        private static Dictionary<string, Dictionary<string, StoredObject>> tables;
         private static readonly Dictionary<string, IndexDefinition> indexes = new Dictionary<string, IndexDefinition>();
         private static int roomCounter;
 
@@ -41,11 +52,12 @@ namespace PlayerIOClient
             indexes[table + "/" + index] = new IndexDefinition { Property = property, Descending = descending, Explicit = true };
         }
 
-        // Forgets every table, index definition, room, connection and endpoint. Connections are
-        // dropped without raising OnDisconnect.
+        // Forgets every table (and empties the file), index definition, room, connection and endpoint.
+        // Connections are dropped without raising OnDisconnect.
         public static void Reset()
         {
-            tables.Clear();
+            tables = null;
+            File.Delete(FilePath);
             indexes.Clear();
             Rooms.Clear();
             Connections.Clear();
@@ -53,8 +65,23 @@ namespace PlayerIOClient
             roomCounter = 0;
         }
 
+        // The next use of the tables reads the file again (a new start of the program).
+        internal static void Forget()
+        {
+            tables = null;
+        }
+
+        private static string FilePath
+        {
+            get { return Path.Combine(StandIn.LocalServer.DataDir, "BigDB.json"); }
+        }
+
         internal static Dictionary<string, StoredObject> Table(string table)
         {
+            if (tables == null)
+            {
+                tables = File.Exists(FilePath) ? Read() : new Dictionary<string, Dictionary<string, StoredObject>>();
+            }
             Dictionary<string, StoredObject> rows;
             if (!tables.TryGetValue(table, out rows))
             {
@@ -72,8 +99,42 @@ namespace PlayerIOClient
             {
                 stored = new StoredObject();
                 rows[key] = stored;
+                Write();
             }
             return stored;
+        }
+
+        private static Dictionary<string, Dictionary<string, StoredObject>> Read()
+        {
+            return JsonSerializer.Deserialize<Dictionary<string, Dictionary<string, SavedObject>>>(File.ReadAllText(FilePath)).ToDictionary(t => t.Key,
+                t => t.Value.ToDictionary(r => r.Key,
+                    r => new StoredObject { Version = r.Value.Version, Properties = r.Value.Properties.ToDictionary(p => p.Key, p => Value(p.Value)) }));
+        }
+
+        internal static void Write()
+        {
+            File.WriteAllText(FilePath, JsonSerializer.Serialize(tables.ToDictionary(t => t.Key, t => t.Value.ToDictionary(r => r.Key,
+                r => new SavedObject { Version = r.Value.Version, Properties = r.Value.Properties.ToDictionary(p => p.Key, p => Text(p.Value)) }))));
+        }
+
+        // DatabaseObject.Set stores only string, int, double, bool and DateTime.
+        private static string Text(object value)
+        {
+            return value.GetType().Name + ":" + (value is DateTime ? ((DateTime)value).ToString("o") : Convert.ToString(value, CultureInfo.InvariantCulture));
+        }
+
+        private static object Value(string text)
+        {
+            int colon = text.IndexOf(':');
+            string type = text.Substring(0, colon), value = text.Substring(colon + 1);
+            switch (type)
+            {
+                case "Int32": return int.Parse(value, CultureInfo.InvariantCulture);
+                case "Double": return double.Parse(value, CultureInfo.InvariantCulture);
+                case "Boolean": return bool.Parse(value);
+                case "DateTime": return DateTime.Parse(value, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind);
+                default: return value;
+            }
         }
 
         internal static IndexDefinition FindIndex(string table, string index)

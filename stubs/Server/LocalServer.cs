@@ -22,6 +22,17 @@ namespace StandIn
         static readonly Dictionary<string, int> failures = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
         static readonly List<string> requests = new List<string>();
 
+        /// The folder where PhpService and BigDB keep their data between starts: STANDIN_SERVER_DIR, else one
+        /// folder in the temp directory that every device of this machine meets. Made when missing.
+        internal static string DataDir
+        {
+            get
+            {
+                var dir = Environment.GetEnvironmentVariable("STANDIN_SERVER_DIR");
+                return Directory.CreateDirectory(string.IsNullOrEmpty(dir) ? Path.Combine(Path.GetTempPath(), "standin-server") : dir).FullName;
+            }
+        }
+
         /// Starts the server once (later calls return the same URL) and sets STANDIN_HTTP_BASE in-process.
         public static string Start()
         {

@@ -37,6 +37,8 @@ namespace UnityEngine
             now = 0; frameCount = 0; pendingScene = null; LoadedScene = ""; sceneNames.Clear();
             Log.Clear(); Errors.Clear(); anyDestroyed = false;
             PlayerPrefs.Forget();
+            PlayerIOClient.PlayerIOHost.Forget();
+            StandIn.PhpService.Forget();
             Random.InitState(0);
         }
 

@@ -1,8 +1,10 @@
 // Stand-in for the classic table's PHP web service (registration.php, room.php, cleardata.php)
-// that WebServiceData posts to; users, rooms and private table numbers kept in memory.
+// that WebServiceData posts to; users, rooms and private table numbers kept in PhpService.json in
+// STANDIN_SERVER_DIR (LocalServer.DataDir), read when first used and written on each change.
 // Every answer is computed from the request's fields and the stored state. LocalServer routes here.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Text.Encodings.Web;
 using System.Text.Json;
@@ -32,22 +34,40 @@ namespace StandIn
             public string name = "";
         }
 
-        // Plain UTF-8 text (names stay readable), as a PHP json_encode with JSON_UNESCAPED_UNICODE gives.
-        static readonly JsonSerializerOptions Json = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
-        static readonly object gate = new object();
-        static readonly List<User> users = new List<User>();
-        static readonly List<Room> rooms = new List<Room>();
-        static readonly Dictionary<string, int> pins = new Dictionary<string, int>();   // private table number -> its table type
-        static int nextUserId = 1, nextRoomId = 1;
+        // What the file keeps.
+        class Data
+        {
+            public List<User> users = new List<User>();
+            public List<Room> rooms = new List<Room>();
+            public Dictionary<string, int> pins = new Dictionary<string, int>();   // private table number -> its table type
+            public int nextUserId = 1, nextRoomId = 1;
+        }
 
-        /// Forgets every user, room and private table number.
+        // Plain UTF-8 text (names stay readable), as a PHP json_encode with JSON_UNESCAPED_UNICODE gives.
+        static readonly JsonSerializerOptions Json = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping, IncludeFields = true };
+        static readonly object gate = new object();
+        static Data data;
+
+        static string FilePath => Path.Combine(LocalServer.DataDir, "PhpService.json");
+        static Data D => data ??= File.Exists(FilePath) ? JsonSerializer.Deserialize<Data>(File.ReadAllText(FilePath), Json) : new Data();
+        static List<User> users => D.users;
+        static List<Room> rooms => D.rooms;
+        static Dictionary<string, int> pins => D.pins;
+
+        /// Forgets every user, room and private table number, and empties the file.
         public static void Reset()
         {
             lock (gate)
             {
-                users.Clear(); rooms.Clear(); pins.Clear();
-                nextUserId = 1; nextRoomId = 1;
+                data = null;
+                File.Delete(FilePath);
             }
+        }
+
+        // The next use reads the file again (a new start of the program).
+        internal static void Forget()
+        {
+            lock (gate) data = null;
         }
 
         /// script: "registration.php", "room.php" or "cleardata.php"; fields: query and form merged.
@@ -86,6 +106,7 @@ namespace StandIn
                     case "cleardata.php:room_update": answer = ClearRooms(); break;
                     default: answer = Error("unknown action '" + action + "' for " + script); break;
                 }
+                File.WriteAllText(FilePath, JsonSerializer.Serialize(D, Json));
                 return ("application/json; charset=utf-8", JsonSerializer.Serialize(answer, Json));
             }
         }
@@ -100,7 +121,7 @@ namespace StandIn
             if (u != null) return new { success = 0, message = "already registered", userID = u.userID };
             u = new User
             {
-                userID = nextUserId++, facebookID = Field(f, "facebookID"), login_type = Field(f, "login_type"),
+                userID = D.nextUserId++, facebookID = Field(f, "facebookID"), login_type = Field(f, "login_type"),
                 device_token = Field(f, "device_token"), username = Field(f, "username")
             };
             users.Add(u);
@@ -196,7 +217,7 @@ namespace StandIn
         {
             var room = new Room
             {
-                room_id = nextRoomId++, name = Field(f, "name"), max_players = Int(f, "max_players"), table_id = Int(f, "table_id")
+                room_id = D.nextRoomId++, name = Field(f, "name"), max_players = Int(f, "max_players"), table_id = Int(f, "table_id")
             };
             room.joined_players = Seats(room, Int(f, "joined_players"));
             rooms.Add(room);

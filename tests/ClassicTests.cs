@@ -41,11 +41,13 @@ public class ClassicTests
         Assert.False(Game.loginPanel.activeSelf);
         Assert.Equal("100000", Game.myTotalMoneyTxt.text);
         Assert.Contains("\"facebookID\":\"1234567\",\"login_type\":\"0\",\"device_token\":\"\",\"username\":\"Asha Rao\"", StoredUser("1234567"));
+        Host.Tap("DailyRewardTimer.OnDailyRewardOkButton", 2);
 
+        // The next start reads the web service's file: the reward saved there stays.
         Host.Restart("classic");
         Assert.False(Game.loginPanel.activeSelf);
         Assert.True(Game.gameStartingMenu.activeSelf);
-        Assert.Equal(("100000", "000001"), (Game.myTotalMoneyTxt.text, Game.myReferalCodeTxt.text));
+        Assert.Equal(("110000", "000001"), (Game.myTotalMoneyTxt.text, Game.myReferalCodeTxt.text));
         Host.Tap("GamePlayController.JoinARandomRoom(1)");
         Assert.True(Game.mainCanvas.activeSelf);
         Clean();

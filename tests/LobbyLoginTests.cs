@@ -65,6 +65,8 @@ public class LobbyLoginTests
     {
         Host.Start("lobby");
         Row("DeviceID", SystemInfo.deviceUniqueIdentifier).Set("GuestID", "").Set("Fb", "f1,f2,f3").Save();
+        // The next start reads the device's record from BigDB's file.
+        Host.Restart("lobby");
         Environment.SetEnvironmentVariable("STANDIN_FB_USER", "f4,Fourth");
         Host.Tap("LoginPage.FacebookLoginOperation");
         // Refused: the popup, the lobby connection dropped, the device record unchanged.

@@ -26,9 +26,9 @@ public class Deck<ICard> : IDeck<ICard>
     }
 
     /// <summary>
-    /// True while cards remain in the queue.
+    /// True once no cards remain in the queue.
     /// </summary>
-    public bool IsEmpty => cardsqueue.Any();
+    public bool IsEmpty => !cardsqueue.Any();
 
     public List<ICard> GetDeck => cards.ToList();
 

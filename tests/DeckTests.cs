@@ -55,6 +55,9 @@ public class DeckTests
         var deck = new Deck<int>(new[] { 1, 2, 3, 4 });
         Assert.Equal(new[] { 1, 2 }, deck.Draw(2).ToList());
         Assert.Equal(3, deck.DrawCard());
+        Assert.False(deck.IsEmpty);
+        deck.DrawCard();
+        Assert.True(deck.IsEmpty);
     }
 
     [Fact]

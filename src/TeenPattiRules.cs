@@ -3553,8 +3553,8 @@ public class TeenPattiRules : MonoBehaviour {
 							t1 = 2;
 						}
 						
-						// Extends upward in the middle card's suit, e.g. 5,6 takes 7.
-						CardReplaceCalled(0, t1 , orderByPlayerCards[0][1].Suit, orderByPlayerCards[0][1].CardNumber + 1, orderByPlayerCards[0][2].StandardCardID);
+						// Extends upward in the middle card's suit, e.g. 5,6 takes 7; 12,13 takes 11.
+						CardReplaceCalled(0, t1 , orderByPlayerCards[0][1].Suit, orderByPlayerCards[0][1].CardNumber == 13 ? orderByPlayerCards[0][0].CardNumber - 1 : orderByPlayerCards[0][1].CardNumber + 1, orderByPlayerCards[0][2].StandardCardID);
 						
 						return;
 					}
@@ -3629,8 +3629,8 @@ public class TeenPattiRules : MonoBehaviour {
 						t5 = 2;
 					}
 					
-					// Extends upward, e.g. 8,9 takes 10.
-					CardReplaceCalled(0, t5, orderByPlayerCards[0][1].Suit, orderByPlayerCards[0][1].CardNumber + 1, orderByPlayerCards[0][2].StandardCardID);
+					// Extends upward, e.g. 8,9 takes 10; 12,13 takes 11.
+					CardReplaceCalled(0, t5, orderByPlayerCards[0][1].Suit, orderByPlayerCards[0][1].CardNumber == 13 ? orderByPlayerCards[0][0].CardNumber - 1 : orderByPlayerCards[0][1].CardNumber + 1, orderByPlayerCards[0][2].StandardCardID);
 					
 					return;
 				}
@@ -3795,8 +3795,8 @@ public class TeenPattiRules : MonoBehaviour {
 							j1 = 2;
 						}
 						
-						// Extends upward from the top card, e.g. 6,7 takes 8.
-						CardReplaceCalled(0, j1, orderByPlayerCards[0][1].Suit, orderByPlayerCards[0][2].CardNumber + 1, orderByPlayerCards[0][0].StandardCardID);
+						// Extends upward from the top card, e.g. 6,7 takes 8; 12,13 takes 11 and 2,13 takes 1.
+						CardReplaceCalled(0, j1, orderByPlayerCards[0][1].Suit, orderByPlayerCards[0][2].CardNumber == 13 ? orderByPlayerCards[0][1].CardNumber - 1 : orderByPlayerCards[0][2].CardNumber + 1, orderByPlayerCards[0][0].StandardCardID);
 						
 						return;
 					} else if (orderByPlayerCards[0][2].CardNumber - orderByPlayerCards[0][1].CardNumber == 2) {
@@ -3857,8 +3857,8 @@ public class TeenPattiRules : MonoBehaviour {
 						j4 = 2;
 					}
 					
-					// Extends upward, e.g. 9,10 takes 11.
-					CardReplaceCalled(0, j4, orderByPlayerCards[0][1].Suit, orderByPlayerCards[0][2].CardNumber + 1, orderByPlayerCards[0][0].StandardCardID);
+					// Extends upward, e.g. 9,10 takes 11; 12,13 takes 11 and 2,13 takes 1.
+					CardReplaceCalled(0, j4, orderByPlayerCards[0][1].Suit, orderByPlayerCards[0][2].CardNumber == 13 ? orderByPlayerCards[0][1].CardNumber - 1 : orderByPlayerCards[0][2].CardNumber + 1, orderByPlayerCards[0][0].StandardCardID);
 					
 					return;
 				} else if (orderByPlayerCards[0][2].CardNumber - orderByPlayerCards[0][1].CardNumber == 2) {
@@ -4132,7 +4132,7 @@ public class TeenPattiRules : MonoBehaviour {
 						
 						Debug.Log("return from stright run inner else");
 						// Extends upward from the top card, e.g. 7,8 gives 9.
-						outputards [j] = new StandardCard(playerCards[0][1].Suit,getCardRank(orderByPlayerCards[0][2].CardNumber + 1), true);
+						outputards [j] = new StandardCard(orderByPlayerCards[0][1].Suit,getCardRank(orderByPlayerCards[0][2].CardNumber + 1), true);
 						Debug.Log("name : "+orderByPlayerCards[0][0].StandardCardID + "Val : "+(orderByPlayerCards[0][2].CardNumber + 1));
 						return;
 						
@@ -4156,7 +4156,7 @@ public class TeenPattiRules : MonoBehaviour {
 						
 						Debug.Log("return from stright  run else");
 						// Fills a one-step gap, e.g. 7,9 gives 8.
-						outputards [j] = new StandardCard(playerCards[0][1].Suit,getCardRank(orderByPlayerCards[0][2].CardNumber - 1), true);
+						outputards [j] = new StandardCard(orderByPlayerCards[0][1].Suit,getCardRank(orderByPlayerCards[0][2].CardNumber - 1), true);
 						Debug.Log("name : "+orderByPlayerCards[0][0].StandardCardID + "Val : "+(orderByPlayerCards[0][2].CardNumber-1));
 						return;
 					} else if(orderByPlayerCards [0] [2].CardNumber == 13 && orderByPlayerCards [0] [1].CardNumber ==2)
@@ -4305,12 +4305,12 @@ public class TeenPattiRules : MonoBehaviour {
 					if(orderByPlayerCards [0] [1].CardNumber ==13 || orderByPlayerCards [0] [2].CardNumber == 13)
 					{
 						
-						outputards [j] = new StandardCard(playerCards[0][1].Suit, getCardRank(12) , true);
+						outputards [j] = new StandardCard(orderByPlayerCards[0][1].Suit, getCardRank(12) , true);
 						Debug.Log("return from color");
 					}
 					else
 					{
-						outputards [j] = new StandardCard(playerCards[0][1].Suit, getCardRank(13), true);
+						outputards [j] = new StandardCard(orderByPlayerCards[0][1].Suit, getCardRank(13), true);
 					}
 					Debug.Log("return from color");
 					return;
@@ -4470,7 +4470,7 @@ public class TeenPattiRules : MonoBehaviour {
 						
 						Debug.Log("return from stright  run else");
 						// A gap of 2 is filled, e.g. 5 and 7 give 6.
-						outputards [j] = new StandardCard(playerCards[0][0].Suit, getCardRank(orderByPlayerCards [0] [2].CardNumber - 1), true);
+						outputards [j] = new StandardCard(orderByPlayerCards[0][0].Suit, getCardRank(orderByPlayerCards [0] [2].CardNumber - 1), true);
 						Debug.Log("Val : "+(orderByPlayerCards [0] [2].CardNumber - 1));
 						return;
 					} else if(orderByPlayerCards [0] [2].CardNumber == 13 && orderByPlayerCards [0] [0].CardNumber == 2)
@@ -4618,11 +4618,11 @@ public class TeenPattiRules : MonoBehaviour {
 					
 					if(orderByPlayerCards [0] [0].CardNumber ==13 || orderByPlayerCards [0] [2].CardNumber == 13)
 					{
-						outputards [j] = new StandardCard(playerCards[0][0].Suit, getCardRank(12), true);
+						outputards [j] = new StandardCard(orderByPlayerCards[0][0].Suit, getCardRank(12), true);
 					}
 					else
 					{
-						outputards [j] = new StandardCard(playerCards[0][0].Suit, getCardRank(13), true);
+						outputards [j] = new StandardCard(orderByPlayerCards[0][0].Suit, getCardRank(13), true);
 					}
 					Debug.Log("return from color");
 					Debug.Log("card suit : "+orderByPlayerCards[0][0].Suit);
@@ -4738,7 +4738,7 @@ public class TeenPattiRules : MonoBehaviour {
 							}
 							
 							Debug.Log("return from stright run if");
-							outputards[j] = new StandardCard(playerCards[0][1].Suit, getCardRank(13), true);
+							outputards[j] = new StandardCard(orderByPlayerCards[0][1].Suit, getCardRank(13), true);
 							Debug.Log("value: "+13);
 							return;
 							
@@ -4759,7 +4759,7 @@ public class TeenPattiRules : MonoBehaviour {
 						
 						Debug.Log("return from stright run inner else");
 						// Extends upward, e.g. 5,6 gives 7.
-						outputards [k] = new StandardCard(playerCards[0][1].Suit, getCardRank(orderByPlayerCards[0][1].CardNumber + 1), true);
+						outputards [k] = new StandardCard(orderByPlayerCards[0][1].Suit, getCardRank(orderByPlayerCards[0][1].CardNumber + 1), true);
 						Debug.Log("value: "+ (orderByPlayerCards[0][1].CardNumber + 1));
 						return;
 						
@@ -4785,7 +4785,7 @@ public class TeenPattiRules : MonoBehaviour {
 						
 						Debug.Log("value: "+(orderByPlayerCards[0][1].CardNumber - 1));
 						// Fills the gap, e.g. 5,7 gives 6.
-						outputards [j] = new StandardCard(playerCards[0][1].Suit, getCardRank(orderByPlayerCards[0][1].CardNumber - 1), true);
+						outputards [j] = new StandardCard(orderByPlayerCards[0][1].Suit, getCardRank(orderByPlayerCards[0][1].CardNumber - 1), true);
 						return;
 					} else if(orderByPlayerCards[0][1].CardNumber == 13 && orderByPlayerCards[0][0].CardNumber ==2)
 					{

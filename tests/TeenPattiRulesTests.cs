@@ -103,6 +103,8 @@ public class TeenPattiRulesTests
     [InlineData("5S 6S KD", false, 2, SUIT.SPADE, CARDRANK.SEVEN)]   // the high card makes a pure sequence
     [InlineData("4S JH 4D", false, 1, SUIT.HEART, CARDRANK.FOUR)]    // … or a trail
     [InlineData("2C 2H 3H", true, 0, SUIT.HEART, CARDRANK.ACE)]      // the low card makes A-2-3
+    [InlineData("KS AH AD", false, 2, SUIT.HEART, CARDRANK.QUEEN)]   // under a king and an ace: Q-K-A
+    [InlineData("KS AH 2D", true, 2, SUIT.SPADE, CARDRANK.QUEEN)]
     public void JokerTakesTheBestValue(string hand, bool low, int position, SUIT suit, CARDRANK rank)
     {
         rules.HighJokerCardReplacement(Hand(hand), low);
@@ -114,6 +116,9 @@ public class TeenPattiRulesTests
     [InlineData("7S KH 9D", "9S 9H 9D")]
     [InlineData("5S 4H 5D", "5S 5H 5D")]
     [InlineData("2S 5H 9D", "2S 5H 9D")]
+    [InlineData("9S 4H TS", "9S JS TS")]   // the suited pair's suit, wherever the wild card was dealt
+    [InlineData("7H 6S 8S", "7S 6S 8S")]
+    [InlineData("2S 4H 3S", "2S AS 3S")]
     public void AK47CardsBecomeTheBestHand(string hand, string best)
     {
         rules.OnTestMyCards_AK47(Hand(hand));

@@ -28,13 +28,13 @@ public class JokerAnimation : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        indexpos = 0;
+        indexpos = -1;
         issingletime = false;
     }
 
     void OnEnable()
     {
-        indexpos = 0;
+        indexpos = -1;
         issingletime = false;
         // Starting the clock here makes the first slot begin three seconds after enabling.
         switchTime = Time.time;
@@ -108,24 +108,24 @@ public class JokerAnimation : MonoBehaviour
             if ((Time.time - delay) > gap)
             {
                 delay = Time.time;
-                // The index advances before display, so with Count 5 the ticks show indices 1, 2
-                // and 3, then idle. An empty list goes straight to idle.
+                // The index advances before display from -1, so with Count 5 the ticks show indices
+                // 0 to 4, then idle. An empty list goes straight to idle.
                 if (indexpos < sequencesprites.Count)
                 {
                     indexpos++;
                 }
 
-                if (indexpos < sequencesprites.Count - 1)
+                if (indexpos < sequencesprites.Count)
                 {
                     dealerimage.sprite = sequencesprites[indexpos];
                 }
 
                 // indexpos resets only here, so a sequence still running when the slot changes
                 // carries its position into the next list.
-                if (indexpos >= (sequencesprites.Count - 1))
+                if (indexpos >= sequencesprites.Count)
                 {
                     issingletime = true;
-                    indexpos = 0;
+                    indexpos = -1;
                     dealerimage.sprite = idlejokersprite;
                 }
             }

@@ -15,11 +15,11 @@ public class ShoesEffect : MonoBehaviour
     void Start()
     {
         sequencesprites = floatobject.shoeseffect.ToArray();
-        indexpos = 0;
+        indexpos = -1;
     }
     private void OnEnable()
     {
-        indexpos = 0;
+        indexpos = -1;
         issingletime = false;
     }
 
@@ -34,11 +34,12 @@ public class ShoesEffect : MonoBehaviour
                 indexpos++;
             }
 
-            if (indexpos >= sequencesprites.Length - 1)
+            if (indexpos >= sequencesprites.Length)
             {
                 issingletime = true;
                 indexpos = 0;
                 gameObject.SetActive(false);
+                return;
             }
             img.sprite = sequencesprites[indexpos];
         }

@@ -15,12 +15,12 @@ public class TurnEffect : MonoBehaviour
     void Start()
     {
         sequencesprites = floatobject.winnereffect.ToArray();
-        indexpos = 0;
+        indexpos = -1;
     }
     private void OnEnable()
     {
         sequencesprites = floatobject.winnereffect.ToArray();
-        indexpos = 0; ;
+        indexpos = -1;
         issingletime = false;
     }
 

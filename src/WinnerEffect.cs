@@ -15,11 +15,11 @@ public class WinnerEffect : MonoBehaviour
     void Start()
     {
         sequencesprites = floatobject.winnereffect.ToArray();
-        indexpos = 0;
+        indexpos = -1;
     }
     private void OnEnable()
     {
-        indexpos = 0;
+        indexpos = -1;
         issingletime = false;
     }
     // Update is called once per frame
@@ -33,12 +33,14 @@ public class WinnerEffect : MonoBehaviour
                 indexpos++;
             }
 
-            if (indexpos >= sequencesprites.Length-1)
+            if (indexpos >= sequencesprites.Length)
             {
                 issingletime = true;
                 indexpos=0;
                 gameObject.SetActive(false);
+                return;
             }
+            img.sprite = sequencesprites[indexpos];
         }
     }
 }

@@ -200,7 +200,7 @@ WellevoSort[] proda;
             {
                 return;
             }
-            Debug.Log("Current Index  Switch >>>>>>>>>>>> " + decimalvalues[bestindex - 1]);
+            Debug.Log("Current Index  Switch >>>>>>>>>>>> " + decimalvalues[bestindex]);
         }
 
     }

@@ -225,7 +225,7 @@ public class SinglePlayerGameplay : MonoBehaviour
         }
     }
     /// <summary>
-    /// Resolves the trick. Every card of the led suit is compared against the leader's value, and
+    /// Resolves the trick. Every card of the winning suit is compared against the best card so far;
     /// the first trump card played on a non-trump lead takes over. Cards 3 to 6 score 0, 12 scores
     /// 2, 11 scores 3, 13 scores 4, 14 scores 10 and 15 scores 11. For example, a 15, a 13 and a 4
     /// give a trick worth 11 + 4 + 0 = 15.

@@ -86,7 +86,7 @@ public class Table6PattiGamePlayManagerScript : MonoBehaviour {
         for (int i = 0; i < 6; i++)
         {
             int num = selectCards();
-            choiceOfCards[i] = num;
+            choiceOfCards[i] = num + 1;
             selectedCardList.Add(allCards[num]);
             player1CardsData[i].sprite = allCards[num];
         }
@@ -94,12 +94,13 @@ public class Table6PattiGamePlayManagerScript : MonoBehaviour {
     int selectCards()
     {
         bool isSameCard = false;
-        // Integer Random.Range excludes its upper bound, so num runs from 0 to Length - 2.
-        int num = UnityEngine.Random.Range(0, allCards.Length - 1);
-        // Checking every entry of choiceOfCards keeps the six dealt cards different.
+        // Integer Random.Range excludes its upper bound, so num runs from 0 to Length - 1.
+        int num = UnityEngine.Random.Range(0, allCards.Length);
+        // choiceOfCards holds each dealt index plus one (0 is no card); checking every entry keeps
+        // the six dealt cards different.
         for (int i = 0; i < choiceOfCards.Length; i++)
         {
-            if (choiceOfCards[i] == num)
+            if (choiceOfCards[i] == num + 1)
             {
                 isSameCard = true;
             }

@@ -100,6 +100,15 @@ public class SixCardTableTests
         Assert.Equal(new[] { false, false, false, false, true, false }, Field<bool[]>(six, "isCardSelected"));
         Host.Tap("Table6PattiGamePlayManagerScript.sortButtonClicked");
         Assert.Equal(dealt.OrderBy(n => n), six.player1CardsData.Select(i => int.Parse(i.sprite.name)));
+        // Over many deals the deck's first and last cards come up too.
+        var seen = new System.Collections.Generic.HashSet<string>();
+        for (int k = 0; k < 50; k++)
+        {
+            Host.Tap("Table6PattiGamePlayManagerScript.distributeCards", 0);
+            seen.UnionWith(six.player1CardsData.Select(i => i.sprite.name));
+        }
+        Assert.Contains("1", seen);
+        Assert.Contains("52", seen);
         Clean();
     }
 }

@@ -144,8 +144,14 @@ public class CardScript : MonoBehaviour {
 			}
 		}
 
-		// Rebuilds the deck as nine ranks in each of four suits, 36 cards, appended to any cards
+		// The next deal starts from the first round and the first slot of myCards.
+		roundNumber = 1;
+		checkAtWhatPosToInstantiate = 0;
+		checkIfAllCardsDistributed = false;
+
+		// Rebuilds the deck as nine ranks in each of four suits, 36 cards, in place of any cards
 		// left in the list. Each name must match a Sprite under Resources or a null is added.
+		cards.Clear ();
 		cards.Add (Resources.Load ("Clubs_15") as Sprite);
 		cards.Add (Resources.Load ("Clubs_3") as Sprite);
 		cards.Add (Resources.Load ("Clubs_4") as Sprite);
@@ -689,9 +695,8 @@ public class CardScript : MonoBehaviour {
 	void AdjustNumberOfCardsToBeDistributed()
 	{
 
-		// With the stop rule above, a value of 1 ends distribution as soon as roundNumber is 1;
-		// only a first round in progress passes this check.
-		numberOfCardsToDistributePerPerson = 1;
+		// InstantiateACard stops the deal when roundNumber reaches this value, so 2 deals one round.
+		numberOfCardsToDistributePerPerson = 2;
 
 	}
 
@@ -711,8 +716,7 @@ public class CardScript : MonoBehaviour {
 		ACard.transform.localScale = new Vector3 (0.3f, 0.3f, 1f);
 
 		// Only cards dealt to the local seat are tinted, flagged as mine and stored in myCards in
-		// deal order; checkAtWhatPosToInstantiate is never reset here, so a second deal without
-		// clearing it would overrun myCards.
+		// deal order; RestartingGame sets checkAtWhatPosToInstantiate back to 0 for the next deal.
 		if (playerPos [throwCardAtThisPlayer - 1] == myPositionOnTable) {
 			ACard.GetComponent<Image> ().color = Color.green;
 			ACard.GetComponent<CardProperties> ().isMyCard = true;
@@ -885,8 +889,8 @@ public class CardScript : MonoBehaviour {
 
 		}
 
-		// Runs every frame once dealing is done; each hand keeps halving its distance to the final
-		// slots. The local hand always goes to the position-5 destinations, so the local player is
+		// Runs every frame once dealing is done; each hand's dealt cards keep halving their distance
+		// to the final slots. The local hand always goes to the position-5 destinations, so the local player is
 		// always shown in seat 5.
 		if (checkIfAllCardsDistributed) {
 			
@@ -899,7 +903,7 @@ public class CardScript : MonoBehaviour {
 
 					if (playerPos [kid.GetComponent<CardProperties> ().whichPlayerHaveThisCard - 1] == 1) {
 						
-						for (int i = 0; i < _instance.player1CardsGameObject.Length; i++) {
+						for (int i = 0; i < roundNumber - 1; i++) {
 
 							_instance.player1CardsGameObject [i].transform.localPosition = Vector3.Lerp (_instance.player1CardsGameObject [i].transform.localPosition, cardFinalDestinationFor1 [i].transform.GetComponent<RectTransform> ().localPosition, 0.5f);
 
@@ -909,7 +913,7 @@ public class CardScript : MonoBehaviour {
 
 					if (playerPos [kid.GetComponent<CardProperties> ().whichPlayerHaveThisCard - 1] == 2) {
 
-						for (int i = 0; i < _instance.player2CardsGameObject.Length; i++) {
+						for (int i = 0; i < roundNumber - 1; i++) {
 
 							_instance.player2CardsGameObject [i].transform.localPosition = Vector3.Lerp (_instance.player2CardsGameObject [i].transform.localPosition, cardFinalDestinationFor2 [i].transform.GetComponent<RectTransform> ().localPosition, 0.5f);
 
@@ -919,7 +923,7 @@ public class CardScript : MonoBehaviour {
 
 					if (playerPos [kid.GetComponent<CardProperties> ().whichPlayerHaveThisCard - 1] == 3) {
 
-						for (int i = 0; i < _instance.player3CardsGameObject.Length; i++) {
+						for (int i = 0; i < roundNumber - 1; i++) {
 
 							_instance.player3CardsGameObject [i].transform.localPosition = Vector3.Lerp (_instance.player3CardsGameObject [i].transform.localPosition, cardFinalDestinationFor3 [i].transform.GetComponent<RectTransform> ().localPosition, 0.5f);
 
@@ -929,7 +933,7 @@ public class CardScript : MonoBehaviour {
 
 					if (playerPos [kid.GetComponent<CardProperties> ().whichPlayerHaveThisCard - 1] == 4) {
 
-						for (int i = 0; i < _instance.player4CardsGameObject.Length; i++) {
+						for (int i = 0; i < roundNumber - 1; i++) {
 
 							_instance.player4CardsGameObject [i].transform.localPosition = Vector3.Lerp (_instance.player4CardsGameObject [i].transform.localPosition, cardFinalDestinationFor4 [i].transform.GetComponent<RectTransform> ().localPosition, 0.5f);
 
@@ -937,11 +941,23 @@ public class CardScript : MonoBehaviour {
 
 					}
 
-					// Table position 5 has no branch here because that slot is reserved for the
-					// local hand moved below.
+					// Table position 5's slots take the local hand moved below, so the hand at
+					// position 5 takes the slots of the local player's own position.
+					if (playerPos [kid.GetComponent<CardProperties> ().whichPlayerHaveThisCard - 1] == 5) {
+
+						GameObject[] mySeatDestination = new GameObject[][] { cardFinalDestinationFor1, cardFinalDestinationFor2, cardFinalDestinationFor3, cardFinalDestinationFor4, cardFinalDestinationFor5, cardFinalDestinationFor6 } [myPositionOnTable - 1];
+
+						for (int i = 0; i < roundNumber - 1; i++) {
+
+							_instance.player5CardsGameObject [i].transform.localPosition = Vector3.Lerp (_instance.player5CardsGameObject [i].transform.localPosition, mySeatDestination [i].transform.GetComponent<RectTransform> ().localPosition, 0.5f);
+
+						}
+
+					}
+
 					if (playerPos [kid.GetComponent<CardProperties> ().whichPlayerHaveThisCard - 1] == 6) {
 
-						for (int i = 0; i < _instance.player6CardsGameObject.Length; i++) {
+						for (int i = 0; i < roundNumber - 1; i++) {
 
 							_instance.player6CardsGameObject [i].transform.localPosition = Vector3.Lerp (_instance.player6CardsGameObject [i].transform.localPosition, cardFinalDestinationFor6 [i].transform.GetComponent<RectTransform> ().localPosition, 0.5f);
 
@@ -952,7 +968,7 @@ public class CardScript : MonoBehaviour {
 				}
 			}
 
-			for (int i = 0; i < _instance.myCards.Length; i++) {
+			for (int i = 0; i < roundNumber - 1; i++) {
 
 				_instance.myCards[i].transform.localPosition = Vector3.Lerp (_instance.myCards [i].transform.localPosition, cardFinalDestinationFor5 [i].transform.GetComponent<RectTransform> ().localPosition, 0.5f);
 

@@ -40,6 +40,20 @@ public class TrickGameTests
         EngineHost.RunSeconds(5);
         Assert.Equal((picked, picked, true), (cs.player1Cards[2].name, cs.myCards[2].GetComponent<Image>().sprite.name, cs.isBiddingGameOver));
         Assert.Contains(bid, cs.cards.Select(c => c.name));
+
+        // A restart rebuilds the 36-card deck and the next deal starts over. One card each to five
+        // players deals all five; player 5's card takes this player's own place, position 1.
+        Host.Tap("CardScript.RestartingGame");
+        Assert.Equal(36, cs.cards.Count);
+        Host.Tap("CardScript.AdjustNumberOfCardsToBeDistributed", 0);
+        cs.cardFinalDestinationFor1[0].transform.localPosition = new Vector3(-486, 150, 0);
+        for (int i = 0; i < 5; i++)
+        {
+            Assert.False(Field<bool>(cs, "checkIfAllCardsDistributed"));
+            Host.Tap("CardScript.InstantiateACard(5)", 0.3f);
+        }
+        EngineHost.RunSeconds(2);
+        Assert.True(cs.player5CardsGameObject[0].transform.localPosition == new Vector3(-486, 150, 0));
         Clean();
     }
 

@@ -40,6 +40,20 @@ public class TrickGameTests
         EngineHost.RunSeconds(5);
         Assert.Equal((picked, picked, true), (cs.player1Cards[2].name, cs.myCards[2].GetComponent<Image>().sprite.name, cs.isBiddingGameOver));
         Assert.Contains(bid, cs.cards.Select(c => c.name));
+
+        // A restart rebuilds the 36-card deck and the next deal starts over. One card each to five
+        // players deals all five; player 5's card takes this player's own place, position 1.
+        Host.Tap("CardScript.RestartingGame");
+        Assert.Equal(36, cs.cards.Count);
+        Host.Tap("CardScript.AdjustNumberOfCardsToBeDistributed", 0);
+        cs.cardFinalDestinationFor1[0].transform.localPosition = new Vector3(-486, 150, 0);
+        for (int i = 0; i < 5; i++)
+        {
+            Assert.False(Field<bool>(cs, "checkIfAllCardsDistributed"));
+            Host.Tap("CardScript.InstantiateACard(5)", 0.3f);
+        }
+        EngineHost.RunSeconds(2);
+        Assert.True(cs.player5CardsGameObject[0].transform.localPosition == new Vector3(-486, 150, 0));
         Clean();
     }
 
@@ -100,6 +114,15 @@ public class SixCardTableTests
         Assert.Equal(new[] { false, false, false, false, true, false }, Field<bool[]>(six, "isCardSelected"));
         Host.Tap("Table6PattiGamePlayManagerScript.sortButtonClicked");
         Assert.Equal(dealt.OrderBy(n => n), six.player1CardsData.Select(i => int.Parse(i.sprite.name)));
+        // Over many deals the deck's first and last cards come up too.
+        var seen = new System.Collections.Generic.HashSet<string>();
+        for (int k = 0; k < 50; k++)
+        {
+            Host.Tap("Table6PattiGamePlayManagerScript.distributeCards", 0);
+            seen.UnionWith(six.player1CardsData.Select(i => i.sprite.name));
+        }
+        Assert.Contains("1", seen);
+        Assert.Contains("52", seen);
         Clean();
     }
 }

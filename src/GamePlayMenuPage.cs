@@ -96,14 +96,13 @@ public class GamePlayMenuPage : TargetBaseViewer<GamePlayMenuPage>
         TeenPattiServer.instance.isgamesearch = false;
         SoundPage soundpage = Singleton<Displayer>.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
         EventSender.SendEvent(soundpage.playsoundbystate, "button");
-        // The null check guards only this first send. The two sends below run without it.
+        // The null check guards the three sends; the switch-leave calls below run without a connection too.
         if (TeenPattiServer.instance.pioconnection != null)
         {
             TeenPattiServer.instance.pioconnection.Send("Leave", new object[] { 1 });
+            TeenPattiServer.instance.pioconnection.Send("Leave", new object[] { 1 });
+            TeenPattiServer.instance.pioconnection.Send("Leave", new object[] { 1 });
         }
-
-        TeenPattiServer.instance.pioconnection.Send("Leave", new object[] { 1 });
-        TeenPattiServer.instance.pioconnection.Send("Leave", new object[] { 1 });
         TeenPattiServer.instance.SendSwitchLeave(()=>{});
         TeenPattiServer.instance.TakeSwitchLeave();
     }

@@ -525,8 +525,8 @@ public class LoadResources : TargetBaseViewer<LoadResources>
                 IsAllDownloaded = true;
 
 
-                // This assumes the parse succeeded; after an error page, defaultvalues fields such
-                // as versioncode are unset.
+                // After an error page or a failed parse, defaultvalues fields such as versioncode
+                // are unset; a missing versioncode counts as a version mismatch below.
                 if (defaultvalues.maintenance == 1 && !defaultvalues.isTesting)
                 {
                     defaultvalues.isGameEntry = false;
@@ -537,7 +537,7 @@ public class LoadResources : TargetBaseViewer<LoadResources>
 
                 // A version mismatch always blocks entry; otherwise entry needs Maintenance 0, or
                 // Testing 1, which overrides maintenance.
-                if (!defaultvalues.versioncode.Equals(gameasset.versioncode))
+                if (!string.Equals(defaultvalues.versioncode, gameasset.versioncode))
                 {
                     defaultvalues.isGameEntry = false;
                     Displayer.Instance.Display(System.Type.GetType("PopupPanelPage"));

@@ -24,6 +24,11 @@ public class LobbyLoginTests
         Assert.True(Page<LoadingPage>().currentptogress >= 520f);
         Assert.True(Shown<LoginPage>() && !Shown<LoadingPage>() && !Shown<PopupPanelPage>());
         Clean();
+
+        // An error page in place of the store text: the login page comes all the same, entry refused.
+        StoreText(t => "<HTML><HEAD><TITLE>503 Service Unavailable</TITLE></HEAD></HTML>", () => Host.Start("lobby"));
+        Assert.False(Page<LoadResources>().defaultvalues.isGameEntry);
+        Assert.True(Shown<LoginPage>() && !Shown<LoadingPage>() && Shown<PopupPanelPage>());
     }
 
     [Fact]
@@ -101,7 +106,7 @@ public class LobbyLoginTests
     {
         Host.Start("lobby");
         Host.Tap("LoginPage.FacebookLoginOperation");
-        Assert.True(Shown<LoginPage>() && !Shown<MenuPage>());
+        Assert.True(Shown<LoginPage>() && !Shown<MenuPage>() && !Shown<ConnectingPage>());
         Assert.Empty(PlayerIOHost.Connections);
         Assert.Equal(0, PlayerPrefs.GetInt("AutoFb"));
     }

@@ -133,8 +133,8 @@ public class GlobalInAppBtn : MonoBehaviour
     }
     void InAppOperation()
     {
-        // Sends the id together with the chip amount, because the handler on GlobalInAppPage looks
-        // the bundle up by amount.
+        // Sends the id together with the chip amount; the handler on GlobalInAppPage looks the
+        // bundle up by id.
         EventSender.SendEvent<string, string>(chpage.inappidaction, inapdata.inappid, inapdata.roundchipsamount.ToString());
         SoundPage sp = Singleton<Displayer>.Instance.GetTargetViewer(Type.GetType("SoundPage")) as SoundPage;
         EventSender.SendEvent<string>(sp.playsoundbystate, "button");
@@ -266,13 +266,12 @@ public class GlobalInAppPage : TargetBaseViewer<GlobalInAppPage>
     }
     public void InAppIdActionOperation(string id, string amount)
     {
-        // The tapped bundle is matched by its chip amount string, not by its id. If two bundles
-        // share a roundchipsamount, the first one added to inapps always wins, for both the data
-        // and the index.
-        inapdata = inapps.Find(x => x.roundchipsamount.ToString().Equals(amount));
+        // The tapped bundle is matched by its id, so bundles that share a chip amount stay apart
+        // for both the data and the index.
+        inapdata = inapps.Find(x => x.inappid.Equals(id));
         if(inapdata!=null)
         {
-            int index = inapps.FindIndex(x => x.roundchipsamount.ToString().Equals(amount));
+            int index = inapps.FindIndex(x => x.inappid.Equals(id));
             price = inapdata.price.ToString();
             inappid = inapdata.inappid;
             chips = inapdata.roundchipsamount.ToString();

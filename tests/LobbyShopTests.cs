@@ -114,6 +114,13 @@ public class LobbyShopTests
 
         Displayer.Instance.Display(typeof(MembershipPage));   // as the menu shows it to a member
         Offer(() => Scenes.Tap("MembershipPage.BuyOperation"), "membership_1", "msg[CheckMemberShipBuy]()");
+
+        // A cheaper global offer of the same chips comes first: the tapped one is the one asked for.
+        StoreText(t => t.Replace("\"GlobalOffer\": [", "\"GlobalOffer\": [ { \"id\": \"global_chips_2\", \"type\": \"chips\", \"offer\": 0, \"Price\": 100000, \"winchipsamount\": "
+            + "\"2500 Cr\", \"winhammeramount\": \"0\", \"winshoesamount\": \"0\", \"RoundChipsAmount\": 25000000000, \"RoundHammerAmount\": 0, \"RoundShoesAmount\": 0 },"), AtMenu);
+        Host.Tap("MenuPage.GlobalOfferOperation");
+        Press(EngineHost.FindObjects<GlobalInAppBtn>().Single(b => b.inapdata.inappid == "global_chips_1"));
+        Assert.EndsWith("msg[UserGlobalPage](2)", Sent());
         Clean();
     }
 

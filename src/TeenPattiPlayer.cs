@@ -2401,7 +2401,7 @@ public class TeenPattiPlayer:MonoBehaviour
 	
 	/// <summary>
 	/// Stops as soon as sideshowgoesreceive is set and runs handler. If the pings run out, handler
-	/// runs only when a reply came during the last wait.
+	/// runs all the same, so the panel closes on "no".
 	/// </summary>
 	IEnumerator SideShowAnimationEnumTimesWaitExtra(TeenPattiPlayer target,int times, Action handler = null)
 	{
@@ -2430,11 +2430,7 @@ public class TeenPattiPlayer:MonoBehaviour
 		
 		if(handler!=null)
 		{
-
-			if(sideshowgoesreceive)
-			{
-				EventSender.SendEvent(handler);
-			}
+			EventSender.SendEvent(handler);
 		}
 	}
 

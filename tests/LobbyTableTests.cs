@@ -154,6 +154,10 @@ public class LobbyTableTests
         Host.Deliver("TakeSideShowAnim", "cy", "ravi");   // cy asks again in the same round
         Assert.True(me.downmenusideshowreceiver.activeInHierarchy);
         me.sideshowcancel.onClick.Invoke();
+        EngineHost.RunSeconds(3);
+        Host.Deliver("TakeSideShowAnim", "ravi", "cy");   // cy never answers: the panel closes on "no" after 15 s
+        for (int i = 0; i < 4; i++) { EngineHost.RunSeconds(4); Host.Deliver("Connected"); }
+        Assert.False(me.downmenusideshow.activeSelf);
         Host.Deliver("TurnPlayer", "ravi");
         Host.Tap("GamePlayThreeCard.ShowOperation", 0.2f);
         Host.Deliver("GameWinner", "ravi", "600", "STRAIGHTRUN", Server.connectedroomname);

@@ -434,9 +434,9 @@ public class VariationPanel : TargetBaseViewer<VariationPanel>
         {
             if (PlayerProfile.Instance.playerdb.chippouch.GetPouch.Value >= 1000000)
             {
-                // Requires a balance above 20,000,000,000, so the 1,000,000 check above only
-                // matters for the message that is shown.
-                if (PlayerProfile.Instance.playerdb.chippouch.GetPouch.Value > 20000000000)
+                // As at the smaller tables, a balance of 20,000,000,000 or more is sent to the
+                // 25L, 1cr or VVIP tables.
+                if (PlayerProfile.Instance.playerdb.chippouch.GetPouch.Value < 20000000000)
                 {
                     TeenPattiServer.instance.ConnectGamePlayRoom(GAMETYPE.VARIATION_NO_LIMIT_TENLAKH, null);
                 }

@@ -73,6 +73,7 @@ public class LobbyTableTests
     [InlineData("NoLimitPopupOpen", "NoLimitPage", "FiftyThousandOperation", 50000, "NLFIFTYTHOUSAND")]
     [InlineData("NoLimitPopupOpen", "NoLimitPage", "OneCroreBootOperation", 10000001, "NLCRORE")]
     [InlineData("VariationPanelOperation", "VariationPanel", "TwoFiftyOperation", 250, "VRNLTWOFIFTY")]
+    [InlineData("VariationPanelOperation", "VariationPanel", "TenLakhBootOperation", 1000000, "VRNLTENLAKH")]
     [InlineData("VariationPanelOperation", "VariationPanel", "OneCroreBootOperation", 20000000001, "VRNLOC")]
     public void NoLimitAndVariationStakesJoinTheirTableWithTheChipsTheyAsk(string open, string page, string option, decimal chips, string table)
     {

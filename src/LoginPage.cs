@@ -177,6 +177,10 @@ public class LoginPage : TargetBaseViewer<LoginPage>
 		{
 			OnLoggedIn();
 		}
+		else
+		{
+			Singleton<Displayer>.Instance.Hide(typeof(ConnectingPage));
+		}
 	}
        
     void OnLoggedIn()
@@ -207,6 +211,11 @@ public class LoginPage : TargetBaseViewer<LoginPage>
 		PlayerPrefs.SetInt("FbLogin",1);
 		PlayerPrefs.SetInt("GuestLogin",0);
         var dict = Facebook.MiniJSON.Json.Deserialize(result.RawResult) as Dictionary<string, object>;
+        if (dict == null || !dict.ContainsKey("id"))
+        {
+            Singleton<Displayer>.Instance.Hide(typeof(ConnectingPage));
+            return;
+        }
         string userId = dict["id"].ToString();
         fbuserid = userId;
         string username = dict["name"].ToString();

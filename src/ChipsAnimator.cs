@@ -102,7 +102,7 @@ public class ChipsAnimator : MonoBehaviour {
 				ypos = transform.localPosition.y;
                 IsFadeColor = true;
                 // Invoke by name is cancelled if the object is destroyed first, for example when
-                // the fade finishes early.
+                // its player packs or the table hides.
                 Invoke("GetUserData",1.8f);
                 StartCoroutine(WaitAndActivate(2));
 
@@ -187,9 +187,10 @@ public class ChipsAnimator : MonoBehaviour {
             }
             chipamounttext.color = c;
             if (fadecolor < 0.1f) {
-                // Destroy is deferred to the end of the frame, so the handler below still runs.
-                Destroy(this.gameObject);
-                if (turnhandler != null) {
+                // The fade stops here and WaitAndActivate destroys the stack at 2 s, after the
+                // winner data is asked at 1.8 s. The handler runs here only if the move did not.
+                IsFadeColor = false;
+                if (turnhandler != null && !isSend) {
                     EventSender.SendEvent(turnhandler);
                 }
             }

@@ -725,7 +725,7 @@ public class TeenPattiPlayer:MonoBehaviour
 			{
 				if(gptc.teenpattiplayers[0].playerdata!=null)
 				{
-					if(!gptc.teenpattiplayers[0].playerdata.uniqueid.Equals(playerdata.uniqueid).Equals(playerdata.uniqueid))
+					if(!gptc.teenpattiplayers[0].playerdata.uniqueid.Equals(playerdata.uniqueid))
 					{
 						if(IsCardActive)
 						{

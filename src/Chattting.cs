@@ -33,6 +33,8 @@ public class Chattting : MonoBehaviour
     public void OnClickPreDefinedChat(Text textField)
     {
         this.message = textField.text;
+        // SubmitMessage re-enables every button, so it runs before the used one is disabled.
+        SubmitMessage();
 
         // Preset text sits inside its button, so the parent holds the Button and its sibling index
         // matches listOfButtons.
@@ -43,8 +45,6 @@ public class Chattting : MonoBehaviour
                 continue;
             listOfButtons[i].interactable = true;
         }
-        // SubmitMessage re-enables every button, including the one just disabled here.
-        SubmitMessage();
     }
 
     void SubmitMessage()

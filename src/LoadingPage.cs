@@ -25,7 +25,7 @@ public class LoadingPage : TargetBaseViewer<LoadingPage>
     {
         loadingaction += LoadingAction;
     }
-    protected void Show(LoadingPage page)
+    protected override void Show(LoadingPage page)
     {
         base.Show(this);
 

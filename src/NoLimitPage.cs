@@ -266,10 +266,10 @@ public class NoLimitPage : TargetBaseViewer<NoLimitPage> {
 		}
 		// Because the thresholds ascend, the loop stops at the first one the balance misses.
 		// Example: 60000 chips meets 250, 5000 and 50000, so num becomes 2.
+		this.num = 0;
 		for (int i = 0; i < this.requiredChips.Length; i++)
 		{
-			// num is never reset here, so a balance below 250 keeps the value from the previous
-			// run.
+			// num starts at 0 on each run, so a balance below 250 lays out as a first one does.
 			if (this.chips >= this.requiredChips[i])
 			{
 				this.num = i;

@@ -85,7 +85,7 @@ public class SoundPage : TargetBaseViewer<SoundPage> {
 	/// </summary>
 	private AudioSource GetAudioSource(string type)
 	{
-		string clipname=GetAudioClipByState(type).name;
+		string clipname=GetAudioClipByState(type)?.name;
 		return audiosources.Find(
 			
 				x=>x.clip.name.Equals(clipname)
@@ -94,11 +94,11 @@ public class SoundPage : TargetBaseViewer<SoundPage> {
 
 	private AudioClip GetAudioClipByState(string type)
 	{
-		// An unknown type makes Find return null, and reading .clip on it throws.
+		// An unknown type makes Find return null, and then no clip is returned.
 		AudioClip clip=soundasset.soundunits.Find(
 			
 				x=>x.soundtype.Equals(type)
-			).clip;
+			)?.clip;
 		if(clip!=null)
 		{
 			return clip;

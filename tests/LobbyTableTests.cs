@@ -73,6 +73,7 @@ public class LobbyTableTests
     [InlineData("NoLimitPopupOpen", "NoLimitPage", "FiftyThousandOperation", 50000, "NLFIFTYTHOUSAND")]
     [InlineData("NoLimitPopupOpen", "NoLimitPage", "OneCroreBootOperation", 10000001, "NLCRORE")]
     [InlineData("VariationPanelOperation", "VariationPanel", "TwoFiftyOperation", 250, "VRNLTWOFIFTY")]
+    [InlineData("VariationPanelOperation", "VariationPanel", "TenLakhBootOperation", 1000000, "VRNLTENLAKH")]
     [InlineData("VariationPanelOperation", "VariationPanel", "OneCroreBootOperation", 20000000001, "VRNLOC")]
     public void NoLimitAndVariationStakesJoinTheirTableWithTheChipsTheyAsk(string open, string page, string option, decimal chips, string table)
     {
@@ -154,6 +155,10 @@ public class LobbyTableTests
         Host.Deliver("TakeSideShowAnim", "cy", "ravi");   // cy asks again in the same round
         Assert.True(me.downmenusideshowreceiver.activeInHierarchy);
         me.sideshowcancel.onClick.Invoke();
+        EngineHost.RunSeconds(3);
+        Host.Deliver("TakeSideShowAnim", "ravi", "cy");   // cy never answers: the panel closes on "no" after 15 s
+        for (int i = 0; i < 4; i++) { EngineHost.RunSeconds(4); Host.Deliver("Connected"); }
+        Assert.False(me.downmenusideshow.activeSelf);
         Host.Deliver("TurnPlayer", "ravi");
         Host.Tap("GamePlayThreeCard.ShowOperation", 0.2f);
         Host.Deliver("GameWinner", "ravi", "600", "STRAIGHTRUN", Server.connectedroomname);

@@ -22,6 +22,7 @@ public class TableSpriteSelector : MonoBehaviour {
 	public void OnEnable()
 	{
         MyDebug.Log("Table Number : " + tableNumber);
+		imgTable.gameObject.SetActive (true);
 		if (tableNumber == 13) {
 			imgTable.sprite = coffeTable;
 			imgBackground.sprite =Spr_BG_Regular;
@@ -41,8 +42,7 @@ public class TableSpriteSelector : MonoBehaviour {
 			imgTable.sprite = greenTable;
 			imgBackground.sprite =Spr_BG_Green;
 		} else if (tableNumber == 4) {
-			// Table 4 hides the table image and never re-shows it, so a later enable with another
-			// number still leaves it hidden.
+			// Table 4 hides the table image; the next enable shows it again.
 			imgTable.gameObject.SetActive (false);
 			imgBackground.sprite =Spr_BG_Coffee;
 		} else if (tableNumber == 3) {

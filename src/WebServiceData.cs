@@ -69,6 +69,7 @@ public class WebServiceData : MonoBehaviour
         UsercallBack = new CallBack(UserCallManager);
         RoomcallBack = new CallBack(RoomCallManager);
         OneRoomCallBack = new CallBack(OneRoomCallManager);
+        allUserCallBack = new CallBack(AllUserCallManager);
         state = State.Idle;
 
         roomInfo = new RoomData();
@@ -83,9 +84,9 @@ public class WebServiceData : MonoBehaviour
     {
         string url = string.Empty;
         if (IsLive)
-            url = "http://cardgame.example/tmp/apis/cleardata.php?action=room_update";
+            url = "https://cardgame.example/tmp/apis/cleardata.php?action=room_update";
         else
-            url = "http://203.0.113.7/apis/cleardata.php?action=room_update";
+            url = "https://203.0.113.7/apis/cleardata.php?action=room_update";
        
         WWW www = new WWW(url);
         StartCoroutine(WaitForRequest(www));
@@ -101,9 +102,9 @@ public class WebServiceData : MonoBehaviour
 
         string url = string.Empty;
         if (IsLive)
-            url = "http://cardgame.example/tmp/apis/registration.php";
+            url = "https://cardgame.example/tmp/apis/registration.php";
         else
-            url = "http://203.0.113.7/apis/registration.php";
+            url = "https://203.0.113.7/apis/registration.php";
 
         Get_User(url, form, allUserCallBack);
     }
@@ -113,9 +114,9 @@ public class WebServiceData : MonoBehaviour
         MyDebug.Log("All User Info " + loginType+" , Username "+ username);
         string url = string.Empty;
         if (IsLive)
-            url = "http://cardgame.example/tmp/apis/registration.php";
+            url = "https://cardgame.example/tmp/apis/registration.php";
         else
-            url = "http://203.0.113.7/apis/registration.php";
+            url = "https://203.0.113.7/apis/registration.php";
 
         WWWForm form = new WWWForm();
         form.AddField("action", "register");
@@ -133,9 +134,9 @@ public class WebServiceData : MonoBehaviour
         MyDebug.Log("All User Info  , Add User ");
         string url = string.Empty;
         if (IsLive)
-            url = "http://cardgame.example/tmp/apis/registration.php";
+            url = "https://cardgame.example/tmp/apis/registration.php";
         else
-            url = "http://203.0.113.7/apis/registration.php";
+            url = "https://203.0.113.7/apis/registration.php";
 
         WWWForm form = new WWWForm();
         form.AddField("action", "register");
@@ -165,17 +166,17 @@ public class WebServiceData : MonoBehaviour
         MyDebug.Log("Update Room Player s , Update Check Room id ");
         GetRoomData(room_id);
         MyDebug.Log("Update Room Player s " + room_id);
-        yield return new WaitForSeconds(1.5f);
+        while (state != State.Idle) yield return null;
         var myRoom = list_roomInfo.Where(s => s.room_id == room_id).FirstOrDefault();
-        if (myRoom.joined_players < 5)
+        if (myRoom != null && myRoom.joined_players < 5)
         {
             myRoom.joined_players = myRoom.joined_players + 1;
             userJSON.room_id = room_id;
             string url = string.Empty;
             if (IsLive)
-                url = "http://cardgame.example/tmp/apis/registration.php";
+                url = "https://cardgame.example/tmp/apis/registration.php";
             else
-                url = "http://203.0.113.7/apis/registration.php";
+                url = "https://203.0.113.7/apis/registration.php";
 
             WWWForm form = new WWWForm();
             form.AddField("action", "Update_room");
@@ -199,9 +200,9 @@ public class WebServiceData : MonoBehaviour
         MyDebug.Log("UpdatePlayers_name ");
         string url = string.Empty;
         if (IsLive)
-            url = "http://cardgame.example/tmp/apis/registration.php";
+            url = "https://cardgame.example/tmp/apis/registration.php";
         else
-            url = "http://203.0.113.7/apis/registration.php";
+            url = "https://203.0.113.7/apis/registration.php";
 
         WWWForm form = new WWWForm();
         form.AddField("action", "Username");
@@ -219,6 +220,8 @@ public class WebServiceData : MonoBehaviour
     {
         MyDebug.Log("RemoveRoomPlayers_Users  ");
         var myRoom = list_roomInfo.Where(s => s.room_id == room_id).FirstOrDefault();
+        if (myRoom == null)
+            return;
         if (myRoom.joined_players > 0)
         {
             myRoom.joined_players = myRoom.joined_players - 1;
@@ -226,9 +229,9 @@ public class WebServiceData : MonoBehaviour
         GamePlayController._instance.textplayerJoined.text = "Joined Players : " + myRoom.joined_players;
         string url = string.Empty;
         if (IsLive)
-            url = "http://cardgame.example/tmp/apis/registration.php";
+            url = "https://cardgame.example/tmp/apis/registration.php";
         else
-            url = "http://203.0.113.7/apis/registration.php";
+            url = "https://203.0.113.7/apis/registration.php";
 
         WWWForm form = new WWWForm();
         form.AddField("action", "Update_room");
@@ -250,6 +253,8 @@ public class WebServiceData : MonoBehaviour
     {
         MyDebug.Log("RemovPlayerFromRoom  AAAAAAAAAAA  ");
         var myRoom = list_roomInfo.Where(s => s.room_id == room_id).FirstOrDefault();
+        if (myRoom == null)
+            return;
         if (myRoom.joined_players > 0)
         {
             myRoom.joined_players = myRoom.joined_players - 1;
@@ -257,9 +262,9 @@ public class WebServiceData : MonoBehaviour
         GamePlayController._instance.textplayerJoined.text = "Joined Players : " + myRoom.joined_players;
         string url = string.Empty;
         if (IsLive)
-            url = "http://cardgame.example/tmp/apis/registration.php";
+            url = "https://cardgame.example/tmp/apis/registration.php";
         else
-            url = "http://203.0.113.7/apis/registration.php";
+            url = "https://203.0.113.7/apis/registration.php";
 
         WWWForm form = new WWWForm();
         form.AddField("action", "Update_user");
@@ -288,9 +293,9 @@ public class WebServiceData : MonoBehaviour
 
         string url = string.Empty;
         if (IsLive)
-            url = "http://cardgame.example/tmp/apis/registration.php";
+            url = "https://cardgame.example/tmp/apis/registration.php";
         else
-            url = "http://203.0.113.7/apis/registration.php";
+            url = "https://203.0.113.7/apis/registration.php";
         Get(url, form, UsercallBack);
     }
 
@@ -305,9 +310,9 @@ public class WebServiceData : MonoBehaviour
 
         string url = string.Empty;
         if (IsLive)
-            url = "http://cardgame.example/tmp/apis/room.php";
+            url = "https://cardgame.example/tmp/apis/room.php";
         else
-            url = "http://203.0.113.7/apis/room.php";
+            url = "https://203.0.113.7/apis/room.php";
         Get(url, form, OneRoomCallBack);
     }
 
@@ -335,7 +340,10 @@ public class WebServiceData : MonoBehaviour
         }
         var searchVar = list_roomInfo.Where(s => s.room_id == response.room_id).FirstOrDefault();
         MyDebug.Log("joined player ==> " + response.joined_players);
-        searchVar.joined_players = response.joined_players;
+        if (searchVar != null)
+            searchVar.joined_players = response.joined_players;
+        else if (i > 0)
+            list_roomInfo.Add(response);
     }
 
     public void Get(string URL, WWWForm form, CallBack callBack)
@@ -358,6 +366,25 @@ public class WebServiceData : MonoBehaviour
     void RoomCallManager(JSONNode response)
     {
         ProcessRoomjson(response.ToString());
+    }
+    void AllUserCallManager(JSONNode response)
+    {
+        JsonData itemData = JsonMapper.ToObject(response.ToString());
+        list_AllUsersInfo.Clear();
+        for (int i = 0; i < itemData["result"].Count; i++)
+        {
+            UserData user = new UserData();
+            user.userID = int.Parse(itemData["result"][i]["userID"].ToString());
+            user.facebookID = itemData["result"][i]["facebookID"].ToString();
+            user.login_type = itemData["result"][i]["login_type"].ToString();
+            user.device_token = itemData["result"][i]["device_token"].ToString();
+            user.username = itemData["result"][i]["username"].ToString();
+            user.room_id = int.Parse(itemData["result"][i]["room_id"].ToString());
+            user.userChips = long.Parse(itemData["result"][i]["userChips"].ToString());
+            user.totalSho = int.Parse(itemData["result"][i]["sho_points"].ToString());
+            user.totalHammer = int.Parse(itemData["result"][i]["hammer_points"].ToString());
+            list_AllUsersInfo.Add(user);
+        }
     }
 
     public void Post(string URL, Dictionary<string, string> post, CallBack callBack)
@@ -468,9 +495,9 @@ public class WebServiceData : MonoBehaviour
     {
         string url = String.Empty;
         if (IsLive)
-            url = "http://cardgame.example/tmp/apis/registration.php";
+            url = "https://cardgame.example/tmp/apis/registration.php";
         else
-            url = "http://203.0.113.7/apis/registration.php";
+            url = "https://203.0.113.7/apis/registration.php";
 
         WWWForm form = new WWWForm();
         form.AddField("action", "room_one");
@@ -492,9 +519,9 @@ public class WebServiceData : MonoBehaviour
     public IEnumerator SwitchRoom(string roomid,Action<string> handler) {
         string url = String.Empty;
         if (IsLive)
-            url = "http://cardgame.example/tmp/apis/registration.php";
+            url = "https://cardgame.example/tmp/apis/registration.php";
         else
-            url = "http://203.0.113.7/apis/registration.php";
+            url = "https://203.0.113.7/apis/registration.php";
 
         WWWForm form = new WWWForm();
         form.AddField("action", "switchtable");
@@ -525,9 +552,9 @@ public class WebServiceData : MonoBehaviour
         string chips = updatedChips.ToString();
         string url = String.Empty;
         if (IsLive)
-            url = "http://cardgame.example/tmp/apis/registration.php";
+            url = "https://cardgame.example/tmp/apis/registration.php";
         else
-            url = "http://203.0.113.7/apis/registration.php";
+            url = "https://203.0.113.7/apis/registration.php";
 
         WWWForm form = new WWWForm();
         form.AddField("action", "Update_chips");
@@ -555,9 +582,9 @@ public class WebServiceData : MonoBehaviour
         Roomform.AddField("table_id", id.ToString());
         string url = String.Empty;
         if (IsLive)
-            url = "http://cardgame.example/tmp/apis/room.php";
+            url = "https://cardgame.example/tmp/apis/room.php";
         else
-            url = "http://203.0.113.7/apis/room.php";
+            url = "https://203.0.113.7/apis/room.php";
 
         Get(url, Roomform, RoomcallBack);
         yield return new WaitForSeconds(0.2f);
@@ -594,8 +621,8 @@ public class WebServiceData : MonoBehaviour
     {
         int roomid = 1;
 
-        int maxRoomID = list_roomInfo.Max(x => x.joined_players);
-        var searchVar = list_roomInfo.Where(s => s.room_id == roomid).FirstOrDefault();
+        int maxRoomID = list_roomInfo.Count == 0 ? 0 : list_roomInfo.Max(x => x.joined_players);
+        var searchVar = list_roomInfo.Where(s => s.joined_players == maxRoomID).FirstOrDefault();
         roomInfo = searchVar;
         return searchVar;
     }
@@ -603,9 +630,9 @@ public class WebServiceData : MonoBehaviour
     {
         string url = string.Empty;
         if (IsLive)
-            url = "http://cardgame.example/tmp/apis/registration.php";
+            url = "https://cardgame.example/tmp/apis/registration.php";
         else
-            url = "http://203.0.113.7/apis/registration.php";
+            url = "https://203.0.113.7/apis/registration.php";
 
         WWWForm form = new WWWForm();
         form.AddField("action", "register");
@@ -649,9 +676,9 @@ public class WebServiceData : MonoBehaviour
     public void addPrivateTableNumber(int roomID){
 		string url = String.Empty;
 		if (IsLive)
-			url = "http://cardgame.example/tmp/apis/registration.php";
+			url = "https://cardgame.example/tmp/apis/registration.php";
 		else
-			url = "http://203.0.113.7/apis/registration.php";
+			url = "https://203.0.113.7/apis/registration.php";
 		
 		WWWForm form = new WWWForm();
 		form.AddField("action", "add_pin");
@@ -672,9 +699,9 @@ public class WebServiceData : MonoBehaviour
 	public void checkPrivateTableNumber(long randomNo){
 		string url = String.Empty;
 		if (IsLive)
-			url = "http://cardgame.example/tmp/apis/registration.php";
+			url = "https://cardgame.example/tmp/apis/registration.php";
 		else
-			url = "http://203.0.113.7/apis/registration.php";
+			url = "https://203.0.113.7/apis/registration.php";
 		
 		WWWForm form = new WWWForm();
 		form.AddField("action", "check_pin");
@@ -688,9 +715,9 @@ public class WebServiceData : MonoBehaviour
 	public void deletePrivateTableNumber(){
 		string url = String.Empty;
 		if (IsLive)
-			url = "http://cardgame.example/tmp/apis/registration.php";
+			url = "https://cardgame.example/tmp/apis/registration.php";
 		else
-			url = "http://203.0.113.7/apis/registration.php";
+			url = "https://203.0.113.7/apis/registration.php";
 		
 		WWWForm form = new WWWForm();
 		form.AddField("action", "remove_pin");
@@ -704,7 +731,7 @@ public class WebServiceData : MonoBehaviour
 	IEnumerator waitForChecking(WWW www){
 		yield return www;
 		
-		GamePlayController._instance.privateTableCode = int.Parse(www.text);
+		int.TryParse(www.text, out GamePlayController._instance.privateTableCode);
 	
 	}
 }

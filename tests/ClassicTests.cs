@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -82,6 +83,35 @@ public class ClassicTests
         Host.Tap("UIManager.switchedTableRandom");
         Assert.Equal(1, Game.joinedRoomType);
         Assert.Equal("512000", Game.maxChaalText.text);
+
+        // Table 4 hides the table image; the next table shows its own again.
+        WebServiceData._webInstance.userJSON.userChips = 500000;
+        Host.Tap("GamePlayController.LeaveLobbyFromGameplayAndGoToMainMenu");
+        Host.Tap("GamePlayController.JoinARandomRoom(4)");
+        Assert.False(UI.tableSpriteSelector.imgTable.gameObject.activeSelf);
+        Host.Tap("GamePlayController.LeaveLobbyFromGameplayAndGoToMainMenu");
+        Host.Tap("GamePlayController.JoinARandomRoom(1)");
+        Assert.True(UI.tableSpriteSelector.imgTable.gameObject.activeSelf);
+
+        // The web service's rooms: rooms 1 (one player) and 2 (three) come from other devices, so
+        // this device's list is empty; joining room 1 reads it first and counts this player in.
+        var web = WebServiceData._webInstance;
+        string Room(string action, int id, int joined = 0) => StandIn.PhpService.Handle("room.php", new System.Collections.Generic.Dictionary<string, string>
+            { ["action"] = action, ["room_id"] = "" + id, ["name"] = "r" + id, ["joined_players"] = "" + joined, ["max_players"] = "5", ["table_id"] = "1" }).body;
+        Room("add_room", 1, 1);
+        Room("add_room", 2, 3);
+        Assert.Null(web.FindRoomForMe());
+        Host.Tap("WebServiceData.UpdateRoomPlayers_Users(1)", 3);
+        Assert.Contains("\"joined_players\":2", Room("Room_data", 1));
+        Host.Tap("WebServiceData.AllUserInfo(1)", 1);
+        Assert.Equal("standin-device-0001", Field<System.Collections.Generic.List<WebServiceData.UserData>>(web, "list_AllUsersInfo").Single().device_token);
+        Host.Tap("WebServiceData.GetRoomData(2)", 1);
+        Assert.Equal(2, web.FindRoomForMe().room_id);
+        // Joining a room the web service does not have, or leaving one this device never read, changes nothing.
+        Host.Tap("WebServiceData.UpdateRoomPlayers_Users(9)", 3);
+        Host.Tap("WebServiceData.RemoveRoomPlayers_Users(9,1)", 1);
+        Host.Tap("WebServiceData.RemovPlayerFromRoom(9,1)", 1);
+        Assert.Contains("\"joined_players\":2", Room("Room_data", 1));
         Clean();
     }
 

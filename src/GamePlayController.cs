@@ -905,6 +905,7 @@ public class GamePlayController : MonoBehaviour
     /// </summary>
     public void StartingGame()
 	{
+		if (isGameStarted) return;
 			isFirstTurn = true;
 		UpdateStakeAmountText();
 		InoutArrayList.Clear();
@@ -966,7 +967,7 @@ public class GamePlayController : MonoBehaviour
 
 	/// <summary>
 	/// The boot is taken first, through the isbetgiven guard. The dealer index then wraps to 0 once
-	/// it runs past the last table ID and moves one step for the next hand.
+	/// it runs past the last player playing and moves one step for the next hand.
 	/// </summary>
 	void DealerManagement()
     {
@@ -976,7 +977,7 @@ public class GamePlayController : MonoBehaviour
 		if (!isDealerSelected) {
 			dealerlogmsg+="SENDD  \n";
 			dealerlogmsg += "dealer "+dealerIndex+"  \n";
-            dealerIndex = dealerIndex <= listOfTableIDS.Count - 1 ? dealerIndex : 0;
+            dealerIndex = dealerIndex <= playersCurrentlyPlaying.Count - 1 ? dealerIndex : 0;
 			dealerlogmsg += "dealer ++ "+dealerIndex+" \n";
 
             MyDebug.Log ("dealer index: MMMMMMMMMMMM   6 "+ dealerIndex);
@@ -2031,7 +2032,7 @@ public class GamePlayController : MonoBehaviour
     }
 
     /// <summary>
-    /// On the first turn of a hand, play starts from the dealer's entry in playersCurrentlyPlaying,
+    /// On the first turn of a hand, play starts from the table of the dealer's entry in playersCurrentlyPlaying,
     /// wrapping to 0, and then advances one valid seat. In an in-out hand the turn coming back to
     /// a seat that went in ends the hand: every seat still playing has then chosen.
     /// </summary>
@@ -2047,7 +2048,7 @@ public class GamePlayController : MonoBehaviour
         {
             int firstTurnIndex = dealerIndex;
             firstTurnIndex = firstTurnIndex <= playersCurrentlyPlaying.Count - 1 ? firstTurnIndex : 0;
-            whichPlayersTurn = playersCurrentlyPlaying[firstTurnIndex];
+            whichPlayersTurn = photonIDToTabeIDDic[playersCurrentlyPlaying[firstTurnIndex]];
             increaseWhichPlayersTurn();
             isFirstTurn = false;
         }
@@ -2153,7 +2154,7 @@ public class GamePlayController : MonoBehaviour
                 HammerButton.SetActive(false);
             }
 
-            if (sideShowOtherTable != -1 && tableIDOfPlayersWhoHaveSeenCards.Contains(sideShowOtherTable) && UIManager._instance.showButton.activeSelf)
+            if (sideShowOtherTable != -1 && tableIDOfPlayersWhoHaveSeenCards.Contains(sideShowOtherTable))
             {
                 UIManager._instance.showButton.SetActive(true);
                 shouldShowShowButton = true;
@@ -2526,21 +2527,25 @@ public class GamePlayController : MonoBehaviour
 			tableIDsWhoHaveNotPacked.Sort();
 			int t = 0;
 			// The comparison follows the active variation: MUFLIS and 999 have their own rankings,
-			// and every other variation uses the normal one.
+			// and every other variation uses the normal one. Each hand after the first two (a pot
+			// cap can leave more) meets the best so far.
+			for (int k = 1; k < tableIDsWhoHaveNotPacked.Count; k++) {
+			int first = k == 1 ? tableIDsWhoHaveNotPacked [0] - 1 : t - 1, second = tableIDsWhoHaveNotPacked [k] - 1;
 			if (isVariationGame) {
 				if (currentVariation.Equals ("MUFLIS")) {
-					t = _compareCards.instance.OnTestCardsMuflis (tableIDsWhoHaveNotPacked [0] - 1, tableIDsWhoHaveNotPacked [1] - 1);
+					t = _compareCards.instance.OnTestCardsMuflis (first, second);
 					t++;
 				} else if (currentVariation.Equals ("999")) {
-					t = _compareCards.instance.OnTestCards999 (tableIDsWhoHaveNotPacked [0] - 1, tableIDsWhoHaveNotPacked [1] - 1);
+					t = _compareCards.instance.OnTestCards999 (first, second);
 					t++;
 				} else {
-					t = _compareCards.instance.OnTestCards (tableIDsWhoHaveNotPacked [0] - 1, tableIDsWhoHaveNotPacked [1] - 1);
+					t = _compareCards.instance.OnTestCards (first, second);
 					t++;
 				}
 			} else {
-				t = _compareCards.instance.OnTestCards (tableIDsWhoHaveNotPacked [0] - 1, tableIDsWhoHaveNotPacked [1] - 1);
+				t = _compareCards.instance.OnTestCards (first, second);
 				t++;
+			}
 			}
 			ShowWinner (t, winnerCards);
 		}
@@ -2919,7 +2924,7 @@ public class GamePlayController : MonoBehaviour
 
         if (!isGameOver)
         {
-            CheckWhichPlayerTurnFunction(int.Parse(playerNO), false, PlayerGameObjects[dealerIndex].GetComponent<PlayerData>().playerid);
+            CheckWhichPlayerTurnFunction(int.Parse(playerNO), false, PlayerGameObjects[dealerIndex <= PlayerGameObjects.Length - 1 ? dealerIndex : 0].GetComponent<PlayerData>().playerid);
         }
 
         if (packed_ID > 0)
@@ -3251,7 +3256,7 @@ public class GamePlayController : MonoBehaviour
 
             if (!isGameOver)
             {
-                CheckWhichPlayerTurnFunction(playerID, false, PlayerGameObjects[dealerIndex].GetComponent<PlayerData>().playerid);
+                CheckWhichPlayerTurnFunction(playerID, false, PlayerGameObjects[dealerIndex <= PlayerGameObjects.Length - 1 ? dealerIndex : 0].GetComponent<PlayerData>().playerid);
             }
 
             if (packed_ID > 0)

@@ -51,6 +51,7 @@ public class LucklyWheelScript : MonoBehaviour {
     public void lucklyWheelClose()
     {
         StopCoroutine("LightingTimer");
+        StopCoroutine("wheelRotateTimer");
         isRotateWheel = false;
         rotateWheel.transform.Rotate(0f, 0f, 0f);
         foreach (GameObject obj in popupActive)

@@ -184,8 +184,6 @@ public class UIManager : MonoBehaviour {
         if (howManyTimesIsItPossibleToIncOrDecAmount <= 1) {
             howManyTimesIsItPossibleToIncOrDecAmount++;
             GamePlayController._instance.currentChaalAmount += GamePlayController._instance.currentChaalAmount;
-        } else {
-            howManyTimesIsItPossibleToIncOrDecAmount = 0;
         }
     }
 
@@ -193,8 +191,6 @@ public class UIManager : MonoBehaviour {
         if (howManyTimesIsItPossibleToIncOrDecAmount <= 1) {
             howManyTimesIsItPossibleToIncOrDecAmount++;
             GamePlayController._instance.currentChaalAmount -= GamePlayController._instance.currentChaalAmount / 2;
-        } else {
-            howManyTimesIsItPossibleToIncOrDecAmount = 0;
         }
     }
 

@@ -178,6 +178,8 @@ public class ClassicHandTests
         Assert.Equal((99000, "3,000"), (Chips, UI.currentPotText.text));
         Assert.True(Game.dealerIcons[0].activeSelf && Game.seeMyCardsButton.gameObject.activeSelf);
         Assert.Equal(new[] { 3, 3, 3, 0 }, new[] { 1, 2, 3, 4 }.Select(table => Faces(table).Length));
+        // A start again while the hand is on (a join's) changes nothing: the turns go on below.
+        Host.Tap("GamePlayController.StartingGame", 0);
         // The deal as the master shares it: table 1 three fives, table 2 a nine high, table 3 J-Q-K.
         Call("ShareGeneratedCardsData", new[] { new[] { 4, 17, 30, 1, 19, 34, 10, 24, 38, 0, 0, 0, 0, 0, 0 } });
 
@@ -201,6 +203,9 @@ public class ClassicHandTests
         Assert.Equal("4000", UI.betAmountText.text);
         Host.Tap("GamePlayController.OnDecreaseBetButton", 0);
         Assert.Equal("2000", UI.betAmountText.text);
+        // The chaal amount doubles twice at most.
+        for (int i = 0; i < 4; i++) Host.Tap("UIManager.IncreaseChaalAmount", 0);
+        Assert.Equal(40, Game.currentChaalAmount);
         // A side show pays the chaal, then this hand's pot before it: boots and blind, 4000.
         Host.Tap("GamePlayController.OnSideShowButton", 0);
         Assert.Equal(92000, Chips);
@@ -229,6 +234,10 @@ public class ClassicHandTests
         // 3000 boots and 7000 of its stakes (88000 after the show's 2000).
         Pack(3);
         Assert.True(Game.DarkOverlayForPack[2].activeSelf);
+        // Two players left: player 2 sees the cards (that device's message), and the show button shows.
+        Assert.False(UI.showButton.activeSelf);
+        Host.Tap("GamePlayController.TellEveryOneThatIHaveSeenMyCards(2)", 0);
+        Assert.True(UI.showButton.activeSelf);
         Host.Tap("GamePlayController.OnShowButton", 3);
         Assert.True(Game.winnerGameObjects[0].activeSelf);
         Assert.False(Game.winnerGameObjects[1].activeSelf);
@@ -271,6 +280,30 @@ public class ClassicHandTests
         Assert.Contains("\"userChips\":98000,", StoredUser("standin-device-0001"));
         EngineHost.RunSeconds(6);
         Assert.Equal(0, Game.cardParent.transform.childCount);
+
+        // Player 4 sits at table 4 and waits for the next hand: the dealer is still one of the three playing.
+        Host.Tap("GamePlayController.SyncPhotonIDTableID(4,4,0,0,4)", 0);
+        Host.Tap("GamePlayController.SetIsGameStartedAndStartGame", 7);
+        Assert.True(Game.dealerIcons[0].activeSelf);
+        Clean();
+    }
+
+    // Player 5 sits at table 2 (a seat a player left), player 2 at table 3: the first turn goes
+    // by the table of the player at the dealer index's entry (player 2's table 3), to table 1 after it.
+    [Fact]
+    public void TheFirstTurnFollowsThePlayersTableNotItsId()
+    {
+        ClassicGuest();
+        Host.Tap("GamePlayController.JoinARandomRoom(1)", 0);
+        foreach (var (id, table) in new[] { (5, 2), (2, 3) })
+        {
+            Host.Tap("GamePlayController.SyncPhotonIDTableID(" + id + "," + table + ",0,0," + id + ")", 0);
+            Host.Tap("GamePlayController.AddMyIDToCurrentGame(" + id + ")", 0);
+        }
+        EngineHost.RunSeconds(7);
+        NextTurn();
+        Assert.Equal(1, Game.whichPlayersTurn);
+        Assert.True(UI.blindButton.activeSelf);
         Clean();
     }
 
@@ -370,6 +403,16 @@ public class LuckyWheelTests
         Assert.False(wheel.isTriggerDetact);
         Host.Tap("LucklyWheelScript.lucklyWheelClose");
         Assert.False(wheel.popupActive[0].activeSelf);
+
+        // Closed during a spin, then opened and spun again: the new spin runs its full 16 seconds.
+        Host.Tap("LucklyWheelScript.lucklyWheelButtonClicked", 1);
+        Host.Tap("LucklyWheelScript.startLucklyWheel", 3);
+        Host.Tap("LucklyWheelScript.lucklyWheelClose", 0);
+        Host.Tap("LucklyWheelScript.lucklyWheelButtonClicked", 0);
+        Host.Tap("LucklyWheelScript.startLucklyWheel", 14);
+        Assert.False(wheel.isTriggerDetact);
+        EngineHost.RunSeconds(3);
+        Assert.True(wheel.isTriggerDetact);
         Clean();
     }
 }

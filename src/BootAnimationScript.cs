@@ -62,7 +62,8 @@ public class BootAnimationScript : MonoBehaviour {
 		yield return new WaitForSeconds ((float)childCountIndex/5);
 		transform.GetChild (1).GetChild (childCountIndex).gameObject.SetActive (true);
 
-		Invoke ("OnCompletionOfAnimation", 0.6f);
+		if (childCountIndex == 0)
+			Invoke ("OnCompletionOfAnimation", 0.6f);
 	}
 
 

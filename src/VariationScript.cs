@@ -11,7 +11,8 @@ public class VariationScript : MonoBehaviour
     int time = 10;
     public void startVariationTimer() {
         time = 10;
-        StartCoroutine(startTimer());
+        StopCoroutine("startTimer");
+        StartCoroutine("startTimer");
     }
     IEnumerator startTimer() {
         if (time > 9)
@@ -24,7 +25,7 @@ public class VariationScript : MonoBehaviour
             hidePopupStartGame(tempvar);
         }
         else
-            StartCoroutine(startTimer());
+            StartCoroutine("startTimer");
     }
     public void OnBtnClick(int num) {
         tempvar = num;

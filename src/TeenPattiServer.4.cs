@@ -19,7 +19,7 @@ public partial class TeenPattiServer : MonoBehaviour
 		Debug.Log("id "+id);
 		if (!string.IsNullOrEmpty(id))
 		{
-				currentclient.BigDB.Load ("VVIPTables", id, delegate(DatabaseObject x) {
+				currentclient.BigDB.LoadOrCreate ("VVIPTables", id, delegate(DatabaseObject x) {
 				    Debug.Log (x.ToString());
 					int val = 0;
 					if(isglob)

@@ -46,7 +46,6 @@ public class LobbyPagesTests
         Login("asha@gmail.com");
         Player("ravi", "Ravi", 12000000, 1002);
         Player("meera", "Meera", 20000, 1003);
-        PlayerIOHost.BigDB.LoadOrCreate("VVIPTables", "ravi", o => o.Set("MCounter", 3).Save());
         var menu = Page<MenuPage>();
         Field<InputField>(menu, "referalinput").text = "1002";
         Host.Tap("MenuPage.ReferalButtonOperation");

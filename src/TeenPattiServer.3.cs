@@ -690,7 +690,7 @@ public void SendUserDetailToServer()
 			ConnectGamePlayRoomById();
 		}
 		
-		if(gtype==GAMETYPE.VARIATION_NOLIMIT_FIVELAKH)
+		if(gtype==GAMETYPE.VARIATION_NO_LIMIT_FIVELAKH)
 		{
 			currentTablename="VRNLFIVELAKH";
 			ConnectGamePlayRoomById();

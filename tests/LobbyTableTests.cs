@@ -68,12 +68,14 @@ public class LobbyTableTests
 
     // A no-limit (L5) and a variation (L6) stake's table with the chips it asks, a row a branch of
     // the check (at least, or more than, the stake; the variations' low and high stakes); a chip
-    // fewer gets the popup and no table. Above 10,000 crore the player is a Facebook one.
+    // fewer gets the popup and no table. Above 10,000 crore the player is a Facebook one. Each joins
+    // one table (the variations' five lakh stake joined two).
     [Theory]
     [InlineData("NoLimitPopupOpen", "NoLimitPage", "FiftyThousandOperation", 50000, "NLFIFTYTHOUSAND")]
     [InlineData("NoLimitPopupOpen", "NoLimitPage", "OneCroreBootOperation", 10000001, "NLCRORE")]
     [InlineData("VariationPanelOperation", "VariationPanel", "TwoFiftyOperation", 250, "VRNLTWOFIFTY")]
     [InlineData("VariationPanelOperation", "VariationPanel", "OneCroreBootOperation", 20000000001, "VRNLOC")]
+    [InlineData("VariationPanelOperation", "VariationPanel", "FiveLakhOperation", 500000, "VRNLFIVELAKH")]
     public void NoLimitAndVariationStakesJoinTheirTableWithTheChipsTheyAsk(string open, string page, string option, decimal chips, string table)
     {
         AtMenu(chips - 1, chips > 1e10m);
@@ -88,6 +90,7 @@ public class LobbyTableTests
         Host.Tap(page + "." + option, 3);
         Assert.Equal(table, Server.currentTablename);
         Assert.True(Shown<GamePlayThreeCard>() && !stakes.activeSelf && Newest.Connected);
+        Assert.Equal(2, PlayerIOHost.Connections.Count);   // the lobby and one table joined
         Clean();
     }
 

@@ -909,7 +909,7 @@ public partial class TeenPattiServer : MonoBehaviour
                             x.Set("Hammer", (playerdb.hammer + hammer));
                             x.Set("Shoes", (playerdb.shoes + shoes));
                             x.Set("TableIds", playerdb.tableids);
-                            x.Set("AvatarID", -1);
+                            x.Set("AvatarID", playerdb.avatarid);
                             x.Set("LChips", double.Parse(finalchips.ToString()));
                             x.Set("DateTime", playerdb.bonustime);
                             x.Set("CreatedDate", playerdb.createdDate);
@@ -1001,7 +1001,7 @@ public partial class TeenPattiServer : MonoBehaviour
                             x.Set("Hammer", playerdb.hammer);
                             x.Set("Shoes", playerdb.shoes);
                             x.Set("TableIds", playerdb.tableids);
-                            x.Set("AvatarID", -1);
+                            x.Set("AvatarID", playerdb.avatarid);
                             x.Set("LChips", double.Parse(chips));
                             x.Set("DateTime", playerdb.bonustime);
                             x.Set("CreatedDate", playerdb.createdDate);

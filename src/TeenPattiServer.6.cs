@@ -54,7 +54,7 @@ public partial class TeenPattiServer : MonoBehaviour {
 						x.Set( "Hammer", player.hammer);
 						x.Set ("Shoes",player.shoes);
 						x.Set ("TableIds",player.tableids);
-						x.Set ("AvatarID",-1);
+						x.Set ("AvatarID",player.avatarid);
 						x.Set( "LChips",double.Parse(chips));
 						x.Set( "DateTime", player.bonustime);
 						x.Set( "CreatedDate", player.createdDate);
@@ -128,7 +128,7 @@ public partial class TeenPattiServer : MonoBehaviour {
 						x.Set( "Hammer", player.hammer);
 						x.Set ("Shoes",player.shoes);
 						x.Set ("TableIds",player.tableids);
-						x.Set ("AvatarID",-1);
+						x.Set ("AvatarID",player.avatarid);
 						x.Set( "LChips",double.Parse(nonviplimitval.ToString()));
 						x.Set( "DateTime", player.bonustime);
 						x.Set( "CreatedDate", player.createdDate);
@@ -618,7 +618,7 @@ public partial class TeenPattiServer : MonoBehaviour {
 						x.Set( "Hammer", player.hammer);
 						x.Set ("Shoes",player.shoes);
 						x.Set ("TableIds",player.tableids);
-						x.Set ("AvatarID",-1);
+						x.Set ("AvatarID",player.avatarid);
 						x.Set( "LChips",double.Parse(newrecord.ToString()));
 						x.Set( "DateTime", player.bonustime);
 						x.Set( "CreatedDate", player.createdDate);

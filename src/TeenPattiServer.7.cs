@@ -63,7 +63,7 @@ public partial class TeenPattiServer : MonoBehaviour
                         dbObject.Set("Hammer", PD.hammer);
                         dbObject.Set("Shoes", PD.shoes);
                         dbObject.Set("TableIds", PD.tableids);
-                        dbObject.Set("AvatarID", -1);
+                        dbObject.Set("AvatarID", PD.avatarid);
                         dbObject.Set("LChips", double.Parse(newrecord.ToString()));
                         dbObject.Set("DateTime", PD.bonustime);
                         dbObject.Set("CreatedDate", PD.createdDate);

@@ -48,6 +48,14 @@ public class LobbyLoginTests
         Assert.Equal("Ravi K", Field<UnityEngine.UI.Text>(menu, "playername").text);
         Assert.Equal("250,000", Field<TMPro.TextMeshProUGUI>(menu, "playerchips").text);
         Assert.Equal("7", Field<TMPro.TextMeshProUGUI>(menu, "hammers").text);
+
+        // Above the guests' 10,000 crore the saved chips come down to it; the chosen avatar stays.
+        Player("ravigtpkumar", "Ravi K", 20000000000);
+        Row("UserDetails", "ravigtpkumar").Set("AvatarID", 2).Save();
+        Deliver("PlayerDetail", "ravigtpkumar", "20000000000", "0", "Ravi K", "ravigtpkumar", "ravi.kumar", "", "", 7, 3, "", 2, 0, 0, 123456.0);
+        EngineHost.RunSeconds(5);
+        Assert.Equal("10000000000", Row("UserDetails", "ravigtpkumar").GetString("chips"));
+        Assert.Equal(2, Row("UserDetails", "ravigtpkumar").GetInt("AvatarID"));
         Clean();
     }
 

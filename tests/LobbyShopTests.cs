@@ -194,6 +194,7 @@ public class LobbyShopTests
     public void ARewardedVideoPaysTheVideoBonusSevenTimesADay()
     {
         AtMenu();
+        Row("UserDetails", "tester").Set("AvatarID", 4).Save();   // the avatar the player chose stays through the saves
         for (int i = 0; i < 8; i++)
         {
             Host.Tap("VideoAdPopup.VideoAdsOpreation", 0.2f);
@@ -210,6 +211,7 @@ public class LobbyShopTests
         Deliver("TakeVideoAdConnection", "15");
         EngineHost.RunSeconds(2);
         Assert.Equal("140000", Chips);
+        Assert.Equal(4, Row("UserDetails", "tester").GetInt("AvatarID"));
         Clean();
     }
 }

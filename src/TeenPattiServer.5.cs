@@ -925,11 +925,8 @@ public partial class TeenPattiServer : MonoBehaviour
 
                                 SendChips(fbkey, finalchips + string.Empty, playerdb.playername, playerdb.guestid, playerdb.guestname, playerdb.facebookid, playerdb.facebookname, playerdb.hammer, playerdb.shoes, playerdb.tableids, playerdb.avatarid, playerdb.referalid);
                             }, (PlayerIOError error) => {
-                                if (error.ErrorCode == ErrorCode.StaleVersion)
-                                {
-                                    EventSender.SendEvent(successhandler, false);
-                                    Singleton<Displayer>.Instance.Hide(typeof(ChipsProcessPage));
-                                }
+                                EventSender.SendEvent(successhandler, false);
+                                Singleton<Displayer>.Instance.Hide(typeof(ChipsProcessPage));
                             });
                         }
                     }
@@ -1014,10 +1011,7 @@ public partial class TeenPattiServer : MonoBehaviour
                             x.Save(true, () => {
                                 EventSender.SendEvent(successhandler, true);
                             }, (PlayerIOError error) => {
-                                if (error.ErrorCode == ErrorCode.StaleVersion)
-                                {
-                                    EventSender.SendEvent(successhandler, false);
-                                }
+                                EventSender.SendEvent(successhandler, false);
                             });
                         }
                     }

@@ -70,9 +70,7 @@ public partial class TeenPattiServer : MonoBehaviour {
 							EventSender.SendEvent(successhandler,true);
 						}, 
 							delegate (PlayerIOError error ) {
-								if(error.ErrorCode == ErrorCode.StaleVersion) {
-									EventSender.SendEvent(successhandler,false);
-								}
+								EventSender.SendEvent(successhandler,false);
 							}
 						);
 					}

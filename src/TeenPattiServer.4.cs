@@ -922,14 +922,13 @@ public partial class TeenPattiServer : MonoBehaviour
 	private void handlemessage(object sender, Message m) {
 	   
 	   
-		 msgList.Add(m);
 		
 		
 		ExecuteOnMainThread.Enqueue(() =>
 		                           {
 			try
 			{
-				
+				msgList.Add(m);
 				if(isupupdatefocus)
 				{
 					isupupdatefocus = false;

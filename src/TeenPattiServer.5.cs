@@ -188,9 +188,10 @@ public partial class TeenPattiServer : MonoBehaviour
 
     private void LateUpdate()
     {
-        while (ExecuteOnMainThread.Count > 0)
+        Action action;
+        while (ExecuteOnMainThread.TryDequeue(out action))
         {
-            ExecuteOnMainThread.Dequeue().Invoke();
+            action.Invoke();
         }
 
         if (isupdatefocus)

@@ -9,7 +9,7 @@ using System.Linq;
 
 public partial class TeenPattiServer : MonoBehaviour
 {
-    public static readonly Queue<Action> ExecuteOnMainThread = new Queue<Action>();
+    public static readonly System.Collections.Concurrent.ConcurrentQueue<Action> ExecuteOnMainThread = new System.Collections.Concurrent.ConcurrentQueue<Action>();
 
    public List<string> getCards(string cardstring)
    {

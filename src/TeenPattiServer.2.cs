@@ -497,9 +497,13 @@ public partial class TeenPattiServer : MonoBehaviour
                         {
                             lobbys.RemoveAt(l);
                             avlrooms.RemoveAt(a);
+                            l--;
+                            break;
                         }
                     }
                 }
+                if (lobbys.Count == 0)
+                    return;
                 room = lobbys[0];
                 pioconnection.Disconnect();
                 LobbyConnect(currentplayer, room);

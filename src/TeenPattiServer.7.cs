@@ -313,7 +313,7 @@ public partial class TeenPattiServer : MonoBehaviour
     {
         for (int i = 0; i < playersb.Count; i++)
         {
-            if (!playersb[i].playerdata.uniqueid.Equals(Singleton<PlayerProfile>.Instance.teenpattiserverplayer.uniqueid))
+            if (playersb[i].playerdata.uniqueid != Singleton<PlayerProfile>.Instance.teenpattiserverplayer.uniqueid)
                 if (!string.IsNullOrEmpty(playersb[i].playerdata.uniqueid))
                 {
                     LoadCheckGamePlayRoomID(playersb[i].playerdata.uniqueid);

@@ -219,8 +219,8 @@ public partial class TeenPattiServer : MonoBehaviour {
 						rm.maxplayers = int.Parse (data.Value);
 						roomids = roomids + "online players" + rm.onlineplayers;
 						roomids = roomids+"\n online players"+ rm.maxplayers + "\n";
-						tables.Add (rm);
 					}
+					tables.Add (rm);
 				}
 
 				//Sort Table Based On Players

@@ -1316,6 +1316,7 @@ public partial class TeenPattiServer : MonoBehaviour {
 	            // The slot is set to null before it is removed from the list.
 	            msgList[index] = null;
 	            msgList.RemoveAt(index);
+	            index--;
 	        }
 	        catch (Exception ex)
 	        {

@@ -273,7 +273,13 @@ public partial class TeenPattiServer : MonoBehaviour
     public void FindReferalCodeUser(string refid,System.Action<DatabaseObject> handler = null)
     {
         Debug.Log("Ref ID " + refid);
-        currentclient.BigDB.LoadSingle("UserDetails", "ReferalID", new object[] { double.Parse(refid) }, (result) =>
+        double code;
+        if (!double.TryParse(refid, out code))
+        {
+            EventSender.SendEvent<DatabaseObject>(handler, null);
+            return;
+        }
+        currentclient.BigDB.LoadSingle("UserDetails", "ReferalID", new object[] { code }, (result) =>
         {
             if (handler != null)
             {
@@ -303,8 +309,14 @@ public partial class TeenPattiServer : MonoBehaviour
     {
         refid2 = refid;
         boardhandler = handler;
+        double code;
+        if (!double.TryParse(refid2, out code))
+        {
+            EventSender.SendEvent<DatabaseObject[]>(boardhandler, new DatabaseObject[0]);
+            return;
+        }
 
-        currentclient.BigDB.LoadRange("UserDetails", "ReferalID", null, double.Parse(refid2.ToString()), null, 50, (result) => {
+        currentclient.BigDB.LoadRange("UserDetails", "ReferalID", null, code, null, 50, (result) => {
 
 
             if (boardhandler != null)

@@ -188,9 +188,10 @@ public partial class TeenPattiServer : MonoBehaviour
 
     private void LateUpdate()
     {
-        while (ExecuteOnMainThread.Count > 0)
+        Action action;
+        while (ExecuteOnMainThread.TryDequeue(out action))
         {
-            ExecuteOnMainThread.Dequeue().Invoke();
+            action.Invoke();
         }
 
         if (isupdatefocus)
@@ -909,7 +910,7 @@ public partial class TeenPattiServer : MonoBehaviour
                             x.Set("Hammer", (playerdb.hammer + hammer));
                             x.Set("Shoes", (playerdb.shoes + shoes));
                             x.Set("TableIds", playerdb.tableids);
-                            x.Set("AvatarID", -1);
+                            x.Set("AvatarID", playerdb.avatarid);
                             x.Set("LChips", double.Parse(finalchips.ToString()));
                             x.Set("DateTime", playerdb.bonustime);
                             x.Set("CreatedDate", playerdb.createdDate);
@@ -925,11 +926,8 @@ public partial class TeenPattiServer : MonoBehaviour
 
                                 SendChips(fbkey, finalchips + string.Empty, playerdb.playername, playerdb.guestid, playerdb.guestname, playerdb.facebookid, playerdb.facebookname, playerdb.hammer, playerdb.shoes, playerdb.tableids, playerdb.avatarid, playerdb.referalid);
                             }, (PlayerIOError error) => {
-                                if (error.ErrorCode == ErrorCode.StaleVersion)
-                                {
-                                    EventSender.SendEvent(successhandler, false);
-                                    Singleton<Displayer>.Instance.Hide(typeof(ChipsProcessPage));
-                                }
+                                EventSender.SendEvent(successhandler, false);
+                                Singleton<Displayer>.Instance.Hide(typeof(ChipsProcessPage));
                             });
                         }
                     }
@@ -1001,7 +999,7 @@ public partial class TeenPattiServer : MonoBehaviour
                             x.Set("Hammer", playerdb.hammer);
                             x.Set("Shoes", playerdb.shoes);
                             x.Set("TableIds", playerdb.tableids);
-                            x.Set("AvatarID", -1);
+                            x.Set("AvatarID", playerdb.avatarid);
                             x.Set("LChips", double.Parse(chips));
                             x.Set("DateTime", playerdb.bonustime);
                             x.Set("CreatedDate", playerdb.createdDate);
@@ -1014,10 +1012,7 @@ public partial class TeenPattiServer : MonoBehaviour
                             x.Save(true, () => {
                                 EventSender.SendEvent(successhandler, true);
                             }, (PlayerIOError error) => {
-                                if (error.ErrorCode == ErrorCode.StaleVersion)
-                                {
-                                    EventSender.SendEvent(successhandler, false);
-                                }
+                                EventSender.SendEvent(successhandler, false);
                             });
                         }
                     }

@@ -54,7 +54,7 @@ public partial class TeenPattiServer : MonoBehaviour {
 						x.Set( "Hammer", player.hammer);
 						x.Set ("Shoes",player.shoes);
 						x.Set ("TableIds",player.tableids);
-						x.Set ("AvatarID",-1);
+						x.Set ("AvatarID",player.avatarid);
 						x.Set( "LChips",double.Parse(chips));
 						x.Set( "DateTime", player.bonustime);
 						x.Set( "CreatedDate", player.createdDate);
@@ -70,9 +70,7 @@ public partial class TeenPattiServer : MonoBehaviour {
 							EventSender.SendEvent(successhandler,true);
 						}, 
 							delegate (PlayerIOError error ) {
-								if(error.ErrorCode == ErrorCode.StaleVersion) {
-									EventSender.SendEvent(successhandler,false);
-								}
+								EventSender.SendEvent(successhandler,false);
 							}
 						);
 					}
@@ -128,7 +126,7 @@ public partial class TeenPattiServer : MonoBehaviour {
 						x.Set( "Hammer", player.hammer);
 						x.Set ("Shoes",player.shoes);
 						x.Set ("TableIds",player.tableids);
-						x.Set ("AvatarID",-1);
+						x.Set ("AvatarID",player.avatarid);
 						x.Set( "LChips",double.Parse(nonviplimitval.ToString()));
 						x.Set( "DateTime", player.bonustime);
 						x.Set( "CreatedDate", player.createdDate);
@@ -221,8 +219,8 @@ public partial class TeenPattiServer : MonoBehaviour {
 						rm.maxplayers = int.Parse (data.Value);
 						roomids = roomids + "online players" + rm.onlineplayers;
 						roomids = roomids+"\n online players"+ rm.maxplayers + "\n";
-						tables.Add (rm);
 					}
+					tables.Add (rm);
 				}
 
 				//Sort Table Based On Players
@@ -618,7 +616,7 @@ public partial class TeenPattiServer : MonoBehaviour {
 						x.Set( "Hammer", player.hammer);
 						x.Set ("Shoes",player.shoes);
 						x.Set ("TableIds",player.tableids);
-						x.Set ("AvatarID",-1);
+						x.Set ("AvatarID",player.avatarid);
 						x.Set( "LChips",double.Parse(newrecord.ToString()));
 						x.Set( "DateTime", player.bonustime);
 						x.Set( "CreatedDate", player.createdDate);

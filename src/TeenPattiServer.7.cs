@@ -63,7 +63,7 @@ public partial class TeenPattiServer : MonoBehaviour
                         dbObject.Set("Hammer", PD.hammer);
                         dbObject.Set("Shoes", PD.shoes);
                         dbObject.Set("TableIds", PD.tableids);
-                        dbObject.Set("AvatarID", -1);
+                        dbObject.Set("AvatarID", PD.avatarid);
                         dbObject.Set("LChips", double.Parse(newrecord.ToString()));
                         dbObject.Set("DateTime", PD.bonustime);
                         dbObject.Set("CreatedDate", PD.createdDate);
@@ -313,7 +313,7 @@ public partial class TeenPattiServer : MonoBehaviour
     {
         for (int i = 0; i < playersb.Count; i++)
         {
-            if (!playersb[i].playerdata.uniqueid.Equals(Singleton<PlayerProfile>.Instance.teenpattiserverplayer.uniqueid))
+            if (playersb[i].playerdata.uniqueid != Singleton<PlayerProfile>.Instance.teenpattiserverplayer.uniqueid)
                 if (!string.IsNullOrEmpty(playersb[i].playerdata.uniqueid))
                 {
                     LoadCheckGamePlayRoomID(playersb[i].playerdata.uniqueid);

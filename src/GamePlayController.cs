@@ -2530,22 +2530,22 @@ public class GamePlayController : MonoBehaviour
 			// and every other variation uses the normal one. Each hand after the first two (a pot
 			// cap can leave more) meets the best so far.
 			for (int k = 1; k < tableIDsWhoHaveNotPacked.Count; k++) {
-			int first = k == 1 ? tableIDsWhoHaveNotPacked [0] - 1 : t - 1, second = tableIDsWhoHaveNotPacked [k] - 1;
-			if (isVariationGame) {
-				if (currentVariation.Equals ("MUFLIS")) {
-					t = _compareCards.instance.OnTestCardsMuflis (first, second);
-					t++;
-				} else if (currentVariation.Equals ("999")) {
-					t = _compareCards.instance.OnTestCards999 (first, second);
-					t++;
+				int first = k == 1 ? tableIDsWhoHaveNotPacked [0] - 1 : t - 1, second = tableIDsWhoHaveNotPacked [k] - 1;
+				if (isVariationGame) {
+					if (currentVariation.Equals ("MUFLIS")) {
+						t = _compareCards.instance.OnTestCardsMuflis (first, second);
+						t++;
+					} else if (currentVariation.Equals ("999")) {
+						t = _compareCards.instance.OnTestCards999 (first, second);
+						t++;
+					} else {
+						t = _compareCards.instance.OnTestCards (first, second);
+						t++;
+					}
 				} else {
 					t = _compareCards.instance.OnTestCards (first, second);
 					t++;
 				}
-			} else {
-				t = _compareCards.instance.OnTestCards (first, second);
-				t++;
-			}
 			}
 			ShowWinner (t, winnerCards);
 		}

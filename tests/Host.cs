@@ -32,7 +32,7 @@ static class Host
         EngineHost.RunSeconds(10);
     }
 
-    // run with the store/settings text that the file store serves changed, as a program's start downloads it.
+    // Runs with the store/settings text that the file store serves changed, as a program's start downloads it.
     public static void StoreText(Func<string, string> change, Action run)
     {
         string file = Path.Combine(AppContext.BaseDirectory, "Resources", "InApp.txt"), text = File.ReadAllText(file);

@@ -619,8 +619,6 @@ public class WebServiceData : MonoBehaviour
     }
     public RoomData FindRoomForMe()
     {
-        int roomid = 1;
-
         int maxRoomID = list_roomInfo.Count == 0 ? 0 : list_roomInfo.Max(x => x.joined_players);
         var searchVar = list_roomInfo.Where(s => s.joined_players == maxRoomID).FirstOrDefault();
         roomInfo = searchVar;

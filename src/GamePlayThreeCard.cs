@@ -8,7 +8,7 @@ using LitJson;
 
 /// <summary>
 /// The lobby's three-card table. Seat 0 of teenpattiplayers is the local player; the other seats
-/// follow the server's sitting order. Server messages (TeenPattiServer.8.cs) arrive through the
+/// follow the server's sitting order. Server messages (TeenPattiServer.Messages.cs) arrive through the
 /// actions and handlers below, which hand each one on to the seat whose player id matches; the
 /// table-level state (pot, boot, stake and its limits, variation, KaalaJaadu) lives here.
 /// </summary>

@@ -142,11 +142,6 @@ public partial class TeenPattiServer : MonoBehaviour
     {
         TimeSpan ts = DateTime.Now - dtb;
 
-        TimeSpan maxLimit = new TimeSpan(0, 0, 20);
-
-        TimeSpan difference = maxLimit - ts;
-        string s = string.Format("{0:00}:{1:00}:{2:00}", difference.Hours, difference.Minutes, difference.Seconds);
-
         if (ts.TotalSeconds >= 20)
         {
             return;
@@ -517,15 +512,6 @@ public partial class TeenPattiServer : MonoBehaviour
         currentplayer = fakeplayer;       
         MyDebug.Log("Starting");
 
-        Dictionary<string, string> playerInfoTourist;
-
-        Dictionary<string, string> playerInfo = new Dictionary<string, string> {
-            {
-                "userId",
-                fbkey
-            }
-        };
-        playerInfoTourist = playerInfo;
         if(IsTestingLocal)
           gameclient.Multiplayer.DevelopmentServer = new ServerEndpoint("localhost", 8184);
         gameclient.Multiplayer.CreateJoinRoom(roomname, roomname, true, null, null, delegate (Connection connection)
@@ -564,16 +550,6 @@ public partial class TeenPattiServer : MonoBehaviour
         fbkey = Singleton<PlayerProfile>.Instance.teenpattiserverplayer.uniqueid;
 
         Singleton<Displayer>.Instance.Display(typeof(ConnectingPage));
-
-        Dictionary<string, string> playerInfoTourist;
-
-        Dictionary<string, string> playerInfo = new Dictionary<string, string> {
-            {
-                "userId",
-                fbkey
-            }
-        };
-        playerInfoTourist = playerInfo;
 
         infomsg = "Successfully connected to Player.IO";
         if(IsTestingLocal)
@@ -641,8 +617,6 @@ public partial class TeenPattiServer : MonoBehaviour
         lobbyhandler = handler;
         fbkey = Singleton<PlayerProfile>.Instance.teenpattiserverplayer.uniqueid;
         Singleton<Displayer>.Instance.Display(typeof(ConnectingPage));
-        Dictionary<string, string> playerInfoTourist;
-
         Dictionary<string, string> playerInfo = new Dictionary<string, string> {
             {
                 "userId",
@@ -653,10 +627,9 @@ public partial class TeenPattiServer : MonoBehaviour
             }
 
         };
-        playerInfoTourist = playerInfo;
         if (gameclient == null)
         {
-            PlayerIO.Authenticate(gtpgameid, "public", playerInfoTourist, null, delegate (Client client)
+            PlayerIO.Authenticate(gtpgameid, "public", playerInfo, null, delegate (Client client)
             {
                 infomsg = "Successfully connected to Player.IO";
                 

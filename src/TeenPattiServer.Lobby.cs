@@ -215,22 +215,22 @@ public partial class TeenPattiServer : MonoBehaviour
         {
             if (x != null)
             {
-                List<string> liststr = new List<string>();
+                List<string> fbids = new List<string>();
                 string guestid = string.Empty;
                 string fb = string.Empty;
                 bool isfirsttimelogin = false;
-                bool isFacebook = string.IsNullOrEmpty(FacebookID);
+                bool isGuest = string.IsNullOrEmpty(FacebookID);
                 if (x.Count > 0)
                 {
                     guestid = x.GetString("GuestID", string.Empty);
                     fb = x.GetString("Fb", string.Empty);
-                    liststr = getCards(fb);
+                    fbids = getCards(fb);
                     if (string.IsNullOrEmpty(fb))
 {
-                        liststr.Clear();
+                        fbids.Clear();
                     }
 
-                    if (isFacebook)
+                    if (isGuest)
                     {
                         if (!string.IsNullOrEmpty(GuestID))
                         {
@@ -248,24 +248,24 @@ public partial class TeenPattiServer : MonoBehaviour
                     else
                     {
                         // Check for 3 FB ID
-                        if (liststr.Count == 0)
+                        if (fbids.Count == 0)
                         {
-                            liststr.Add(FacebookID);
+                            fbids.Add(FacebookID);
                             isfirsttimelogin = true;
                             Singleton<PlayerProfile>.Instance.teenpattiserverplayer.chips = fbchips1;
                         }
-                        else if (liststr.Count <= 3)
+                        else if (fbids.Count <= 3)
                         {
-                            if (liststr.Contains(FacebookID))
+                            if (fbids.Contains(FacebookID))
                             {
                                 isfirsttimelogin = true;
                             }
                             else
                             {
-                                if (liststr.Count < 3)
+                                if (fbids.Count < 3)
                                 {
-                                    liststr.Add(FacebookID);
-                                    if (liststr.Count == 2)
+                                    fbids.Add(FacebookID);
+                                    if (fbids.Count == 2)
                                         Singleton<PlayerProfile>.Instance.teenpattiserverplayer.chips = fbchips2;
                                     else
                                         Singleton<PlayerProfile>.Instance.teenpattiserverplayer.chips = fbchips3;
@@ -285,13 +285,13 @@ public partial class TeenPattiServer : MonoBehaviour
                     if (isfirsttimelogin)
                     {
                         x.Set("GuestID", guestid);
-                        x.Set("Fb", CardsData(liststr));
+                        x.Set("Fb", CardsData(fbids));
                     }                        
                 }
                 else
                 {
                     isfirsttimelogin = true;
-                    if (isFacebook)
+                    if (isGuest)
                     {
                         guestid = fbkey;
                         Singleton<PlayerProfile>.Instance.teenpattiserverplayer.chips=guestchips;
@@ -375,13 +375,13 @@ public partial class TeenPattiServer : MonoBehaviour
 
         if (mewtables.Count > 0)
         {
-            int cc = UnityEngine.Random.Range(0, mewtables.Count);
+            int roomindex = UnityEngine.Random.Range(0, mewtables.Count);
 
             Singleton<Displayer>.Instance.Display(typeof(ConnectingPage));
             Disconnect();
             msgList.Clear();
-            CallJoinRoom(mewtables[cc].roomid);
-            switchroomnamea = mewtables[cc].roomid;
+            CallJoinRoom(mewtables[roomindex].roomid);
+            switchroomnamea = mewtables[roomindex].roomid;
             isnot = false;
         }
         else
@@ -425,7 +425,7 @@ public partial class TeenPattiServer : MonoBehaviour
             return;
         pioconnection.Send("Logout", 1);
     }
-    public void SwitchTable(PlayerServer fakeplayer)
+    public void SwitchTable(PlayerServer player)
     {
         if (pioconnection == null)
             return;
@@ -462,23 +462,23 @@ public partial class TeenPattiServer : MonoBehaviour
     {
     }
 
-    public void LoadLobbyRoomInfos(PlayerServer fakeplayer)
+    public void LoadLobbyRoomInfos(PlayerServer player)
     {
         currentclient.BigDB.LoadRange("LobbyRoomInfos", "users",
             null, null, null, ROOMLIMIT,
-            delegate (DatabaseObject[] avb)
+            delegate (DatabaseObject[] result)
             {
 
                 string room = string.Empty;
-                List<string> avlrooms = new List<string>();
-                foreach (DatabaseObject dbObj in avb)
+                List<string> fullrooms = new List<string>();
+                foreach (DatabaseObject dbObj in result)
                 {
                     int count = dbObj.GetInt("Users", 0);
                     room = dbObj.GetString("Room", string.Empty);
                     room = room.Replace("TeenPatti.", string.Empty);
                     if (count > 4)
                     {
-                        avlrooms.Add(room);
+                        fullrooms.Add(room);
                     }
                 }
 
@@ -486,12 +486,12 @@ public partial class TeenPattiServer : MonoBehaviour
 
                 for (int l = 0; l < lobbys.Count; l++)
                 {
-                    for (int a = 0; a < avlrooms.Count; a++)
+                    for (int a = 0; a < fullrooms.Count; a++)
                     {
-                        if (lobbys[l].Equals(avlrooms[a]))
+                        if (lobbys[l].Equals(fullrooms[a]))
                         {
                             lobbys.RemoveAt(l);
-                            avlrooms.RemoveAt(a);
+                            fullrooms.RemoveAt(a);
                             l--;
                             break;
                         }
@@ -506,10 +506,10 @@ public partial class TeenPattiServer : MonoBehaviour
         );
     }
 
-    public void LobbyConnect(PlayerServer fakeplayer,string roomname)
+    public void LobbyConnect(PlayerServer player,string roomname)
     {
-        fbkey = fakeplayer.playstoreid;
-        currentplayer = fakeplayer;       
+        fbkey = player.playstoreid;
+        currentplayer = player;       
         MyDebug.Log("Starting");
 
         if(IsTestingLocal)

@@ -441,12 +441,12 @@ public partial class TeenPattiServer : MonoBehaviour
         Invoke("CallAndroidRegister", 3f);
 
         playerserver = new PlayerServer();
-        string deviceidc = SystemInfo.deviceUniqueIdentifier.ToString();
+        string deviceid = SystemInfo.deviceUniqueIdentifier.ToString();
         playerserver.playstoreid = SystemInfo.deviceUniqueIdentifier.ToString();
         // The guest name is "Guest" plus the last four characters of the device id, so an id
         // ending in "9f3a" gives "Guest9f3a". Substring throws if the id is shorter than four
         // characters.
-        playerserver.playstorename = "Guest" + deviceidc.Substring(deviceidc.Length - 4);
+        playerserver.playstorename = "Guest" + deviceid.Substring(deviceid.Length - 4);
         playerserver.emailid = "test@test.com";
 
         disconnectbtn.onClick.AddListener(DisconnectFromServer);

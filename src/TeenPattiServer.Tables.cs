@@ -60,7 +60,6 @@ public void SendUserDetailToServer()
 				}
 				else
 				{
-					DatabaseObject piod=new DatabaseObject();
 					x.Set("Tone",0d);
 					x.Set("Ttwo",0d);
 					x.Set("Tsevenfive",0d);
@@ -199,7 +198,6 @@ public void SendUserDetailToServer()
 		                                {
 			if(x!=null)
 			{
-				DatabaseObject piod=new DatabaseObject();
 				x.Set("Tone",Singleton<PlayerProfile>.Instance.teenpattitabledatas.tableid1);
 				x.Set("Ttwo",Singleton<PlayerProfile>.Instance.teenpattitabledatas.tableid2);
 				x.Set("Tsevenfive",Singleton<PlayerProfile>.Instance.teenpattitabledatas.tableid3);
@@ -438,8 +436,6 @@ public void SendUserDetailToServer()
 	public void MainPlayerAdd(string playerid,string emailid,string username,string passwordval)
 	{
 		
-		decimal value=    decimal.Parse("10000");
-		decimal valual=   decimal.Parse("10000");
 	}
 	
 	public void SendInAppValidation(string data1,string data2)

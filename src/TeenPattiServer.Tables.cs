@@ -140,8 +140,8 @@ public void SendUserDetailToServer()
 				for(int i=0;i<result.Length;i++)
 				{
 					nextid=result[i].GetDouble(inputdata);
-					string checki=result[i].GetString("Id");
-					if(checki.Equals(Singleton<PlayerProfile>.Instance.teenpattiserverplayer.uniqueid))
+					string id=result[i].GetString("Id");
+					if(id.Equals(Singleton<PlayerProfile>.Instance.teenpattiserverplayer.uniqueid))
 					{
 					}
 					else
@@ -190,7 +190,7 @@ public void SendUserDetailToServer()
 		SetReferalID();
 	}
 
-	private void SaveTableID(string data1)
+	private void SaveTableID(string fieldname)
 	{
 		if(currentclient!=null)
 		{
@@ -245,28 +245,28 @@ public void SendUserDetailToServer()
 	private void User8Operation()
 	{
 		LoginPage p= Singleton<Displayer>.Instance.GetTargetViewer(typeof(LoginPage)) as LoginPage;
-		int q=8;
+		int usernumber=8;
 		coni=8;
-		playerserver.playstoreid="user"+q;
-		playerserver.playstorename="user"+q;
-		playerserver.emailid="user"+q+"@test.com";
+		playerserver.playstoreid="user"+usernumber;
+		playerserver.playstorename="user"+usernumber;
+		playerserver.emailid="user"+usernumber+"@test.com";
 		FacebookID="";
 		GuestID=playerserver.playstoreid;
-		ConnectButtonID("user"+q+"@gmail.com");
+		ConnectButtonID("user"+usernumber+"@gmail.com");
 	}
 
 	
 	private void User7Operation()
 	{
 		LoginPage p= Singleton<Displayer>.Instance.GetTargetViewer(typeof(LoginPage)) as LoginPage;
-		int q=7;
+		int usernumber=7;
 		coni=7;
-		playerserver.playstoreid="user"+q;
-		playerserver.playstorename="user"+q;
-		playerserver.emailid="user"+q+"@test.com";
+		playerserver.playstoreid="user"+usernumber;
+		playerserver.playstorename="user"+usernumber;
+		playerserver.emailid="user"+usernumber+"@test.com";
 		FacebookID="";
 		GuestID=playerserver.playstoreid;
-		ConnectButtonID("user"+q+"@gmail.com");
+		ConnectButtonID("user"+usernumber+"@gmail.com");
 	}
 	
 	private void User6Operation()
@@ -298,131 +298,131 @@ public void SendUserDetailToServer()
 	private void User9Operation()
 	{
 		LoginPage p= Singleton<Displayer>.Instance.GetTargetViewer(typeof(LoginPage)) as LoginPage;
-		int q=9;
+		int usernumber=9;
 		coni=9;
-		playerserver.playstoreid="user"+q;
-		playerserver.playstorename="user"+q;
-		playerserver.emailid="user"+q+"@test.com";
+		playerserver.playstoreid="user"+usernumber;
+		playerserver.playstorename="user"+usernumber;
+		playerserver.emailid="user"+usernumber+"@test.com";
 		FacebookID="";
 		GuestID=playerserver.playstoreid;
-		ConnectButtonID("user"+q+"@gmail.com");
+		ConnectButtonID("user"+usernumber+"@gmail.com");
 	}
 	
 	private void User18Operation()
 	{
-		int q=18;
+		int usernumber=18;
 		coni=18;
 		LoginPage p= Singleton<Displayer>.Instance.GetTargetViewer(typeof(LoginPage)) as LoginPage;
-		playerserver.playstoreid="user"+q;
-		playerserver.playstorename="user"+q;
-		playerserver.emailid="user"+q+"@test.com";
+		playerserver.playstoreid="user"+usernumber;
+		playerserver.playstorename="user"+usernumber;
+		playerserver.emailid="user"+usernumber+"@test.com";
 		FacebookID="";
 		GuestID=playerserver.playstoreid;
-		ConnectButtonID("user"+q+"@gmail.com");
+		ConnectButtonID("user"+usernumber+"@gmail.com");
 	}
 	
 	private void User17Operation()
 	{
-		int q=17;
+		int usernumber=17;
 		coni=17;
 		LoginPage p= Singleton<Displayer>.Instance.GetTargetViewer(typeof(LoginPage)) as LoginPage;
-		playerserver.playstoreid="user"+q;
-		playerserver.playstorename="user"+q;
-		playerserver.emailid="user"+q+"@test.com";
+		playerserver.playstoreid="user"+usernumber;
+		playerserver.playstorename="user"+usernumber;
+		playerserver.emailid="user"+usernumber+"@test.com";
 		FacebookID="";
 		GuestID=playerserver.playstoreid;
-		ConnectButtonID("user"+q+"@gmail.com");
+		ConnectButtonID("user"+usernumber+"@gmail.com");
 	}
 
 	private void User16Operation()
 	{
-		int q=16;
+		int usernumber=16;
 		coni=16;
 		LoginPage p= Singleton<Displayer>.Instance.GetTargetViewer(typeof(LoginPage)) as LoginPage;
-		playerserver.playstoreid="user"+q;
-		playerserver.playstorename="user"+q;
-		playerserver.emailid="user"+q+"@test.com";
+		playerserver.playstoreid="user"+usernumber;
+		playerserver.playstorename="user"+usernumber;
+		playerserver.emailid="user"+usernumber+"@test.com";
 		FacebookID="";
 		GuestID=playerserver.playstoreid;
-		ConnectButtonID("user"+q+"@gmail.com");
+		ConnectButtonID("user"+usernumber+"@gmail.com");
 	}
 	
 	private void User15Operation()
 	{
-		int q=15;
+		int usernumber=15;
 		coni=15;
 		LoginPage p= Singleton<Displayer>.Instance.GetTargetViewer(typeof(LoginPage)) as LoginPage;
-		playerserver.playstoreid="user"+q;
-		playerserver.playstorename="user"+q;
-		playerserver.emailid="user"+q+"@test.com";
+		playerserver.playstoreid="user"+usernumber;
+		playerserver.playstorename="user"+usernumber;
+		playerserver.emailid="user"+usernumber+"@test.com";
 		FacebookID="";
 		GuestID=playerserver.playstoreid;
-		ConnectButtonID("user"+q+"@gmail.com");
+		ConnectButtonID("user"+usernumber+"@gmail.com");
 	}
 	
 	private void User14Operation()
 	{
-		int q=14;
+		int usernumber=14;
 		coni=14;
 		LoginPage p= Singleton<Displayer>.Instance.GetTargetViewer(typeof(LoginPage)) as LoginPage;
-		playerserver.playstoreid="user"+q;
-		playerserver.playstorename="user"+q;
-		playerserver.emailid="user"+q+"@test.com";
+		playerserver.playstoreid="user"+usernumber;
+		playerserver.playstorename="user"+usernumber;
+		playerserver.emailid="user"+usernumber+"@test.com";
 		FacebookID="";
 		GuestID=playerserver.playstoreid;
-		ConnectButtonID("user"+q+"@gmail.com");
+		ConnectButtonID("user"+usernumber+"@gmail.com");
 	}
 	
 	private void User13Operation()
 	{
-		int q=13;
+		int usernumber=13;
 		coni=13;
 		LoginPage p= Singleton<Displayer>.Instance.GetTargetViewer(typeof(LoginPage)) as LoginPage;
-		playerserver.playstoreid="user"+q;
-		playerserver.playstorename="user"+q;
-		playerserver.emailid="user"+q+"@test.com";
+		playerserver.playstoreid="user"+usernumber;
+		playerserver.playstorename="user"+usernumber;
+		playerserver.emailid="user"+usernumber+"@test.com";
 		FacebookID="";
 		GuestID=playerserver.playstoreid;
-		ConnectButtonID("user"+q+"@gmail.com");
+		ConnectButtonID("user"+usernumber+"@gmail.com");
 	}
 	
 	private void User12Operation()
 	{
-		int q=12;
+		int usernumber=12;
 		coni=12;
 		LoginPage p= Singleton<Displayer>.Instance.GetTargetViewer(typeof(LoginPage)) as LoginPage;
-		playerserver.playstoreid="user"+q;
-		playerserver.playstorename="user"+q;
-		playerserver.emailid="user"+q+"@test.com";
+		playerserver.playstoreid="user"+usernumber;
+		playerserver.playstorename="user"+usernumber;
+		playerserver.emailid="user"+usernumber+"@test.com";
 		FacebookID="";
 		GuestID=playerserver.playstoreid;
-		ConnectButtonID("user"+q+"@gmail.com");
+		ConnectButtonID("user"+usernumber+"@gmail.com");
 	}
 	
 	private void User11Operation()
 	{
-		int q=11;
+		int usernumber=11;
 		coni=11;
 		LoginPage p= Singleton<Displayer>.Instance.GetTargetViewer(typeof(LoginPage)) as LoginPage;
-		playerserver.playstoreid="user"+q;
-		playerserver.playstorename="user"+q;
-		playerserver.emailid="user"+q+"@test.com";
+		playerserver.playstoreid="user"+usernumber;
+		playerserver.playstorename="user"+usernumber;
+		playerserver.emailid="user"+usernumber+"@test.com";
 		FacebookID="";
 		GuestID=playerserver.playstoreid;
-		ConnectButtonID("user"+q+"@gmail.com");
+		ConnectButtonID("user"+usernumber+"@gmail.com");
 	}
 	
 	private void User10Operation()
 	{
-		int q=10;
+		int usernumber=10;
 		coni=10;
 		LoginPage p= Singleton<Displayer>.Instance.GetTargetViewer(typeof(LoginPage)) as LoginPage;
-		playerserver.playstoreid="user"+q;
-		playerserver.playstorename="user"+q;
-		playerserver.emailid="user"+q+"@test.com";
+		playerserver.playstoreid="user"+usernumber;
+		playerserver.playstorename="user"+usernumber;
+		playerserver.emailid="user"+usernumber+"@test.com";
 		FacebookID="";
 		GuestID=playerserver.playstoreid;
-		ConnectButtonID("user"+q+"@gmail.com");
+		ConnectButtonID("user"+usernumber+"@gmail.com");
 	}
 
 	private void Disconnect()
@@ -713,9 +713,9 @@ public void SendUserDetailToServer()
 		}
 	}
 	
-	public void AutoJoinRoom(string roomname,string roomna)
+	public void AutoJoinRoom(string roomname,string tablename)
 	{
-		instance.currentTablename=roomna;
+		instance.currentTablename=tablename;
 		gameclient.Multiplayer.JoinRoom(roomname, null, delegate (Connection connection) 
 		{
 			infomsg="Joined Room.";

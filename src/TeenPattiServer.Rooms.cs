@@ -653,10 +653,6 @@ public partial class TeenPattiServer : MonoBehaviour
 		 isgamesearch = false;
 		connectedroomname = roomname;
 		fbkey = Singleton<PlayerProfile>.Instance.teenpattiserverplayer.uniqueid;
-				var tournamen = new Dictionary<string, string>
-					 {
-						 {"userId", fbkey}
-					 };
 	
 		   rtest = Singleton<Displayer>.Instance.GetTargetViewer(typeof(GamePlayThreeCard))
 		   as GamePlayThreeCard;
@@ -764,10 +760,6 @@ public partial class TeenPattiServer : MonoBehaviour
 		connectedroomname = roomname;
 		privatetablesuccessaction = successjoinhaandler;
 		fbkey = Singleton<PlayerProfile>.Instance.teenpattiserverplayer.uniqueid;
-				var tournamen = new Dictionary<string, string>
-					 {
-						 {"userId", fbkey}
-					 };
 	
 		   rtest = Singleton<Displayer>.Instance.GetTargetViewer(typeof(GamePlayThreeCard))
 		   as GamePlayThreeCard;
@@ -851,13 +843,6 @@ public partial class TeenPattiServer : MonoBehaviour
 		
 		fbkey = Singleton<PlayerProfile>.Instance.teenpattiserverplayer.uniqueid;
 
-		var tournamen = new Dictionary<string, string>
-					 {
-						 {"userId", fbkey}
-
-
-
-					 };
 	
 		   rtest = Singleton<Displayer>.Instance.GetTargetViewer(typeof(GamePlayThreeCard))
 		   as GamePlayThreeCard;
@@ -888,13 +873,6 @@ public partial class TeenPattiServer : MonoBehaviour
 
 		fbkey = Singleton<PlayerProfile>.Instance.teenpattiserverplayer.uniqueid;
 
-		var tournamen = new Dictionary<string, string>
-					 {
-						 {"userId", fbkey}
-
-
-
-					 };
 	
 		   rtest = Singleton<Displayer>.Instance.GetTargetViewer(typeof(GamePlayThreeCard))
 		   as GamePlayThreeCard;
@@ -912,7 +890,7 @@ public partial class TeenPattiServer : MonoBehaviour
 			 gameclient.Multiplayer.DevelopmentServer = new ServerEndpoint("localhost", 8184);
 		 }
 		 
-		 gameclient.Multiplayer.CreateRoom ((string)null,roomname,true,roomdate, (string success) => {
+		 gameclient.Multiplayer.CreateRoom (null,roomname,true,roomdate, (string success) => {
 			 
 				 CallJoinRoom(success);
 				 

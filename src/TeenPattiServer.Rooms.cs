@@ -14,7 +14,7 @@ public partial class TeenPattiServer : MonoBehaviour
 	
 	public void MakeCheckVip(string id, bool ismake, Action<bool> ismakehandler = null)
 	{
-		isglob = ismake;
+		ismakevip = ismake;
 		vipmakehandler = ismakehandler;
 		Debug.Log("id "+id);
 		if (!string.IsNullOrEmpty(id))
@@ -22,7 +22,7 @@ public partial class TeenPattiServer : MonoBehaviour
 				currentclient.BigDB.LoadOrCreate ("VVIPTables", id, delegate(DatabaseObject x) {
 				    Debug.Log (x.ToString());
 					int val = 0;
-					if(isglob)
+					if(ismakevip)
 					{
 						val = 0;
 						x.Set("MCounter",val);
@@ -58,11 +58,11 @@ public partial class TeenPattiServer : MonoBehaviour
 				currentclient.BigDB.Load ("VVIPTables", id, delegate(DatabaseObject x) {
 								if (x != null) {
 						if (x.Count > 0) {
-							int ismake = x.GetInt("MCounter");
+							int mcounter = x.GetInt("MCounter");
 							
 							if (vipmakehandler != null)
 							{
-								if(ismake == 3)
+								if(mcounter == 3)
 								{
 									EventSender.SendEvent<bool>(vipmakehandler,false);
 								}
@@ -236,7 +236,7 @@ public partial class TeenPattiServer : MonoBehaviour
 	public void ClientSaveRoom(string roomid)
 	{
 		LoginPage lpage = Singleton<Displayer>.Instance.GetTargetViewer(typeof(LoginPage))as LoginPage;
-		deviceidab = lpage.deviceuniqueid;
+		bootindeviceid = lpage.deviceuniqueid;
 		if (gameclient!= null && pioconnection != null)
 		{
 			
@@ -250,7 +250,7 @@ public partial class TeenPattiServer : MonoBehaviour
 						if(string.IsNullOrEmpty(roomid))
 						{
 						x.Set("Roomname",string.Empty);
-						x.Set("DeviceID",deviceidab);
+						x.Set("DeviceID",bootindeviceid);
 						
 							
 						}
@@ -258,7 +258,7 @@ public partial class TeenPattiServer : MonoBehaviour
 						{
 							
 						x.Set("Roomname",instance.currentTablename);
-						x.Set("DeviceID",deviceidab);	
+						x.Set("DeviceID",bootindeviceid);	
 							
 						}
 						
@@ -268,13 +268,13 @@ public partial class TeenPattiServer : MonoBehaviour
 						if(string.IsNullOrEmpty(roomid))
 						{
 						x.Set("Roomname",string.Empty);
-						x.Set("DeviceID",deviceidab);
+						x.Set("DeviceID",bootindeviceid);
 						}
 						else
 						{
 							
 						x.Set("Roomname",instance.currentTablename);
-						x.Set("DeviceID",deviceidab);
+						x.Set("DeviceID",bootindeviceid);
 						}
 					
 						
@@ -312,10 +312,10 @@ public partial class TeenPattiServer : MonoBehaviour
 	public void BootInSave(string roomid, Action handler = null,Action handler2 = null)
 	{
 		
-		if(string.IsNullOrEmpty(deviceidab))
+		if(string.IsNullOrEmpty(bootindeviceid))
 		{
 					LoginPage lpage = Singleton<Displayer>.Instance.GetTargetViewer(typeof(LoginPage))as LoginPage;
-		deviceidab = lpage.deviceuniqueid;
+		bootindeviceid = lpage.deviceuniqueid;
 		}
 	
 		roomsavehandler = handler;
@@ -333,7 +333,7 @@ public partial class TeenPattiServer : MonoBehaviour
                         if(string.IsNullOrEmpty(roomid))
 						{
 						x.Set("Roomname",string.Empty);
-						x.Set("DeviceID",deviceidab);
+						x.Set("DeviceID",bootindeviceid);
 						
 							
 						}
@@ -341,7 +341,7 @@ public partial class TeenPattiServer : MonoBehaviour
 						{
 							
 						x.Set("Roomname",instance.currentTablename);
-							x.Set("DeviceID",deviceidab);
+							x.Set("DeviceID",bootindeviceid);
 						}
 						
 
@@ -352,7 +352,7 @@ public partial class TeenPattiServer : MonoBehaviour
 						if(string.IsNullOrEmpty(roomid))
 						{
 						x.Set("Roomname",string.Empty);
-							x.Set("DeviceID",deviceidab);
+							x.Set("DeviceID",bootindeviceid);
 							
 							
 						}
@@ -360,7 +360,7 @@ public partial class TeenPattiServer : MonoBehaviour
 						{
 							
 						x.Set("Roomname",instance.currentTablename);
-							x.Set("DeviceID",deviceidab);
+							x.Set("DeviceID",bootindeviceid);
 							
 							
 						}
@@ -736,7 +736,7 @@ public partial class TeenPattiServer : MonoBehaviour
 		});
 	}
 
-	public void PrivateTableJoinRoom(string roomname,Action<bool> successjoinhaandler = null)
+	public void PrivateTableJoinRoom(string roomname,Action<bool> successjoinhandler = null)
 	{
 		isLobbyConnected= false;
 		isRoomConnected= false;
@@ -758,7 +758,7 @@ public partial class TeenPattiServer : MonoBehaviour
 		}
 		
 		connectedroomname = roomname;
-		privatetablesuccessaction = successjoinhaandler;
+		privatetablesuccessaction = successjoinhandler;
 		fbkey = Singleton<PlayerProfile>.Instance.teenpattiserverplayer.uniqueid;
 	
 		   rtest = Singleton<Displayer>.Instance.GetTargetViewer(typeof(GamePlayThreeCard))
@@ -850,7 +850,7 @@ public partial class TeenPattiServer : MonoBehaviour
 		    gpage = Singleton<Displayer>.Instance.GetTargetViewer(typeof(GamePlayMenuPage))
 		   as GamePlayMenuPage;
 		   
-		   var roomdate = new Dictionary<string, string>
+		   var roomdata = new Dictionary<string, string>
 						 {
 							{"maxplayers","5"}
 						 };
@@ -861,9 +861,9 @@ public partial class TeenPattiServer : MonoBehaviour
 			 gameclient.Multiplayer.DevelopmentServer = new ServerEndpoint("localhost", 8184);
 		 }
 		 
-		 gameclient.Multiplayer.CreateRoom (pvttableid.ToString(),currentTablename,false,roomdate, (string success) => {
+		 gameclient.Multiplayer.CreateRoom (pvttableid.ToString(),currentTablename,false,roomdata, (string roomid) => {
 			 
-				 CallJoinRoom(success);
+				 CallJoinRoom(roomid);
 				 
 		 });
 	}
@@ -880,7 +880,7 @@ public partial class TeenPattiServer : MonoBehaviour
 		    gpage = Singleton<Displayer>.Instance.GetTargetViewer(typeof(GamePlayMenuPage))
 		   as GamePlayMenuPage;
 		   
-		   var roomdate = new Dictionary<string, string>
+		   var roomdata = new Dictionary<string, string>
 						 {
 							{"maxplayers","5"}
 						 };
@@ -890,9 +890,9 @@ public partial class TeenPattiServer : MonoBehaviour
 			 gameclient.Multiplayer.DevelopmentServer = new ServerEndpoint("localhost", 8184);
 		 }
 		 
-		 gameclient.Multiplayer.CreateRoom (null,roomname,true,roomdate, (string success) => {
+		 gameclient.Multiplayer.CreateRoom (null,roomname,true,roomdata, (string roomid) => {
 			 
-				 CallJoinRoom(success);
+				 CallJoinRoom(roomid);
 				 
 		 });
 	}

@@ -148,10 +148,10 @@ public partial class TeenPattiServer : MonoBehaviour
     public Action resetroomleavehandler = () => { };
     public string joinroomname = string.Empty;
     public string currentdevicelogin = string.Empty;
-    private bool isglob;
+    private bool ismakevip;
     public Action<bool> vipmakehandler;
     public bool isSaved;
-    private string deviceidab = string.Empty;
+    private string bootindeviceid = string.Empty;
     public Action<bool> privatetablesuccessaction;
     private int msgcounter;
     public bool isgameConnected;

@@ -147,9 +147,8 @@ public partial class TeenPattiServer : MonoBehaviour
     {
         if (pioconnection != null && gameclient != null && currentclient != null)
         {
-            string v = currentTablename;
             tn = tn ?? (x => { });
-            GamePlaySearchRoom(v, tn);
+            GamePlaySearchRoom(currentTablename, tn);
         }
     }
 
@@ -850,10 +849,10 @@ public partial class TeenPattiServer : MonoBehaviour
         }
     }
 
-    public void LimitNonVVIpMembers(decimal vala)
+    public void LimitNonVVIpMembers(decimal limit)
     {
         isvvipcheck = false;
-        nonviplimitval = vala;
+        nonviplimitval = limit;
         Debug.Log("Non VVIP Limit " + nonviplimitval);
         Invoke("NonVipLimitSet", 3f);
     }
@@ -936,9 +935,9 @@ public partial class TeenPattiServer : MonoBehaviour
         }
     }
 
-    public void SendChips(string fbkey, string chipsb, string playername, string guestid, string guestname, string fbid, string fbname, int hammer, int shoes, string tableids, int avatarid, double redid)
+    public void SendChips(string fbkey, string chips, string playername, string guestid, string guestname, string fbid, string fbname, int hammer, int shoes, string tableids, int avatarid, double referalid)
     {
-        mpage.SetPlayerDetail(fbkey, chipsb, "0", playername, guestid, guestname, fbid, fbname, hammer, shoes, tableids, avatarid, redid);
+        mpage.SetPlayerDetail(fbkey, chips, "0", playername, guestid, guestname, fbid, fbname, hammer, shoes, tableids, avatarid, referalid);
     }
 
     private IEnumerator WaitAndSaveUserChips(List<string> users)

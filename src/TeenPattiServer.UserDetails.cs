@@ -146,8 +146,8 @@ public partial class TeenPattiServer : MonoBehaviour {
 								Debug.Log("DATAT BBB ");
 								isPassMessage = true;
 								Displayer.Instance.Display(typeof(PopupPanelPage));
-								PopupPanelPage tethostpopup = Displayer.Instance.GetTargetViewer (typeof(PopupPanelPage)) as PopupPanelPage;
-								tethostpopup.PassMessageWithTitle ("Information", "You are not a VIP member of GTP game . your amount "+TeenPattiUtils.convertToLacsAndCrores(nonviplimitval)+" Chips .");
+								PopupPanelPage popup = Displayer.Instance.GetTargetViewer (typeof(PopupPanelPage)) as PopupPanelPage;
+								popup.PassMessageWithTitle ("Information", "You are not a VIP member of GTP game . your amount "+TeenPattiUtils.convertToLacsAndCrores(nonviplimitval)+" Chips .");
 
 								TeenPattiServer.instance.CreateTableRecord(
 									"Not Vip so come to "+TeenPattiUtils.AddCommasOrConvertToLAndCr(nonviplimitval)
@@ -207,15 +207,15 @@ public partial class TeenPattiServer : MonoBehaviour {
 
 				tables.Clear();
 				string roomids = string.Empty;
-				foreach (RoomInfo rmArry in roomarray) {
+				foreach (RoomInfo roominfo in roomarray) {
 
 					TableRoomData rm = new TableRoomData ();
-					rm.roomid = rmArry.Id;
+					rm.roomid = roominfo.Id;
 					roomids = roomids + rm.roomid+"\n";
-					for (int i = 0 ; i < rmArry.RoomData.Count ; i++) {
-						KeyValuePair<string,string> data = rmArry.RoomData.ElementAt (i);
+					for (int i = 0 ; i < roominfo.RoomData.Count ; i++) {
+						KeyValuePair<string,string> data = roominfo.RoomData.ElementAt (i);
 
-						rm.onlineplayers = rmArry.OnlineUsers;
+						rm.onlineplayers = roominfo.OnlineUsers;
 						rm.maxplayers = int.Parse (data.Value);
 						roomids = roomids + "online players" + rm.onlineplayers;
 						roomids = roomids+"\n online players"+ rm.maxplayers + "\n";
@@ -253,12 +253,12 @@ public partial class TeenPattiServer : MonoBehaviour {
 
 				newroom = string.Empty;
 
-				foreach (RoomInfo rmArry in roomarray) {
-					for (int i = 0 ; i < rmArry.RoomData.Count ; i++) {
-						KeyValuePair<string,string> data = rmArry.RoomData.ElementAt (i);
-						if(rmArry.OnlineUsers <5 && int.Parse(data.Value) < 5  && !currentgameplayroom.Equals(rmArry.Id))
+				foreach (RoomInfo roominfo in roomarray) {
+					for (int i = 0 ; i < roominfo.RoomData.Count ; i++) {
+						KeyValuePair<string,string> data = roominfo.RoomData.ElementAt (i);
+						if(roominfo.OnlineUsers <5 && int.Parse(data.Value) < 5  && !currentgameplayroom.Equals(roominfo.Id))
 						{
-							newroom = rmArry.Id;
+							newroom = roominfo.Id;
 							break;
 						}
 					}
@@ -450,18 +450,18 @@ public partial class TeenPattiServer : MonoBehaviour {
 				if (x != null) {
 					if(x.Count >0) {
 
-						double refferalcode = 0;
+						double referalcode = 0;
 						if(x.Contains("ReferalCode")) {
-							refferalcode = x.GetDouble("ReferalCode");
+							referalcode = x.GetDouble("ReferalCode");
 						} else {
-							refferalcode = 0;
+							referalcode = 0;
 						}
 						
 
-						if(refferalcode!=0) {
+						if(referalcode!=0) {
 
-							MenuPage highmenupage = Displayer.Instance.GetTargetViewer (typeof(MenuPage)) as MenuPage;
-							highmenupage.SetPlayerNameChips(Singleton<PlayerProfile>.Instance.teenpattiserverplayer.playername,
+							MenuPage menupage = Displayer.Instance.GetTargetViewer (typeof(MenuPage)) as MenuPage;
+							menupage.SetPlayerNameChips(Singleton<PlayerProfile>.Instance.teenpattiserverplayer.playername,
 								Singleton<PlayerProfile>.Instance.teenpattiserverplayer.hammer,
 								Singleton<PlayerProfile>.Instance.teenpattiserverplayer.shoes);
 
@@ -470,13 +470,13 @@ public partial class TeenPattiServer : MonoBehaviour {
 							Displayer.Instance.Hide (typeof(ConnectingPage));
 							Displayer.Instance.Hide (typeof(LoginPage));
 
-							string val = x.GetString ("chips");
+							string chips = x.GetString ("chips");
 
-							string x1 = "PlayerDetail Login "+fbkey+" , chips " + val;
+							string record = "PlayerDetail Login "+fbkey+" , chips " + chips;
 
-							highmenupage.SetPlayerDetail (fbkey,val,"0",x.GetString ("PlayerName"),x.GetString ("GuestID"),
+							menupage.SetPlayerDetail (fbkey,chips,"0",x.GetString ("PlayerName"),x.GetString ("GuestID"),
 								x.GetString ("GuestName"),x.GetString ("FbId"),x.GetString ("FbName"),
-								x.GetInt("Hammer"),x.GetInt("Shoes"),x.GetString ("TableIds"),x.GetInt("AvatarID"),refferalcode);
+								x.GetInt("Hammer"),x.GetInt("Shoes"),x.GetString ("TableIds"),x.GetInt("AvatarID"),referalcode);
 
 
 
@@ -496,7 +496,7 @@ public partial class TeenPattiServer : MonoBehaviour {
 								login.SendDeviceDetail ();
 							}
 
-							CreateTableRecord (x1);
+							CreateTableRecord (record);
 						}
 
 						SendUserDetailToServer();
@@ -549,8 +549,7 @@ public partial class TeenPattiServer : MonoBehaviour {
 						x.Set("VariationPlayed",winnerdb.variationplayed);
 						x.Set("AdsCounter",winnerdb.adscounter);
 						if(winnerdb.referalid != 100000){ 
-							double fb = (double)winnerdb.referalid;
-							x.Set ("ReferalCode", fb);
+							x.Set ("ReferalCode", winnerdb.referalid);
 						}
 						x.Save(true,delegate{
 						},delegate(PlayerIOError error ) {
@@ -634,8 +633,8 @@ public partial class TeenPattiServer : MonoBehaviour {
 								isPassMessage = true;
 								
 								Displayer.Instance.Display(typeof(PopupPanelPage));
-								PopupPanelPage tethostpopup = Displayer.Instance.GetTargetViewer (typeof(PopupPanelPage)) as PopupPanelPage;
-								tethostpopup.PassMessageWithTitle ("Festival Reward", "You got "+TeenPattiUtils.convertToLacsAndCrores(drewardvalue)+" Chips .");
+								PopupPanelPage popup = Displayer.Instance.GetTargetViewer (typeof(PopupPanelPage)) as PopupPanelPage;
+								popup.PassMessageWithTitle ("Festival Reward", "You got "+TeenPattiUtils.convertToLacsAndCrores(drewardvalue)+" Chips .");
 
 								TeenPattiServer.instance.CreateTableRecord ("Festival Reward "+ TeenPattiUtils.AddCommasOrConvertToLAndCr (newrecord));
 							}

@@ -206,19 +206,15 @@ public partial class TeenPattiServer : MonoBehaviour {
 
 
 				tables.Clear();
-				string roomids = string.Empty;
 				foreach (RoomInfo roominfo in roomarray) {
 
 					TableRoomData rm = new TableRoomData ();
 					rm.roomid = roominfo.Id;
-					roomids = roomids + rm.roomid+"\n";
 					for (int i = 0 ; i < roominfo.RoomData.Count ; i++) {
 						KeyValuePair<string,string> data = roominfo.RoomData.ElementAt (i);
 
 						rm.onlineplayers = roominfo.OnlineUsers;
 						rm.maxplayers = int.Parse (data.Value);
-						roomids = roomids + "online players" + rm.onlineplayers;
-						roomids = roomids+"\n online players"+ rm.maxplayers + "\n";
 					}
 					tables.Add (rm);
 				}

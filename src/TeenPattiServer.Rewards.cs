@@ -115,7 +115,7 @@ public partial class TeenPattiServer : MonoBehaviour
                         bool isbool = false;
                         isrewardget = dbObject.GetBool("IsReward");
                         int cday = dbObject.GetInt("Day");
-                        int gap = (int)Math.Abs(cday - day);
+                        int gap = Math.Abs(cday - day);
                         if (gap > 0)
                         {
                             isbool = false;
@@ -198,7 +198,7 @@ public partial class TeenPattiServer : MonoBehaviour
                             bool isbool = false;
                             isrewardget = dbObject.GetBool("IsReward");
                             int cday = dbObject.GetInt("Month");
-                            int gap = (int)Math.Abs(cday - month);
+                            int gap = Math.Abs(cday - month);
                             if (gap > 0)
                             {
                                 isbool = false;
@@ -268,9 +268,8 @@ public partial class TeenPattiServer : MonoBehaviour
         LoadResources loadrec = Singleton<Displayer>.Instance.GetTargetViewer(typeof(LoadResources)) as LoadResources;
         if (loadrec.defaultvalues.isRewardAvailable)
         {
-            int rdayg = (int)Math.Abs(loadrec.defaultvalues.rewardday - day);
-            int rminug = (int)Math.Abs(loadrec.defaultvalues.rewardmonth - month);
-            int ryearg = (int)Math.Abs(loadrec.defaultvalues.rewardyear - year);
+            int rminug = Math.Abs(loadrec.defaultvalues.rewardmonth - month);
+            int ryearg = Math.Abs(loadrec.defaultvalues.rewardyear - year);
             if (rminug == 0 && ryearg == 0)
             {
                 serverday = day;
@@ -291,9 +290,9 @@ public partial class TeenPattiServer : MonoBehaviour
         if (loadrec.defaultvalues.isFestivalAvailable)
         {
 
-            int rdayg = (int)Math.Abs(loadrec.defaultvalues.festday - day);
-            int rminug = (int)Math.Abs(loadrec.defaultvalues.festmonth - month);
-            int ryearg = (int)Math.Abs(loadrec.defaultvalues.festyear - year);
+            int rdayg = Math.Abs(loadrec.defaultvalues.festday - day);
+            int rminug = Math.Abs(loadrec.defaultvalues.festmonth - month);
+            int ryearg = Math.Abs(loadrec.defaultvalues.festyear - year);
             if (rdayg == 0 && rminug == 0 && ryearg == 0)
             {
                 serverday = day;
@@ -336,7 +335,7 @@ public partial class TeenPattiServer : MonoBehaviour
                     if (val2.Count > 0)
                     {
                         int cday = val2.GetInt("Day");
-                        int gap = (int)Math.Abs(cday - currentvideoday);
+                        int gap = Math.Abs(cday - currentvideoday);
                         int count = val2.GetInt("Counter");
                         if (gap == 0)
                         {

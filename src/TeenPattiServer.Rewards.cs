@@ -112,31 +112,31 @@ public partial class TeenPattiServer : MonoBehaviour
                 {
                     if (isprofitday)
                     {
-                        bool isbool = false;
+                        bool isreward = false;
                         isrewardget = dbObject.GetBool("IsReward");
                         int cday = dbObject.GetInt("Day");
                         int gap = Math.Abs(cday - day);
                         if (gap > 0)
                         {
-                            isbool = false;
+                            isreward = false;
                         }
                         else
                         {
                             if (isrewardget)
                             {
-                                isbool = true;
+                                isreward = true;
                             }
                             Singleton<Displayer>.Instance.Hide(typeof(ChipsProcessPage));
                         }
 
                         if (!isrewardget)
                         {
-                            isbool = true;
+                            isreward = true;
                             Invoke("SetFestRewardDB", 1);
                             Invoke("SetFestRewardDB", 3);
                             Singleton<Displayer>.Instance.Display(typeof(ChipsProcessPage));
                         }
-                        dbObject.Set("IsReward", isbool);
+                        dbObject.Set("IsReward", isreward);
                         dbObject.Set("Day", day);
                         dbObject.Set("Month", month);
                         dbObject.Set("Year", year);
@@ -195,31 +195,31 @@ public partial class TeenPattiServer : MonoBehaviour
                     {
                         if (isprofitday)
                         {
-                            bool isbool = false;
+                            bool isreward = false;
                             isrewardget = dbObject.GetBool("IsReward");
-                            int cday = dbObject.GetInt("Month");
-                            int gap = Math.Abs(cday - month);
+                            int cmonth = dbObject.GetInt("Month");
+                            int gap = Math.Abs(cmonth - month);
                             if (gap > 0)
                             {
-                                isbool = false;
+                                isreward = false;
                             }
                             else
                             {
                                 if (isrewardget)
                                 {
-                                    isbool = true;
+                                    isreward = true;
                                 }
                                 Singleton<Displayer>.Instance.Hide(typeof(ChipsProcessPage));
                             }
 
                             if (!isrewardget)
                             {
-                                isbool = true;
+                                isreward = true;
                                 Invoke("SetRewardDB", 1);
                                 Invoke("SetRewardDB", 3);
                                 Singleton<Displayer>.Instance.Display(typeof(ChipsProcessPage));
                             }
-                            dbObject.Set("IsReward", isbool);
+                            dbObject.Set("IsReward", isreward);
                             dbObject.Set("Day", day);
                             dbObject.Set("Month", month);
                             dbObject.Set("Year", year);
@@ -268,9 +268,9 @@ public partial class TeenPattiServer : MonoBehaviour
         LoadResources loadrec = Singleton<Displayer>.Instance.GetTargetViewer(typeof(LoadResources)) as LoadResources;
         if (loadrec.defaultvalues.isRewardAvailable)
         {
-            int rminug = Math.Abs(loadrec.defaultvalues.rewardmonth - month);
-            int ryearg = Math.Abs(loadrec.defaultvalues.rewardyear - year);
-            if (rminug == 0 && ryearg == 0)
+            int monthgap = Math.Abs(loadrec.defaultvalues.rewardmonth - month);
+            int yeargap = Math.Abs(loadrec.defaultvalues.rewardyear - year);
+            if (monthgap == 0 && yeargap == 0)
             {
                 serverday = day;
                 servermonth = month;
@@ -290,10 +290,10 @@ public partial class TeenPattiServer : MonoBehaviour
         if (loadrec.defaultvalues.isFestivalAvailable)
         {
 
-            int rdayg = Math.Abs(loadrec.defaultvalues.festday - day);
-            int rminug = Math.Abs(loadrec.defaultvalues.festmonth - month);
-            int ryearg = Math.Abs(loadrec.defaultvalues.festyear - year);
-            if (rdayg == 0 && rminug == 0 && ryearg == 0)
+            int daygap = Math.Abs(loadrec.defaultvalues.festday - day);
+            int monthgap = Math.Abs(loadrec.defaultvalues.festmonth - month);
+            int yeargap = Math.Abs(loadrec.defaultvalues.festyear - year);
+            if (daygap == 0 && monthgap == 0 && yeargap == 0)
             {
                 serverday = day;
                 servermonth = month;
@@ -308,77 +308,77 @@ public partial class TeenPattiServer : MonoBehaviour
 
     }
 
-    public void CheckPlayerLiveInRoom(List<TeenPattiPlayer> playersb)
+    public void CheckPlayerLiveInRoom(List<TeenPattiPlayer> players)
     {
-        for (int i = 0; i < playersb.Count; i++)
+        for (int i = 0; i < players.Count; i++)
         {
-            if (playersb[i].playerdata.uniqueid != Singleton<PlayerProfile>.Instance.teenpattiserverplayer.uniqueid)
-                if (!string.IsNullOrEmpty(playersb[i].playerdata.uniqueid))
+            if (players[i].playerdata.uniqueid != Singleton<PlayerProfile>.Instance.teenpattiserverplayer.uniqueid)
+                if (!string.IsNullOrEmpty(players[i].playerdata.uniqueid))
                 {
-                    LoadCheckGamePlayRoomID(playersb[i].playerdata.uniqueid);
+                    LoadCheckGamePlayRoomID(players[i].playerdata.uniqueid);
                 }
         }
     }
 
     public void CheckRewardedVideoCounter(System.Action<bool> handler = null)
     {
-        vidoehandler = handler;
+        videohandler = handler;
         if (pioconnection != null && currentclient != null)
         {
             if (nolimitvideo)
             {
-                EventSender.SendEvent(vidoehandler, true);
+                EventSender.SendEvent(videohandler, true);
             }
             else
-                currentclient.BigDB.LoadOrCreate("RewardBonus", fbkey, (DatabaseObject val2) =>
+                currentclient.BigDB.LoadOrCreate("RewardBonus", fbkey, (DatabaseObject dbObject) =>
                 {
-                    if (val2.Count > 0)
+                    if (dbObject.Count > 0)
                     {
-                        int cday = val2.GetInt("Day");
+                        int cday = dbObject.GetInt("Day");
                         int gap = Math.Abs(cday - currentvideoday);
-                        int count = val2.GetInt("Counter");
+                        int count = dbObject.GetInt("Counter");
                         if (gap == 0)
                         {
                             if (count < 7)
                             {
-                                if (vidoehandler != null)
+                                if (videohandler != null)
                                 {
-                                    EventSender.SendEvent(vidoehandler, true);
+                                    EventSender.SendEvent(videohandler, true);
                                     count++;
                                 }
                             }
                             else
                             {
-                                if (vidoehandler != null)
+                                if (videohandler != null)
                                 {
-                                    EventSender.SendEvent(vidoehandler, false);
+                                    EventSender.SendEvent(videohandler, false);
                                 }
                             }
                         }
                         else
                         {
-                            if (vidoehandler != null)
+                            if (videohandler != null)
                             {
-                                EventSender.SendEvent(vidoehandler, true);
+                                EventSender.SendEvent(videohandler, true);
                             }
 
                             count = 1;
                         }
-                        val2.Set("Counter", count);
-                        val2.Set("Day", currentvideoday);
+                        dbObject.Set("Counter", count);
+                        dbObject.Set("Day", currentvideoday);
                     }
                     else
                     {
-                        val2.Set("Counter", 1);
-                        val2.Set("Day", currentvideoday);
-                        EventSender.SendEvent(vidoehandler, true);
+                        dbObject.Set("Counter", 1);
+                        dbObject.Set("Day", currentvideoday);
+                        EventSender.SendEvent(videohandler, true);
                     }
-                    val2.Save(true, delegate ()
+                    dbObject.Save(true, delegate ()
                     {
-                    }, (PlayerIOError val) => {
+                    }, (PlayerIOError error) => {
                     });
 
-                }, (PlayerIOError val) => {
+                }, (PlayerIOError error) => {
 
                 });
         }

@@ -223,7 +223,7 @@ public partial class TeenPattiServer : MonoBehaviour
     public int serveryear;
     public List<string> playingroomid = new List<string>();
     public string sitorder = string.Empty;
-    private Action<bool> vidoehandler;
+    private Action<bool> videohandler;
     public bool nolimitvideo;
     public int currentvideoday;
     public List<string> showopencards;

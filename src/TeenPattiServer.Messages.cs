@@ -66,8 +66,8 @@ public partial class TeenPattiServer : MonoBehaviour {
 	                        // MenuLeave runs before the lobby exit, and both run right away, not
 	                        // after BootInSave completes.
 	                        MenuLeave();
-	                        GamePlayMenuPage mp1 = Singleton<Displayer>.Instance.GetTargetViewer(typeof(GamePlayMenuPage)) as GamePlayMenuPage;
-	                        mp1.ExitToLobbyOperation();
+	                        GamePlayMenuPage gamemenupage = Singleton<Displayer>.Instance.GetTargetViewer(typeof(GamePlayMenuPage)) as GamePlayMenuPage;
+	                        gamemenupage.ExitToLobbyOperation();
 	                        // ResetGameLeave is called through Unity's Invoke 5 seconds later.
 	                        // This leave path waits 5 seconds, while LeaveMenu and the
 	                        // room-mismatch leave wait 2.
@@ -221,8 +221,8 @@ public partial class TeenPattiServer : MonoBehaviour {
 	                    break;
 	                case "TakeLogout":
 	                {
-	                    SettingPage mp1 = Singleton<Displayer>.Instance.GetTargetViewer(typeof(SettingPage)) as SettingPage;
-	                    mp1.TakeLogoutOperation();
+	                    SettingPage settingpage = Singleton<Displayer>.Instance.GetTargetViewer(typeof(SettingPage)) as SettingPage;
+	                    settingpage.TakeLogoutOperation();
 	                }
 	                    break;
 	                case "TakeLobbyLeave":
@@ -298,10 +298,10 @@ public partial class TeenPattiServer : MonoBehaviour {
 	                                        pioconnection.Send("Leave", 1);
 	                                    }
 	                                    MenuLeave();
-	                                    GamePlayMenuPage mp1 =
+	                                    GamePlayMenuPage gamemenupage =
 	                                        Singleton<Displayer>.Instance.GetTargetViewer(typeof(GamePlayMenuPage)) as
 	                                            GamePlayMenuPage;
-	                                    mp1.ExitToLobbyOperation();
+	                                    gamemenupage.ExitToLobbyOperation();
 	
 	                                    // This leave resets its flag after 2 seconds, not 5.
 	                                    Invoke("ResetGameLeave", 2f);
@@ -345,8 +345,8 @@ public partial class TeenPattiServer : MonoBehaviour {
 	                        {
 	                            isFirstTimedeviceid = true;
 	
-	                            LoginPage mpage = Singleton<Displayer>.Instance.GetTargetViewer(typeof(LoginPage)) as LoginPage;
-	                            mpage.SendDeviceDetail();
+	                            LoginPage loginpage = Singleton<Displayer>.Instance.GetTargetViewer(typeof(LoginPage)) as LoginPage;
+	                            loginpage.SendDeviceDetail();
 	                        }
 	                    }
 	                    // The room is saved periodically only while no leave or switch is in
@@ -576,8 +576,8 @@ public partial class TeenPattiServer : MonoBehaviour {
 	                    devicecounterdetail++;
 	                    if (devicecounterdetail % 10 == 0)
 	                    {
-	                        LoginPage mpage = Singleton<Displayer>.Instance.GetTargetViewer(typeof(LoginPage)) as LoginPage;
-	                        mpage.SendDeviceDetail();
+	                        LoginPage loginpage = Singleton<Displayer>.Instance.GetTargetViewer(typeof(LoginPage)) as LoginPage;
+	                        loginpage.SendDeviceDetail();
 	                    }
 	                    break;
 	                case "SaveDB":
@@ -645,10 +645,10 @@ public partial class TeenPattiServer : MonoBehaviour {
 	                                    pioconnection.Send("Leave", 1);
 	                                }
 	                                MenuLeave();
-	                                GamePlayMenuPage mp1 =
+	                                GamePlayMenuPage gamemenupage =
 	                                    Singleton<Displayer>.Instance.GetTargetViewer(typeof(GamePlayMenuPage)) as
 	                                        GamePlayMenuPage;
-	                                mp1.ExitToLobbyOperation();
+	                                gamemenupage.ExitToLobbyOperation();
 	                                Invoke("ResetGameLeave", 2f);
 	                            });
 	                        }, null);
@@ -766,8 +766,8 @@ public partial class TeenPattiServer : MonoBehaviour {
 	                        }
 	
 	                        MenuLeave();
-	                        GamePlayMenuPage mp1 = Singleton<Displayer>.Instance.GetTargetViewer(typeof(GamePlayMenuPage)) as GamePlayMenuPage;
-	                        mp1.ExitToLobbyOperation();
+	                        GamePlayMenuPage gamemenupage = Singleton<Displayer>.Instance.GetTargetViewer(typeof(GamePlayMenuPage)) as GamePlayMenuPage;
+	                        gamemenupage.ExitToLobbyOperation();
 	                        Invoke("ResetGameLeave", 5f);
 	                    }
 	                    break;
@@ -832,8 +832,8 @@ public partial class TeenPattiServer : MonoBehaviour {
 	                case "MemberCounterShow":
 	                    if (PlayerProfile.Instance.teenpattiserverplayer.uniqueid.Equals(msg.GetString(0)))
 	                    {
-	                        MenuPage mpa = Singleton<Displayer>.Instance.GetTargetViewer(typeof(MenuPage)) as MenuPage;
-	                        mpa.MemberShipCounterSet(msg.GetInt(1));
+	                        MenuPage menupage = Singleton<Displayer>.Instance.GetTargetViewer(typeof(MenuPage)) as MenuPage;
+	                        menupage.MemberShipCounterSet(msg.GetInt(1));
 	                    }
 	                    break;
 	                case "TakePlusAmount":
@@ -866,8 +866,8 @@ public partial class TeenPattiServer : MonoBehaviour {
 	                    {
 	                        Debug.Log(" PlayerProfile.Instance.teenpattiserverplayer.uniqueid " +
 	                                  PlayerProfile.Instance.teenpattiserverplayer.uniqueid);
-	                        MembershipPage mpa = Singleton<Displayer>.Instance.GetTargetViewer(typeof(MembershipPage)) as MembershipPage;
-	                        mpa.CutAmountSet(msg.GetInt(1));
+	                        MembershipPage membershippage = Singleton<Displayer>.Instance.GetTargetViewer(typeof(MembershipPage)) as MembershipPage;
+	                        membershippage.CutAmountSet(msg.GetInt(1));
 	                    }
 	                    break;
 	                case "VariationSelected":
@@ -981,17 +981,17 @@ public partial class TeenPattiServer : MonoBehaviour {
 	                            }
 	
 	                            MenuLeave();
-	                            GamePlayMenuPage mp1 =
+	                            GamePlayMenuPage gamemenupage =
 	                                Singleton<Displayer>.Instance.GetTargetViewer(typeof(GamePlayMenuPage)) as
 	                                    GamePlayMenuPage;
-	                            mp1.ExitToLobbyOperation();
+	                            gamemenupage.ExitToLobbyOperation();
 	                            Invoke("ResetGameLeave", 5f);
 	                            // The boot-out notice is shown after the lobby exit has been
 	                            // scheduled.
 	                            Singleton<Displayer>.Instance.Display(typeof(PopupPanelPage));
-	                            PopupPanelPage mp56 = Singleton<Displayer>.Instance.GetTargetViewer(typeof(PopupPanelPage))
+	                            PopupPanelPage popup = Singleton<Displayer>.Instance.GetTargetViewer(typeof(PopupPanelPage))
 	                                as PopupPanelPage;
-	                            mp56.PassMessage("You are Booted Out");
+	                            popup.PassMessage("You are Booted Out");
 	                        }
 	                    }
 	                    break;
@@ -1035,9 +1035,9 @@ public partial class TeenPattiServer : MonoBehaviour {
 	                            {
 	                                isFirstTimedeviceid = true;
 	
-	                                LoginPage mpage1 =
+	                                LoginPage loginpage =
 	                                    Singleton<Displayer>.Instance.GetTargetViewer(typeof(LoginPage)) as LoginPage;
-	                                mpage1.SendDeviceDetail();
+	                                loginpage.SendDeviceDetail();
 	                            }
 	                        }
 	                    }
@@ -1134,11 +1134,11 @@ public partial class TeenPattiServer : MonoBehaviour {
 	                    {
 	                        rtest.OffHundredBonusLoader(msg.GetString(1));
 	                        Singleton<Displayer>.Instance.Display(typeof(PopupPanelPage));
-	                        PopupPanelPage mpage1 =
+	                        PopupPanelPage popup =
 	                            Singleton<Displayer>.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
 	                        // The bonus response is recorded before the popup text is set.
 	                        TeenPattiPlayerInApp.Response("HundredBonus");
-	                        mpage1.PassMessageWithTitle("Hundred Bonus",
+	                        popup.PassMessageWithTitle("Hundred Bonus",
 	                            "You got " + TeenPattiUtils.convertToLacsAndCrores(decimal.Parse(msg.GetString(1))) +
 	                            " Chips .");
 	                        // The record uses the pouch balance at this moment, not the bonus
@@ -1203,8 +1203,8 @@ public partial class TeenPattiServer : MonoBehaviour {
 	                case "SendVideoAds":
 	                    if (PlayerProfile.Instance.teenpattiserverplayer.uniqueid.Equals(msg.GetString(0)))
 	                    {
-	                        MenuPage vap = Singleton<Displayer>.Instance.GetTargetViewer(typeof(MenuPage)) as MenuPage;
-	                        vap.SetVideoAdsPopup(msg.GetInt(1));
+	                        MenuPage menupage = Singleton<Displayer>.Instance.GetTargetViewer(typeof(MenuPage)) as MenuPage;
+	                        menupage.SetVideoAdsPopup(msg.GetInt(1));
 	
 	                        TeenPattiPlayerInApp.Response("VideoAds");
 	                        TeenPattiServer.instance.CreateTableRecord("Video Ads " + TeenPattiUtils
@@ -1214,8 +1214,8 @@ public partial class TeenPattiServer : MonoBehaviour {
 	                case "SendVideoAdsStr":
 	                    if (PlayerProfile.Instance.teenpattiserverplayer.uniqueid.Equals(msg.GetString(0)))
 	                    {
-	                        MenuPage vap = Singleton<Displayer>.Instance.GetTargetViewer(typeof(MenuPage)) as MenuPage;
-	                        vap.SetVideoAdsPopup(msg.GetString(1));
+	                        MenuPage menupage = Singleton<Displayer>.Instance.GetTargetViewer(typeof(MenuPage)) as MenuPage;
+	                        menupage.SetVideoAdsPopup(msg.GetString(1));
 	
 	                        TeenPattiPlayerInApp.Response("VideoAds");
 	                        TeenPattiServer.instance.CreateTableRecord("Video Ads1 " + TeenPattiUtils

@@ -365,10 +365,10 @@ public partial class TeenPattiServer : MonoBehaviour
        
     }
 
-    public void BoardNameSearch(string playernamea, System.Action<DatabaseObject[]> handler = null)
+    public void BoardNameSearch(string name, System.Action<DatabaseObject[]> handler = null)
     {
         boardhandler = handler;
-        currentclient.BigDB.LoadRange("UserDetails", "NameIndex", null, string.Empty + playernamea, null, 50, (result) => {
+        currentclient.BigDB.LoadRange("UserDetails", "NameIndex", null, string.Empty + name, null, 50, (result) => {
 
             if (boardhandler != null)
             {
@@ -378,7 +378,7 @@ public partial class TeenPattiServer : MonoBehaviour
     }
 
     [ContextMenu("FBDetailSearch")]
-    void SearchPlayerABC()
+    void SearchFBDetail()
     {
         currentclient.BigDB.LoadRange("DeviceID", "FBDetail", null, string.Empty + fbdetailsearch, null, 10, (result) => {
 
@@ -405,7 +405,7 @@ public partial class TeenPattiServer : MonoBehaviour
     }
 
     [ContextMenu("FBDetailSearch")]
-    void SearchPlayerABCD()
+    void SearchGuestDetail()
     {
         currentclient.BigDB.LoadRange("DeviceID", "GuestDetail", null, string.Empty + guestsearch, null, 10, (result) => {
 
@@ -439,30 +439,29 @@ public partial class TeenPattiServer : MonoBehaviour
             int index = 0;
 
             List<LeaderboardPack> leaderboarddata = new List<LeaderboardPack>();
-            foreach (DatabaseObject ab in result)
+            foreach (DatabaseObject dbObject in result)
             {
-                MyDebug.Log("Current Room " + ab);
+                MyDebug.Log("Current Room " + dbObject);
                 LeaderboardPack leaderboardpack = new LeaderboardPack();
-                leaderboardpack.avatarid = ab.GetInt("AvatarID");
-                leaderboardpack.playername = ab.GetString("PlayerName");
+                leaderboardpack.avatarid = dbObject.GetInt("AvatarID");
+                leaderboardpack.playername = dbObject.GetString("PlayerName");
                 if(leaderboardpack.playername.Contains("@"))
                 {
-                 string[]   stringval = leaderboardpack.playername.Split('@');
-                 string    stringval2 = stringval[0];
-                 leaderboardpack.playername = stringval2;
+                 string[]   parts = leaderboardpack.playername.Split('@');
+                 leaderboardpack.playername = parts[0];
                 }
-                leaderboardpack.fbid = ab.GetString("FbId");
-                leaderboardpack.guestid = ab.GetString("GuestID");
-                leaderboardpack.playeruniqueid = ab.GetString("Id");
-                string chk = ab.GetString("chips");
+                leaderboardpack.fbid = dbObject.GetString("FbId");
+                leaderboardpack.guestid = dbObject.GetString("GuestID");
+                leaderboardpack.playeruniqueid = dbObject.GetString("Id");
+                string chips = dbObject.GetString("chips");
 
                 try
                 {
-                    leaderboardpack.chips = string.Empty + ab.GetDouble("LChips");
+                    leaderboardpack.chips = string.Empty + dbObject.GetDouble("LChips");
                 }
                 catch(Exception)
                 {
-                    leaderboardpack.chips = TeenPattiUtils.convertToLacsAndCrores((decimal.Parse(chk)));
+                    leaderboardpack.chips = TeenPattiUtils.convertToLacsAndCrores((decimal.Parse(chips)));
                 }
 
                 leaderboardpack.index = index;
@@ -483,7 +482,7 @@ public partial class TeenPattiServer : MonoBehaviour
     }
 
     
-    void ConnctionReset()
+    void ConnectionReset()
     {
 
     }
@@ -578,45 +577,44 @@ public partial class TeenPattiServer : MonoBehaviour
     {
         LoadResources load = Singleton<Displayer>.Instance.GetTargetViewer(typeof(LoadResources)) as LoadResources;
 
-        string hai = email;
-        string aaa = string.Empty;
-        if (hai.Contains("@gmail.com"))
+        string guestid = email;
+        string guestname = string.Empty;
+        if (guestid.Contains("@gmail.com"))
         {
-            hai = hai.Replace("@gmail.com", string.Empty);
+            guestid = guestid.Replace("@gmail.com", string.Empty);
         }
 
                 Singleton<Displayer>.Instance.Hide(typeof(ConnectingPage));
                
-                aaa = hai;
+                guestname = guestid;
                
                 string pattern = @"[\~#%&*{}./:<>?|\""-]";
                 string replacement = "gtp";
                 Regex rgx = new Regex(pattern);
-                string result = Regex.Replace(rgx.Replace(hai, replacement), @"\s+", "gtp");
-                hai = result;
+                guestid = Regex.Replace(rgx.Replace(guestid, replacement), @"\s+", "gtp");
 
                 Singleton<PlayerProfile>.Instance.teenpattiserverplayer = new TeenPattiPlayerServer();
-                Singleton<PlayerProfile>.Instance.teenpattiserverplayer.guestid = hai;
-                Singleton<PlayerProfile>.Instance.teenpattiserverplayer.guestname = aaa;
+                Singleton<PlayerProfile>.Instance.teenpattiserverplayer.guestid = guestid;
+                Singleton<PlayerProfile>.Instance.teenpattiserverplayer.guestname = guestname;
                 Singleton<PlayerProfile>.Instance.teenpattiserverplayer.facebookid = string.Empty;
                 Singleton<PlayerProfile>.Instance.teenpattiserverplayer.facebookname = string.Empty;
-                Singleton<PlayerProfile>.Instance.teenpattiserverplayer.playername = aaa;
-                Singleton<PlayerProfile>.Instance.teenpattiserverplayer.uniqueid = hai;
+                Singleton<PlayerProfile>.Instance.teenpattiserverplayer.playername = guestname;
+                Singleton<PlayerProfile>.Instance.teenpattiserverplayer.uniqueid = guestid;
                 Singleton<PlayerProfile>.Instance.teenpattiserverplayer.chips = decimal.Parse(load.defaultvalues.chips);
                 Singleton<PlayerProfile>.Instance.teenpattiserverplayer.coins = decimal.Zero;
                 Singleton<PlayerProfile>.Instance.teenpattiserverplayer.hammer = load.defaultvalues.hammerlimit;
                 Singleton<PlayerProfile>.Instance.teenpattiserverplayer.shoes = load.defaultvalues.shoes;
 
-                if (Singleton<PlayerProfile>.Instance.playerdb != null && !string.Equals(Singleton<PlayerProfile>.Instance.playerdb.uniqueconid, hai))
+                if (Singleton<PlayerProfile>.Instance.playerdb != null && !string.Equals(Singleton<PlayerProfile>.Instance.playerdb.uniqueconid, guestid))
                 {
                     Singleton<PlayerProfile>.Instance.playerdb.uniquename = string.Empty;
-                    Singleton<PlayerProfile>.Instance.SetFacebookProfile(hai, string.Empty,
-                                    aaa, string.Empty);
+                    Singleton<PlayerProfile>.Instance.SetFacebookProfile(guestid, string.Empty,
+                                    guestname, string.Empty);
                 }
                 else if (Singleton<PlayerProfile>.Instance.playerdb == null)
                 {
-                    Singleton<PlayerProfile>.Instance.SetFacebookProfile(hai, string.Empty,
-                                        aaa, string.Empty);
+                    Singleton<PlayerProfile>.Instance.SetFacebookProfile(guestid, string.Empty,
+                                        guestname, string.Empty);
                 }
 
                 instance.ConnectToLobby(x =>
@@ -689,9 +687,9 @@ public partial class TeenPattiServer : MonoBehaviour
             int totalcount = 0;
             for (int i = 0; i < result.Length; i++)
             {
-                int mye = result[i].GetInt("MCounter");
+                int mcounter = result[i].GetInt("MCounter");
 
-                if (mye < 3)
+                if (mcounter < 3)
                 {
                     totalcount++;
                     jsonarr.AddField("ID", result[i].Key);

@@ -45,17 +45,16 @@ public class UerData : MonoBehaviour {
 		if (isfb)
 		{
 			string url = "https://graph.facebook.com/" + id + "/picture?type=large";
-			StartCoroutine(TeenPattiUtils.DownloadImage(url, (Texture asd) =>
+			StartCoroutine(TeenPattiUtils.DownloadImage(url, (Texture downloaded) =>
 			{
-				Texture2D texture = (Texture2D) asd;
+				Texture2D texture = (Texture2D) downloaded;
 
 				// A texture 16 pixels wide or narrower is ignored, leaving the default sprite in
 				// place.
 				if (texture != null && texture.width > 16)
 				{
-					Texture2D texture2d = texture as Texture2D;
 					// Pivot at the centre, 128 pixels per unit.
-					Sprite spr = Sprite.Create(texture2d, new Rect(0, 0, texture2d.width, texture2d.height), new Vector2(0.5f, 0.5f),
+					Sprite spr = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f),
 						128);
 					profileimage.sprite = spr;
 				}

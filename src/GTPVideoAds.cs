@@ -171,8 +171,8 @@ public class GTPVideoAds : MonoBehaviour
             else
             {
                 Singleton<Displayer>.Instance.Display(typeof(PopupPanelPage));
-                PopupPanelPage ad1 = ((PopupPanelPage)Singleton<Displayer>.Instance.GetTargetViewer(typeof(PopupPanelPage)));
-                ad1.PassMessage("Limit Over pls try after a day.");
+                PopupPanelPage popup = ((PopupPanelPage)Singleton<Displayer>.Instance.GetTargetViewer(typeof(PopupPanelPage)));
+                popup.PassMessage("Limit Over pls try after a day.");
             }
         });
     }

@@ -651,8 +651,8 @@ public partial class TeenPattiServer : MonoBehaviour
         if (pioconnection != null)
         {
             pvttablehandler = handler;
-            var v = index == 0 ? "Tone" : index == 1 ? "Ttwo" : index == 2 ? "Tsevenfive" : index == 3 ? "Tfiftylakh" : "Tone";
-            pioconnection.Send("CreatePrivateTable", Singleton<PlayerProfile>.Instance.teenpattiserverplayer.uniqueid, v);
+            var fieldname = index == 0 ? "Tone" : index == 1 ? "Ttwo" : index == 2 ? "Tsevenfive" : index == 3 ? "Tfiftylakh" : "Tone";
+            pioconnection.Send("CreatePrivateTable", Singleton<PlayerProfile>.Instance.teenpattiserverplayer.uniqueid, fieldname);
         }
     }
 

@@ -148,10 +148,10 @@ public partial class TeenPattiServer : MonoBehaviour
     public Action resetroomleavehandler = () => { };
     public string joinroomname = string.Empty;
     public string currentdevicelogin = string.Empty;
-    private bool isglob;
+    private bool ismakevip;
     public Action<bool> vipmakehandler;
     public bool isSaved;
-    private string deviceidab = string.Empty;
+    private string bootindeviceid = string.Empty;
     public Action<bool> privatetablesuccessaction;
     private int msgcounter;
     public bool isgameConnected;
@@ -223,7 +223,7 @@ public partial class TeenPattiServer : MonoBehaviour
     public int serveryear;
     public List<string> playingroomid = new List<string>();
     public string sitorder = string.Empty;
-    private Action<bool> vidoehandler;
+    private Action<bool> videohandler;
     public bool nolimitvideo;
     public int currentvideoday;
     public List<string> showopencards;
@@ -441,12 +441,12 @@ public partial class TeenPattiServer : MonoBehaviour
         Invoke("CallAndroidRegister", 3f);
 
         playerserver = new PlayerServer();
-        string deviceidc = SystemInfo.deviceUniqueIdentifier.ToString();
+        string deviceid = SystemInfo.deviceUniqueIdentifier.ToString();
         playerserver.playstoreid = SystemInfo.deviceUniqueIdentifier.ToString();
         // The guest name is "Guest" plus the last four characters of the device id, so an id
         // ending in "9f3a" gives "Guest9f3a". Substring throws if the id is shorter than four
         // characters.
-        playerserver.playstorename = "Guest" + deviceidc.Substring(deviceidc.Length - 4);
+        playerserver.playstorename = "Guest" + deviceid.Substring(deviceid.Length - 4);
         playerserver.emailid = "test@test.com";
 
         disconnectbtn.onClick.AddListener(DisconnectFromServer);

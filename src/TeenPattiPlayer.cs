@@ -2103,13 +2103,13 @@ public class TeenPattiPlayer:MonoBehaviour
 	/// </summary>
 	public void PlayerToPotAnimation(string amount, Action handler = null)
 	{
-		GameObject ete = Instantiate(playertopot,playertopot.transform.position,Quaternion.identity)as GameObject;
-		ete.transform.SetParent(playertopot.transform.parent);
-		ete.gameObject.transform.localScale = new Vector3(1f,1f,1f);
-		ete.transform.localPosition = playertopot.transform.localPosition;
-		ete.transform.gameObject.SetActive(true);
-		ete.transform.GetComponent<ChipsAnimator>().PlayerToPotOperation(amount,this, handler);
-		cards.Add(ete);
+		GameObject clone = Instantiate(playertopot,playertopot.transform.position,Quaternion.identity)as GameObject;
+		clone.transform.SetParent(playertopot.transform.parent);
+		clone.gameObject.transform.localScale = new Vector3(1f,1f,1f);
+		clone.transform.localPosition = playertopot.transform.localPosition;
+		clone.transform.gameObject.SetActive(true);
+		clone.transform.GetComponent<ChipsAnimator>().PlayerToPotOperation(amount,this, handler);
+		cards.Add(clone);
 		Invoke("ResetChaalSimulate",3f);
 	}
 	
@@ -2120,26 +2120,26 @@ public class TeenPattiPlayer:MonoBehaviour
 	
 	public void MainShowAnimation(GameObject target, Action handler = null)
 	{
-		GameObject ete = Instantiate(showanimcontrol,showanimcontrol.transform.position,Quaternion.identity)as GameObject;
-		ete.transform.SetParent(showanimcontrol.transform.parent);
-		ete.transform.localScale = new Vector3(0.7930498f,0.7930498f,0.7930498f);
-		ete.transform.localPosition = showanimcontrol.transform.localPosition;
-		ete.transform.gameObject.SetActive(true);
-		ete.transform.GetComponent<ShowAnimator>().SetTarget(mainplayershowtarget,target);
-		ete.transform.GetComponent<ShowAnimator>().PlayerToShowOperation(handler);
-		cards.Add(ete);
+		GameObject clone = Instantiate(showanimcontrol,showanimcontrol.transform.position,Quaternion.identity)as GameObject;
+		clone.transform.SetParent(showanimcontrol.transform.parent);
+		clone.transform.localScale = new Vector3(0.7930498f,0.7930498f,0.7930498f);
+		clone.transform.localPosition = showanimcontrol.transform.localPosition;
+		clone.transform.gameObject.SetActive(true);
+		clone.transform.GetComponent<ShowAnimator>().SetTarget(mainplayershowtarget,target);
+		clone.transform.GetComponent<ShowAnimator>().PlayerToShowOperation(handler);
+		cards.Add(clone);
 	}
 	
 	public void ShowAnimation(GameObject target, Action handler = null)
 	{
-		GameObject ete = Instantiate(showanimcontrol,showanimcontrol.transform.position,Quaternion.identity)as GameObject;
-		ete.transform.SetParent(showanimcontrol.transform.parent);
-		ete.transform.localScale = new Vector3(0.7930498f,0.7930498f,0.7930498f);
-		ete.transform.localPosition = showanimcontrol.transform.localPosition;
-		ete.transform.gameObject.SetActive(true);
-		ete.transform.GetComponent<ShowAnimator>().SetTarget(showtarget,target);
-		ete.transform.GetComponent<ShowAnimator>().PlayerToShowOperation(handler);
-		cards.Add(ete);
+		GameObject clone = Instantiate(showanimcontrol,showanimcontrol.transform.position,Quaternion.identity)as GameObject;
+		clone.transform.SetParent(showanimcontrol.transform.parent);
+		clone.transform.localScale = new Vector3(0.7930498f,0.7930498f,0.7930498f);
+		clone.transform.localPosition = showanimcontrol.transform.localPosition;
+		clone.transform.gameObject.SetActive(true);
+		clone.transform.GetComponent<ShowAnimator>().SetTarget(showtarget,target);
+		clone.transform.GetComponent<ShowAnimator>().PlayerToShowOperation(handler);
+		cards.Add(clone);
 		Invoke("ResetShow",3f);
 	}
 	
@@ -2150,13 +2150,13 @@ public class TeenPattiPlayer:MonoBehaviour
 	
 	public void PotToPlayerAnimation(string amount, Action handler = null)
 	{
-		GameObject ete = Instantiate(pottoplayer,pottoplayer.transform.position,Quaternion.identity)as GameObject;
-		ete.transform.SetParent(pottoplayer.transform.parent);
-		ete.transform.localScale = new Vector3(1.420049f,1.420049f,1.420049f);
-		ete.transform.localPosition = pottoplayer.transform.localPosition;
-		ete.transform.gameObject.SetActive(true);
-		ete.transform.GetComponent<ChipsAnimator>().PotToPlayerOperation(amount,this, handler);
-		cards.Add(ete);
+		GameObject clone = Instantiate(pottoplayer,pottoplayer.transform.position,Quaternion.identity)as GameObject;
+		clone.transform.SetParent(pottoplayer.transform.parent);
+		clone.transform.localScale = new Vector3(1.420049f,1.420049f,1.420049f);
+		clone.transform.localPosition = pottoplayer.transform.localPosition;
+		clone.transform.gameObject.SetActive(true);
+		clone.transform.GetComponent<ChipsAnimator>().PotToPlayerOperation(amount,this, handler);
+		cards.Add(clone);
 		SoundPage sp = Singleton<Displayer>.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
 		EventSender.SendEvent<string>(sp.playsoundbystate,"chipcollect");
 	}
@@ -2215,14 +2215,14 @@ public class TeenPattiPlayer:MonoBehaviour
 	
 	public void ShoeAnimation(GameObject target,Action handler = null)
 	{
-		GameObject ete = Instantiate(shoeprefab,shoeprefab.transform.position,Quaternion.identity)as GameObject;
-		ete.transform.SetParent(pottoplayer.transform.parent);
-		ete.transform.localScale = new Vector3(.710427f,.710427f,.710427f);
-		ete.transform.localPosition = hammerfrom.transform.localPosition;
+		GameObject clone = Instantiate(shoeprefab,shoeprefab.transform.position,Quaternion.identity)as GameObject;
+		clone.transform.SetParent(pottoplayer.transform.parent);
+		clone.transform.localScale = new Vector3(.710427f,.710427f,.710427f);
+		clone.transform.localPosition = hammerfrom.transform.localPosition;
 		
-		ete.transform.gameObject.SetActive(true);
-		ete.transform.GetComponent<ShoeAnimator>().SetTarget(ete,target.GetComponent<TeenPattiPlayer>().hammerfrom);
-		cards.Add(ete);
+		clone.transform.gameObject.SetActive(true);
+		clone.transform.GetComponent<ShoeAnimator>().SetTarget(clone,target.GetComponent<TeenPattiPlayer>().hammerfrom);
+		cards.Add(clone);
 	}
 	
 	public void ResetWinnerObjectPosition()
@@ -2329,25 +2329,25 @@ public class TeenPattiPlayer:MonoBehaviour
 	/// </summary>
 	public void HammerAnimation(GameObject target, Action handler = null)
 	{
-		GameObject ete = Instantiate(hammeranimcontrol,hammeranimcontrol.transform.position,Quaternion.identity)as GameObject;
-		ete.transform.SetParent(hammeranimcontrol.transform.parent);
-		ete.transform.localScale = new Vector3(.4969999f,.4969999f,.4969999f);
-		ete.transform.localPosition = hammerfrom.transform.localPosition;
+		GameObject clone = Instantiate(hammeranimcontrol,hammeranimcontrol.transform.position,Quaternion.identity)as GameObject;
+		clone.transform.SetParent(hammeranimcontrol.transform.parent);
+		clone.transform.localScale = new Vector3(.4969999f,.4969999f,.4969999f);
+		clone.transform.localPosition = hammerfrom.transform.localPosition;
 		
-		ete.transform.gameObject.SetActive(true);
-		ete.transform.GetComponent<HammerAnimator>().SetTarget(hammerfrom,target.GetComponent<TeenPattiPlayer>().hammertarget,target.GetComponent<TeenPattiPlayer>().toptarget,target.GetComponent<TeenPattiPlayer>());
-		cards.Add(ete);
+		clone.transform.gameObject.SetActive(true);
+		clone.transform.GetComponent<HammerAnimator>().SetTarget(hammerfrom,target.GetComponent<TeenPattiPlayer>().hammertarget,target.GetComponent<TeenPattiPlayer>().toptarget,target.GetComponent<TeenPattiPlayer>());
+		cards.Add(clone);
 		
-		GameObject etee = Instantiate(forcetextanimator,forcetextanimator.transform.position,Quaternion.identity)as GameObject;
-		etee.transform.SetParent(forcetextanimator.transform.parent);
-		etee.transform.localScale = Vector3.one;
-		etee.transform.localPosition = forcetextanimator.transform.localPosition;
+		GameObject textclone = Instantiate(forcetextanimator,forcetextanimator.transform.position,Quaternion.identity)as GameObject;
+		textclone.transform.SetParent(forcetextanimator.transform.parent);
+		textclone.transform.localScale = Vector3.one;
+		textclone.transform.localPosition = forcetextanimator.transform.localPosition;
 		
-		etee.transform.gameObject.SetActive(true);
-		etee.transform.GetComponent<ForceSideShowAnimator>().ForceTextOperation(sideshowtarget,target.GetComponent<TeenPattiPlayer>().sideshowtarget,"Forced SideShow",null);
-		cards.Add(etee);
+		textclone.transform.gameObject.SetActive(true);
+		textclone.transform.GetComponent<ForceSideShowAnimator>().ForceTextOperation(sideshowtarget,target.GetComponent<TeenPattiPlayer>().sideshowtarget,"Forced SideShow",null);
+		cards.Add(textclone);
 		StartCoroutine(SideShowAnimationEnumTimes(target.GetComponent<TeenPattiPlayer>(),2,delegate() {
-			ete.transform.GetComponent<HammerAnimator>().PlayerToShowOperation(handler);
+			clone.transform.GetComponent<HammerAnimator>().PlayerToShowOperation(handler);
 			yesobject.SetActive(false);
 			noobject.SetActive(false);
 			Invoke("DeaactiveYesNo",1f);
@@ -2376,26 +2376,26 @@ public class TeenPattiPlayer:MonoBehaviour
 	[ContextMenu("HammerAnimation")]
 	void HammerAnimationCheck()
 	{
-		GameObject ete = Instantiate(hammeranimcontrol,hammeranimcontrol.transform.position,Quaternion.identity)as GameObject;
-		ete.transform.SetParent(hammeranimcontrol.transform.parent);
-		ete.transform.localScale = new Vector3(.4969999f,.4969999f,.4969999f);
-		ete.transform.localPosition = hammerfrom.transform.localPosition;
+		GameObject clone = Instantiate(hammeranimcontrol,hammeranimcontrol.transform.position,Quaternion.identity)as GameObject;
+		clone.transform.SetParent(hammeranimcontrol.transform.parent);
+		clone.transform.localScale = new Vector3(.4969999f,.4969999f,.4969999f);
+		clone.transform.localPosition = hammerfrom.transform.localPosition;
 		
-		ete.transform.gameObject.SetActive(true);
-		ete.transform.GetComponent<HammerAnimator>().SetTarget(hammerfrom,dummytarget.GetComponent<TeenPattiPlayer>().hammertarget,dummytarget.GetComponent<TeenPattiPlayer>().toptarget,dummytarget.GetComponent<TeenPattiPlayer>());
-		cards.Add(ete);
+		clone.transform.gameObject.SetActive(true);
+		clone.transform.GetComponent<HammerAnimator>().SetTarget(hammerfrom,dummytarget.GetComponent<TeenPattiPlayer>().hammertarget,dummytarget.GetComponent<TeenPattiPlayer>().toptarget,dummytarget.GetComponent<TeenPattiPlayer>());
+		cards.Add(clone);
 		
-		GameObject etee = Instantiate(forcetextanimator,forcetextanimator.transform.position,Quaternion.identity)as GameObject;
-		etee.transform.SetParent(forcetextanimator.transform.parent);
-		etee.transform.localScale = Vector3.one;
-		etee.transform.localPosition = forcetextanimator.transform.localPosition;
+		GameObject textclone = Instantiate(forcetextanimator,forcetextanimator.transform.position,Quaternion.identity)as GameObject;
+		textclone.transform.SetParent(forcetextanimator.transform.parent);
+		textclone.transform.localScale = Vector3.one;
+		textclone.transform.localPosition = forcetextanimator.transform.localPosition;
 		
-		etee.transform.gameObject.SetActive(true);
-		etee.transform.GetComponent<ForceSideShowAnimator>().ForceTextOperation(sideshowtarget,dummytarget.GetComponent<TeenPattiPlayer>().sideshowtarget,"Forced SideShow",null);
-		cards.Add(etee);
+		textclone.transform.gameObject.SetActive(true);
+		textclone.transform.GetComponent<ForceSideShowAnimator>().ForceTextOperation(sideshowtarget,dummytarget.GetComponent<TeenPattiPlayer>().sideshowtarget,"Forced SideShow",null);
+		cards.Add(textclone);
 		
 		StartCoroutine(SideShowAnimationEnumTimes(2,delegate() {
-			ete.transform.GetComponent<HammerAnimator>().PlayerToShowOperation(null);
+			clone.transform.GetComponent<HammerAnimator>().PlayerToShowOperation(null);
 		}));
 	}
 	
@@ -2498,21 +2498,21 @@ public class TeenPattiPlayer:MonoBehaviour
 		for(int i=0;i<5;i++)
 		{
 			
-			GameObject ete = Instantiate(sideshowanimcontrol,sideshowanimcontrol.transform.position,Quaternion.identity)as GameObject;
-			ete.transform.SetParent(sideshowanimcontrol.transform.parent);
-			ete.transform.localScale = Vector3.one*1.519429f;
-			ete.transform.localPosition = sideshowanimcontrol.transform.localPosition;
-			ete.transform.gameObject.SetActive(true);
+			GameObject clone = Instantiate(sideshowanimcontrol,sideshowanimcontrol.transform.position,Quaternion.identity)as GameObject;
+			clone.transform.SetParent(sideshowanimcontrol.transform.parent);
+			clone.transform.localScale = Vector3.one*1.519429f;
+			clone.transform.localPosition = sideshowanimcontrol.transform.localPosition;
+			clone.transform.gameObject.SetActive(true);
 			yield return new WaitForSeconds(0.01f);
-			if (ete != null && ete.GetComponent<SideShowAnimator>() != null)
+			if (clone != null && clone.GetComponent<SideShowAnimator>() != null)
 			{
-				ete.GetComponent<SideShowAnimator>().sideshowimage.color = new Color(1,1,1,color);
+				clone.GetComponent<SideShowAnimator>().sideshowimage.color = new Color(1,1,1,color);
 				color = color - 0.2f;
-				ete.GetComponent<SideShowAnimator>().SetTarget(sideshowtarget,target.sideshowtarget,target);
+				clone.GetComponent<SideShowAnimator>().SetTarget(sideshowtarget,target.sideshowtarget,target);
 				
-				ete.GetComponent<SideShowAnimator>().PlayerToShowOperation(null);
+				clone.GetComponent<SideShowAnimator>().PlayerToShowOperation(null);
 			
-				cards.Add(ete);
+				cards.Add(clone);
 			}
 			yield return new WaitForSeconds(0.02f);
 		}
@@ -2524,18 +2524,18 @@ public class TeenPattiPlayer:MonoBehaviour
 		for(int i=0;i<5;i++)
 		{
 			
-			GameObject ete = Instantiate(sideshowanimcontrol,sideshowanimcontrol.transform.position,Quaternion.identity)as GameObject;
-			ete.transform.SetParent(sideshowanimcontrol.transform.parent);
-			ete.transform.localScale = Vector3.one*1.519429f;
-			ete.transform.localPosition = sideshowanimcontrol.transform.localPosition;
-			ete.transform.gameObject.SetActive(true);
-			ete.transform.GetComponent<SideShowAnimator>().sideshowimage.color = new Color(1,1,1,color);
+			GameObject clone = Instantiate(sideshowanimcontrol,sideshowanimcontrol.transform.position,Quaternion.identity)as GameObject;
+			clone.transform.SetParent(sideshowanimcontrol.transform.parent);
+			clone.transform.localScale = Vector3.one*1.519429f;
+			clone.transform.localPosition = sideshowanimcontrol.transform.localPosition;
+			clone.transform.gameObject.SetActive(true);
+			clone.transform.GetComponent<SideShowAnimator>().sideshowimage.color = new Color(1,1,1,color);
 			color = color - 0.2f;
-			ete.transform.GetComponent<SideShowAnimator>().SetTarget(sideshowtarget,dummytarget.GetComponent<TeenPattiPlayer>().sideshowtarget,dummytarget.GetComponent<TeenPattiPlayer>());
+			clone.transform.GetComponent<SideShowAnimator>().SetTarget(sideshowtarget,dummytarget.GetComponent<TeenPattiPlayer>().sideshowtarget,dummytarget.GetComponent<TeenPattiPlayer>());
 			
-			ete.transform.GetComponent<SideShowAnimator>().PlayerToShowOperation(null);
+			clone.transform.GetComponent<SideShowAnimator>().PlayerToShowOperation(null);
 			
-			cards.Add(ete);
+			cards.Add(clone);
 			yield return new WaitForSeconds(0.02f);
 		}
 	}

@@ -773,7 +773,7 @@ public class TeenPattiPlayer:MonoBehaviour
 	[ContextMenu("CreateCardAnimation")]
 	public void CardCreate()
 	{
-		cardanimator = Instantiate(cardprefab,cardprefab.transform.localPosition,Quaternion.identity)as GameObject;
+		cardanimator = Instantiate(cardprefab,cardprefab.transform.localPosition,Quaternion.identity);
 		cardanimator.transform.SetParent(cardprefab.transform.parent);
 		cardanimator.transform.localScale = Vector3.one*0.4f;
 		cardanimator.transform.localPosition = cardprefab.transform.localPosition;
@@ -781,7 +781,7 @@ public class TeenPattiPlayer:MonoBehaviour
 		cardanimator.transform.Rotate(new Vector3(0f,0f,180f));
 		
 		Transform cardslot = cardimages[currentIndex].transform;
-		cardtarget = Instantiate(cardslot.gameObject,cardslot.localPosition,Quaternion.identity)as GameObject;
+		cardtarget = Instantiate(cardslot.gameObject,cardslot.localPosition,Quaternion.identity);
 		cardtarget.SetActive(false);
 		cardtarget.transform.SetParent(cardslot);
 		cardtarget.transform.localPosition = Vector3.zero;
@@ -2103,7 +2103,7 @@ public class TeenPattiPlayer:MonoBehaviour
 	/// </summary>
 	public void PlayerToPotAnimation(string amount, Action handler = null)
 	{
-		GameObject clone = Instantiate(playertopot,playertopot.transform.position,Quaternion.identity)as GameObject;
+		GameObject clone = Instantiate(playertopot,playertopot.transform.position,Quaternion.identity);
 		clone.transform.SetParent(playertopot.transform.parent);
 		clone.gameObject.transform.localScale = new Vector3(1f,1f,1f);
 		clone.transform.localPosition = playertopot.transform.localPosition;
@@ -2120,7 +2120,7 @@ public class TeenPattiPlayer:MonoBehaviour
 	
 	public void MainShowAnimation(GameObject target, Action handler = null)
 	{
-		GameObject clone = Instantiate(showanimcontrol,showanimcontrol.transform.position,Quaternion.identity)as GameObject;
+		GameObject clone = Instantiate(showanimcontrol,showanimcontrol.transform.position,Quaternion.identity);
 		clone.transform.SetParent(showanimcontrol.transform.parent);
 		clone.transform.localScale = new Vector3(0.7930498f,0.7930498f,0.7930498f);
 		clone.transform.localPosition = showanimcontrol.transform.localPosition;
@@ -2132,7 +2132,7 @@ public class TeenPattiPlayer:MonoBehaviour
 	
 	public void ShowAnimation(GameObject target, Action handler = null)
 	{
-		GameObject clone = Instantiate(showanimcontrol,showanimcontrol.transform.position,Quaternion.identity)as GameObject;
+		GameObject clone = Instantiate(showanimcontrol,showanimcontrol.transform.position,Quaternion.identity);
 		clone.transform.SetParent(showanimcontrol.transform.parent);
 		clone.transform.localScale = new Vector3(0.7930498f,0.7930498f,0.7930498f);
 		clone.transform.localPosition = showanimcontrol.transform.localPosition;
@@ -2150,7 +2150,7 @@ public class TeenPattiPlayer:MonoBehaviour
 	
 	public void PotToPlayerAnimation(string amount, Action handler = null)
 	{
-		GameObject clone = Instantiate(pottoplayer,pottoplayer.transform.position,Quaternion.identity)as GameObject;
+		GameObject clone = Instantiate(pottoplayer,pottoplayer.transform.position,Quaternion.identity);
 		clone.transform.SetParent(pottoplayer.transform.parent);
 		clone.transform.localScale = new Vector3(1.420049f,1.420049f,1.420049f);
 		clone.transform.localPosition = pottoplayer.transform.localPosition;
@@ -2215,7 +2215,7 @@ public class TeenPattiPlayer:MonoBehaviour
 	
 	public void ShoeAnimation(GameObject target,Action handler = null)
 	{
-		GameObject clone = Instantiate(shoeprefab,shoeprefab.transform.position,Quaternion.identity)as GameObject;
+		GameObject clone = Instantiate(shoeprefab,shoeprefab.transform.position,Quaternion.identity);
 		clone.transform.SetParent(pottoplayer.transform.parent);
 		clone.transform.localScale = new Vector3(.710427f,.710427f,.710427f);
 		clone.transform.localPosition = hammerfrom.transform.localPosition;
@@ -2329,7 +2329,7 @@ public class TeenPattiPlayer:MonoBehaviour
 	/// </summary>
 	public void HammerAnimation(GameObject target, Action handler = null)
 	{
-		GameObject clone = Instantiate(hammeranimcontrol,hammeranimcontrol.transform.position,Quaternion.identity)as GameObject;
+		GameObject clone = Instantiate(hammeranimcontrol,hammeranimcontrol.transform.position,Quaternion.identity);
 		clone.transform.SetParent(hammeranimcontrol.transform.parent);
 		clone.transform.localScale = new Vector3(.4969999f,.4969999f,.4969999f);
 		clone.transform.localPosition = hammerfrom.transform.localPosition;
@@ -2338,7 +2338,7 @@ public class TeenPattiPlayer:MonoBehaviour
 		clone.transform.GetComponent<HammerAnimator>().SetTarget(hammerfrom,target.GetComponent<TeenPattiPlayer>().hammertarget,target.GetComponent<TeenPattiPlayer>().toptarget,target.GetComponent<TeenPattiPlayer>());
 		cards.Add(clone);
 		
-		GameObject textclone = Instantiate(forcetextanimator,forcetextanimator.transform.position,Quaternion.identity)as GameObject;
+		GameObject textclone = Instantiate(forcetextanimator,forcetextanimator.transform.position,Quaternion.identity);
 		textclone.transform.SetParent(forcetextanimator.transform.parent);
 		textclone.transform.localScale = Vector3.one;
 		textclone.transform.localPosition = forcetextanimator.transform.localPosition;
@@ -2376,7 +2376,7 @@ public class TeenPattiPlayer:MonoBehaviour
 	[ContextMenu("HammerAnimation")]
 	void HammerAnimationCheck()
 	{
-		GameObject clone = Instantiate(hammeranimcontrol,hammeranimcontrol.transform.position,Quaternion.identity)as GameObject;
+		GameObject clone = Instantiate(hammeranimcontrol,hammeranimcontrol.transform.position,Quaternion.identity);
 		clone.transform.SetParent(hammeranimcontrol.transform.parent);
 		clone.transform.localScale = new Vector3(.4969999f,.4969999f,.4969999f);
 		clone.transform.localPosition = hammerfrom.transform.localPosition;
@@ -2385,7 +2385,7 @@ public class TeenPattiPlayer:MonoBehaviour
 		clone.transform.GetComponent<HammerAnimator>().SetTarget(hammerfrom,dummytarget.GetComponent<TeenPattiPlayer>().hammertarget,dummytarget.GetComponent<TeenPattiPlayer>().toptarget,dummytarget.GetComponent<TeenPattiPlayer>());
 		cards.Add(clone);
 		
-		GameObject textclone = Instantiate(forcetextanimator,forcetextanimator.transform.position,Quaternion.identity)as GameObject;
+		GameObject textclone = Instantiate(forcetextanimator,forcetextanimator.transform.position,Quaternion.identity);
 		textclone.transform.SetParent(forcetextanimator.transform.parent);
 		textclone.transform.localScale = Vector3.one;
 		textclone.transform.localPosition = forcetextanimator.transform.localPosition;
@@ -2498,7 +2498,7 @@ public class TeenPattiPlayer:MonoBehaviour
 		for(int i=0;i<5;i++)
 		{
 			
-			GameObject clone = Instantiate(sideshowanimcontrol,sideshowanimcontrol.transform.position,Quaternion.identity)as GameObject;
+			GameObject clone = Instantiate(sideshowanimcontrol,sideshowanimcontrol.transform.position,Quaternion.identity);
 			clone.transform.SetParent(sideshowanimcontrol.transform.parent);
 			clone.transform.localScale = Vector3.one*1.519429f;
 			clone.transform.localPosition = sideshowanimcontrol.transform.localPosition;
@@ -2524,7 +2524,7 @@ public class TeenPattiPlayer:MonoBehaviour
 		for(int i=0;i<5;i++)
 		{
 			
-			GameObject clone = Instantiate(sideshowanimcontrol,sideshowanimcontrol.transform.position,Quaternion.identity)as GameObject;
+			GameObject clone = Instantiate(sideshowanimcontrol,sideshowanimcontrol.transform.position,Quaternion.identity);
 			clone.transform.SetParent(sideshowanimcontrol.transform.parent);
 			clone.transform.localScale = Vector3.one*1.519429f;
 			clone.transform.localPosition = sideshowanimcontrol.transform.localPosition;

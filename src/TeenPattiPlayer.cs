@@ -394,9 +394,9 @@ public class TeenPattiPlayer:MonoBehaviour
 	/// </summary>
 	void OnEnable()
 	{
-		foreach(Image imm in cardimages)
+		foreach(Image cardimage in cardimages)
 		{
-			imm.gameObject.SetActive(false);
+			cardimage.gameObject.SetActive(false);
 		}
 		fillimage.fillAmount = 0f;
 		fillimage2.rectTransform.sizeDelta = new Vector2(191.8f,0);
@@ -414,7 +414,7 @@ public class TeenPattiPlayer:MonoBehaviour
 		chattingbox.gameObject.SetActive(false);
 		lrc = Singleton<Displayer>.Instance.GetTargetViewer(typeof(LoadResources)) as LoadResources;
 		
-		gtpat = Singleton<Displayer>.Instance.GetTargetViewer(typeof(GamePlayThreeCard)) as GamePlayThreeCard;
+		gplaythreecard = Singleton<Displayer>.Instance.GetTargetViewer(typeof(GamePlayThreeCard)) as GamePlayThreeCard;
 	}
 	
 	public void DeActivePackButton()
@@ -447,7 +447,7 @@ public class TeenPattiPlayer:MonoBehaviour
 	
 	public int imagei = 0;
 	
-	GamePlayThreeCard gtpat;
+	GamePlayThreeCard gplaythreecard;
 	
 	//Update on Fixed Update...
 	
@@ -455,13 +455,13 @@ public class TeenPattiPlayer:MonoBehaviour
 	{
 		if(pivot.activeSelf)
 		{
-			if(gtpat==null)
+			if(gplaythreecard==null)
 			{
-				gtpat = Singleton<Displayer>.Instance.GetTargetViewer(typeof(GamePlayThreeCard)) as GamePlayThreeCard;
+				gplaythreecard = Singleton<Displayer>.Instance.GetTargetViewer(typeof(GamePlayThreeCard)) as GamePlayThreeCard;
 			}
-			if(gtpat!=null)
+			if(gplaythreecard!=null)
 			{
-				if(gtpat.kalajadutext.Equals("KaalaJaadu"))
+				if(gplaythreecard.kalajadutext.Equals("KaalaJaadu"))
 				{
 					if(mainplayerseebtnimage!=null)
 					{
@@ -473,7 +473,7 @@ public class TeenPattiPlayer:MonoBehaviour
 					}
 				}
 				
-				if(mainplayerseebtnimage!=null && string.IsNullOrEmpty(gtpat.kalajadutext))
+				if(mainplayerseebtnimage!=null && string.IsNullOrEmpty(gplaythreecard.kalajadutext))
 				{
 					if(mainplayerseebtnimage.color.a!=1)
 					{
@@ -499,7 +499,7 @@ public class TeenPattiPlayer:MonoBehaviour
 
 			
 			//Trail Pack Logic.......START
-			if(gtpat.kalajadutext.Equals("Bajrangi"))
+			if(gplaythreecard.kalajadutext.Equals("Bajrangi"))
 			{
 				
 				
@@ -598,17 +598,17 @@ public class TeenPattiPlayer:MonoBehaviour
 	/// </summary>
 	public void ResetCardAndSeenData()
 	{
-		gtpat.watchtoggle.isOn = isBackSetted;
+		gplaythreecard.watchtoggle.isOn = isBackSetted;
 		
-		if(gtpat.teenpattiplayers[0].playerdata!=null && !isBackSetted && !string.IsNullOrEmpty(gtpat.teenpattiplayers[0].playerdata.actualcards) && !gtpat.teenpattiplayers[0].playerdata.isSeen && !gtpat.teenpattiplayers[0].playerdata.IsPack && !gtpat.teenpattiplayers[0].playerdata.waiting && gtpat.teenpattiplayers[0].cardimages[0].gameObject.activeSelf && gtpat.teenpattiplayers[0].cardimages[0].sprite!=gtpat.teenpattiplayers[0].backcard)
+		if(gplaythreecard.teenpattiplayers[0].playerdata!=null && !isBackSetted && !string.IsNullOrEmpty(gplaythreecard.teenpattiplayers[0].playerdata.actualcards) && !gplaythreecard.teenpattiplayers[0].playerdata.isSeen && !gplaythreecard.teenpattiplayers[0].playerdata.IsPack && !gplaythreecard.teenpattiplayers[0].playerdata.waiting && gplaythreecard.teenpattiplayers[0].cardimages[0].gameObject.activeSelf && gplaythreecard.teenpattiplayers[0].cardimages[0].sprite!=gplaythreecard.teenpattiplayers[0].backcard)
 		{
-			gtpat.teenpattiplayers[0].cardimages[0].sprite = gtpat.teenpattiplayers[0].backcard;
-			gtpat.teenpattiplayers[0].cardimages[1].sprite = gtpat.teenpattiplayers[0].backcard;
-			gtpat.teenpattiplayers[0].cardimages[2].sprite = gtpat.teenpattiplayers[0].backcard;
+			gplaythreecard.teenpattiplayers[0].cardimages[0].sprite = gplaythreecard.teenpattiplayers[0].backcard;
+			gplaythreecard.teenpattiplayers[0].cardimages[1].sprite = gplaythreecard.teenpattiplayers[0].backcard;
+			gplaythreecard.teenpattiplayers[0].cardimages[2].sprite = gplaythreecard.teenpattiplayers[0].backcard;
 			
-			if(!gtpat.teenpattiplayers[0].mainplayerseebtn.gameObject.activeSelf)
+			if(!gplaythreecard.teenpattiplayers[0].mainplayerseebtn.gameObject.activeSelf)
 			{
-				gtpat.teenpattiplayers[0].mainplayerseebtn.gameObject.SetActive(true);
+				gplaythreecard.teenpattiplayers[0].mainplayerseebtn.gameObject.SetActive(true);
 			}
 		}
 	}
@@ -642,9 +642,9 @@ public class TeenPattiPlayer:MonoBehaviour
 				{
 					if(seenbtn!=null)
 					{
-						if(gtpat!=null)
+						if(gplaythreecard!=null)
 						{
-							if(!gtpat.kalajadutext.Equals("KaalaJaadu"))
+							if(!gplaythreecard.kalajadutext.Equals("KaalaJaadu"))
 							{
 								seenbtn.SetActive(true);
 							}
@@ -708,11 +708,11 @@ public class TeenPattiPlayer:MonoBehaviour
 				}
 			}
 			
-			if(gtpat!=null)
+			if(gplaythreecard!=null)
 			{
 				if(mainplayerseebtn!=null)
 				{
-					if(gtpat.kalajadutext.Equals("KaalaJaadu"))
+					if(gplaythreecard.kalajadutext.Equals("KaalaJaadu"))
 					{
 						mainplayerseebtn.SetActive(false);
 						seenbtn.gameObject.SetActive(false);
@@ -853,7 +853,7 @@ public class TeenPattiPlayer:MonoBehaviour
 						if(mainplayerseebtn!=null)
 						{
 							mainplayerseebtn.SetActive(true);
-							if(gtpat!=null && gtpat.kalajadutext.Equals("KaalaJaadu"))
+							if(gplaythreecard!=null && gplaythreecard.kalajadutext.Equals("KaalaJaadu"))
 							{
 								mainplayerseebtn.SetActive(false);
 							}
@@ -1047,11 +1047,11 @@ public class TeenPattiPlayer:MonoBehaviour
 		}
 	}
 	
-	public void SetWinName(string ida)
+	public void SetWinName(string handname)
 	{
 		TextMeshProUGUI text = winnertext.transform.FindChild("winCards").gameObject.GetComponent<TextMeshProUGUI>();
-		text.transform.parent.gameObject.SetActive(!string.IsNullOrEmpty(ida));
-		text.SetText(GetWinnerLower(ida));
+		text.transform.parent.gameObject.SetActive(!string.IsNullOrEmpty(handname));
+		text.SetText(GetWinnerLower(handname));
 	}
 	
 	public void ScaleUpDown()
@@ -1102,7 +1102,7 @@ public class TeenPattiPlayer:MonoBehaviour
 				cardimages[i].gameObject.SetActive(true);
 				cardimages[i].sprite = backcard;
 			}
-			if(!gtpat.kalajadutext.Equals("KaalaJaadu") && mainplayerseebtn!=null)
+			if(!gplaythreecard.kalajadutext.Equals("KaalaJaadu") && mainplayerseebtn!=null)
 			{
 				mainplayerseebtn.gameObject.SetActive(true);
 			}
@@ -1407,18 +1407,18 @@ public class TeenPattiPlayer:MonoBehaviour
 		}
 	}
 	
-	IEnumerator WaitAndAnimateChips(decimal fromaa, decimal toaa)
+	IEnumerator WaitAndAnimateChips(decimal fromamount, decimal toamount)
 	{
-		// Lerps once per frame by deltaTime*2 from the same start values, so froma never changes.
+		// Lerps once per frame by deltaTime*2 from the same start values, so fromvalue never changes.
 		// The loop ends only if the two values are equal on entry.
 		yield return new WaitForSeconds(Time.deltaTime);
-		float froma = (float)fromaa;
-		float toa = (float)toaa;
-		while(froma!=toa)
+		float fromvalue = (float)fromamount;
+		float tovalue = (float)toamount;
+		while(fromvalue!=tovalue)
 		{
 			yield return new WaitForSeconds(Time.deltaTime);
-			chipstext.text = Mathf.Lerp(froma,toa,Time.deltaTime*2f).ToString("#,##0.00");
-			if(toa==0f)
+			chipstext.text = Mathf.Lerp(fromvalue,tovalue,Time.deltaTime*2f).ToString("#,##0.00");
+			if(tovalue==0f)
 			{
 				chipstext.text = string.Empty;
 			}

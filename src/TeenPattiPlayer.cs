@@ -257,8 +257,6 @@ public class TeenPattiPlayer:MonoBehaviour
 	
 	void WaitAndDisappear()
 	{
-		Image chatimaage = chattingbox.gameObject.GetComponent<Image>();
-		Text chattext = chattingbox.transform.FindChild("Text").GetComponent<Text>();
 		chattingbox.gameObject.SetActive(false);
 	}
 	
@@ -798,7 +796,6 @@ public class TeenPattiPlayer:MonoBehaviour
 		dt = 0f;
 		cards.Add(cardanimator);
 		cards.Add(cardtarget);
-		SoundPage sp = Singleton<Displayer>.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
 	}
 	
 	/// <summary>
@@ -1717,22 +1714,20 @@ public class TeenPattiPlayer:MonoBehaviour
 						
 						if(!isequal)
 						{
-							var card = cards;
 							
 							player_cards.ForEach(x => x = null);
 
 							player_cards.Clear();
 							
-							var cardjoka = new List<StandardCard>();
 							
 							player_cards.Clear();
-							for (int i = 0; i < card.Count; i++)
+							for (int i = 0; i < cards.Count; i++)
 							{
-								var isfounded = card[i].Contains(@"JOKER");
+								var isjoker = cards[i].Contains(@"JOKER");
 								
-								var a = new StandardCard(TeenPattiUtils.getCardSuitByName(card[i]), TeenPattiUtils.getCardRankByName(card[i]), isfounded);
+								var playercard = new StandardCard(TeenPattiUtils.getCardSuitByName(cards[i]), TeenPattiUtils.getCardRankByName(cards[i]), isjoker);
 								
-								player_cards.Add(a);
+								player_cards.Add(playercard);
 							}
 							
 							List<StandardCard> temp = TeenPattiUtils.Clone(player_cards);
@@ -1741,9 +1736,9 @@ public class TeenPattiPlayer:MonoBehaviour
 							for (int i = 0; i < temp.Count; i++)
 							{
 								
-								bool isft = (temp[i].StandardCardID.Contains("JOKER") ? true : false);
+								bool isjoker = temp[i].StandardCardID.Contains("JOKER");
 								
-								cardsprites.Add(TeenPattiUtils.GetSpriteLinq(temp[i], carddb, isft));
+								cardsprites.Add(TeenPattiUtils.GetSpriteLinq(temp[i], carddb, isjoker));
 							}
 							
 
@@ -1778,20 +1773,18 @@ public class TeenPattiPlayer:MonoBehaviour
 				}
 				else
 				{
-					var card = cards;
 
 					player_cards.ForEach(x => x = null);
 					player_cards.Clear();
 					        
-					var cardjoka = new List<StandardCard>();
 									
-					for (int i = 0; i < card.Count; i++)
+					for (int i = 0; i < cards.Count; i++)
 					{
-						var isfounded = card[i].Contains(@"JOKER");
+						var isjoker = cards[i].Contains(@"JOKER");
 						
-						var a = new StandardCard(TeenPattiUtils.getCardSuitByName(card[i]), TeenPattiUtils.getCardRankByName(card[i]), isfounded);
+						var playercard = new StandardCard(TeenPattiUtils.getCardSuitByName(cards[i]), TeenPattiUtils.getCardRankByName(cards[i]), isjoker);
 						
-						player_cards.Add(a);
+						player_cards.Add(playercard);
 					}
 					
 					List<StandardCard> temp = TeenPattiUtils.Clone(player_cards);
@@ -1800,9 +1793,9 @@ public class TeenPattiPlayer:MonoBehaviour
 					for (int i = 0; i < temp.Count; i++)
 					{
 						
-						bool isft = (temp[i].StandardCardID.Contains("JOKER") ? true : false);
+						bool isjoker = temp[i].StandardCardID.Contains("JOKER");
 						
-						cardsprites.Add(TeenPattiUtils.GetSpriteLinq(temp[i], carddb, isft));
+						cardsprites.Add(TeenPattiUtils.GetSpriteLinq(temp[i], carddb, isjoker));
 					}
 					for(int i=0;i<cardsprites.Count;i++)
 					{

@@ -71,7 +71,6 @@ public class ChipsAnimator : MonoBehaviour {
         IsPlayerToPotAnim = true;
         IsFadeColor = false;
         turnhandler = handler;
-        turnhandler = handler;
         // decimal.Parse throws on text that is not a number, and that happens before the move flag
         // is consumed.
         this.chipamounttext.SetText(TeenPattiUtils.RuntimeChaalConversion(decimal.Parse(amount)));

@@ -64,10 +64,10 @@ public class ChipsAnimator : MonoBehaviour {
         gplaythreecard = Displayer.Instance.GetTargetViewer(Type.GetType("GamePlayThreeCard")) as GamePlayThreeCard;
     }
 
-    public void PlayerToPotOperation(string amount, TeenPattiPlayer tplc, Action handler = null) {
+    public void PlayerToPotOperation(string amount, TeenPattiPlayer player, Action handler = null) {
         gplaythreecard = Displayer.Instance.GetTargetViewer(Type.GetType("GamePlayThreeCard")) as GamePlayThreeCard;
         gplaythreecard.animatedobjects.Add(this.gameObject);
-        tplm = tplc;
+        tplm = player;
         IsPlayerToPotAnim = true;
         IsFadeColor = false;
         turnhandler = handler;
@@ -76,10 +76,10 @@ public class ChipsAnimator : MonoBehaviour {
         this.chipamounttext.SetText(TeenPattiUtils.RuntimeChaalConversion(decimal.Parse(amount)));
     }
 
-    public void PotToPlayerOperation(string amount, TeenPattiPlayer tplc, Action handler = null) {
+    public void PotToPlayerOperation(string amount, TeenPattiPlayer player, Action handler = null) {
         gplaythreecard = Displayer.Instance.GetTargetViewer(Type.GetType("GamePlayThreeCard")) as GamePlayThreeCard;
         gplaythreecard.animatedobjects.Add(this.gameObject);
-        tplm = tplc;
+        tplm = player;
         IsPotToPlayerAnim = true;
         IsFadeColor = false;
         turnhandler = handler;

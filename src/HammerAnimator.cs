@@ -66,11 +66,11 @@ public class HammerAnimator : MonoBehaviour
         flickanim = 0;
         startposn = transform.localPosition;
     }
-    public void SetTarget(GameObject startPoint, GameObject targetobject, GameObject toptargeta, TeenPattiPlayer targetplayer)
+    public void SetTarget(GameObject startPoint, GameObject targetobject, GameObject toptargetobject, TeenPattiPlayer targetplayer)
     {
         transform.localPosition = startPoint.transform.localPosition;
         target = targetobject;
-        toptarget = toptargeta;
+        toptarget = toptargetobject;
         this.targetplayer = targetplayer;
     }
 

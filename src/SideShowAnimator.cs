@@ -38,11 +38,11 @@ public class SideShowAnimator : MonoBehaviour
         gplaythreecard = Singleton<Displayer>.Instance.GetTargetViewer(typeof(GamePlayThreeCard)) as GamePlayThreeCard;
         gplaythreecard.animatedobjects.Add(gameObject);
     }
-    public void SetTarget(GameObject startPoint, GameObject targetobject, TeenPattiPlayer targeta)
+    public void SetTarget(GameObject startPoint, GameObject targetobject, TeenPattiPlayer player)
     {
         transform.localPosition = startPoint.transform.localPosition;
         target = targetobject;
-        targetplayer = targeta;
+        targetplayer = player;
     }
     private void OnEnable()
     {

@@ -38,7 +38,7 @@ public class HammerAnimator : MonoBehaviour
     public bool IsFadeColor;
     public GameObject target;
     public float angle;
-    GameObject effecta;
+    GameObject effectclone;
     public float effectdestroytime;
     bool isOneTimeSound = false;
     public float shakeamount = 0.8f;
@@ -77,11 +77,11 @@ public class HammerAnimator : MonoBehaviour
     public void PlayerToShowOperation(Action handler = null)
     {
         turnhandler = handler;
-        // The two-second wait in HammerAnimat delays the flight; the handler is kept until the
+        // The two-second wait in WaitAndThrow delays the flight; the handler is kept until the
         // hammer reaches its top target.
-        StartCoroutine(HammerAnimat());
+        StartCoroutine(WaitAndThrow());
     }
-    IEnumerator HammerAnimat()
+    IEnumerator WaitAndThrow()
     {
         yield return new WaitForSeconds(2);
         anim.enabled = true;
@@ -209,9 +209,9 @@ public class HammerAnimator : MonoBehaviour
     IEnumerator DestroyEffect(float time)
     {
         yield return new WaitForSeconds(time);
-        if (effecta != null)
+        if (effectclone != null)
         {
-            Destroy(effecta.gameObject);
+            Destroy(effectclone.gameObject);
         }
     }
 

@@ -34,7 +34,7 @@ public class ShoeAnimator : MonoBehaviour
     public bool IsFadeColor;
     public GameObject target;
     public float angle;
-    GameObject effecta;
+    GameObject effectclone;
     public float effectdestroytime;
     public float dist;
     public float shoedist;
@@ -80,9 +80,9 @@ public class ShoeAnimator : MonoBehaviour
     public void PlayerToShowOperation(Action handler = null)
     {
         turnhandler = handler;
-        StartCoroutine(HammerAnimat());
+        StartCoroutine(WaitAndThrow());
     }
-    IEnumerator HammerAnimat()
+    IEnumerator WaitAndThrow()
     {
         yield return new WaitForSeconds(2);
         IsPlayerToShowAnim = true;
@@ -123,7 +123,7 @@ public class ShoeAnimator : MonoBehaviour
     }
     private void OnDisable()
     {
-        // isflick starts true and only HammerAnimat clears it, so disabling a shoe before that
+        // isflick starts true and only WaitAndThrow clears it, so disabling a shoe before that
         // always destroys it.
         if (IsAnimation || IsPlayerToShowAnim || isflick)
         {
@@ -159,12 +159,12 @@ public class ShoeAnimator : MonoBehaviour
                 StartCoroutine(WaitAndOtherProcess());
                 // The effect is parented to the shoe's parent, so it outlives the shoe, which is
                 // destroyed one second later.
-                effecta = Instantiate(effect, transform.position, Quaternion.identity);
-                effecta.transform.SetParent(transform.parent);
-                effecta.gameObject.SetActive(true);
-                effecta.transform.localScale = new Vector3(1, 1, 1);
-                effecta.transform.localPosition = target.transform.localPosition;
-                effecta.AddComponent<DestroyObject>();
+                effectclone = Instantiate(effect, transform.position, Quaternion.identity);
+                effectclone.transform.SetParent(transform.parent);
+                effectclone.gameObject.SetActive(true);
+                effectclone.transform.localScale = new Vector3(1, 1, 1);
+                effectclone.transform.localPosition = target.transform.localPosition;
+                effectclone.AddComponent<DestroyObject>();
                 // The coroutine is cut short when the shoe is destroyed after one second; effects
                 // longer than that rely on the DestroyObject component.
                 StartCoroutine(DestroyEffect(effectdestroytime));
@@ -183,9 +183,9 @@ public class ShoeAnimator : MonoBehaviour
     IEnumerator DestroyEffect(float time)
     {
         yield return new WaitForSeconds(time);
-        if (effecta != null)
+        if (effectclone != null)
         {
-            Destroy(effecta.gameObject);
+            Destroy(effectclone.gameObject);
         }
     }
 

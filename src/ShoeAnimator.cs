@@ -69,8 +69,6 @@ public class ShoeAnimator : MonoBehaviour
     {
         transform.localPosition = startPoint.transform.localPosition;
         target = targetobject;
-        // The target player is left as it was; nothing in this class assigns it from outside.
-        targetplayer = targetplayer;
          IsAnimation = true;
     }
     private void OnEnable()

@@ -108,9 +108,9 @@ public class ShowAnimator : MonoBehaviour
             // destroyed below 0.1.
             fadecolor -= Time.deltaTime;
             Color co = new Color(1, 1, 1, fadecolor );
-            foreach(Image images in images)
+            foreach(Image image in images)
             {
-                images.color = co;
+                image.color = co;
                
             }
             chipamounttext.color = co;

@@ -106,9 +106,9 @@ public class SideShowAnimator : MonoBehaviour
         {
             fadecolor -= Time.deltaTime;
             Color co = new Color(1, 1, 1, fadecolor);
-            foreach (Image images in images)
+            foreach (Image image in images)
             {
-                images.color = co;
+                image.color = co;
             }
             if (fadecolor < 0.1f)
             {

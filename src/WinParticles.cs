@@ -7,7 +7,7 @@ public class WinParticles : MonoBehaviour {
 	public List<GameObject> winParticlesList;
 
 	/// <summary>
-	/// Only line 89 starts the reveal, so it replays each time the object is enabled.
+	/// Only OnEnable starts the reveal, so it replays each time the object is enabled.
 	/// </summary>
 	void Awake()
 	{
@@ -35,9 +35,9 @@ public class WinParticles : MonoBehaviour {
 		float _x = UnityEngine.Random.Range (-Screen.width / 2f, Screen.width / 2f);
 		float _y = UnityEngine.Random.Range (-Screen.height / 2f, Screen.height / 2f);
 
-		Vector3 _randomPositiion = new Vector3 (_x, _y, 0f);
+		Vector3 _randomPosition = new Vector3 (_x, _y, 0f);
 
-		return _randomPositiion;
+		return _randomPosition;
 	}
 
 	/// <summary>

@@ -12,10 +12,6 @@ public class ChipsAnimatorStop : MonoBehaviour
     public Sprite spr;
     public Animator anim;
 
-    public ChipsAnimatorStop()
-    {
-    }
-
     private void Start()
     {
     }

@@ -2318,7 +2318,7 @@ public class TeenPattiPlayer:MonoBehaviour
 	
 	/// <summary>
 	/// Plays the hammer flight and a "Forced SideShow" label toward the target. After 1.5 s the
-	/// hammer's final move starts. The istrue flag skips the ping effects.
+	/// hammer's final move starts. The skippings flag skips the ping effects.
 	/// </summary>
 	public void HammerAnimation(GameObject target, Action handler = null)
 	{
@@ -2438,12 +2438,12 @@ public class TeenPattiPlayer:MonoBehaviour
 		sideshowgoesreceive = false;
 	}
 	
-	IEnumerator SideShowAnimationEnumTimes(TeenPattiPlayer target,int times, Action handler = null,bool istrue = false)
+	IEnumerator SideShowAnimationEnumTimes(TeenPattiPlayer target,int times, Action handler = null,bool skippings = false)
 	{
 		int i = 0;
 		while(i<times)
 		{
-			if(!istrue)
+			if(!skippings)
 			{
 				StartCoroutine(SideShowAnimationEnum(target));
 			}

@@ -91,8 +91,8 @@ public class ForceSideShowAnimator : MonoBehaviour
             }
             // Scale eases from 1 toward 1.5; since dt is capped near 1, dt * 2 reaches 1 after
             // about half a second and holds at 1.5.
-            float ascale1 = Mathf.Lerp(ascale, 1.5f, dt * 2);
-            transform.localScale = new Vector3(ascale1, ascale1, ascale1);
+            float textscale = Mathf.Lerp(ascale, 1.5f, dt * 2);
+            transform.localScale = new Vector3(textscale, textscale, textscale);
         }
         TargetAnimation();
         FadeColorOperation();

@@ -38,11 +38,11 @@ public class SideShowAnimator : MonoBehaviour
         gplaythreecard = Singleton<Displayer>.Instance.GetTargetViewer(typeof(GamePlayThreeCard)) as GamePlayThreeCard;
         gplaythreecard.animatedobjects.Add(gameObject);
     }
-    public void SetTarget(GameObject startPoint, GameObject targetobject, TeenPattiPlayer targeta)
+    public void SetTarget(GameObject startPoint, GameObject targetobject, TeenPattiPlayer player)
     {
         transform.localPosition = startPoint.transform.localPosition;
         target = targetobject;
-        targetplayer = targeta;
+        targetplayer = player;
     }
     private void OnEnable()
     {
@@ -106,9 +106,9 @@ public class SideShowAnimator : MonoBehaviour
         {
             fadecolor -= Time.deltaTime;
             Color co = new Color(1, 1, 1, fadecolor);
-            foreach (Image images in images)
+            foreach (Image image in images)
             {
-                images.color = co;
+                image.color = co;
             }
             if (fadecolor < 0.1f)
             {

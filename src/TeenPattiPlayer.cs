@@ -257,8 +257,6 @@ public class TeenPattiPlayer:MonoBehaviour
 	
 	void WaitAndDisappear()
 	{
-		Image chatimaage = chattingbox.gameObject.GetComponent<Image>();
-		Text chattext = chattingbox.transform.FindChild("Text").GetComponent<Text>();
 		chattingbox.gameObject.SetActive(false);
 	}
 	
@@ -394,9 +392,9 @@ public class TeenPattiPlayer:MonoBehaviour
 	/// </summary>
 	void OnEnable()
 	{
-		foreach(Image imm in cardimages)
+		foreach(Image cardimage in cardimages)
 		{
-			imm.gameObject.SetActive(false);
+			cardimage.gameObject.SetActive(false);
 		}
 		fillimage.fillAmount = 0f;
 		fillimage2.rectTransform.sizeDelta = new Vector2(191.8f,0);
@@ -414,7 +412,7 @@ public class TeenPattiPlayer:MonoBehaviour
 		chattingbox.gameObject.SetActive(false);
 		lrc = Singleton<Displayer>.Instance.GetTargetViewer(typeof(LoadResources)) as LoadResources;
 		
-		gtpat = Singleton<Displayer>.Instance.GetTargetViewer(typeof(GamePlayThreeCard)) as GamePlayThreeCard;
+		gplaythreecard = Singleton<Displayer>.Instance.GetTargetViewer(typeof(GamePlayThreeCard)) as GamePlayThreeCard;
 	}
 	
 	public void DeActivePackButton()
@@ -447,7 +445,7 @@ public class TeenPattiPlayer:MonoBehaviour
 	
 	public int imagei = 0;
 	
-	GamePlayThreeCard gtpat;
+	GamePlayThreeCard gplaythreecard;
 	
 	//Update on Fixed Update...
 	
@@ -455,13 +453,13 @@ public class TeenPattiPlayer:MonoBehaviour
 	{
 		if(pivot.activeSelf)
 		{
-			if(gtpat==null)
+			if(gplaythreecard==null)
 			{
-				gtpat = Singleton<Displayer>.Instance.GetTargetViewer(typeof(GamePlayThreeCard)) as GamePlayThreeCard;
+				gplaythreecard = Singleton<Displayer>.Instance.GetTargetViewer(typeof(GamePlayThreeCard)) as GamePlayThreeCard;
 			}
-			if(gtpat!=null)
+			if(gplaythreecard!=null)
 			{
-				if(gtpat.kalajadutext.Equals("KaalaJaadu"))
+				if(gplaythreecard.kalajadutext.Equals("KaalaJaadu"))
 				{
 					if(mainplayerseebtnimage!=null)
 					{
@@ -473,7 +471,7 @@ public class TeenPattiPlayer:MonoBehaviour
 					}
 				}
 				
-				if(mainplayerseebtnimage!=null && string.IsNullOrEmpty(gtpat.kalajadutext))
+				if(mainplayerseebtnimage!=null && string.IsNullOrEmpty(gplaythreecard.kalajadutext))
 				{
 					if(mainplayerseebtnimage.color.a!=1)
 					{
@@ -499,7 +497,7 @@ public class TeenPattiPlayer:MonoBehaviour
 
 			
 			//Trail Pack Logic.......START
-			if(gtpat.kalajadutext.Equals("Bajrangi"))
+			if(gplaythreecard.kalajadutext.Equals("Bajrangi"))
 			{
 				
 				
@@ -598,17 +596,17 @@ public class TeenPattiPlayer:MonoBehaviour
 	/// </summary>
 	public void ResetCardAndSeenData()
 	{
-		gtpat.watchtoggle.isOn = isBackSetted;
+		gplaythreecard.watchtoggle.isOn = isBackSetted;
 		
-		if(gtpat.teenpattiplayers[0].playerdata!=null && !isBackSetted && !string.IsNullOrEmpty(gtpat.teenpattiplayers[0].playerdata.actualcards) && !gtpat.teenpattiplayers[0].playerdata.isSeen && !gtpat.teenpattiplayers[0].playerdata.IsPack && !gtpat.teenpattiplayers[0].playerdata.waiting && gtpat.teenpattiplayers[0].cardimages[0].gameObject.activeSelf && gtpat.teenpattiplayers[0].cardimages[0].sprite!=gtpat.teenpattiplayers[0].backcard)
+		if(gplaythreecard.teenpattiplayers[0].playerdata!=null && !isBackSetted && !string.IsNullOrEmpty(gplaythreecard.teenpattiplayers[0].playerdata.actualcards) && !gplaythreecard.teenpattiplayers[0].playerdata.isSeen && !gplaythreecard.teenpattiplayers[0].playerdata.IsPack && !gplaythreecard.teenpattiplayers[0].playerdata.waiting && gplaythreecard.teenpattiplayers[0].cardimages[0].gameObject.activeSelf && gplaythreecard.teenpattiplayers[0].cardimages[0].sprite!=gplaythreecard.teenpattiplayers[0].backcard)
 		{
-			gtpat.teenpattiplayers[0].cardimages[0].sprite = gtpat.teenpattiplayers[0].backcard;
-			gtpat.teenpattiplayers[0].cardimages[1].sprite = gtpat.teenpattiplayers[0].backcard;
-			gtpat.teenpattiplayers[0].cardimages[2].sprite = gtpat.teenpattiplayers[0].backcard;
+			gplaythreecard.teenpattiplayers[0].cardimages[0].sprite = gplaythreecard.teenpattiplayers[0].backcard;
+			gplaythreecard.teenpattiplayers[0].cardimages[1].sprite = gplaythreecard.teenpattiplayers[0].backcard;
+			gplaythreecard.teenpattiplayers[0].cardimages[2].sprite = gplaythreecard.teenpattiplayers[0].backcard;
 			
-			if(!gtpat.teenpattiplayers[0].mainplayerseebtn.gameObject.activeSelf)
+			if(!gplaythreecard.teenpattiplayers[0].mainplayerseebtn.gameObject.activeSelf)
 			{
-				gtpat.teenpattiplayers[0].mainplayerseebtn.gameObject.SetActive(true);
+				gplaythreecard.teenpattiplayers[0].mainplayerseebtn.gameObject.SetActive(true);
 			}
 		}
 	}
@@ -642,9 +640,9 @@ public class TeenPattiPlayer:MonoBehaviour
 				{
 					if(seenbtn!=null)
 					{
-						if(gtpat!=null)
+						if(gplaythreecard!=null)
 						{
-							if(!gtpat.kalajadutext.Equals("KaalaJaadu"))
+							if(!gplaythreecard.kalajadutext.Equals("KaalaJaadu"))
 							{
 								seenbtn.SetActive(true);
 							}
@@ -708,11 +706,11 @@ public class TeenPattiPlayer:MonoBehaviour
 				}
 			}
 			
-			if(gtpat!=null)
+			if(gplaythreecard!=null)
 			{
 				if(mainplayerseebtn!=null)
 				{
-					if(gtpat.kalajadutext.Equals("KaalaJaadu"))
+					if(gplaythreecard.kalajadutext.Equals("KaalaJaadu"))
 					{
 						mainplayerseebtn.SetActive(false);
 						seenbtn.gameObject.SetActive(false);
@@ -773,7 +771,7 @@ public class TeenPattiPlayer:MonoBehaviour
 	[ContextMenu("CreateCardAnimation")]
 	public void CardCreate()
 	{
-		cardanimator = Instantiate(cardprefab,cardprefab.transform.localPosition,Quaternion.identity)as GameObject;
+		cardanimator = Instantiate(cardprefab,cardprefab.transform.localPosition,Quaternion.identity);
 		cardanimator.transform.SetParent(cardprefab.transform.parent);
 		cardanimator.transform.localScale = Vector3.one*0.4f;
 		cardanimator.transform.localPosition = cardprefab.transform.localPosition;
@@ -781,7 +779,7 @@ public class TeenPattiPlayer:MonoBehaviour
 		cardanimator.transform.Rotate(new Vector3(0f,0f,180f));
 		
 		Transform cardslot = cardimages[currentIndex].transform;
-		cardtarget = Instantiate(cardslot.gameObject,cardslot.localPosition,Quaternion.identity)as GameObject;
+		cardtarget = Instantiate(cardslot.gameObject,cardslot.localPosition,Quaternion.identity);
 		cardtarget.SetActive(false);
 		cardtarget.transform.SetParent(cardslot);
 		cardtarget.transform.localPosition = Vector3.zero;
@@ -798,7 +796,6 @@ public class TeenPattiPlayer:MonoBehaviour
 		dt = 0f;
 		cards.Add(cardanimator);
 		cards.Add(cardtarget);
-		SoundPage sp = Singleton<Displayer>.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
 	}
 	
 	/// <summary>
@@ -853,7 +850,7 @@ public class TeenPattiPlayer:MonoBehaviour
 						if(mainplayerseebtn!=null)
 						{
 							mainplayerseebtn.SetActive(true);
-							if(gtpat!=null && gtpat.kalajadutext.Equals("KaalaJaadu"))
+							if(gplaythreecard!=null && gplaythreecard.kalajadutext.Equals("KaalaJaadu"))
 							{
 								mainplayerseebtn.SetActive(false);
 							}
@@ -1047,11 +1044,11 @@ public class TeenPattiPlayer:MonoBehaviour
 		}
 	}
 	
-	public void SetWinName(string ida)
+	public void SetWinName(string handname)
 	{
 		TextMeshProUGUI text = winnertext.transform.FindChild("winCards").gameObject.GetComponent<TextMeshProUGUI>();
-		text.transform.parent.gameObject.SetActive(!string.IsNullOrEmpty(ida));
-		text.SetText(GetWinnerLower(ida));
+		text.transform.parent.gameObject.SetActive(!string.IsNullOrEmpty(handname));
+		text.SetText(GetWinnerLower(handname));
 	}
 	
 	public void ScaleUpDown()
@@ -1102,7 +1099,7 @@ public class TeenPattiPlayer:MonoBehaviour
 				cardimages[i].gameObject.SetActive(true);
 				cardimages[i].sprite = backcard;
 			}
-			if(!gtpat.kalajadutext.Equals("KaalaJaadu") && mainplayerseebtn!=null)
+			if(!gplaythreecard.kalajadutext.Equals("KaalaJaadu") && mainplayerseebtn!=null)
 			{
 				mainplayerseebtn.gameObject.SetActive(true);
 			}
@@ -1407,18 +1404,18 @@ public class TeenPattiPlayer:MonoBehaviour
 		}
 	}
 	
-	IEnumerator WaitAndAnimateChips(decimal fromaa, decimal toaa)
+	IEnumerator WaitAndAnimateChips(decimal fromamount, decimal toamount)
 	{
-		// Lerps once per frame by deltaTime*2 from the same start values, so froma never changes.
+		// Lerps once per frame by deltaTime*2 from the same start values, so fromvalue never changes.
 		// The loop ends only if the two values are equal on entry.
 		yield return new WaitForSeconds(Time.deltaTime);
-		float froma = (float)fromaa;
-		float toa = (float)toaa;
-		while(froma!=toa)
+		float fromvalue = (float)fromamount;
+		float tovalue = (float)toamount;
+		while(fromvalue!=tovalue)
 		{
 			yield return new WaitForSeconds(Time.deltaTime);
-			chipstext.text = Mathf.Lerp(froma,toa,Time.deltaTime*2f).ToString("#,##0.00");
-			if(toa==0f)
+			chipstext.text = Mathf.Lerp(fromvalue,tovalue,Time.deltaTime*2f).ToString("#,##0.00");
+			if(tovalue==0f)
 			{
 				chipstext.text = string.Empty;
 			}
@@ -1717,22 +1714,20 @@ public class TeenPattiPlayer:MonoBehaviour
 						
 						if(!isequal)
 						{
-							var card = cards;
 							
 							player_cards.ForEach(x => x = null);
 
 							player_cards.Clear();
 							
-							var cardjoka = new List<StandardCard>();
 							
 							player_cards.Clear();
-							for (int i = 0; i < card.Count; i++)
+							for (int i = 0; i < cards.Count; i++)
 							{
-								var isfounded = card[i].Contains(@"JOKER");
+								var isjoker = cards[i].Contains(@"JOKER");
 								
-								var a = new StandardCard(TeenPattiUtils.getCardSuitByName(card[i]), TeenPattiUtils.getCardRankByName(card[i]), isfounded);
+								var playercard = new StandardCard(TeenPattiUtils.getCardSuitByName(cards[i]), TeenPattiUtils.getCardRankByName(cards[i]), isjoker);
 								
-								player_cards.Add(a);
+								player_cards.Add(playercard);
 							}
 							
 							List<StandardCard> temp = TeenPattiUtils.Clone(player_cards);
@@ -1741,9 +1736,9 @@ public class TeenPattiPlayer:MonoBehaviour
 							for (int i = 0; i < temp.Count; i++)
 							{
 								
-								bool isft = (temp[i].StandardCardID.Contains("JOKER") ? true : false);
+								bool isjoker = temp[i].StandardCardID.Contains("JOKER");
 								
-								cardsprites.Add(TeenPattiUtils.GetSpriteLinq(temp[i], carddb, isft));
+								cardsprites.Add(TeenPattiUtils.GetSpriteLinq(temp[i], carddb, isjoker));
 							}
 							
 
@@ -1778,20 +1773,18 @@ public class TeenPattiPlayer:MonoBehaviour
 				}
 				else
 				{
-					var card = cards;
 
 					player_cards.ForEach(x => x = null);
 					player_cards.Clear();
 					        
-					var cardjoka = new List<StandardCard>();
 									
-					for (int i = 0; i < card.Count; i++)
+					for (int i = 0; i < cards.Count; i++)
 					{
-						var isfounded = card[i].Contains(@"JOKER");
+						var isjoker = cards[i].Contains(@"JOKER");
 						
-						var a = new StandardCard(TeenPattiUtils.getCardSuitByName(card[i]), TeenPattiUtils.getCardRankByName(card[i]), isfounded);
+						var playercard = new StandardCard(TeenPattiUtils.getCardSuitByName(cards[i]), TeenPattiUtils.getCardRankByName(cards[i]), isjoker);
 						
-						player_cards.Add(a);
+						player_cards.Add(playercard);
 					}
 					
 					List<StandardCard> temp = TeenPattiUtils.Clone(player_cards);
@@ -1800,9 +1793,9 @@ public class TeenPattiPlayer:MonoBehaviour
 					for (int i = 0; i < temp.Count; i++)
 					{
 						
-						bool isft = (temp[i].StandardCardID.Contains("JOKER") ? true : false);
+						bool isjoker = temp[i].StandardCardID.Contains("JOKER");
 						
-						cardsprites.Add(TeenPattiUtils.GetSpriteLinq(temp[i], carddb, isft));
+						cardsprites.Add(TeenPattiUtils.GetSpriteLinq(temp[i], carddb, isjoker));
 					}
 					for(int i=0;i<cardsprites.Count;i++)
 					{
@@ -2103,13 +2096,13 @@ public class TeenPattiPlayer:MonoBehaviour
 	/// </summary>
 	public void PlayerToPotAnimation(string amount, Action handler = null)
 	{
-		GameObject ete = Instantiate(playertopot,playertopot.transform.position,Quaternion.identity)as GameObject;
-		ete.transform.SetParent(playertopot.transform.parent);
-		ete.gameObject.transform.localScale = new Vector3(1f,1f,1f);
-		ete.transform.localPosition = playertopot.transform.localPosition;
-		ete.transform.gameObject.SetActive(true);
-		ete.transform.GetComponent<ChipsAnimator>().PlayerToPotOperation(amount,this, handler);
-		cards.Add(ete);
+		GameObject clone = Instantiate(playertopot,playertopot.transform.position,Quaternion.identity);
+		clone.transform.SetParent(playertopot.transform.parent);
+		clone.gameObject.transform.localScale = new Vector3(1f,1f,1f);
+		clone.transform.localPosition = playertopot.transform.localPosition;
+		clone.transform.gameObject.SetActive(true);
+		clone.transform.GetComponent<ChipsAnimator>().PlayerToPotOperation(amount,this, handler);
+		cards.Add(clone);
 		Invoke("ResetChaalSimulate",3f);
 	}
 	
@@ -2120,26 +2113,26 @@ public class TeenPattiPlayer:MonoBehaviour
 	
 	public void MainShowAnimation(GameObject target, Action handler = null)
 	{
-		GameObject ete = Instantiate(showanimcontrol,showanimcontrol.transform.position,Quaternion.identity)as GameObject;
-		ete.transform.SetParent(showanimcontrol.transform.parent);
-		ete.transform.localScale = new Vector3(0.7930498f,0.7930498f,0.7930498f);
-		ete.transform.localPosition = showanimcontrol.transform.localPosition;
-		ete.transform.gameObject.SetActive(true);
-		ete.transform.GetComponent<ShowAnimator>().SetTarget(mainplayershowtarget,target);
-		ete.transform.GetComponent<ShowAnimator>().PlayerToShowOperation(handler);
-		cards.Add(ete);
+		GameObject clone = Instantiate(showanimcontrol,showanimcontrol.transform.position,Quaternion.identity);
+		clone.transform.SetParent(showanimcontrol.transform.parent);
+		clone.transform.localScale = new Vector3(0.7930498f,0.7930498f,0.7930498f);
+		clone.transform.localPosition = showanimcontrol.transform.localPosition;
+		clone.transform.gameObject.SetActive(true);
+		clone.transform.GetComponent<ShowAnimator>().SetTarget(mainplayershowtarget,target);
+		clone.transform.GetComponent<ShowAnimator>().PlayerToShowOperation(handler);
+		cards.Add(clone);
 	}
 	
 	public void ShowAnimation(GameObject target, Action handler = null)
 	{
-		GameObject ete = Instantiate(showanimcontrol,showanimcontrol.transform.position,Quaternion.identity)as GameObject;
-		ete.transform.SetParent(showanimcontrol.transform.parent);
-		ete.transform.localScale = new Vector3(0.7930498f,0.7930498f,0.7930498f);
-		ete.transform.localPosition = showanimcontrol.transform.localPosition;
-		ete.transform.gameObject.SetActive(true);
-		ete.transform.GetComponent<ShowAnimator>().SetTarget(showtarget,target);
-		ete.transform.GetComponent<ShowAnimator>().PlayerToShowOperation(handler);
-		cards.Add(ete);
+		GameObject clone = Instantiate(showanimcontrol,showanimcontrol.transform.position,Quaternion.identity);
+		clone.transform.SetParent(showanimcontrol.transform.parent);
+		clone.transform.localScale = new Vector3(0.7930498f,0.7930498f,0.7930498f);
+		clone.transform.localPosition = showanimcontrol.transform.localPosition;
+		clone.transform.gameObject.SetActive(true);
+		clone.transform.GetComponent<ShowAnimator>().SetTarget(showtarget,target);
+		clone.transform.GetComponent<ShowAnimator>().PlayerToShowOperation(handler);
+		cards.Add(clone);
 		Invoke("ResetShow",3f);
 	}
 	
@@ -2150,13 +2143,13 @@ public class TeenPattiPlayer:MonoBehaviour
 	
 	public void PotToPlayerAnimation(string amount, Action handler = null)
 	{
-		GameObject ete = Instantiate(pottoplayer,pottoplayer.transform.position,Quaternion.identity)as GameObject;
-		ete.transform.SetParent(pottoplayer.transform.parent);
-		ete.transform.localScale = new Vector3(1.420049f,1.420049f,1.420049f);
-		ete.transform.localPosition = pottoplayer.transform.localPosition;
-		ete.transform.gameObject.SetActive(true);
-		ete.transform.GetComponent<ChipsAnimator>().PotToPlayerOperation(amount,this, handler);
-		cards.Add(ete);
+		GameObject clone = Instantiate(pottoplayer,pottoplayer.transform.position,Quaternion.identity);
+		clone.transform.SetParent(pottoplayer.transform.parent);
+		clone.transform.localScale = new Vector3(1.420049f,1.420049f,1.420049f);
+		clone.transform.localPosition = pottoplayer.transform.localPosition;
+		clone.transform.gameObject.SetActive(true);
+		clone.transform.GetComponent<ChipsAnimator>().PotToPlayerOperation(amount,this, handler);
+		cards.Add(clone);
 		SoundPage sp = Singleton<Displayer>.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
 		EventSender.SendEvent<string>(sp.playsoundbystate,"chipcollect");
 	}
@@ -2215,14 +2208,14 @@ public class TeenPattiPlayer:MonoBehaviour
 	
 	public void ShoeAnimation(GameObject target,Action handler = null)
 	{
-		GameObject ete = Instantiate(shoeprefab,shoeprefab.transform.position,Quaternion.identity)as GameObject;
-		ete.transform.SetParent(pottoplayer.transform.parent);
-		ete.transform.localScale = new Vector3(.710427f,.710427f,.710427f);
-		ete.transform.localPosition = hammerfrom.transform.localPosition;
+		GameObject clone = Instantiate(shoeprefab,shoeprefab.transform.position,Quaternion.identity);
+		clone.transform.SetParent(pottoplayer.transform.parent);
+		clone.transform.localScale = new Vector3(.710427f,.710427f,.710427f);
+		clone.transform.localPosition = hammerfrom.transform.localPosition;
 		
-		ete.transform.gameObject.SetActive(true);
-		ete.transform.GetComponent<ShoeAnimator>().SetTarget(ete,target.GetComponent<TeenPattiPlayer>().hammerfrom);
-		cards.Add(ete);
+		clone.transform.gameObject.SetActive(true);
+		clone.transform.GetComponent<ShoeAnimator>().SetTarget(clone,target.GetComponent<TeenPattiPlayer>().hammerfrom);
+		cards.Add(clone);
 	}
 	
 	public void ResetWinnerObjectPosition()
@@ -2325,29 +2318,29 @@ public class TeenPattiPlayer:MonoBehaviour
 	
 	/// <summary>
 	/// Plays the hammer flight and a "Forced SideShow" label toward the target. After 1.5 s the
-	/// hammer's final move starts. The istrue flag skips the ping effects.
+	/// hammer's final move starts. The skippings flag skips the ping effects.
 	/// </summary>
 	public void HammerAnimation(GameObject target, Action handler = null)
 	{
-		GameObject ete = Instantiate(hammeranimcontrol,hammeranimcontrol.transform.position,Quaternion.identity)as GameObject;
-		ete.transform.SetParent(hammeranimcontrol.transform.parent);
-		ete.transform.localScale = new Vector3(.4969999f,.4969999f,.4969999f);
-		ete.transform.localPosition = hammerfrom.transform.localPosition;
+		GameObject clone = Instantiate(hammeranimcontrol,hammeranimcontrol.transform.position,Quaternion.identity);
+		clone.transform.SetParent(hammeranimcontrol.transform.parent);
+		clone.transform.localScale = new Vector3(.4969999f,.4969999f,.4969999f);
+		clone.transform.localPosition = hammerfrom.transform.localPosition;
 		
-		ete.transform.gameObject.SetActive(true);
-		ete.transform.GetComponent<HammerAnimator>().SetTarget(hammerfrom,target.GetComponent<TeenPattiPlayer>().hammertarget,target.GetComponent<TeenPattiPlayer>().toptarget,target.GetComponent<TeenPattiPlayer>());
-		cards.Add(ete);
+		clone.transform.gameObject.SetActive(true);
+		clone.transform.GetComponent<HammerAnimator>().SetTarget(hammerfrom,target.GetComponent<TeenPattiPlayer>().hammertarget,target.GetComponent<TeenPattiPlayer>().toptarget,target.GetComponent<TeenPattiPlayer>());
+		cards.Add(clone);
 		
-		GameObject etee = Instantiate(forcetextanimator,forcetextanimator.transform.position,Quaternion.identity)as GameObject;
-		etee.transform.SetParent(forcetextanimator.transform.parent);
-		etee.transform.localScale = Vector3.one;
-		etee.transform.localPosition = forcetextanimator.transform.localPosition;
+		GameObject textclone = Instantiate(forcetextanimator,forcetextanimator.transform.position,Quaternion.identity);
+		textclone.transform.SetParent(forcetextanimator.transform.parent);
+		textclone.transform.localScale = Vector3.one;
+		textclone.transform.localPosition = forcetextanimator.transform.localPosition;
 		
-		etee.transform.gameObject.SetActive(true);
-		etee.transform.GetComponent<ForceSideShowAnimator>().ForceTextOperation(sideshowtarget,target.GetComponent<TeenPattiPlayer>().sideshowtarget,"Forced SideShow",null);
-		cards.Add(etee);
+		textclone.transform.gameObject.SetActive(true);
+		textclone.transform.GetComponent<ForceSideShowAnimator>().ForceTextOperation(sideshowtarget,target.GetComponent<TeenPattiPlayer>().sideshowtarget,"Forced SideShow",null);
+		cards.Add(textclone);
 		StartCoroutine(SideShowAnimationEnumTimes(target.GetComponent<TeenPattiPlayer>(),2,delegate() {
-			ete.transform.GetComponent<HammerAnimator>().PlayerToShowOperation(handler);
+			clone.transform.GetComponent<HammerAnimator>().PlayerToShowOperation(handler);
 			yesobject.SetActive(false);
 			noobject.SetActive(false);
 			Invoke("DeaactiveYesNo",1f);
@@ -2376,26 +2369,26 @@ public class TeenPattiPlayer:MonoBehaviour
 	[ContextMenu("HammerAnimation")]
 	void HammerAnimationCheck()
 	{
-		GameObject ete = Instantiate(hammeranimcontrol,hammeranimcontrol.transform.position,Quaternion.identity)as GameObject;
-		ete.transform.SetParent(hammeranimcontrol.transform.parent);
-		ete.transform.localScale = new Vector3(.4969999f,.4969999f,.4969999f);
-		ete.transform.localPosition = hammerfrom.transform.localPosition;
+		GameObject clone = Instantiate(hammeranimcontrol,hammeranimcontrol.transform.position,Quaternion.identity);
+		clone.transform.SetParent(hammeranimcontrol.transform.parent);
+		clone.transform.localScale = new Vector3(.4969999f,.4969999f,.4969999f);
+		clone.transform.localPosition = hammerfrom.transform.localPosition;
 		
-		ete.transform.gameObject.SetActive(true);
-		ete.transform.GetComponent<HammerAnimator>().SetTarget(hammerfrom,dummytarget.GetComponent<TeenPattiPlayer>().hammertarget,dummytarget.GetComponent<TeenPattiPlayer>().toptarget,dummytarget.GetComponent<TeenPattiPlayer>());
-		cards.Add(ete);
+		clone.transform.gameObject.SetActive(true);
+		clone.transform.GetComponent<HammerAnimator>().SetTarget(hammerfrom,dummytarget.GetComponent<TeenPattiPlayer>().hammertarget,dummytarget.GetComponent<TeenPattiPlayer>().toptarget,dummytarget.GetComponent<TeenPattiPlayer>());
+		cards.Add(clone);
 		
-		GameObject etee = Instantiate(forcetextanimator,forcetextanimator.transform.position,Quaternion.identity)as GameObject;
-		etee.transform.SetParent(forcetextanimator.transform.parent);
-		etee.transform.localScale = Vector3.one;
-		etee.transform.localPosition = forcetextanimator.transform.localPosition;
+		GameObject textclone = Instantiate(forcetextanimator,forcetextanimator.transform.position,Quaternion.identity);
+		textclone.transform.SetParent(forcetextanimator.transform.parent);
+		textclone.transform.localScale = Vector3.one;
+		textclone.transform.localPosition = forcetextanimator.transform.localPosition;
 		
-		etee.transform.gameObject.SetActive(true);
-		etee.transform.GetComponent<ForceSideShowAnimator>().ForceTextOperation(sideshowtarget,dummytarget.GetComponent<TeenPattiPlayer>().sideshowtarget,"Forced SideShow",null);
-		cards.Add(etee);
+		textclone.transform.gameObject.SetActive(true);
+		textclone.transform.GetComponent<ForceSideShowAnimator>().ForceTextOperation(sideshowtarget,dummytarget.GetComponent<TeenPattiPlayer>().sideshowtarget,"Forced SideShow",null);
+		cards.Add(textclone);
 		
 		StartCoroutine(SideShowAnimationEnumTimes(2,delegate() {
-			ete.transform.GetComponent<HammerAnimator>().PlayerToShowOperation(null);
+			clone.transform.GetComponent<HammerAnimator>().PlayerToShowOperation(null);
 		}));
 	}
 	
@@ -2445,12 +2438,12 @@ public class TeenPattiPlayer:MonoBehaviour
 		sideshowgoesreceive = false;
 	}
 	
-	IEnumerator SideShowAnimationEnumTimes(TeenPattiPlayer target,int times, Action handler = null,bool istrue = false)
+	IEnumerator SideShowAnimationEnumTimes(TeenPattiPlayer target,int times, Action handler = null,bool skippings = false)
 	{
 		int i = 0;
 		while(i<times)
 		{
-			if(!istrue)
+			if(!skippings)
 			{
 				StartCoroutine(SideShowAnimationEnum(target));
 			}
@@ -2498,21 +2491,21 @@ public class TeenPattiPlayer:MonoBehaviour
 		for(int i=0;i<5;i++)
 		{
 			
-			GameObject ete = Instantiate(sideshowanimcontrol,sideshowanimcontrol.transform.position,Quaternion.identity)as GameObject;
-			ete.transform.SetParent(sideshowanimcontrol.transform.parent);
-			ete.transform.localScale = Vector3.one*1.519429f;
-			ete.transform.localPosition = sideshowanimcontrol.transform.localPosition;
-			ete.transform.gameObject.SetActive(true);
+			GameObject clone = Instantiate(sideshowanimcontrol,sideshowanimcontrol.transform.position,Quaternion.identity);
+			clone.transform.SetParent(sideshowanimcontrol.transform.parent);
+			clone.transform.localScale = Vector3.one*1.519429f;
+			clone.transform.localPosition = sideshowanimcontrol.transform.localPosition;
+			clone.transform.gameObject.SetActive(true);
 			yield return new WaitForSeconds(0.01f);
-			if (ete != null && ete.GetComponent<SideShowAnimator>() != null)
+			if (clone != null && clone.GetComponent<SideShowAnimator>() != null)
 			{
-				ete.GetComponent<SideShowAnimator>().sideshowimage.color = new Color(1,1,1,color);
+				clone.GetComponent<SideShowAnimator>().sideshowimage.color = new Color(1,1,1,color);
 				color = color - 0.2f;
-				ete.GetComponent<SideShowAnimator>().SetTarget(sideshowtarget,target.sideshowtarget,target);
+				clone.GetComponent<SideShowAnimator>().SetTarget(sideshowtarget,target.sideshowtarget,target);
 				
-				ete.GetComponent<SideShowAnimator>().PlayerToShowOperation(null);
+				clone.GetComponent<SideShowAnimator>().PlayerToShowOperation(null);
 			
-				cards.Add(ete);
+				cards.Add(clone);
 			}
 			yield return new WaitForSeconds(0.02f);
 		}
@@ -2524,18 +2517,18 @@ public class TeenPattiPlayer:MonoBehaviour
 		for(int i=0;i<5;i++)
 		{
 			
-			GameObject ete = Instantiate(sideshowanimcontrol,sideshowanimcontrol.transform.position,Quaternion.identity)as GameObject;
-			ete.transform.SetParent(sideshowanimcontrol.transform.parent);
-			ete.transform.localScale = Vector3.one*1.519429f;
-			ete.transform.localPosition = sideshowanimcontrol.transform.localPosition;
-			ete.transform.gameObject.SetActive(true);
-			ete.transform.GetComponent<SideShowAnimator>().sideshowimage.color = new Color(1,1,1,color);
+			GameObject clone = Instantiate(sideshowanimcontrol,sideshowanimcontrol.transform.position,Quaternion.identity);
+			clone.transform.SetParent(sideshowanimcontrol.transform.parent);
+			clone.transform.localScale = Vector3.one*1.519429f;
+			clone.transform.localPosition = sideshowanimcontrol.transform.localPosition;
+			clone.transform.gameObject.SetActive(true);
+			clone.transform.GetComponent<SideShowAnimator>().sideshowimage.color = new Color(1,1,1,color);
 			color = color - 0.2f;
-			ete.transform.GetComponent<SideShowAnimator>().SetTarget(sideshowtarget,dummytarget.GetComponent<TeenPattiPlayer>().sideshowtarget,dummytarget.GetComponent<TeenPattiPlayer>());
+			clone.transform.GetComponent<SideShowAnimator>().SetTarget(sideshowtarget,dummytarget.GetComponent<TeenPattiPlayer>().sideshowtarget,dummytarget.GetComponent<TeenPattiPlayer>());
 			
-			ete.transform.GetComponent<SideShowAnimator>().PlayerToShowOperation(null);
+			clone.transform.GetComponent<SideShowAnimator>().PlayerToShowOperation(null);
 			
-			cards.Add(ete);
+			cards.Add(clone);
 			yield return new WaitForSeconds(0.02f);
 		}
 	}

@@ -8,7 +8,7 @@ public class BootAnimationScript : MonoBehaviour {
 
 	float startTime;
 	public float journeyTime = 1.0f;
-	int childCOuntNumber;
+	int childCountNumber;
 	public GameObject kickGameobject;
 
 	void DisableGameobject()
@@ -37,16 +37,16 @@ public class BootAnimationScript : MonoBehaviour {
 
 	void OnEnable()
 	{
-		childCOuntNumber = 0;
+		childCountNumber = 0;
 
 		//for shoes backhand
 		foreach (Transform child in transform.GetChild(1)) 
 		{ 
 			child.gameObject.SetActive (false);
 			child.localPosition = new Vector3(initialPosition.transform.localPosition.x , initialPosition.transform.localPosition.y - 20 , 0);
-			StartCoroutine(ActiveTheChild(childCOuntNumber));
-			childCOuntNumber = childCOuntNumber + 1;
-			if (childCOuntNumber == 5) {
+			StartCoroutine(ActiveTheChild(childCountNumber));
+			childCountNumber = childCountNumber + 1;
+			if (childCountNumber == 5) {
 				break;
 				}
 

@@ -27,7 +27,7 @@ public class DailyRewardTimer : MonoBehaviour
 
 	void Start ()
 	{
-		showRewardTimer = PlayerPrefs.GetString ("RewardButtonInteractable") == "false" ? true : false;
+		showRewardTimer = PlayerPrefs.GetString ("RewardButtonInteractable") == "false";
 		if (showRewardTimer) {
 			dailyRewardButton.interactable = false;
 		}
@@ -80,8 +80,8 @@ public class DailyRewardTimer : MonoBehaviour
 		if (showRewardTimer) {
 
 			//save last time and compare the time difference; if greater than some time display the button.
-			string currentDate = PlayerPrefs.GetString ("LastRewardTime");
-			oldDate = Convert.ToDateTime (currentDate);
+			string lastRewardTime = PlayerPrefs.GetString ("LastRewardTime");
+			oldDate = Convert.ToDateTime (lastRewardTime);
 
 			newDate = System.DateTime.Now;
 			// difference in time
@@ -102,7 +102,7 @@ public class DailyRewardTimer : MonoBehaviour
 			}
 			// Update it to display it
 			string timeUpdate = string.Format ("{0:00}:{1:00}:{2:00}", diff.Hours, diff.Minutes, diff.Seconds);
-			dailyRewardTimerText.text = Convert.ToString (timeUpdate);
+			dailyRewardTimerText.text = timeUpdate;
 		}
 	}
 }

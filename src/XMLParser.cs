@@ -74,13 +74,13 @@ public class XMLParser : MonoBehaviour {
 
         foreach (var item in players_detail.Descendants("player"))
         {
-            playerDetail _test = new playerDetail(
+            playerDetail _player = new playerDetail(
                 int.Parse(item.Attribute("id").Value),
                 item.Attribute("name").Value,
                 item.Attribute("status").Value,
                 long.Parse(item.Attribute("chips").Value));
 
-            lstClsPlayer.Add(_test);
+            lstClsPlayer.Add(_player);
         }
 
         xdoc_Privatedata = XDocument.Parse(Resources.Load("XMLFiles/PrivateTable").ToString());
@@ -133,15 +133,14 @@ public class XMLParser : MonoBehaviour {
     /// </summary>
     public void SavePlayerDetail()
     {
-        string _oath_xml = string.Empty;
-        _oath_xml = Application.persistentDataPath + "/PlayerData";
+        string _path_xml = Application.persistentDataPath + "/PlayerData";
         foreach (var item in lstClsPlayer)
         {
             var updated = xdoc_playerdata.Descendants("players").Descendants("player").Where(x => x.Attribute("id").Value == item.plyr_id.ToString()).FirstOrDefault();
 
             updated.Attribute("chips").Value = item.chipsCount.ToString();
         }
-        xdoc_playerdata.Save(_oath_xml);
+        xdoc_playerdata.Save(_path_xml);
     }
 
 }

@@ -60,7 +60,7 @@ public class UIManager : MonoBehaviour {
     public List<Sprite> listOfProfilePictures;
     public List<string> listOfNames;
     int tNameID;
-    int tPhrofileID;
+    int tProfileID;
     public Button finalizeDisplayProfileChangesButton;
     public Button openAvailableNamesButton;
     bool hasSelectedProfileName;
@@ -265,10 +265,10 @@ public class UIManager : MonoBehaviour {
         GamePlayController._instance.settingMenuPanel.SetActive (false);
 
         tNameID = PlayerPrefs.GetInt ("SelectedProfileNameID");
-        tPhrofileID = PlayerPrefs.GetInt ("SelectedProfilePicID");
+        tProfileID = PlayerPrefs.GetInt ("SelectedProfilePicID");
 
         alteredProfileNameGameobject.GetComponent<Text> ().text = listOfNames[tNameID];
-        placeHolderProfilePic.GetComponent<Image> ().sprite = listOfProfilePictures[tPhrofileID];
+        placeHolderProfilePic.GetComponent<Image> ().sprite = listOfProfilePictures[tProfileID];
 
         GamePlayController._instance.settingMenuPanel.SetActive (false);
     }
@@ -308,7 +308,7 @@ public class UIManager : MonoBehaviour {
     }
 
     public void SelectProfilePicInt (GameObject picSelected) {
-        tPhrofileID = picSelected.transform.GetSiblingIndex ();
+        tProfileID = picSelected.transform.GetSiblingIndex ();
     }
 
     public void OpenAvailableNamesForChange () {
@@ -317,21 +317,21 @@ public class UIManager : MonoBehaviour {
         openAvailableNamesButton.gameObject.SetActive (false);
     }
 
-    public void SelectDisplayProfileName (GameObject displayPic) {
-        tNameID = displayPic.transform.GetSiblingIndex ();
+    public void SelectDisplayProfileName (GameObject nameSelected) {
+        tNameID = nameSelected.transform.GetSiblingIndex ();
         changableNamesPanel.SetActive (false);
         finalizeDisplayProfileChangesButton.gameObject.SetActive (true);
         openAvailableNamesButton.gameObject.SetActive (true);
     }
 
-    public void SelectDisplayProfileNameText (GameObject displayPic) {
+    public void SelectDisplayProfileNameText (GameObject nameSelected) {
         changableNamesPanel.SetActive (false);
-        alteredProfileNameGameobject.GetComponent<Text> ().text = listOfNames[displayPic.transform.GetSiblingIndex ()];
+        alteredProfileNameGameobject.GetComponent<Text> ().text = listOfNames[nameSelected.transform.GetSiblingIndex ()];
     }
 
     public void FinalizeDisplayProfileChanges () {
         selectedProfileNameID = tNameID;
-        selectedProfilePicID = tPhrofileID;
+        selectedProfilePicID = tProfileID;
 
         PlayerPrefs.SetInt ("SelectedProfileNameID", selectedProfileNameID);
         PlayerPrefs.SetInt ("SelectedProfilePicID", selectedProfilePicID);

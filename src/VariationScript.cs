@@ -6,7 +6,7 @@ using UnityEngine.UI;
 public class VariationScript : MonoBehaviour
 {
     public Text timerText;
-    int tempvar;
+    int selectedVariation;
 
     int time = 10;
     public void startVariationTimer() {
@@ -22,13 +22,13 @@ public class VariationScript : MonoBehaviour
         yield return new WaitForSeconds(1f);
         time--;
         if (time < 0) { 
-            hidePopupStartGame(tempvar);
+            hidePopupStartGame(selectedVariation);
         }
         else
             StartCoroutine("startTimer");
     }
     public void OnBtnClick(int num) {
-        tempvar = num;
+        selectedVariation = num;
         hidePopupStartGame(num);
     }
 

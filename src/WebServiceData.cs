@@ -338,10 +338,10 @@ public class WebServiceData : MonoBehaviour
             response.max_players = int.Parse(itemData["result"][i]["max_players"].ToString());
             response.table_id = int.Parse(itemData["result"][i]["table_id"].ToString());
         }
-        var searchVar = list_roomInfo.Where(s => s.room_id == response.room_id).FirstOrDefault();
+        var foundRoom = list_roomInfo.Where(s => s.room_id == response.room_id).FirstOrDefault();
         MyDebug.Log("joined player ==> " + response.joined_players);
-        if (searchVar != null)
-            searchVar.joined_players = response.joined_players;
+        if (foundRoom != null)
+            foundRoom.joined_players = response.joined_players;
         else if (i > 0)
             list_roomInfo.Add(response);
     }
@@ -506,11 +506,11 @@ public class WebServiceData : MonoBehaviour
         form.AddField("player_name", currentusername);
 
         form.AddField("room_id", roomid);
-        string devideId = SystemInfo.deviceUniqueIdentifier;
+        string deviceId = SystemInfo.deviceUniqueIdentifier;
 
         if (FB.IsLoggedIn)
-            devideId = FacebookBind.instance.localid;
-        form.AddField("userID", devideId.ToString());
+            deviceId = FacebookBind.instance.localid;
+        form.AddField("userID", deviceId);
 
         MyDebug.Log(" UPDATE CHIPSSSSSSSSSS  SENYT");
         WWW www = new WWW(url, form);
@@ -526,12 +526,12 @@ public class WebServiceData : MonoBehaviour
         WWWForm form = new WWWForm();
         form.AddField("action", "switchtable");
 
-        string devideId = SystemInfo.deviceUniqueIdentifier;
+        string deviceId = SystemInfo.deviceUniqueIdentifier;
 
         if (FB.IsLoggedIn)
-            devideId = FacebookBind.instance.localid;
-        form.AddField("userID", devideId.ToString());
-        form.AddField("room_id", roomid.ToString());
+            deviceId = FacebookBind.instance.localid;
+        form.AddField("userID", deviceId);
+        form.AddField("room_id", roomid);
 
         WWW www = new WWW(url, form);
         yield return www;
@@ -561,10 +561,10 @@ public class WebServiceData : MonoBehaviour
         form.AddField("userChips", chips);
         form.AddField("hammer_points", updateHammer.ToString());
         form.AddField("sho_points", updateSho.ToString());
-        string devideId = SystemInfo.deviceUniqueIdentifier;
+        string deviceId = SystemInfo.deviceUniqueIdentifier;
         if (FB.IsLoggedIn)
-            devideId = FacebookBind.instance.localid;
-        form.AddField("device_token", devideId.ToString());
+            deviceId = FacebookBind.instance.localid;
+        form.AddField("device_token", deviceId);
 
         MyDebug.Log(" UPDATE CHIPSSSSSSSSSS  SENYT");
         WWW www = new WWW(url, form);
@@ -614,15 +614,15 @@ public class WebServiceData : MonoBehaviour
                 break;
             }
         }
-        var searchVar = list_roomInfo.Where(s => s.room_id == roomid).FirstOrDefault();
-        return searchVar;
+        var foundRoom = list_roomInfo.Where(s => s.room_id == roomid).FirstOrDefault();
+        return foundRoom;
     }
     public RoomData FindRoomForMe()
     {
-        int maxRoomID = list_roomInfo.Count == 0 ? 0 : list_roomInfo.Max(x => x.joined_players);
-        var searchVar = list_roomInfo.Where(s => s.joined_players == maxRoomID).FirstOrDefault();
-        roomInfo = searchVar;
-        return searchVar;
+        int maxJoinedPlayers = list_roomInfo.Count == 0 ? 0 : list_roomInfo.Max(x => x.joined_players);
+        var foundRoom = list_roomInfo.Where(s => s.joined_players == maxJoinedPlayers).FirstOrDefault();
+        roomInfo = foundRoom;
+        return foundRoom;
     }
     public void SetData()
     {
@@ -685,16 +685,16 @@ public class WebServiceData : MonoBehaviour
 		form.AddField("pin", GamePlayController._instance.GeneratedCode);
 
 		form.AddField("roomType", roomID);
-		string devideId = SystemInfo.deviceUniqueIdentifier;
+		string deviceId = SystemInfo.deviceUniqueIdentifier;
 
 		if (FB.IsLoggedIn)
-			devideId = FacebookBind.instance.localid;
-		form.AddField("device_token", devideId.ToString());
+			deviceId = FacebookBind.instance.localid;
+		form.AddField("device_token", deviceId);
 		
 		WWW www = new WWW(url, form);
 	}
 
-	public void checkPrivateTableNumber(long randomNo){
+	public void checkPrivateTableNumber(long pin){
 		string url = String.Empty;
 		if (IsLive)
 			url = "https://cardgame.example/tmp/apis/registration.php";
@@ -704,7 +704,7 @@ public class WebServiceData : MonoBehaviour
 		WWWForm form = new WWWForm();
 		form.AddField("action", "check_pin");
 
-		form.AddField("pin", randomNo.ToString());
+		form.AddField("pin", pin.ToString());
 
 		WWW www = new WWW(url, form);
 		StartCoroutine("waitForChecking",www);

@@ -49,7 +49,7 @@ public class CardScript : MonoBehaviour {
 	public Sprite[] player5Cards = new Sprite[5];
 	public Sprite[] player6Cards = new Sprite[5];
 
-	private int recievedPlayerCardPos;
+	private int receivedPlayerCardPos;
 	public int checkWhichPlayersTurn;
 	private int currentSiblingIndex;
 
@@ -84,7 +84,7 @@ public class CardScript : MonoBehaviour {
 	private Sprite tempSprite;
 	private int checkAtWhatPosToInstantiate;
 
-	private bool checkIfCradReachedFinalDestination;
+	private bool checkIfCardReachedFinalDestination;
 
 	public float finalDesiredPosX;
 	public float finalDesiredPOsY;
@@ -216,7 +216,7 @@ public class CardScript : MonoBehaviour {
 	}
 
 	// First Remove the selected card from the player then from the deck as well as actual remove it from the list
-	void RemoveSelectedCardsFromDeckFromEveryone(int cardLocation, string cardNameToBeRemoved, int iDOfplayerWhoGiveCommantToDeleteCards, int trueNumber, string category, int value)
+	void RemoveSelectedCardsFromDeckFromEveryone(int cardLocation, string cardNameToBeRemoved, int iDOfPlayerWhoGaveCommandToDeleteCards, int trueNumber, string category, int value)
 	{
 
 		// When several names match, the last match wins; when none match, cardIdToRemove keeps its
@@ -232,7 +232,7 @@ public class CardScript : MonoBehaviour {
 			} 
 		}
 
-		if (iDOfplayerWhoGiveCommantToDeleteCards == 1) 
+		if (iDOfPlayerWhoGaveCommandToDeleteCards == 1) 
 		{
 
 			player1CardsGameObject [cardLocation].GetComponent<CardProperties> ().trueNumberFromDeck = trueNumber;
@@ -242,7 +242,7 @@ public class CardScript : MonoBehaviour {
 			player1Cards [cardLocation] = cards [cardIdToRemove];
 		}
 
-		if (iDOfplayerWhoGiveCommantToDeleteCards == 2) 
+		if (iDOfPlayerWhoGaveCommandToDeleteCards == 2) 
 		{
 			player2CardsGameObject [cardLocation].GetComponent<CardProperties> ().trueNumberFromDeck = trueNumber;
 			player2CardsGameObject [cardLocation].GetComponent<CardProperties> ().trueCardCategory = category;
@@ -250,7 +250,7 @@ public class CardScript : MonoBehaviour {
 			player2Cards [cardLocation] = cards [cardIdToRemove];
 		}
 
-		if (iDOfplayerWhoGiveCommantToDeleteCards == 3) 
+		if (iDOfPlayerWhoGaveCommandToDeleteCards == 3) 
 		{
 			player3CardsGameObject [cardLocation].GetComponent<CardProperties> ().trueNumberFromDeck = trueNumber;
 			player3CardsGameObject [cardLocation].GetComponent<CardProperties> ().trueCardCategory = category;
@@ -258,7 +258,7 @@ public class CardScript : MonoBehaviour {
 			player3Cards [cardLocation] = cards [cardIdToRemove];
 		}
 
-		if (iDOfplayerWhoGiveCommantToDeleteCards == 4) 
+		if (iDOfPlayerWhoGaveCommandToDeleteCards == 4) 
 		{
 			player4CardsGameObject [cardLocation].GetComponent<CardProperties> ().trueNumberFromDeck = trueNumber;
 			player4CardsGameObject [cardLocation].GetComponent<CardProperties> ().trueCardCategory = category;
@@ -266,7 +266,7 @@ public class CardScript : MonoBehaviour {
 			player4Cards [cardLocation] = cards [cardIdToRemove];
 		}
 
-		if (iDOfplayerWhoGiveCommantToDeleteCards == 5) 
+		if (iDOfPlayerWhoGaveCommandToDeleteCards == 5) 
 		{
 			player5CardsGameObject [cardLocation].GetComponent<CardProperties> ().trueNumberFromDeck = trueNumber;
 			player5CardsGameObject [cardLocation].GetComponent<CardProperties> ().trueCardCategory = category;
@@ -274,7 +274,7 @@ public class CardScript : MonoBehaviour {
 			player5Cards [cardLocation] = cards [cardIdToRemove];
 		}
 
-		if (iDOfplayerWhoGiveCommantToDeleteCards == 6) 
+		if (iDOfPlayerWhoGaveCommandToDeleteCards == 6) 
 		{
 			player6CardsGameObject [cardLocation].GetComponent<CardProperties> ().trueNumberFromDeck = trueNumber;
 			player6CardsGameObject [cardLocation].GetComponent<CardProperties> ().trueCardCategory = category;
@@ -358,10 +358,10 @@ public class CardScript : MonoBehaviour {
 
 		// Sprite names are expected as Category_Number, for example "Spades_12"; a name without an
 		// underscore throws at the second part.
-		string[] splitedStringNew = randomSelectedSprite.name.Split ('_');
+		string[] splitCardName = randomSelectedSprite.name.Split ('_');
 
-		selectedRandomCardNameFromBidding = splitedStringNew [0];
-		selectedRandomCardNumberFromBidding = splitedStringNew [1];
+		selectedRandomCardNameFromBidding = splitCardName [0];
+		selectedRandomCardNumberFromBidding = splitCardName [1];
 
 		// The pop-up shows at 2 seconds and the winner is resolved at 4, giving the pop-up time on
 		// screen before the hands change.
@@ -387,7 +387,7 @@ public class CardScript : MonoBehaviour {
 
 		// In single player the player always wins the bid, so player 1's bid card is swapped with the deck card.
 		ReplaceTheBiddingCard (1, randomCardCategoryFromDeck, randomCardNumberFromDeck);
-		CheckIfBiddibgGameOver ();
+		CheckIfBiddingGameOver ();
 
 	}
 
@@ -682,7 +682,7 @@ public class CardScript : MonoBehaviour {
 	}
 
 	// Marks bidding as over, in single player the player always wins the bid 
-	void CheckIfBiddibgGameOver()
+	void CheckIfBiddingGameOver()
 	{
 		
 		// Single player also sets isSinglePlayerGame here, so any later check of that flag treats
@@ -701,7 +701,7 @@ public class CardScript : MonoBehaviour {
 	}
 
 	// From different solepositions the cards are called from here (Distribute Cards)
-	public void InstantiateACard(int numberOfPlayersGngToPlay)
+	public void InstantiateACard(int numberOfPlayersGoingToPlay)
 	{
 
 		// The prefab is re-parented and reset right away, so the spawn position and rotation here
@@ -761,7 +761,7 @@ public class CardScript : MonoBehaviour {
 
 		// roundNumber only advances after the last seat in play gets its card, so every seat
 		// receives round N before any seat gets round N+1.
-		if (throwCardAtThisPlayer == numberOfPlayersGngToPlay) {
+		if (throwCardAtThisPlayer == numberOfPlayersGoingToPlay) {
 
 			roundNumber += 1;
 
@@ -806,7 +806,7 @@ public class CardScript : MonoBehaviour {
 
 		// Wraps the seat pointer back to 1 after the last active seat; the increment below turns 0
 		// into 1.
-		if (throwCardAtThisPlayer == numberOfPlayersGngToPlay) {
+		if (throwCardAtThisPlayer == numberOfPlayersGoingToPlay) {
 			throwCardAtThisPlayer = 0;
 		}
 

@@ -421,7 +421,7 @@ public class SinglePlayerGameplay : MonoBehaviour
     /// Deals one replacement card to throwCardAtThisPlayer, which must be between 1 and the number
     /// of players. The card goes back into the slot that player last emptied.
     /// </summary>
-    void InstantiateCards(int numberOfPlayersGngToPlay)
+    void InstantiateCards(int numberOfPlayersGoingToPlay)
     {
 
 
@@ -469,7 +469,7 @@ public class SinglePlayerGameplay : MonoBehaviour
         aCard.transform.SetSiblingIndex(aCard.GetComponent<CardProperties>().cardNumberPosition - 1 + 5 * (aCard.GetComponent<CardProperties>().whichPlayerHaveThisCard - 1));
         // Dealing to the last seat completes one pass. Since the counter starts at 1, the first
         // full pass marks dealing as done and schedules the card-button check after 2 seconds.
-        if (CardScript._instance.throwCardAtThisPlayer == numberOfPlayersGngToPlay)
+        if (CardScript._instance.throwCardAtThisPlayer == numberOfPlayersGoingToPlay)
         {
             roundNumberForCardInstantiation++;
         }
@@ -479,7 +479,7 @@ public class SinglePlayerGameplay : MonoBehaviour
             Invoke("CheckForTurnOnOffCards", 2f);
         }
         // The target wraps from the last seat back to seat 1.
-        if (CardScript._instance.throwCardAtThisPlayer == numberOfPlayersGngToPlay)
+        if (CardScript._instance.throwCardAtThisPlayer == numberOfPlayersGoingToPlay)
         {
             CardScript._instance.throwCardAtThisPlayer = 0;
         }

@@ -56,9 +56,9 @@ public class SinglePlayerGameplay : MonoBehaviour
     {
         _instance = this;
     }
-    void CheckDominantSuit(string sominantSuitFromSomewhere)
+    void CheckDominantSuit(string dominantSuitFromSomewhere)
     {
-        dominantSuit = sominantSuitFromSomewhere;
+        dominantSuit = dominantSuitFromSomewhere;
     }
     void CheckWhoWonBidding(int playerID)
     {
@@ -183,7 +183,7 @@ public class SinglePlayerGameplay : MonoBehaviour
     /// Finds the played card and picks a table offset for its seat. Seats outside 1 to 6 leave the
     /// previous offset in place. If no card matches, the previous target stays.
     /// </summary>
-    void MoveSeletedCardAtCenterOfTable(int whichPlayersCard, int cardNumberCheck, int seatNumber)
+    void MoveSelectedCardAtCenterOfTable(int whichPlayersCard, int cardNumberCheck, int seatNumber)
     {
         for (int childcountCard = 0; childcountCard < CardScript._instance.cardParent.transform.childCount; childcountCard++)
         {

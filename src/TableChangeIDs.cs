@@ -74,7 +74,7 @@ public class TableChangeIDs : MonoBehaviour
     GameObject hammerobject;
     [SerializeField]
     GameObject slideshowobject;
-    List<GameObject> winnerobject = new List<GameObject>();
+    List<GameObject> collectedWinners = new List<GameObject>();
 
     bool isloading;
     public Text totalamounttext;
@@ -327,7 +327,7 @@ public class TableChangeIDs : MonoBehaviour
             isOneTime = false;
             UIManager._instance.ActivateHideShowButton();
             isGameWinner = false;
-            winnerobject.Clear();
+            collectedWinners.Clear();
             GamePlayController._instance.IsAnimateorNot = false;
             if (!hammerobject.activeSelf)
             {
@@ -369,17 +369,17 @@ public class TableChangeIDs : MonoBehaviour
     {
         for(int i=0; i < players.Count; i++)
         {
-            if(players[i].winnerobject.activeSelf && !NotSameDetailExist(players[i].winnerobject))
+            if(players[i].winnerobject.activeSelf && !IsWinnerCollected(players[i].winnerobject))
             {
-                winnerobject.Add(players[i].winnerobject);
+                collectedWinners.Add(players[i].winnerobject);
             }
         }
 
-        if(winnerobject.Count > 1)
+        if(collectedWinners.Count > 1)
         {
-            if (winnerobject[1].activeSelf)
+            if (collectedWinners[1].activeSelf)
             {
-                winnerobject[1].gameObject.SetActive(false);
+                collectedWinners[1].gameObject.SetActive(false);
             }
         }
     }
@@ -387,11 +387,11 @@ public class TableChangeIDs : MonoBehaviour
     /// <summary>
     /// Returns true when obj is already collected.
     /// </summary>
-    bool NotSameDetailExist(GameObject obj)
+    bool IsWinnerCollected(GameObject obj)
     {
-        for(int i=0; i < winnerobject.Count; i++)
+        for(int i=0; i < collectedWinners.Count; i++)
         {
-            if(winnerobject[i].GetHashCode() == obj.GetHashCode())
+            if(collectedWinners[i].GetHashCode() == obj.GetHashCode())
             {
                 return true;
             }

@@ -174,7 +174,7 @@ public class Table666Script : MonoBehaviour {
             // Cr".
             if (tempvalue > 99999 && tempvalue < 10000000)
             {
-                tempvalue = ((double)tempvalue) / 100000;
+                tempvalue = tempvalue / 100000;
                 tempvalue = System.Math.Round(tempvalue, 2);
                 returnValue = tempvalue + "L Cr";
             }

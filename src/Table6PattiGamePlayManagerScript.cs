@@ -85,22 +85,22 @@ public class Table6PattiGamePlayManagerScript : MonoBehaviour {
     {
         for (int i = 0; i < 6; i++)
         {
-            int num = selectCards();
-            choiceOfCards[i] = num + 1;
-            selectedCardList.Add(allCards[num]);
-            player1CardsData[i].sprite = allCards[num];
+            int cardIndex = selectCards();
+            choiceOfCards[i] = cardIndex + 1;
+            selectedCardList.Add(allCards[cardIndex]);
+            player1CardsData[i].sprite = allCards[cardIndex];
         }
     }
     int selectCards()
     {
         bool isSameCard = false;
-        // Integer Random.Range excludes its upper bound, so num runs from 0 to Length - 1.
-        int num = UnityEngine.Random.Range(0, allCards.Length);
+        // Integer Random.Range excludes its upper bound, so cardIndex runs from 0 to Length - 1.
+        int cardIndex = UnityEngine.Random.Range(0, allCards.Length);
         // choiceOfCards holds each dealt index plus one (0 is no card); checking every entry keeps
         // the six dealt cards different.
         for (int i = 0; i < choiceOfCards.Length; i++)
         {
-            if (choiceOfCards[i] == num + 1)
+            if (choiceOfCards[i] == cardIndex + 1)
             {
                 isSameCard = true;
             }
@@ -110,7 +110,7 @@ public class Table6PattiGamePlayManagerScript : MonoBehaviour {
             // Redraws by recursion until an unused index comes up.
             return selectCards();
         }
-        return num;
+        return cardIndex;
     }
     public void selectCardByUser(GameObject obj)
     {
@@ -131,15 +131,15 @@ public class Table6PattiGamePlayManagerScript : MonoBehaviour {
     /// </summary>
     public void sortButtonClicked()
     {
-        int[] a = new int[6];
+        int[] cardNumbers = new int[6];
         for (int i = 0; i < player1CardsData.Length; i++)
         {
-            a[i] = int.Parse(player1CardsData[i].sprite.name);
+            cardNumbers[i] = int.Parse(player1CardsData[i].sprite.name);
         }
-        Array.Sort(a);
-        for (int i = 0; i < a.Length; i++)
+        Array.Sort(cardNumbers);
+        for (int i = 0; i < cardNumbers.Length; i++)
         {
-            player1CardsData[i].sprite = allCards[a[i] - 1];
+            player1CardsData[i].sprite = allCards[cardNumbers[i] - 1];
         }
     }
     public void GOButtonClicked()

@@ -103,7 +103,7 @@ public class GamePlayController : MonoBehaviour
 	public int GeneratedCode;
 
 	public GameObject disconnectInternet;
-	private bool isNeworkCheck;
+	private bool isNetworkCheck;
 
 	private enum StakeType
 	{
@@ -190,7 +190,7 @@ public class GamePlayController : MonoBehaviour
 	public bool hasSeenCards;
 	public bool isSwitchedTable;
 	private bool isCardsSeenByPlayer;
-	private bool isCardsPackedyPlayer;
+	private bool isCardsPackedByPlayer;
 	private bool isCardDistributed;
 	private bool isDealerSelected;
 
@@ -227,7 +227,7 @@ public class GamePlayController : MonoBehaviour
     private int index;
     private int checkAtWhatPosToInstantiate;
     private int myPositionOnTable;
-    private int totalCardsDistrbuted;
+    private int totalCardsDistributed;
     private int countCheck;
     private int seatIndex;
     private int cardsDistributed;
@@ -739,7 +739,7 @@ public class GamePlayController : MonoBehaviour
                     }
                 }
                 MyDebug.Log("U7");
-                isNeworkCheck = true;
+                isNetworkCheck = true;
                 Invoke("UpdateSitRoom", 2.0f);
             }
             else
@@ -804,7 +804,7 @@ public class GamePlayController : MonoBehaviour
                     }
                 }
                 MyDebug.Log("U7");
-                isNeworkCheck = true;
+                isNetworkCheck = true;
                 Invoke("UpdateSitRoom", 2.0f);
             }
             else
@@ -924,7 +924,7 @@ public class GamePlayController : MonoBehaviour
             tableIDOfPlayersWhoHaveSeenCards.Clear();
             playersWhoHavePacked.Clear();
             indexPlayerPlaying = 0;
-            totalCardsDistrbuted = 0;
+            totalCardsDistributed = 0;
 
 			thisGameBootAmount = RandomMatchmaker._instance.bootAmount;
 			PotOfChips.SetActive(true);
@@ -1236,7 +1236,7 @@ public class GamePlayController : MonoBehaviour
 
 			// Each seat gets three cards. cardNumberPosition records the 0-based round (0, 1 or 2)
 			// in which this card was dealt.
-			if( totalCardsDistrbuted < 3 ) {
+			if( totalCardsDistributed < 3 ) {
 				logStr += "Instantiating card \n";
 				ACard = GameObject.Instantiate (cardPrefab, base.transform.localPosition, base.transform.localRotation);
 				ACard.transform.parent = cardParent.transform;
@@ -1244,7 +1244,7 @@ public class GamePlayController : MonoBehaviour
 				ACard.transform.localScale = new Vector3 (0.37f, 0.37f, 1);
 
 				ACard.GetComponent<CardProperties> ().whichPlayerHaveThisCard = indexPlayerPlaying;
-				ACard.GetComponent<CardProperties> ().cardNumberPosition = totalCardsDistrbuted;
+				ACard.GetComponent<CardProperties> ().cardNumberPosition = totalCardsDistributed;
 			} else {
 				logStr += "totalcards greater than 3 \n";
 
@@ -1253,7 +1253,7 @@ public class GamePlayController : MonoBehaviour
 			tTimesCalled = 0;
 			// Once the counter passes 2, all three rounds are done. roundOver blocks further deals
 			// until FinishingUpTheRound or a reset clears it.
-			if (totalCardsDistrbuted > 2 && !roundOver) {
+			if (totalCardsDistributed > 2 && !roundOver) {
 				roundOver = true;
 				ActivateSeeButton ();
 				return;
@@ -1355,7 +1355,7 @@ public class GamePlayController : MonoBehaviour
 			logStr += "Index more than 5. resetting to 0 \n";
 
 			cardsDistributed = 0;
-			totalCardsDistrbuted++;
+			totalCardsDistributed++;
     		indexPlayerPlaying = 0;
 			increaseIndexPlayerPlaying ();
     	}
@@ -2582,7 +2582,7 @@ public class GamePlayController : MonoBehaviour
     /// Resets the per-hand flags (boot taken, first turn, rounds played) so the next hand starts
     /// clean, then reveals the unpacked hands and plays the win effects.
     /// </summary>
-    void ShowWinner(int winnerTableID,string winnnnnsCards)
+    void ShowWinner(int winnerTableID,string winningCards)
     {
         isGameOver = true;
 		isbetgiven = false;
@@ -3121,7 +3121,7 @@ public class GamePlayController : MonoBehaviour
 
         if (Application.internetReachability == NetworkReachability.NotReachable)
         {
-            if (isNeworkCheck)
+            if (isNetworkCheck)
                 disconnectInternet.SetActive(true);
         }
 
@@ -3339,7 +3339,7 @@ public class GamePlayController : MonoBehaviour
         	this.t = 0.0f;
 		}
 
-        totalCardsDistrbuted = 0;
+        totalCardsDistributed = 0;
         seatIndex = 0;
         whichPlayersTurn = 0;
         roundOver = false;
@@ -3438,7 +3438,7 @@ public class GamePlayController : MonoBehaviour
 
 			chips.transform.GetChild(0).GetChild(1).GetComponent<Text>().text = string.Empty;
 			UIManager._instance.betAmountText.text = startingBootAmount.ToString();
-			totalCardsDistrbuted = 0;
+			totalCardsDistributed = 0;
 			seatIndex = 0;
 			whichPlayersTurn = 0;
 			roundOver = false;
@@ -3457,7 +3457,7 @@ public class GamePlayController : MonoBehaviour
             Destroy(cardParent.transform.GetChild(i).gameObject);
         }
         isGameStarted = false;
-        totalCardsDistrbuted = 0;
+        totalCardsDistributed = 0;
         seatIndex = 0;
         whichPlayersTurn = 0;
         roundOver = false;
@@ -3477,9 +3477,9 @@ public class GamePlayController : MonoBehaviour
         {
             Destroy(cardParent.transform.GetChild(i).gameObject);
         }
-        isNeworkCheck = false;
+        isNetworkCheck = false;
         isGameStarted = false;
-        totalCardsDistrbuted = 0;
+        totalCardsDistributed = 0;
         seatIndex = 0;
         whichPlayersTurn = 0;
         roundOver = false;

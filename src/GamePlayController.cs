@@ -2737,9 +2737,9 @@ public class GamePlayController : MonoBehaviour
         }
     }
 
-    void changeWinnerValue(int tIndex, long mm)
+    void changeWinnerValue(int tIndex, long money)
     {
-        moneyGameobjects[tIndex].GetComponent<Text>().text = AddCommasOrConvertToLAndCr(mm);
+        moneyGameobjects[tIndex].GetComponent<Text>().text = AddCommasOrConvertToLAndCr(money);
     }
     void makeDealerfalse(){
 		isDealerSelected = false;
@@ -3813,14 +3813,14 @@ public class GamePlayController : MonoBehaviour
 			valueInLacs = System.Math.Round (valueInLacs, 2);
 			temp = valueInLacs + "L";
 		} else {
-			double valueInLacsLatest = value / 10000000.0;
-			valueInLacsLatest = System.Math.Round (valueInLacsLatest, 2);
-			if (valueInLacsLatest > 99999 && valueInLacsLatest < 10000000) {
-				valueInLacsLatest = valueInLacsLatest / 100000;
-				valueInLacsLatest = System.Math.Round (valueInLacsLatest, 2);
-				temp = valueInLacsLatest + "L Cr";
+			double valueInCrores = value / 10000000.0;
+			valueInCrores = System.Math.Round (valueInCrores, 2);
+			if (valueInCrores > 99999 && valueInCrores < 10000000) {
+				valueInCrores = valueInCrores / 100000;
+				valueInCrores = System.Math.Round (valueInCrores, 2);
+				temp = valueInCrores + "L Cr";
 			} else {
-				temp = valueInLacsLatest + "Cr";
+				temp = valueInCrores + "Cr";
 			}
 		}
 		return temp;
@@ -3856,21 +3856,21 @@ public class GamePlayController : MonoBehaviour
 			valueInLacs = System.Math.Round (valueInLacs, 2);
             temp= valueInLacs+"L";
 		} else {
-			double valueInLacsLatest = value/10000000.0;
-			valueInLacsLatest = System.Math.Round (valueInLacsLatest, 2);
-			if (valueInLacsLatest > 99999 && valueInLacsLatest < 10000000) {
-				valueInLacsLatest = valueInLacsLatest / 100000;
-				valueInLacsLatest = System.Math.Round (valueInLacsLatest, 2);
-				temp = valueInLacsLatest + "L Cr";
+			double valueInCrores = value/10000000.0;
+			valueInCrores = System.Math.Round (valueInCrores, 2);
+			if (valueInCrores > 99999 && valueInCrores < 10000000) {
+				valueInCrores = valueInCrores / 100000;
+				valueInCrores = System.Math.Round (valueInCrores, 2);
+				temp = valueInCrores + "L Cr";
 			} else {
-				temp = valueInLacsLatest + "Cr";
+				temp = valueInCrores + "Cr";
 			}
         }
         return temp;
     }
 
     /// <summary>
-    /// Groups digits by thousands. Each pass stores the low three digits in high[i] and continues
+    /// Groups digits by thousands. Each pass stores the low three digits in groups[i] and continues
     /// with the quotient. 1234567 gives "1,234,567" and 1005 gives "1,005", with zero groups padded
     /// to three digits. The arrays hold three groups, so values must stay below 10^12.
     /// </summary>
@@ -3879,34 +3879,34 @@ public class GamePlayController : MonoBehaviour
 			return value + "";
 		}
 
-		int[] low = new int[ 3 ];
-		int[] high = new int[ 3 ];
+		int[] quotients = new int[ 3 ];
+		int[] groups = new int[ 3 ];
 
 		int i = 0;
 		while( value >= 1000 ) {
-			low[ i ] = (int)(value / 1000);
-			high[ i ] = (int)(value % 1000);
+			quotients[ i ] = (int)(value / 1000);
+			groups[ i ] = (int)(value % 1000);
 			value = (int) (value / 1000);
 			i++;
 		}
 
 		int maxIndex = i - 1;
 
-		string temp = low[ maxIndex ] + "";
+		string temp = quotients[ maxIndex ] + "";
 		for( i = maxIndex; i >= 0; i-- ) {
-			if( high[ i ] == 0 ) {
+			if( groups[ i ] == 0 ) {
 				temp += ",000";
 				continue;
-			}else if(high[i]<10){
-				temp += ",00" + high[ i ];
+			}else if(groups[i]<10){
+				temp += ",00" + groups[ i ];
 				continue;
 			
-			} else if (high[i]>=10 && high[i]<100){
-				temp += ",0" + high[ i ];
+			} else if (groups[i]>=10 && groups[i]<100){
+				temp += ",0" + groups[ i ];
 				continue;
 			
 			}
-			temp += "," + high[ i ];
+			temp += "," + groups[ i ];
 		}
 
 		return temp;

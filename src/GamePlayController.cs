@@ -2251,15 +2251,15 @@ public class GamePlayController : MonoBehaviour
 
     /// <summary>
     /// Ends the hand and turns face up every card of the seats that have not packed.
-    /// random_counters tracks which of the three sprites of each seat comes next.
+    /// seat_card_counters tracks which of the three sprites of each seat comes next.
     /// </summary>
     void CallSeeMyCards()
     {
         isGameOver = true;
         DisableTurnAnimationForAll();
-        int[] random_counters = new int[5];
-		for (int i = 0; i < random_counters.Length; i++) {
-			random_counters [i] = 0;
+        int[] seat_card_counters = new int[5];
+		for (int i = 0; i < seat_card_counters.Length; i++) {
+			seat_card_counters [i] = 0;
 		}
         seeMyCardsButton.gameObject.SetActive(false);
         List<int> tableIDsWhoHaveNotPacked = new List<int>();
@@ -2294,8 +2294,8 @@ public class GamePlayController : MonoBehaviour
                 // Converts the photon ID back to a 0-based seat index for cardsList.
                 index = photonIDToTabeIDDic[pid] - 1;
 
-				t.GetComponent<Image>().sprite = cardsList[index][random_counters[index]].GetComponent<Image>().sprite;
-                random_counters[index]++;
+				t.GetComponent<Image>().sprite = cardsList[index][seat_card_counters[index]].GetComponent<Image>().sprite;
+                seat_card_counters[index]++;
             }
         }
 
@@ -2609,9 +2609,9 @@ public class GamePlayController : MonoBehaviour
 
         int winnerIndex = winnerTableID - 1;
 
-            int[] random_counters = new int[5];
-			for (int i = 0; i < random_counters.Length; i++) {
-				random_counters [i] = 0;
+            int[] seat_card_counters = new int[5];
+			for (int i = 0; i < seat_card_counters.Length; i++) {
+				seat_card_counters [i] = 0;
 			}
             List<int> tableIDsWhoHaveNotPacked = new List<int>();
             for (int i = 1; i <= 5; i++)
@@ -2642,8 +2642,8 @@ public class GamePlayController : MonoBehaviour
 
                     index = photonIDToTabeIDDic[pid] - 1;
 
-                    t.GetComponent<Image>().sprite = cardsList[index][random_counters[index]].GetComponent<Image>().sprite;
-                    random_counters[index]++;
+                    t.GetComponent<Image>().sprite = cardsList[index][seat_card_counters[index]].GetComponent<Image>().sprite;
+                    seat_card_counters[index]++;
                 }
             }
 

@@ -1238,7 +1238,7 @@ public class GamePlayController : MonoBehaviour
 			// in which this card was dealt.
 			if( totalCardsDistributed < 3 ) {
 				logStr += "Instantiating card \n";
-				ACard = GameObject.Instantiate (cardPrefab, base.transform.localPosition, base.transform.localRotation);
+				ACard = GameObject.Instantiate (cardPrefab, transform.localPosition, transform.localRotation);
 				ACard.transform.parent = cardParent.transform;
 				ACard.transform.localPosition = cardHolder.transform.localPosition;
 				ACard.transform.localScale = new Vector3 (0.37f, 0.37f, 1);
@@ -1471,8 +1471,7 @@ public class GamePlayController : MonoBehaviour
 
     void changeCardNow (int k, int j, _CardData.Suits s, int value, int playerId, string name)
     {
-		List<_CardData> cardDataList = new List<_CardData>();
-		cardDataList = _testGenerateCards.instance.getListOfCards ();
+		List<_CardData> cardDataList = _testGenerateCards.instance.getListOfCards ();
 		MyDebug.Log ("ID: " + playerId + ", CardDataCount: " + cardDataList.Count);
         // value is 1-based; cardDataList[value - 1] is the replacement card.
         MyDebug.Log("Orig1Card: " + playerCards[j].GetComponent<CardInfo>().name + ", changeCard: " + _testGenerateCards.instance.cardDataList[value - 1].name);
@@ -2669,7 +2668,7 @@ public class GamePlayController : MonoBehaviour
 
 			if (XMLParser.instance.lstClsPlayer.Count >= winnerTableID)
 			{
-				XMLParser.instance.lstClsPlayer[winnerTableID - 1].chipsCount = long.Parse(myMoney.ToString());
+				XMLParser.instance.lstClsPlayer[winnerTableID - 1].chipsCount = myMoney;
 			}
 		}
 

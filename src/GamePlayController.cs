@@ -861,15 +861,15 @@ public class GamePlayController : MonoBehaviour
         totalIdleRound = 0;
 		int id1 = 0, id2 = 0;
 		for (int i = 0; i < 5; i++) {
-			string x = PlayerGameObjects [i].transform.FindChild ("playernumber").GetComponent<Text> ().text;
-			if (kisneMara.ToString ().Equals (x)) {
+			string seatNumber = PlayerGameObjects [i].transform.FindChild ("playernumber").GetComponent<Text> ().text;
+			if (kisneMara.ToString ().Equals (seatNumber)) {
 				id1 = i;
 				break;
 			}
 		}
 		for (int i = 0; i < 5; i++) {
-			string x = PlayerGameObjects [i].transform.FindChild ("playernumber").GetComponent<Text> ().text;
-			if (kiskoMara.ToString ().Equals (x)) {
+			string seatNumber = PlayerGameObjects [i].transform.FindChild ("playernumber").GetComponent<Text> ().text;
+			if (kiskoMara.ToString ().Equals (seatNumber)) {
 				id2 = i;
 				break;
 			}
@@ -2895,8 +2895,8 @@ public class GamePlayController : MonoBehaviour
         int packed_ID = 0;
         for (int i = 0; i < 5; i++)
         {
-            string x = PlayerGameObjects[i].transform.FindChild("playernumber").GetComponent<Text>().text;
-            if (x == playerNO)
+            string seatNumber = PlayerGameObjects[i].transform.FindChild("playernumber").GetComponent<Text>().text;
+            if (seatNumber == playerNO)
             {
 				if(PlayerPrefs.GetString("IsSoundOn")=="true"){
 					SoundManageSource.PlayOneShot (clip_pack);
@@ -2904,10 +2904,10 @@ public class GamePlayController : MonoBehaviour
 
                 showNotPlayingOrPackUI();
                 packed_ID = i;
-                string b = PlayerGameObjects[i].transform.FindChild("playerID").GetComponent<Text>().text;
-                if (!playersWhoHavePacked.Contains(int.Parse(b)))
+                string seatPlayerID = PlayerGameObjects[i].transform.FindChild("playerID").GetComponent<Text>().text;
+                if (!playersWhoHavePacked.Contains(int.Parse(seatPlayerID)))
                 {
-                    playersWhoHavePacked.Add(int.Parse(b));
+                    playersWhoHavePacked.Add(int.Parse(seatPlayerID));
                     totalPlayersInGame = playersCurrentlyPlaying.Count - playersWhoHavePacked.Count;
                 }
                     timerCircle[i].SetActive(false);
@@ -3214,9 +3214,9 @@ public class GamePlayController : MonoBehaviour
 
             for (int i = 0; i < 5; i++)
             {
-                string x = PlayerGameObjects[i].transform.FindChild("playernumber").GetComponent<Text>().text;
+                string seatNumber = PlayerGameObjects[i].transform.FindChild("playernumber").GetComponent<Text>().text;
 
-                if (x == playerNO)
+                if (seatNumber == playerNO)
                 {
 					if(PlayerPrefs.GetString("IsSoundOn")=="true"){
 						SoundManageSource.PlayOneShot (clip_pack);
@@ -3225,10 +3225,10 @@ public class GamePlayController : MonoBehaviour
                     showNotPlayingOrPackUI();
 
                     packed_ID = i;
-                    string b = PlayerGameObjects[i].transform.FindChild("playerID").GetComponent<Text>().text;
-                    if (!string.IsNullOrEmpty(b) && !playersWhoHavePacked.Contains(int.Parse(b)))
+                    string seatPlayerID = PlayerGameObjects[i].transform.FindChild("playerID").GetComponent<Text>().text;
+                    if (!string.IsNullOrEmpty(seatPlayerID) && !playersWhoHavePacked.Contains(int.Parse(seatPlayerID)))
                     {
-                        playersWhoHavePacked.Add(int.Parse(b));
+                        playersWhoHavePacked.Add(int.Parse(seatPlayerID));
                         totalPlayersInGame = playersCurrentlyPlaying.Count - playersWhoHavePacked.Count;
 
                     }
@@ -3285,8 +3285,8 @@ public class GamePlayController : MonoBehaviour
         int index = 0;
         for (int i = 0; i < 5; i++ )
         {
-            string x = PlayerGameObjects[i].transform.FindChild("playernumber").GetComponent<Text>().text;
-            if (x == whichPlayersTurn.ToString())
+            string seatNumber = PlayerGameObjects[i].transform.FindChild("playernumber").GetComponent<Text>().text;
+            if (seatNumber == whichPlayersTurn.ToString())
             {
                 index = i;
                 break;

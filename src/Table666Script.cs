@@ -105,13 +105,13 @@ public class Table666Script : MonoBehaviour {
     }
 
     /// <summary>
-    /// Groups by thousands from the top quotient down, e.g. 1234567 gives a = 1 and b = 234, 567,
-    /// so "1,234,567". Zero padding keeps 1005 as "1,005".
+    /// Groups by thousands from the top quotient down, e.g. 1234567 gives the top quotient 1 and
+    /// the groups 234, 567, so "1,234,567". Zero padding keeps 1005 as "1,005".
     /// </summary>
     string addCommasToValue(long value)
     {
-        int[] a = new int[3];
-        int[] b = new int[3];
+        int[] quotients = new int[3];
+        int[] groups = new int[3];
         int count = 0;
         int index;
         string returnValue;
@@ -121,30 +121,30 @@ public class Table666Script : MonoBehaviour {
         }
         while (value >= 1000)
         {
-            a[count] = (int)value / 1000;
-            b[count] = (int)value % 1000;
+            quotients[count] = (int)value / 1000;
+            groups[count] = (int)value % 1000;
             value = (int)value / 1000;
             count++;
         }
         index = count - 1;
-        returnValue = a[index] + string.Empty;
+        returnValue = quotients[index] + string.Empty;
         for (int i = index; i >= 0; i--)
         {
-            if (b[i] == 0)
+            if (groups[i] == 0)
             {
                 returnValue = returnValue + ",000";
             }
-            else if (b[i] < 10)
+            else if (groups[i] < 10)
             {
-                returnValue = returnValue + ",00" + b[i];
+                returnValue = returnValue + ",00" + groups[i];
             }
-            else if ((b[i] >= 10) && (b[i] < 100))
+            else if ((groups[i] >= 10) && (groups[i] < 100))
             {
-                returnValue = returnValue + ",0" + b[i];
+                returnValue = returnValue + ",0" + groups[i];
             }
             else
             {
-                returnValue = returnValue + "," + b[i];
+                returnValue = returnValue + "," + groups[i];
             }
         }
         return returnValue;

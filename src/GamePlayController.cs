@@ -2490,12 +2490,12 @@ public class GamePlayController : MonoBehaviour
 			}
 			tableIDsWhoHaveNotPacked.Sort ();
 			t = _compareCards.instance.OnTestCards (tableIDsWhoHaveNotPacked [0] - 1, tableIDsWhoHaveNotPacked [1] - 1);
-			int temp = t;
+			int best = t;
 			for (int i = 0; i < tableIDsWhoHaveNotPacked.Count; i++) {
 				for (int j = i; j < tableIDsWhoHaveNotPacked.Count; j++) {
-					t = _compareCards.instance.OnTestCards (temp, tableIDsWhoHaveNotPacked [j] - 1);
-					if (temp != t) {
-						temp = t;
+					t = _compareCards.instance.OnTestCards (best, tableIDsWhoHaveNotPacked [j] - 1);
+					if (best != t) {
+						best = t;
 					}
 				}
 			}

@@ -216,7 +216,7 @@ public class GamePlayController : MonoBehaviour
 	public GameObject panelObject;
 
 
-	public Dictionary<int, int> photonIDToTabeIDDic;
+	public Dictionary<int, int> photonIDToTableIDDic;
 
 	long minMoneyNeeded = 0;
     Dictionary<int, int> playersInRoomID_IndexDic;
@@ -393,7 +393,7 @@ public class GamePlayController : MonoBehaviour
 
         listOfTableIDS = new List<int>();
 
-        photonIDToTabeIDDic = new Dictionary<int, int>();
+        photonIDToTableIDDic = new Dictionary<int, int>();
 		tableIDToPhotonIDDic = new Dictionary<int, int>();
 
         seeMyCardsButton = UIManager._instance.seeMyCardsButton.GetComponent<Button>();
@@ -530,14 +530,14 @@ public class GamePlayController : MonoBehaviour
     /// </summary>
     public void SyncPhotonIDTableID(int photonID, int tableID, int j, int count,int hisID)
     {
-        MyDebug.Log("Photon IDS " + photonIDToTabeIDDic.Count);
+        MyDebug.Log("Photon IDS " + photonIDToTableIDDic.Count);
 
         if (!listOfTableIDS.Contains(tableID))
         {
             listOfTableIDS.Add(tableID);
             listOfTableIDS.Sort();
 
-            photonIDToTabeIDDic.Add(photonID, tableID);
+            photonIDToTableIDDic.Add(photonID, tableID);
             tableIDToPhotonIDDic.Add(tableID, photonID);
         }
 
@@ -1294,7 +1294,7 @@ public class GamePlayController : MonoBehaviour
 
         LogDictionary(tableIDToPhotonIDDic, test1log);
         LogDictionary(playersInRoomID_IndexDic, test2log);
-        LogDictionary(photonIDToTabeIDDic, test3log);
+        LogDictionary(photonIDToTableIDDic, test3log);
 		int cplayerid = -1;
 
 		int ictable = 0;
@@ -1503,7 +1503,7 @@ public class GamePlayController : MonoBehaviour
 	/// </summary>
 	void TellEveryOneThatIHaveSeenMyCards (int playerID)
     {
-        tableIDOfPlayersWhoHaveSeenCards.Add(photonIDToTabeIDDic[playerID]);
+        tableIDOfPlayersWhoHaveSeenCards.Add(photonIDToTableIDDic[playerID]);
 
         for (int i = 0; i < 5; i++)
         {
@@ -1722,7 +1722,7 @@ public class GamePlayController : MonoBehaviour
 
     void TellEveryOneThatIAmIn(int playerID)
     {
-		InoutArrayList.Add (photonIDToTabeIDDic [playerID] - 1);
+		InoutArrayList.Add (photonIDToTableIDDic [playerID] - 1);
     }
 
     void DisableChaalBlindButton_1()
@@ -2047,7 +2047,7 @@ public class GamePlayController : MonoBehaviour
         {
             int firstTurnIndex = dealerIndex;
             firstTurnIndex = firstTurnIndex <= playersCurrentlyPlaying.Count - 1 ? firstTurnIndex : 0;
-            whichPlayersTurn = photonIDToTabeIDDic[playersCurrentlyPlaying[firstTurnIndex]];
+            whichPlayersTurn = photonIDToTableIDDic[playersCurrentlyPlaying[firstTurnIndex]];
             increaseWhichPlayersTurn();
             isFirstTurn = false;
         }
@@ -2291,7 +2291,7 @@ public class GamePlayController : MonoBehaviour
                 int index = -1;
 
                 // Converts the photon ID back to a 0-based seat index for cardsList.
-                index = photonIDToTabeIDDic[pid] - 1;
+                index = photonIDToTableIDDic[pid] - 1;
 
 				t.GetComponent<Image>().sprite = cardsList[index][seat_card_counters[index]].GetComponent<Image>().sprite;
                 seat_card_counters[index]++;
@@ -2639,7 +2639,7 @@ public class GamePlayController : MonoBehaviour
                     int pid = tableIDToPhotonIDDic[t.GetComponent<CardProperties>().whichPlayerHaveThisCard];
                     int index = -1;
 
-                    index = photonIDToTabeIDDic[pid] - 1;
+                    index = photonIDToTableIDDic[pid] - 1;
 
                     t.GetComponent<Image>().sprite = cardsList[index][seat_card_counters[index]].GetComponent<Image>().sprite;
                     seat_card_counters[index]++;

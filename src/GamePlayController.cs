@@ -103,7 +103,7 @@ public class GamePlayController : MonoBehaviour
 	public int GeneratedCode;
 
 	public GameObject disconnectInternet;
-	private bool isNeworkCheck;
+	private bool isNetworkCheck;
 
 	private enum StakeType
 	{
@@ -190,7 +190,7 @@ public class GamePlayController : MonoBehaviour
 	public bool hasSeenCards;
 	public bool isSwitchedTable;
 	private bool isCardsSeenByPlayer;
-	private bool isCardsPackedyPlayer;
+	private bool isCardsPackedByPlayer;
 	private bool isCardDistributed;
 	private bool isDealerSelected;
 
@@ -216,7 +216,7 @@ public class GamePlayController : MonoBehaviour
 	public GameObject panelObject;
 
 
-	public Dictionary<int, int> photonIDToTabeIDDic;
+	public Dictionary<int, int> photonIDToTableIDDic;
 
 	long minMoneyNeeded = 0;
     Dictionary<int, int> playersInRoomID_IndexDic;
@@ -227,7 +227,7 @@ public class GamePlayController : MonoBehaviour
     private int index;
     private int checkAtWhatPosToInstantiate;
     private int myPositionOnTable;
-    private int totalCardsDistrbuted;
+    private int totalCardsDistributed;
     private int countCheck;
     private int seatIndex;
     private int cardsDistributed;
@@ -393,7 +393,7 @@ public class GamePlayController : MonoBehaviour
 
         listOfTableIDS = new List<int>();
 
-        photonIDToTabeIDDic = new Dictionary<int, int>();
+        photonIDToTableIDDic = new Dictionary<int, int>();
 		tableIDToPhotonIDDic = new Dictionary<int, int>();
 
         seeMyCardsButton = UIManager._instance.seeMyCardsButton.GetComponent<Button>();
@@ -530,14 +530,14 @@ public class GamePlayController : MonoBehaviour
     /// </summary>
     public void SyncPhotonIDTableID(int photonID, int tableID, int j, int count,int hisID)
     {
-        MyDebug.Log("Photon IDS " + photonIDToTabeIDDic.Count);
+        MyDebug.Log("Photon IDS " + photonIDToTableIDDic.Count);
 
         if (!listOfTableIDS.Contains(tableID))
         {
             listOfTableIDS.Add(tableID);
             listOfTableIDS.Sort();
 
-            photonIDToTabeIDDic.Add(photonID, tableID);
+            photonIDToTableIDDic.Add(photonID, tableID);
             tableIDToPhotonIDDic.Add(tableID, photonID);
         }
 
@@ -739,7 +739,7 @@ public class GamePlayController : MonoBehaviour
                     }
                 }
                 MyDebug.Log("U7");
-                isNeworkCheck = true;
+                isNetworkCheck = true;
                 Invoke("UpdateSitRoom", 2.0f);
             }
             else
@@ -804,7 +804,7 @@ public class GamePlayController : MonoBehaviour
                     }
                 }
                 MyDebug.Log("U7");
-                isNeworkCheck = true;
+                isNetworkCheck = true;
                 Invoke("UpdateSitRoom", 2.0f);
             }
             else
@@ -861,15 +861,15 @@ public class GamePlayController : MonoBehaviour
         totalIdleRound = 0;
 		int id1 = 0, id2 = 0;
 		for (int i = 0; i < 5; i++) {
-			string x = PlayerGameObjects [i].transform.FindChild ("playernumber").GetComponent<Text> ().text;
-			if (kisneMara.ToString ().Equals (x)) {
+			string seatNumber = PlayerGameObjects [i].transform.FindChild ("playernumber").GetComponent<Text> ().text;
+			if (kisneMara.ToString ().Equals (seatNumber)) {
 				id1 = i;
 				break;
 			}
 		}
 		for (int i = 0; i < 5; i++) {
-			string x = PlayerGameObjects [i].transform.FindChild ("playernumber").GetComponent<Text> ().text;
-			if (kiskoMara.ToString ().Equals (x)) {
+			string seatNumber = PlayerGameObjects [i].transform.FindChild ("playernumber").GetComponent<Text> ().text;
+			if (kiskoMara.ToString ().Equals (seatNumber)) {
 				id2 = i;
 				break;
 			}
@@ -924,7 +924,7 @@ public class GamePlayController : MonoBehaviour
             tableIDOfPlayersWhoHaveSeenCards.Clear();
             playersWhoHavePacked.Clear();
             indexPlayerPlaying = 0;
-            totalCardsDistrbuted = 0;
+            totalCardsDistributed = 0;
 
 			thisGameBootAmount = RandomMatchmaker._instance.bootAmount;
 			PotOfChips.SetActive(true);
@@ -1236,15 +1236,15 @@ public class GamePlayController : MonoBehaviour
 
 			// Each seat gets three cards. cardNumberPosition records the 0-based round (0, 1 or 2)
 			// in which this card was dealt.
-			if( totalCardsDistrbuted < 3 ) {
+			if( totalCardsDistributed < 3 ) {
 				logStr += "Instantiating card \n";
-				ACard = GameObject.Instantiate (cardPrefab, base.transform.localPosition, base.transform.localRotation);
+				ACard = GameObject.Instantiate (cardPrefab, transform.localPosition, transform.localRotation);
 				ACard.transform.parent = cardParent.transform;
 				ACard.transform.localPosition = cardHolder.transform.localPosition;
 				ACard.transform.localScale = new Vector3 (0.37f, 0.37f, 1);
 
 				ACard.GetComponent<CardProperties> ().whichPlayerHaveThisCard = indexPlayerPlaying;
-				ACard.GetComponent<CardProperties> ().cardNumberPosition = totalCardsDistrbuted;
+				ACard.GetComponent<CardProperties> ().cardNumberPosition = totalCardsDistributed;
 			} else {
 				logStr += "totalcards greater than 3 \n";
 
@@ -1253,7 +1253,7 @@ public class GamePlayController : MonoBehaviour
 			tTimesCalled = 0;
 			// Once the counter passes 2, all three rounds are done. roundOver blocks further deals
 			// until FinishingUpTheRound or a reset clears it.
-			if (totalCardsDistrbuted > 2 && !roundOver) {
+			if (totalCardsDistributed > 2 && !roundOver) {
 				roundOver = true;
 				ActivateSeeButton ();
 				return;
@@ -1294,7 +1294,7 @@ public class GamePlayController : MonoBehaviour
 
         LogDictionary(tableIDToPhotonIDDic, test1log);
         LogDictionary(playersInRoomID_IndexDic, test2log);
-        LogDictionary(photonIDToTabeIDDic, test3log);
+        LogDictionary(photonIDToTableIDDic, test3log);
 		int cplayerid = -1;
 
 		int ictable = 0;
@@ -1355,7 +1355,7 @@ public class GamePlayController : MonoBehaviour
 			logStr += "Index more than 5. resetting to 0 \n";
 
 			cardsDistributed = 0;
-			totalCardsDistrbuted++;
+			totalCardsDistributed++;
     		indexPlayerPlaying = 0;
 			increaseIndexPlayerPlaying ();
     	}
@@ -1471,8 +1471,7 @@ public class GamePlayController : MonoBehaviour
 
     void changeCardNow (int k, int j, _CardData.Suits s, int value, int playerId, string name)
     {
-		List<_CardData> cardDataList = new List<_CardData>();
-		cardDataList = _testGenerateCards.instance.getListOfCards ();
+		List<_CardData> cardDataList = _testGenerateCards.instance.getListOfCards ();
 		MyDebug.Log ("ID: " + playerId + ", CardDataCount: " + cardDataList.Count);
         // value is 1-based; cardDataList[value - 1] is the replacement card.
         MyDebug.Log("Orig1Card: " + playerCards[j].GetComponent<CardInfo>().name + ", changeCard: " + _testGenerateCards.instance.cardDataList[value - 1].name);
@@ -1504,7 +1503,7 @@ public class GamePlayController : MonoBehaviour
 	/// </summary>
 	void TellEveryOneThatIHaveSeenMyCards (int playerID)
     {
-        tableIDOfPlayersWhoHaveSeenCards.Add(photonIDToTabeIDDic[playerID]);
+        tableIDOfPlayersWhoHaveSeenCards.Add(photonIDToTableIDDic[playerID]);
 
         for (int i = 0; i < 5; i++)
         {
@@ -1723,7 +1722,7 @@ public class GamePlayController : MonoBehaviour
 
     void TellEveryOneThatIAmIn(int playerID)
     {
-		InoutArrayList.Add (photonIDToTabeIDDic [playerID] - 1);
+		InoutArrayList.Add (photonIDToTableIDDic [playerID] - 1);
     }
 
     void DisableChaalBlindButton_1()
@@ -2048,7 +2047,7 @@ public class GamePlayController : MonoBehaviour
         {
             int firstTurnIndex = dealerIndex;
             firstTurnIndex = firstTurnIndex <= playersCurrentlyPlaying.Count - 1 ? firstTurnIndex : 0;
-            whichPlayersTurn = photonIDToTabeIDDic[playersCurrentlyPlaying[firstTurnIndex]];
+            whichPlayersTurn = photonIDToTableIDDic[playersCurrentlyPlaying[firstTurnIndex]];
             increaseWhichPlayersTurn();
             isFirstTurn = false;
         }
@@ -2251,15 +2250,15 @@ public class GamePlayController : MonoBehaviour
 
     /// <summary>
     /// Ends the hand and turns face up every card of the seats that have not packed.
-    /// random_counters tracks which of the three sprites of each seat comes next.
+    /// seat_card_counters tracks which of the three sprites of each seat comes next.
     /// </summary>
     void CallSeeMyCards()
     {
         isGameOver = true;
         DisableTurnAnimationForAll();
-        int[] random_counters = new int[5];
-		for (int i = 0; i < random_counters.Length; i++) {
-			random_counters [i] = 0;
+        int[] seat_card_counters = new int[5];
+		for (int i = 0; i < seat_card_counters.Length; i++) {
+			seat_card_counters [i] = 0;
 		}
         seeMyCardsButton.gameObject.SetActive(false);
         List<int> tableIDsWhoHaveNotPacked = new List<int>();
@@ -2292,10 +2291,10 @@ public class GamePlayController : MonoBehaviour
                 int index = -1;
 
                 // Converts the photon ID back to a 0-based seat index for cardsList.
-                index = photonIDToTabeIDDic[pid] - 1;
+                index = photonIDToTableIDDic[pid] - 1;
 
-				t.GetComponent<Image>().sprite = cardsList[index][random_counters[index]].GetComponent<Image>().sprite;
-                random_counters[index]++;
+				t.GetComponent<Image>().sprite = cardsList[index][seat_card_counters[index]].GetComponent<Image>().sprite;
+                seat_card_counters[index]++;
             }
         }
 
@@ -2491,12 +2490,12 @@ public class GamePlayController : MonoBehaviour
 			}
 			tableIDsWhoHaveNotPacked.Sort ();
 			t = _compareCards.instance.OnTestCards (tableIDsWhoHaveNotPacked [0] - 1, tableIDsWhoHaveNotPacked [1] - 1);
-			int temp = t;
+			int best = t;
 			for (int i = 0; i < tableIDsWhoHaveNotPacked.Count; i++) {
 				for (int j = i; j < tableIDsWhoHaveNotPacked.Count; j++) {
-					t = _compareCards.instance.OnTestCards (temp, tableIDsWhoHaveNotPacked [j] - 1);
-					if (temp != t) {
-						temp = t;
+					t = _compareCards.instance.OnTestCards (best, tableIDsWhoHaveNotPacked [j] - 1);
+					if (best != t) {
+						best = t;
 					}
 				}
 			}
@@ -2582,7 +2581,7 @@ public class GamePlayController : MonoBehaviour
     /// Resets the per-hand flags (boot taken, first turn, rounds played) so the next hand starts
     /// clean, then reveals the unpacked hands and plays the win effects.
     /// </summary>
-    void ShowWinner(int winnerTableID,string winnnnnsCards)
+    void ShowWinner(int winnerTableID,string winningCards)
     {
         isGameOver = true;
 		isbetgiven = false;
@@ -2609,9 +2608,9 @@ public class GamePlayController : MonoBehaviour
 
         int winnerIndex = winnerTableID - 1;
 
-            int[] random_counters = new int[5];
-			for (int i = 0; i < random_counters.Length; i++) {
-				random_counters [i] = 0;
+            int[] seat_card_counters = new int[5];
+			for (int i = 0; i < seat_card_counters.Length; i++) {
+				seat_card_counters [i] = 0;
 			}
             List<int> tableIDsWhoHaveNotPacked = new List<int>();
             for (int i = 1; i <= 5; i++)
@@ -2640,10 +2639,10 @@ public class GamePlayController : MonoBehaviour
                     int pid = tableIDToPhotonIDDic[t.GetComponent<CardProperties>().whichPlayerHaveThisCard];
                     int index = -1;
 
-                    index = photonIDToTabeIDDic[pid] - 1;
+                    index = photonIDToTableIDDic[pid] - 1;
 
-                    t.GetComponent<Image>().sprite = cardsList[index][random_counters[index]].GetComponent<Image>().sprite;
-                    random_counters[index]++;
+                    t.GetComponent<Image>().sprite = cardsList[index][seat_card_counters[index]].GetComponent<Image>().sprite;
+                    seat_card_counters[index]++;
                 }
             }
 
@@ -2669,7 +2668,7 @@ public class GamePlayController : MonoBehaviour
 
 			if (XMLParser.instance.lstClsPlayer.Count >= winnerTableID)
 			{
-				XMLParser.instance.lstClsPlayer[winnerTableID - 1].chipsCount = long.Parse(myMoney.ToString());
+				XMLParser.instance.lstClsPlayer[winnerTableID - 1].chipsCount = myMoney;
 			}
 		}
 
@@ -2737,9 +2736,9 @@ public class GamePlayController : MonoBehaviour
         }
     }
 
-    void changeWinnerValue(int tIndex, long mm)
+    void changeWinnerValue(int tIndex, long money)
     {
-        moneyGameobjects[tIndex].GetComponent<Text>().text = AddCommasOrConvertToLAndCr(mm);
+        moneyGameobjects[tIndex].GetComponent<Text>().text = AddCommasOrConvertToLAndCr(money);
     }
     void makeDealerfalse(){
 		isDealerSelected = false;
@@ -2896,8 +2895,8 @@ public class GamePlayController : MonoBehaviour
         int packed_ID = 0;
         for (int i = 0; i < 5; i++)
         {
-            string x = PlayerGameObjects[i].transform.FindChild("playernumber").GetComponent<Text>().text;
-            if (x == playerNO)
+            string seatNumber = PlayerGameObjects[i].transform.FindChild("playernumber").GetComponent<Text>().text;
+            if (seatNumber == playerNO)
             {
 				if(PlayerPrefs.GetString("IsSoundOn")=="true"){
 					SoundManageSource.PlayOneShot (clip_pack);
@@ -2905,10 +2904,10 @@ public class GamePlayController : MonoBehaviour
 
                 showNotPlayingOrPackUI();
                 packed_ID = i;
-                string b = PlayerGameObjects[i].transform.FindChild("playerID").GetComponent<Text>().text;
-                if (!playersWhoHavePacked.Contains(int.Parse(b)))
+                string seatPlayerID = PlayerGameObjects[i].transform.FindChild("playerID").GetComponent<Text>().text;
+                if (!playersWhoHavePacked.Contains(int.Parse(seatPlayerID)))
                 {
-                    playersWhoHavePacked.Add(int.Parse(b));
+                    playersWhoHavePacked.Add(int.Parse(seatPlayerID));
                     totalPlayersInGame = playersCurrentlyPlaying.Count - playersWhoHavePacked.Count;
                 }
                     timerCircle[i].SetActive(false);
@@ -3121,7 +3120,7 @@ public class GamePlayController : MonoBehaviour
 
         if (Application.internetReachability == NetworkReachability.NotReachable)
         {
-            if (isNeworkCheck)
+            if (isNetworkCheck)
                 disconnectInternet.SetActive(true);
         }
 
@@ -3215,9 +3214,9 @@ public class GamePlayController : MonoBehaviour
 
             for (int i = 0; i < 5; i++)
             {
-                string x = PlayerGameObjects[i].transform.FindChild("playernumber").GetComponent<Text>().text;
+                string seatNumber = PlayerGameObjects[i].transform.FindChild("playernumber").GetComponent<Text>().text;
 
-                if (x == playerNO)
+                if (seatNumber == playerNO)
                 {
 					if(PlayerPrefs.GetString("IsSoundOn")=="true"){
 						SoundManageSource.PlayOneShot (clip_pack);
@@ -3226,10 +3225,10 @@ public class GamePlayController : MonoBehaviour
                     showNotPlayingOrPackUI();
 
                     packed_ID = i;
-                    string b = PlayerGameObjects[i].transform.FindChild("playerID").GetComponent<Text>().text;
-                    if (!string.IsNullOrEmpty(b) && !playersWhoHavePacked.Contains(int.Parse(b)))
+                    string seatPlayerID = PlayerGameObjects[i].transform.FindChild("playerID").GetComponent<Text>().text;
+                    if (!string.IsNullOrEmpty(seatPlayerID) && !playersWhoHavePacked.Contains(int.Parse(seatPlayerID)))
                     {
-                        playersWhoHavePacked.Add(int.Parse(b));
+                        playersWhoHavePacked.Add(int.Parse(seatPlayerID));
                         totalPlayersInGame = playersCurrentlyPlaying.Count - playersWhoHavePacked.Count;
 
                     }
@@ -3286,8 +3285,8 @@ public class GamePlayController : MonoBehaviour
         int index = 0;
         for (int i = 0; i < 5; i++ )
         {
-            string x = PlayerGameObjects[i].transform.FindChild("playernumber").GetComponent<Text>().text;
-            if (x == whichPlayersTurn.ToString())
+            string seatNumber = PlayerGameObjects[i].transform.FindChild("playernumber").GetComponent<Text>().text;
+            if (seatNumber == whichPlayersTurn.ToString())
             {
                 index = i;
                 break;
@@ -3339,7 +3338,7 @@ public class GamePlayController : MonoBehaviour
         	this.t = 0.0f;
 		}
 
-        totalCardsDistrbuted = 0;
+        totalCardsDistributed = 0;
         seatIndex = 0;
         whichPlayersTurn = 0;
         roundOver = false;
@@ -3438,7 +3437,7 @@ public class GamePlayController : MonoBehaviour
 
 			chips.transform.GetChild(0).GetChild(1).GetComponent<Text>().text = string.Empty;
 			UIManager._instance.betAmountText.text = startingBootAmount.ToString();
-			totalCardsDistrbuted = 0;
+			totalCardsDistributed = 0;
 			seatIndex = 0;
 			whichPlayersTurn = 0;
 			roundOver = false;
@@ -3457,7 +3456,7 @@ public class GamePlayController : MonoBehaviour
             Destroy(cardParent.transform.GetChild(i).gameObject);
         }
         isGameStarted = false;
-        totalCardsDistrbuted = 0;
+        totalCardsDistributed = 0;
         seatIndex = 0;
         whichPlayersTurn = 0;
         roundOver = false;
@@ -3477,9 +3476,9 @@ public class GamePlayController : MonoBehaviour
         {
             Destroy(cardParent.transform.GetChild(i).gameObject);
         }
-        isNeworkCheck = false;
+        isNetworkCheck = false;
         isGameStarted = false;
-        totalCardsDistrbuted = 0;
+        totalCardsDistributed = 0;
         seatIndex = 0;
         whichPlayersTurn = 0;
         roundOver = false;
@@ -3813,14 +3812,14 @@ public class GamePlayController : MonoBehaviour
 			valueInLacs = System.Math.Round (valueInLacs, 2);
 			temp = valueInLacs + "L";
 		} else {
-			double valueInLacsLatest = value / 10000000.0;
-			valueInLacsLatest = System.Math.Round (valueInLacsLatest, 2);
-			if (valueInLacsLatest > 99999 && valueInLacsLatest < 10000000) {
-				valueInLacsLatest = valueInLacsLatest / 100000;
-				valueInLacsLatest = System.Math.Round (valueInLacsLatest, 2);
-				temp = valueInLacsLatest + "L Cr";
+			double valueInCrores = value / 10000000.0;
+			valueInCrores = System.Math.Round (valueInCrores, 2);
+			if (valueInCrores > 99999 && valueInCrores < 10000000) {
+				valueInCrores = valueInCrores / 100000;
+				valueInCrores = System.Math.Round (valueInCrores, 2);
+				temp = valueInCrores + "L Cr";
 			} else {
-				temp = valueInLacsLatest + "Cr";
+				temp = valueInCrores + "Cr";
 			}
 		}
 		return temp;
@@ -3856,21 +3855,21 @@ public class GamePlayController : MonoBehaviour
 			valueInLacs = System.Math.Round (valueInLacs, 2);
             temp= valueInLacs+"L";
 		} else {
-			double valueInLacsLatest = value/10000000.0;
-			valueInLacsLatest = System.Math.Round (valueInLacsLatest, 2);
-			if (valueInLacsLatest > 99999 && valueInLacsLatest < 10000000) {
-				valueInLacsLatest = valueInLacsLatest / 100000;
-				valueInLacsLatest = System.Math.Round (valueInLacsLatest, 2);
-				temp = valueInLacsLatest + "L Cr";
+			double valueInCrores = value/10000000.0;
+			valueInCrores = System.Math.Round (valueInCrores, 2);
+			if (valueInCrores > 99999 && valueInCrores < 10000000) {
+				valueInCrores = valueInCrores / 100000;
+				valueInCrores = System.Math.Round (valueInCrores, 2);
+				temp = valueInCrores + "L Cr";
 			} else {
-				temp = valueInLacsLatest + "Cr";
+				temp = valueInCrores + "Cr";
 			}
         }
         return temp;
     }
 
     /// <summary>
-    /// Groups digits by thousands. Each pass stores the low three digits in high[i] and continues
+    /// Groups digits by thousands. Each pass stores the low three digits in groups[i] and continues
     /// with the quotient. 1234567 gives "1,234,567" and 1005 gives "1,005", with zero groups padded
     /// to three digits. The arrays hold three groups, so values must stay below 10^12.
     /// </summary>
@@ -3879,34 +3878,34 @@ public class GamePlayController : MonoBehaviour
 			return value + "";
 		}
 
-		int[] low = new int[ 3 ];
-		int[] high = new int[ 3 ];
+		int[] quotients = new int[ 3 ];
+		int[] groups = new int[ 3 ];
 
 		int i = 0;
 		while( value >= 1000 ) {
-			low[ i ] = (int)(value / 1000);
-			high[ i ] = (int)(value % 1000);
+			quotients[ i ] = (int)(value / 1000);
+			groups[ i ] = (int)(value % 1000);
 			value = (int) (value / 1000);
 			i++;
 		}
 
 		int maxIndex = i - 1;
 
-		string temp = low[ maxIndex ] + "";
+		string temp = quotients[ maxIndex ] + "";
 		for( i = maxIndex; i >= 0; i-- ) {
-			if( high[ i ] == 0 ) {
+			if( groups[ i ] == 0 ) {
 				temp += ",000";
 				continue;
-			}else if(high[i]<10){
-				temp += ",00" + high[ i ];
+			}else if(groups[i]<10){
+				temp += ",00" + groups[ i ];
 				continue;
 			
-			} else if (high[i]>=10 && high[i]<100){
-				temp += ",0" + high[ i ];
+			} else if (groups[i]>=10 && groups[i]<100){
+				temp += ",0" + groups[ i ];
 				continue;
 			
 			}
-			temp += "," + high[ i ];
+			temp += "," + groups[ i ];
 		}
 
 		return temp;

@@ -6,23 +6,23 @@ using TEENPATTI;
 /// <summary>
 /// Keeps the full card list and a separate queue; drawing only uses up the queue.
 /// </summary>
-public class Deck<ICard> : IDeck<ICard>
+public class Deck<TCard> : IDeck<TCard>
 {
     private readonly IShuffler shuffler;
-    private List<ICard> cards;
-    private Queue<ICard> cardsqueue;
+    private List<TCard> cards;
+    private Queue<TCard> cardsqueue;
 
-    public Deck(IEnumerable<ICard> cards)
+    public Deck(IEnumerable<TCard> cards)
     {
-        this.cards = new List<ICard>(cards);
-        cardsqueue = new Queue<ICard>(cards);
+        this.cards = new List<TCard>(cards);
+        cardsqueue = new Queue<TCard>(cards);
     }
 
-    public Deck(IShuffler shuffler, IEnumerable<ICard> cards)
+    public Deck(IShuffler shuffler, IEnumerable<TCard> cards)
     {
         this.shuffler = shuffler;
-        this.cards = new List<ICard>(cards);
-        cardsqueue = new Queue<ICard>(cards);
+        this.cards = new List<TCard>(cards);
+        cardsqueue = new Queue<TCard>(cards);
     }
 
     /// <summary>
@@ -30,9 +30,9 @@ public class Deck<ICard> : IDeck<ICard>
     /// </summary>
     public bool IsEmpty => !cardsqueue.Any();
 
-    public List<ICard> GetDeck => cards.ToList();
+    public List<TCard> GetDeck => cards.ToList();
 
-    public ICard DrawCard()
+    public TCard DrawCard()
     {
         return Draw(1).First();
     }
@@ -40,7 +40,7 @@ public class Deck<ICard> : IDeck<ICard>
     /// <summary>
     /// This is an iterator, so the count check runs only when the result is first enumerated.
     /// </summary>
-    public IEnumerable<ICard> Draw(int amount)
+    public IEnumerable<TCard> Draw(int amount)
     {
         if (cardsqueue.Count < amount)
             throw new Exception("Not Enough Cards ");
@@ -51,7 +51,7 @@ public class Deck<ICard> : IDeck<ICard>
     {
         // Refills from the full list, so cards already drawn return; a deck built without a
         // shuffler fails here.
-        cardsqueue = new Queue<ICard>(shuffler.Shuffle(cards));
+        cardsqueue = new Queue<TCard>(shuffler.Shuffle(cards));
     }
     
     public void FullDrawCard()

@@ -3,14 +3,14 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// A generic deck contract. ICard is a type parameter here, not a named interface.
+/// A generic deck contract over cards of type TCard.
 /// </summary>
-public interface IDeck <ICard>
+public interface IDeck <TCard>
 {   
     bool IsEmpty { get; }
     void Shuffle();
-    ICard DrawCard();
+    TCard DrawCard();
     void FullDrawCard();
-    List<ICard> GetDeck { get; }
-    IEnumerable<ICard> Draw(int amount);
+    List<TCard> GetDeck { get; }
+    IEnumerable<TCard> Draw(int amount);
 }  

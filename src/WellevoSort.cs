@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// A card as Deck (Deck.2.cs) sorts it: suit 0-3 (SUIT order) and rank 1-13 (CardNumber order,
+/// A card as Deck (Deck.cs) sorts it: suit 0-3 (SUIT order) and rank 1-13 (CardNumber order,
 /// 1 = TWO, 13 = ACE). compareTo orders by suit, then rank, the order new Deck() builds.
 /// </summary>
 public class WellevoSort

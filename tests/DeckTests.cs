@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Xunit;
 
-// R2: DeckFactory's builders, Deck<T> and the sorting Deck of Deck.2.cs.
+// R2: DeckFactory's builders, Deck<T> and the sorting Deck of Deck.cs.
 public class DeckTests
 {
     static List<string> Ids(IDeck<StandardCard> deck) => deck.GetDeck.Select(c => c.StandardCardID).ToList();

@@ -7,9 +7,9 @@ public class Deck{
 	{
 		cards=new WellevoSort[n];
 	}
-	public Deck(WellevoSort[] carda)
+	public Deck(WellevoSort[] cards)
 	{
-		cards=carda;
+		this.cards=cards;
 	}
 	public Deck()
 	{
@@ -42,7 +42,7 @@ public class Deck{
 			cards[i].print();
 		}
 	}
-	public int findCardA(WellevoSort card)
+	public int findCard(WellevoSort card)
 	{
 		for(int i=0;i<cards.Length;i++)
 		{
@@ -88,7 +88,7 @@ public class Deck{
 		int resint=UnityEngine.Random.Range(low, high+1);
 		return resint;
 	}
-	public void swapCardAs(int i, int j)
+	public void swapCards(int i, int j)
 	{
 		WellevoSort swapme=cards[i];
 		cards[i]=cards[j];
@@ -101,7 +101,7 @@ public class Deck{
 		for(int i=0;i<cards.Length;i++)
 		{
 			int rand=randInt(i, cards.Length-1);
-			swapCardAs(i, rand);
+			swapCards(i, rand);
 		}
 	}
 	public void sort()
@@ -109,11 +109,11 @@ public class Deck{
 		// In-place selection sort, O(n²) comparisons.
 		for(int i=0;i<cards.Length;i++)
 		{
-			int iLow = indexLowestCardA(i, cards.Length-1);
-			swapCardAs(i, iLow);
+			int iLow = indexLowestCard(i, cards.Length-1);
+			swapCards(i, iLow);
 		}
 	}
-	public int indexLowestCardA(int low, int high)
+	public int indexLowestCard(int low, int high)
 	{
 		int smallest = low;
 		for(int i=low+1;i<=high;i++)
@@ -128,12 +128,12 @@ public class Deck{
 	public Deck subdeck(int low, int high)
 	{
 		// high is inclusive: subdeck(0,2) holds 3 cards, sharing the same card objects.
-		Deck un=new Deck(((high - low) + 1));
-		for(int i=0;i<un.cards.Length;i++)
+		Deck sub=new Deck(((high - low) + 1));
+		for(int i=0;i<sub.cards.Length;i++)
 		{
-			un.cards [i] = cards [low + i];
+			sub.cards [i] = cards [low + i];
 		}
-		return un;
+		return sub;
 	}
 	public static Deck merge(Deck d1, Deck d2)
 	{
@@ -183,10 +183,10 @@ public class Deck{
 			// Decks of 0 or 1 card come back as this deck itself, not a copy.
 			return this;
 		}
-		// Length 5 gives mide 2, splitting into 3 and 2 cards.
-		int mide=((cards.Length-1)/2);
-		Deck d0=subdeck(0, mide);
-		Deck d1=subdeck(mide+1, cards.Length-1);
+		// Length 5 gives mid 2, splitting into 3 and 2 cards.
+		int mid=((cards.Length-1)/2);
+		Deck d0=subdeck(0, mid);
+		Deck d1=subdeck(mid+1, cards.Length-1);
 		d0=d0.mergeSort();
 		d1=d1.mergeSort();
 		return merge(d0, d1);

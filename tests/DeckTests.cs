@@ -106,6 +106,6 @@ public class DeckTests
     {
         var deck = new Deck();
         deck.shuffle();
-        Assert.All(new Deck().cards, c => Assert.NotEqual(-1, deck.findCardA(c)));
+        Assert.All(new Deck().cards, c => Assert.NotEqual(-1, deck.findCard(c)));
     }
 }

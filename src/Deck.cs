@@ -85,8 +85,7 @@ public class Deck{
 	{
 		// The int overload of Random.Range excludes its maximum, so +1 makes high inclusive:
 		// randInt(0,51) can return 51.
-		int resint=UnityEngine.Random.Range(low, high+1);
-		return resint;
+		return UnityEngine.Random.Range(low, high+1);
 	}
 	public void swapCards(int i, int j)
 	{

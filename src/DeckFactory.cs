@@ -34,7 +34,7 @@ public class DeckFactory
     /// Every SUIT paired with every CARDRANK except the JOKER suit and the PRINTED rank, so no
     /// joker card is produced.
     /// </summary>
-    public static IDeck<StandardCard> BuildStandartDeckWithoutJoker()
+    public static IDeck<StandardCard> BuildStandardDeckWithoutJoker()
     {
         List<StandardCard> list = new List<StandardCard>();
         foreach (object value in Enum.GetValues(typeof(SUIT)))
@@ -54,7 +54,7 @@ public class DeckFactory
     }
 
 
-    public static IDeck<StandardCard> BuildStandartDeck()
+    public static IDeck<StandardCard> BuildStandardDeck()
     {
         List<StandardCard> list = new List<StandardCard>();
         foreach (object value in Enum.GetValues(typeof(SUIT)))
@@ -79,7 +79,7 @@ public class DeckFactory
         return new Deck<StandardCard>(new Shuffler(), list);
     }
 
-    public static IDeck<StandardCard> BuildStandartDeckToClientSide()
+    public static IDeck<StandardCard> BuildStandardDeckToClientSide()
     {
         List<StandardCard> list = new List<StandardCard>();
         Array values = Enum.GetValues(typeof(SUIT));

@@ -27,7 +27,7 @@ WellevoSort[] proda;
     private void CreatDeck()
     {
 
-        IDeck<StandardCard> standardCards = DeckFactory.BuildStandartDeckWithoutJoker();
+        IDeck<StandardCard> standardCards = DeckFactory.BuildStandardDeckWithoutJoker();
         standardCards.Shuffle();
 
 

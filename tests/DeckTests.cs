@@ -11,7 +11,7 @@ public class DeckTests
     [Fact]
     public void WithoutJokerHoldsEachSuitAndRankOnce()
     {
-        var ids = Ids(DeckFactory.BuildStandartDeckWithoutJoker());
+        var ids = Ids(DeckFactory.BuildStandardDeckWithoutJoker());
         Assert.Equal(52, ids.Distinct().Count());
         Assert.DoesNotContain(ids, id => id.Contains("JOKER") || id.Contains("PRINTED"));
     }
@@ -19,7 +19,7 @@ public class DeckTests
     [Fact]
     public void StandardDeckAddsOnePrintedJoker()
     {
-        var cards = DeckFactory.BuildStandartDeck().GetDeck;
+        var cards = DeckFactory.BuildStandardDeck().GetDeck;
         Assert.Equal(53, cards.Count);
         var joker = Assert.Single(cards, c => c.StandardCardID.Contains("JOKER"));
         Assert.Equal((SUIT.JOKER, CARDRANK.PRINTED), (joker.Suit, joker.rank));
@@ -28,7 +28,7 @@ public class DeckTests
     [Fact]
     public void ClientSideDeckIsThirteenRanksOfOneSuit()
     {
-        var cards = DeckFactory.BuildStandartDeckToClientSide().GetDeck;
+        var cards = DeckFactory.BuildStandardDeckToClientSide().GetDeck;
         Assert.Equal(Enumerable.Range(1, 13), cards.Select(c => c.CardNumber));
         Assert.Single(cards.Select(c => c.Suit).Distinct());
     }
@@ -71,7 +71,7 @@ public class DeckTests
     [Fact]
     public void ShuffleRefillsDrawnCards()
     {
-        var deck = DeckFactory.BuildStandartDeckWithoutJoker();
+        var deck = DeckFactory.BuildStandardDeckWithoutJoker();
         deck.Draw(52).ToList();
         deck.Shuffle();
         Assert.Equal(Ids(deck).OrderBy(x => x), deck.Draw(52).Select(c => c.StandardCardID).OrderBy(x => x));

@@ -32,7 +32,7 @@ public class TeenPattiUtilsTests
     [Fact]
     public void RankAndSuitComeBackFromEveryCardId()
     {
-        foreach (var card in DeckFactory.BuildStandartDeck().GetDeck)
+        foreach (var card in DeckFactory.BuildStandardDeck().GetDeck)
         {
             Assert.Equal(card.rank, TeenPattiUtils.getCardRankByName(card.StandardCardID));
             Assert.Equal(card.Suit, TeenPattiUtils.getCardSuitByName(card.StandardCardID));

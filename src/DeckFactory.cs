@@ -39,13 +39,13 @@ public class DeckFactory
         List<StandardCard> list = new List<StandardCard>();
         foreach (object value in Enum.GetValues(typeof(SUIT)))
         {
-            SUIT ssuit = (SUIT)value;
+            SUIT suit = (SUIT)value;
             foreach (object value2 in Enum.GetValues(typeof(CARDRANK)))
             {
-                CARDRANK ccardrank = (CARDRANK)value2;
-                if (ssuit != SUIT.JOKER && ccardrank != CARDRANK.PRINTED)
+                CARDRANK rank = (CARDRANK)value2;
+                if (suit != SUIT.JOKER && rank != CARDRANK.PRINTED)
                 {
-                    list.Add(new StandardCard(ssuit, ccardrank, false));
+                    list.Add(new StandardCard(suit, rank, false));
                 }
             }
         }
@@ -59,20 +59,20 @@ public class DeckFactory
         List<StandardCard> list = new List<StandardCard>();
         foreach (object value in Enum.GetValues(typeof(SUIT)))
         {
-            SUIT ssuit = (SUIT)value;
+            SUIT suit = (SUIT)value;
             foreach (object value2 in Enum.GetValues(typeof(CARDRANK)))
             {
-                CARDRANK ccardrank = (CARDRANK)value2;
-                if (ssuit != SUIT.JOKER && ccardrank != CARDRANK.PRINTED)
+                CARDRANK rank = (CARDRANK)value2;
+                if (suit != SUIT.JOKER && rank != CARDRANK.PRINTED)
                 {
-                    list.Add(new StandardCard(ssuit, ccardrank, false));
+                    list.Add(new StandardCard(suit, rank, false));
                 }
             }
             // Adds one printed joker when the JOKER suit comes up; the break stops any suit listed
             // after JOKER from being added.
-            if (ssuit == SUIT.JOKER)
+            if (suit == SUIT.JOKER)
             {
-                list.Add(new StandardCard(ssuit, CARDRANK.PRINTED, true));
+                list.Add(new StandardCard(suit, CARDRANK.PRINTED, true));
                 break;
             }
         }
@@ -85,13 +85,13 @@ public class DeckFactory
         Array values = Enum.GetValues(typeof(SUIT));
         // Picks one suit uniformly from all SUIT values, JOKER included, so a JOKER-suited run of
         // ranks is possible.
-        var e=(SUIT)values.GetValue(getRandomIndex(values.Length));        
+        var suit=(SUIT)values.GetValue(getRandomIndex(values.Length));        
         foreach (object value2 in Enum.GetValues(typeof(CARDRANK)))
         {
-            CARDRANK ccardrank = (CARDRANK)value2;
-            if (ccardrank != CARDRANK.PRINTED)
+            CARDRANK rank = (CARDRANK)value2;
+            if (rank != CARDRANK.PRINTED)
             {
-                list.Add(new StandardCard(e, ccardrank, false));
+                list.Add(new StandardCard(suit, rank, false));
             }
         }
         
@@ -103,7 +103,7 @@ public class DeckFactory
         List<StandardCard> list = new List<StandardCard>();
         for (int i = 0; i < cardids.Count; i++)
         {
-            CARDRANK r= TeenPattiUtils.getCardRankByName(cardids[i]);
+            CARDRANK rank= TeenPattiUtils.getCardRankByName(cardids[i]);
             SUIT suit = TeenPattiUtils.getCardSuitByName(cardids[i]);
             bool isJoker = false;
             // Joker flag comes only from the name text, independent of the parsed suit and rank.
@@ -111,7 +111,7 @@ public class DeckFactory
             {
                 isJoker = true;
             }
-            list.Add(new StandardCard(suit, r, isJoker));
+            list.Add(new StandardCard(suit, rank, isJoker));
         }
 
         return new Deck<StandardCard>(new Shuffler(), list);
@@ -127,14 +127,14 @@ public class DeckFactory
             if (cardids[i].Contains("BLANK") || cardids[i].Contains("PC"))
                 continue;
 
-            CARDRANK r = TeenPattiUtils.getCardRankByName(cardids[i]);
+            CARDRANK rank = TeenPattiUtils.getCardRankByName(cardids[i]);
             SUIT suit = TeenPattiUtils.getCardSuitByName(cardids[i]);
             bool isJoker = false;
             if (cardids[i].Contains("JOKER"))
             {
                 isJoker = true;
             }
-            list.Add(new StandardCard(suit, r, isJoker));
+            list.Add(new StandardCard(suit, rank, isJoker));
         }
         if (handler != null)
         {

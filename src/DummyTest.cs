@@ -15,7 +15,7 @@ public class DummyTest : MonoBehaviour
     public string decimaltext;
     public string ouputtext;
     public string ouputtext2;
-WellevoSort[] proda;
+WellevoSort[] sortableCards;
     public string bettextinput = "10000";
     public string outbettext = string.Empty;
     public List<float> inputvalues;
@@ -24,7 +24,7 @@ WellevoSort[] proda;
     public string playername="Alex Sample ";
     public string firstname;
     [ContextMenu("CreateCards")]
-    private void CreatDeck()
+    private void CreateDeck()
     {
 
         IDeck<StandardCard> standardCards = DeckFactory.BuildStandardDeckWithoutJoker();
@@ -76,21 +76,21 @@ WellevoSort[] proda;
     [ContextMenu("SimpleCheckWinner")]
     void CheckSimpleWinner()
     {
-        var temtestplayers = testplayers.Where(x => x.playerdata.uniqueid.Length > 0).ToList();
-        tpr.players = temtestplayers;
-        var tmp = tpr.OnTestCards(temtestplayers[0].playerdata.uniqueid, temtestplayers[1].playerdata.uniqueid);
-        Debug.Log("First Winner ID " + tmp);
-        var previoustmp = tmp;
-        for (int i = 0; i < temtestplayers.Count; i++)
+        var seatedPlayers = testplayers.Where(x => x.playerdata.uniqueid.Length > 0).ToList();
+        tpr.players = seatedPlayers;
+        var winner = tpr.OnTestCards(seatedPlayers[0].playerdata.uniqueid, seatedPlayers[1].playerdata.uniqueid);
+        Debug.Log("First Winner ID " + winner);
+        var previousWinner = winner;
+        for (int i = 0; i < seatedPlayers.Count; i++)
         {
-            for (int j = i; j < temtestplayers.Count; j++)
+            for (int j = i; j < seatedPlayers.Count; j++)
             {
 
-                tmp = tpr.OnTestCards(previoustmp, temtestplayers[j].playerdata.uniqueid);
-                Debug.Log("Winner ID " + tmp + "  tmp  " + previoustmp);
-                if (previoustmp != tmp)
+                winner = tpr.OnTestCards(previousWinner, seatedPlayers[j].playerdata.uniqueid);
+                Debug.Log("Winner ID " + winner + "  tmp  " + previousWinner);
+                if (previousWinner != winner)
                 {
-                    previoustmp = tmp;
+                    previousWinner = winner;
                 }
             }
         }
@@ -142,18 +142,18 @@ WellevoSort[] proda;
     [ContextMenu("CheckHighCard")]
     void CheckHighCard()
     {
-        proda = new WellevoSort[cardsa.Count];
+        sortableCards = new WellevoSort[cardsa.Count];
         for (int i = 0; i < cardsa.Count; i++)
         {
 
             cardsa[i] = new StandardCard(cardsa[i].suit, cardsa[i].rank, false);
-            proda[i] = new WellevoSort(cardsa[i]);
+            sortableCards[i] = new WellevoSort(cardsa[i]);
         }
-        var product = proda.ToList().Any(x => x.stcard.rank != CARDRANK.JACK && x.stcard.rank != CARDRANK.QUEEN && x.stcard.rank != CARDRANK.KING && x.stcard.rank == CARDRANK.ACE);
-        Deck decka = new Deck(proda);
-        decka = decka.mergeSort();
-        decka.cards = decka.getReverseCards();
-        decka.print();
+        var product = sortableCards.ToList().Any(x => x.stcard.rank != CARDRANK.JACK && x.stcard.rank != CARDRANK.QUEEN && x.stcard.rank != CARDRANK.KING && x.stcard.rank == CARDRANK.ACE);
+        Deck deck = new Deck(sortableCards);
+        deck = deck.mergeSort();
+        deck.cards = deck.getReverseCards();
+        deck.print();
     }
     [ContextMenu("GetLimit")]
     private void GetLimit()

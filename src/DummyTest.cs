@@ -149,7 +149,6 @@ WellevoSort[] sortableCards;
             cardsa[i] = new StandardCard(cardsa[i].suit, cardsa[i].rank, false);
             sortableCards[i] = new WellevoSort(cardsa[i]);
         }
-        var product = sortableCards.ToList().Any(x => x.stcard.rank != CARDRANK.JACK && x.stcard.rank != CARDRANK.QUEEN && x.stcard.rank != CARDRANK.KING && x.stcard.rank == CARDRANK.ACE);
         Deck deck = new Deck(sortableCards);
         deck = deck.mergeSort();
         deck.cards = deck.getReverseCards();

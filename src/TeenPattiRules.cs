@@ -59,9 +59,6 @@ public class TeenPattiRules : MonoBehaviour {
 	{
 		playerCards = new List< List<StandardCard> >();
 
-		string temp1 = "Player" + firstPlayerId+"Cards";
-		string temp2 = "Player" + secondPlayerId+"Cards";
-
 		playerCardsIndividual = new List<StandardCard> ();
 		TeenPattiPlayer firstPlayer = players.Find(x=>x.playerdata.uniqueid.Equals(firstPlayerId));
 		playerCardsIndividual.AddRange (firstPlayer.player_cards);
@@ -98,11 +95,9 @@ public class TeenPattiRules : MonoBehaviour {
 		// Runs and tie-breaks need ascending order: index 0 is the lowest card and index 2 the
 		// highest.
 		List< List<StandardCard> > orderByPlayerCards = new List<List< StandardCard>>();
-		List<StandardCard> tempArray = playerCards[0].OrderBy(x => x.CardNumber).ToList();
-		orderByPlayerCards.Add(tempArray);
+		orderByPlayerCards.Add(playerCards[0].OrderBy(x => x.CardNumber).ToList());
 		
-		List<StandardCard> tempArray2 = playerCards[1].OrderBy(x => x.CardNumber).ToList();
-		orderByPlayerCards.Add(tempArray2);
+		orderByPlayerCards.Add(playerCards[1].OrderBy(x => x.CardNumber).ToList());
 
 
 		for (int i = 0; i < totalPlayersPlaying; i++)
@@ -659,11 +654,9 @@ public class TeenPattiRules : MonoBehaviour {
 
 		// Ascending copies used by the run checks and every tie-break below.
 		List< List<StandardCard> > orderByPlayerCards = new List<List< StandardCard>>();
-		List<StandardCard> tempArray = playerCards[0].OrderBy(x => x.CardNumber).ToList();
-		orderByPlayerCards.Add(tempArray);
+		orderByPlayerCards.Add(playerCards[0].OrderBy(x => x.CardNumber).ToList());
 
-		List<StandardCard> tempArray2 = playerCards[1].OrderBy(x => x.CardNumber).ToList();
-		orderByPlayerCards.Add(tempArray2);
+		orderByPlayerCards.Add(playerCards[1].OrderBy(x => x.CardNumber).ToList());
 
 		// Best categories are tried first, and each pass only fills slots still NOTSET.
 		for (int i = 0; i < totalPlayersPlaying; i++)
@@ -1148,8 +1141,7 @@ public class TeenPattiRules : MonoBehaviour {
 		}
 
 		List< List<StandardCard> > orderByPlayerCards = new List<List< StandardCard>>();
-		List<StandardCard> tempArray = playerCards[0].OrderBy(x => x.CardNumber).ToList();
-		orderByPlayerCards.Add(tempArray);
+		orderByPlayerCards.Add(playerCards[0].OrderBy(x => x.CardNumber).ToList());
 
 		for (int i = 0; i < 1; i++)
 		{
@@ -1611,8 +1603,7 @@ public class TeenPattiRules : MonoBehaviour {
 	/// </summary>
 	private bool checkIfTrio(int i)
 	{
-		int first = 0;
-		if (playerCards[i][first].CardNumber == playerCards[i][first + 1].CardNumber && playerCards[i][first + 1].CardNumber == playerCards[i][first + 2].CardNumber)
+		if (playerCards[i][0].CardNumber == playerCards[i][1].CardNumber && playerCards[i][1].CardNumber == playerCards[i][2].CardNumber)
 		{
 			return true;
 		}
@@ -1715,11 +1706,9 @@ public class TeenPattiRules : MonoBehaviour {
 		}
 
 		List< List<StandardCard> > orderByPlayerCards = new List<List< StandardCard>>();
-		List<StandardCard> tempArray = playerCards[0].OrderBy(x => x.CardNumber).ToList();
-		orderByPlayerCards.Add(tempArray);
+		orderByPlayerCards.Add(playerCards[0].OrderBy(x => x.CardNumber).ToList());
 
-		List<StandardCard> tempArray2 = playerCards[1].OrderBy(x => x.CardNumber).ToList();
-		orderByPlayerCards.Add(tempArray2);
+		orderByPlayerCards.Add(playerCards[1].OrderBy(x => x.CardNumber).ToList());
 
 		for (int i = 0; i < totalPlayersPlaying; i++)
 		{
@@ -2215,11 +2204,9 @@ public class TeenPattiRules : MonoBehaviour {
             }
             
             List< List<StandardCard> > orderByPlayerCards = new List<List< StandardCard>>();
-            List<StandardCard> tempArray = playerCards[0].OrderBy(x => x.CardNumber).ToList();
-            orderByPlayerCards.Add(tempArray);
+            orderByPlayerCards.Add(playerCards[0].OrderBy(x => x.CardNumber).ToList());
             
-            List<StandardCard> tempArray2 = playerCards[1].OrderBy(x => x.CardNumber).ToList();
-            orderByPlayerCards.Add(tempArray2);
+            orderByPlayerCards.Add(playerCards[1].OrderBy(x => x.CardNumber).ToList());
             
             // Only slots still NOTSET are tried, so each hand keeps its best category.
             for (int i = 0; i < totalPlayersPlaying; i++)
@@ -2708,7 +2695,6 @@ public class TeenPattiRules : MonoBehaviour {
 	/// </summary>
 	private int countAllCardsValue(int i)
 	{
-		string str = string.Empty;
 		int[] allCardsValues = new int[3];
 		allCardsValues[0] = playerCards[i][0].CardNumber;
 		allCardsValues[1] = playerCards[i][1].CardNumber;
@@ -2746,9 +2732,7 @@ public class TeenPattiRules : MonoBehaviour {
 			}
 		}
 		
-		str = (allCardsValues[0] + allCardsValues[1] + allCardsValues[2])+string.Empty;
-		
-		return int.Parse(str);
+		return allCardsValues[0] + allCardsValues[1] + allCardsValues[2];
 	}
 	
 	/// <summary>
@@ -2853,8 +2837,7 @@ public class TeenPattiRules : MonoBehaviour {
 		// index.
 		for (int i = 0; i < playerCards.Count; i++)
 		{
-			List<StandardCard> tempArray = playerCards[i].OrderBy(x => x.CardNumber).ToList();
-			orderByPlayerCards.Add(tempArray);
+			orderByPlayerCards.Add(playerCards[i].OrderBy(x => x.CardNumber).ToList());
 			
 		}
         
@@ -3490,8 +3473,7 @@ public class TeenPattiRules : MonoBehaviour {
 		playerCards.Add (playerCardsa);
 		
 		List<List<StandardCard>> orderByPlayerCards = new List<List< StandardCard>>();
-		List<StandardCard> tempArray = playerCards[0].OrderBy(x => x.CardNumber).ToList();
-		orderByPlayerCards.Add(tempArray);
+		orderByPlayerCards.Add(playerCards[0].OrderBy(x => x.CardNumber).ToList());
 
 
 		if (islower == false)
@@ -3976,8 +3958,7 @@ public class TeenPattiRules : MonoBehaviour {
 		playerCards.Add (playerCardsa);
 		
 		List<List<StandardCard>> orderByPlayerCards = new List<List< StandardCard>>();
-		List<StandardCard> tempArray = playerCards[0].OrderBy(x => x.CardNumber).ToList();
-		orderByPlayerCards.Add(tempArray);
+		orderByPlayerCards.Add(playerCards[0].OrderBy(x => x.CardNumber).ToList());
 		
 		
 		// All three are replaceable, so they become aces in club, diamond and heart. This check

@@ -104,7 +104,7 @@ public class TeenPattiRules : MonoBehaviour {
 		{
 			// Passes go from the best category down and each one only touches slots still NOTSET,
 			// so a hand keeps its highest category; a same-suit run is never relabelled COLOR.
-			if (winCondition[i] == WINCONDITION.NOTSET && checkIfSameRank(i) && checkIfStraightRun(orderByPlayerCards[i], i))
+			if (winCondition[i] == WINCONDITION.NOTSET && checkIfSameSuit(i) && checkIfStraightRun(orderByPlayerCards[i], i))
 			{
 				winCondition[i] = WINCONDITION.STRAIGHTRUN;
 			}
@@ -124,7 +124,7 @@ public class TeenPattiRules : MonoBehaviour {
 
 		for (int i = 0; i < totalPlayersPlaying; i++)
 		{
-			if (winCondition[i] == WINCONDITION.NOTSET && checkIfSameRank(i))
+			if (winCondition[i] == WINCONDITION.NOTSET && checkIfSameSuit(i))
 			{
 				winCondition[i] = WINCONDITION.COLOR;
 			}
@@ -661,7 +661,7 @@ public class TeenPattiRules : MonoBehaviour {
 		// Best categories are tried first, and each pass only fills slots still NOTSET.
 		for (int i = 0; i < totalPlayersPlaying; i++)
 		{
-			if (winCondition[i] == WINCONDITION.NOTSET && checkIfSameRank(i) && checkIfStraightRun(orderByPlayerCards[i], i))
+			if (winCondition[i] == WINCONDITION.NOTSET && checkIfSameSuit(i) && checkIfStraightRun(orderByPlayerCards[i], i))
 			{
 				winCondition[i] = WINCONDITION.STRAIGHTRUN;
 			}
@@ -677,7 +677,7 @@ public class TeenPattiRules : MonoBehaviour {
 
 		for (int i = 0; i < totalPlayersPlaying; i++)
 		{
-			if (winCondition[i] == WINCONDITION.NOTSET && checkIfSameRank(i))
+			if (winCondition[i] == WINCONDITION.NOTSET && checkIfSameSuit(i))
 			{
 				winCondition[i] = WINCONDITION.COLOR;
 			}
@@ -1145,7 +1145,7 @@ public class TeenPattiRules : MonoBehaviour {
 
 		for (int i = 0; i < 1; i++)
 		{
-			if (winCondition[i] == WINCONDITION.NOTSET && checkIfSameRank(i) && checkIfStraightRun(orderByPlayerCards[i], i))
+			if (winCondition[i] == WINCONDITION.NOTSET && checkIfSameSuit(i) && checkIfStraightRun(orderByPlayerCards[i], i))
 			{
 				winCondition[i] = WINCONDITION.STRAIGHTRUN;
 			}
@@ -1161,7 +1161,7 @@ public class TeenPattiRules : MonoBehaviour {
 
 		for (int i = 0; i < 1; i++)
 		{
-			if (winCondition[i] == WINCONDITION.NOTSET && checkIfSameRank(i))
+			if (winCondition[i] == WINCONDITION.NOTSET && checkIfSameSuit(i))
 			{
 				winCondition[i] = WINCONDITION.COLOR;
 			}
@@ -1613,7 +1613,7 @@ public class TeenPattiRules : MonoBehaviour {
 	/// <summary>
 	/// True when all three cards share a suit; the rank is not looked at.
 	/// </summary>
-	private bool checkIfSameRank(int i)
+	private bool checkIfSameSuit(int i)
 	{
 		if (playerCards[i][0].Suit == playerCards[i][1].Suit && playerCards[i][1].Suit == playerCards[i][2].Suit)
 		{
@@ -1712,7 +1712,7 @@ public class TeenPattiRules : MonoBehaviour {
 
 		for (int i = 0; i < totalPlayersPlaying; i++)
 		{
-			if (winCondition[i] == WINCONDITION.NOTSET && checkIfSameRank(i) && checkIfStraightRun(orderByPlayerCards[i], i))
+			if (winCondition[i] == WINCONDITION.NOTSET && checkIfSameSuit(i) && checkIfStraightRun(orderByPlayerCards[i], i))
 			{
 				winCondition[i] = WINCONDITION.STRAIGHTRUN;
 			}
@@ -1728,7 +1728,7 @@ public class TeenPattiRules : MonoBehaviour {
 
 		for (int i = 0; i < totalPlayersPlaying; i++)
 		{
-			if (winCondition[i] == WINCONDITION.NOTSET && checkIfSameRank(i))
+			if (winCondition[i] == WINCONDITION.NOTSET && checkIfSameSuit(i))
 			{
 				winCondition[i] = WINCONDITION.COLOR;
 			}
@@ -2211,7 +2211,7 @@ public class TeenPattiRules : MonoBehaviour {
             // Only slots still NOTSET are tried, so each hand keeps its best category.
             for (int i = 0; i < totalPlayersPlaying; i++)
             {
-                if (winCondition[i] == WINCONDITION.NOTSET && checkIfSameRank(i) && checkIfStraightRun(orderByPlayerCards[i], i))
+                if (winCondition[i] == WINCONDITION.NOTSET && checkIfSameSuit(i) && checkIfStraightRun(orderByPlayerCards[i], i))
                 {
                     winCondition[i] = WINCONDITION.STRAIGHTRUN;
                 }
@@ -2229,7 +2229,7 @@ public class TeenPattiRules : MonoBehaviour {
             
             for (int i = 0; i < totalPlayersPlaying; i++)
             {
-                if (winCondition[i] == WINCONDITION.NOTSET && checkIfSameRank(i))
+                if (winCondition[i] == WINCONDITION.NOTSET && checkIfSameSuit(i))
                 {
                     winCondition[i] = WINCONDITION.COLOR;
                 }
@@ -2863,7 +2863,7 @@ public class TeenPattiRules : MonoBehaviour {
         
         for (int i = 0; i < totalPlayersPlaying; i++)
         {
-            if (winCondition[i] == WINCONDITION.NOTSET && checkIfSameRank(i) && checkIfStraightRun(orderByPlayerCards[i], i))
+            if (winCondition[i] == WINCONDITION.NOTSET && checkIfSameSuit(i) && checkIfStraightRun(orderByPlayerCards[i], i))
             {
                 winCondition[i] = WINCONDITION.STRAIGHTRUN;
             }
@@ -2881,7 +2881,7 @@ public class TeenPattiRules : MonoBehaviour {
         
         for (int i = 0; i < totalPlayersPlaying; i++)
         {
-            if (winCondition[i] == WINCONDITION.NOTSET && checkIfSameRank(i))
+            if (winCondition[i] == WINCONDITION.NOTSET && checkIfSameSuit(i))
             {
                 winCondition[i] = WINCONDITION.COLOR;
             }

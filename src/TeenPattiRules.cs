@@ -81,7 +81,7 @@ public class TeenPattiRules : MonoBehaviour {
 
 		// Index of the winning slot. Every path below sets it, because the first hand compared
 		// always beats the starting maxRank of 0 when CardNumber is above 0.
-		int colorStraightFlushRunWinner = -1;
+		int winningSlot = -1;
 
 		// Trio is checked on the unsorted hand, since equality does not depend on order.
 		for (int i = 0; i < totalPlayersPlaying; i++)
@@ -183,14 +183,14 @@ public class TeenPattiRules : MonoBehaviour {
 
 		WINCONDITION winConditionToCompare = (WINCONDITION) winnerCondition;
 
-		int maxRank = 0, maxred =99, count=0;
+		int maxRank = 0, lowestBottomCard =99, count=0;
 		
 
 		// A single hand in the best category wins outright; the tie-breaks below are skipped.
 		if (validPlayers.Count == 1)
 		{
 			winner = "Player" +(validPlayersPosition[0]+1);    
-			colorStraightFlushRunWinner = validPlayersPosition[0];  
+			winningSlot = validPlayersPosition[0];  
 		}
 		else
 		{
@@ -209,7 +209,7 @@ public class TeenPattiRules : MonoBehaviour {
 					{
 						maxRank = validPlayers[l][0].CardNumber;
 						winner = "Player" +(validPlayersPosition[l]+1);
-						colorStraightFlushRunWinner = validPlayersPosition[l];
+						winningSlot = validPlayersPosition[l];
 					}
 				}
 				
@@ -237,7 +237,7 @@ public class TeenPattiRules : MonoBehaviour {
 					{
 						maxRank = validPlayers[l][2].CardNumber;
 						winner = "Player" +(validPlayersPosition[l]+1);
-						colorStraightFlushRunWinner = validPlayersPosition[l];
+						winningSlot = validPlayersPosition[l];
 					}
 				}
 
@@ -252,7 +252,7 @@ public class TeenPattiRules : MonoBehaviour {
 				}
 
 			    // Starts above any card number so the first compared hand sets it.
-			    maxred = 99;
+			    lowestBottomCard = 99;
 				// When tied runs top out at 13, the lower bottom card wins. Example: 1,2,13 beats
 				// 11,12,13 because 1 < 11, so the wrapped run ranks above every other run. Below
 				// 13, equal tops mean equal runs and the earlier slot keeps the win.
@@ -262,11 +262,11 @@ public class TeenPattiRules : MonoBehaviour {
 					{
 					for (int l=0; l<WinningPlayers.Count; l ++)
 					{
-						if (WinningPlayers[l][0].CardNumber < maxred  )
+						if (WinningPlayers[l][0].CardNumber < lowestBottomCard  )
 						{
-							maxred = WinningPlayers[l][0].CardNumber;
+							lowestBottomCard = WinningPlayers[l][0].CardNumber;
 							winner = "Player" +(WinningPlayerPosition[l]+1);
-							colorStraightFlushRunWinner = validPlayersPosition[l];
+							winningSlot = validPlayersPosition[l];
 						}
 					}
 					WinningPlayers.Clear ();
@@ -274,7 +274,7 @@ public class TeenPattiRules : MonoBehaviour {
 					count = 0;
 					for (int l=0; l<validPlayers.Count; l ++)
 					{
-						if((validPlayers[l][2].CardNumber == maxRank) && (validPlayers[l][0].CardNumber == maxred) )
+						if((validPlayers[l][2].CardNumber == maxRank) && (validPlayers[l][0].CardNumber == lowestBottomCard) )
 						{
 							WinningPlayers.Add(validPlayers[l]);
 							WinningPlayerPosition.Add(validPlayersPosition[l]);
@@ -299,7 +299,7 @@ public class TeenPattiRules : MonoBehaviour {
 					{
 						maxRank = validPlayers[l][2].CardNumber;
 						winner = "Player" +(validPlayersPosition[l]+1);
-						colorStraightFlushRunWinner = validPlayersPosition[l];
+						winningSlot = validPlayersPosition[l];
 					}
 				}
 
@@ -313,19 +313,19 @@ public class TeenPattiRules : MonoBehaviour {
 					}
 				}
 
-				maxred = 99;  
-				// Example: 1,2,13 against 11,12,13 gives maxred 1, so the wrapped run wins.
+				lowestBottomCard = 99;  
+				// Example: 1,2,13 against 11,12,13 gives lowestBottomCard 1, so the wrapped run wins.
 				if (maxRank == 13 )
 				{
 					if(count>1)
 					{
 						for (int l=0; l<WinningPlayers.Count; l ++)
 						{
-							if (WinningPlayers[l][0].CardNumber < maxred )
+							if (WinningPlayers[l][0].CardNumber < lowestBottomCard )
 							{
-								maxred = WinningPlayers[l][0].CardNumber;
+								lowestBottomCard = WinningPlayers[l][0].CardNumber;
 								winner = "Player" +(WinningPlayerPosition[l]+1);
-								colorStraightFlushRunWinner = validPlayersPosition[l];
+								winningSlot = validPlayersPosition[l];
 							}
 						}
 						WinningPlayers.Clear ();
@@ -334,7 +334,7 @@ public class TeenPattiRules : MonoBehaviour {
 
 						for (int l=0; l<validPlayers.Count; l ++)
 						{
-							if(validPlayers[l][2].CardNumber == maxRank && validPlayers[l][0].CardNumber == maxred)
+							if(validPlayers[l][2].CardNumber == maxRank && validPlayers[l][0].CardNumber == lowestBottomCard)
 							{
 								WinningPlayers.Add(validPlayers[l]);
 								WinningPlayerPosition.Add(validPlayersPosition[l]);
@@ -360,7 +360,7 @@ public class TeenPattiRules : MonoBehaviour {
 					{
 						maxRank = validPlayers[l][2].CardNumber;
 						winner = "Player" +(validPlayersPosition[l]+1);
-						colorStraightFlushRunWinner = validPlayersPosition[l];
+						winningSlot = validPlayersPosition[l];
 					}
 				}
 
@@ -385,7 +385,7 @@ public class TeenPattiRules : MonoBehaviour {
 						{
 							maxRank = WinningPlayers[l][1].CardNumber;
 							winner = "Player" +(WinningPlayerPosition[l]+1);
-							colorStraightFlushRunWinner = validPlayersPosition[l];
+							winningSlot = validPlayersPosition[l];
 						}
 					}
 					
@@ -412,7 +412,7 @@ public class TeenPattiRules : MonoBehaviour {
 							{
 								maxRank = temporaryWinningPlayers[l][0].CardNumber;
 								winner = "Player" +(temporaryWinningPlayerPosition[l]+1);
-								colorStraightFlushRunWinner = validPlayersPosition[l];
+								winningSlot = validPlayersPosition[l];
 							}
 						}
 						
@@ -461,7 +461,7 @@ public class TeenPattiRules : MonoBehaviour {
 					{
 						maxRank = calibratedValidPlayers[l][1].CardNumber;
 						winner = "Player "+(validPlayersPosition[l]+1);
-						colorStraightFlushRunWinner = validPlayersPosition[l];
+						winningSlot = validPlayersPosition[l];
 					}
 				}
 
@@ -487,7 +487,7 @@ public class TeenPattiRules : MonoBehaviour {
 						{
 							maxRank = WinningPlayers[l][0].CardNumber;
 							winner = "Player "+(WinningPlayerPosition[l]+1);
-							colorStraightFlushRunWinner = validPlayersPosition[l];
+							winningSlot = validPlayersPosition[l];
 
 						}
 					}
@@ -514,7 +514,7 @@ public class TeenPattiRules : MonoBehaviour {
 					{
 						maxRank = validPlayers[l][2].CardNumber;
 						winner = "Player "+(validPlayersPosition[l]+1);
-						colorStraightFlushRunWinner = validPlayersPosition[l];
+						winningSlot = validPlayersPosition[l];
 					}
 				}
 
@@ -539,7 +539,7 @@ public class TeenPattiRules : MonoBehaviour {
 						{
 							maxRank = WinningPlayers[l][1].CardNumber;
 							winner = "Player "+(WinningPlayerPosition[l]+1);
-							colorStraightFlushRunWinner = validPlayersPosition[l];
+							winningSlot = validPlayersPosition[l];
 						}
 					}
 
@@ -567,7 +567,7 @@ public class TeenPattiRules : MonoBehaviour {
 							{
 								maxRank = temporaryWinningPlayers[l][0].CardNumber;
 								winner = "Player "+(temporaryWinningPlayerPosition[l]+1);
-								colorStraightFlushRunWinner = validPlayersPosition[l];
+								winningSlot = validPlayersPosition[l];
 							}
 						}
 						count = 0;
@@ -589,12 +589,12 @@ public class TeenPattiRules : MonoBehaviour {
 		}
 
 		// Category name of the winning slot, kept in winnerCardsa for callers.
-		winnerCardsa = winCondition[colorStraightFlushRunWinner].ToString();
+		winnerCardsa = winCondition[winningSlot].ToString();
 		if (winnerCardsa == "NotSet")
 			winnerCardsa = "HighCard";
 		// Slot 0 holds firstPlayerId's cards. A full tie keeps slot 0, so the first player wins
 		// it.
-		if (colorStraightFlushRunWinner == 0)
+		if (winningSlot == 0)
 			return firstPlayerId;
 		else
 			return secondPlayerId;
@@ -639,7 +639,7 @@ public class TeenPattiRules : MonoBehaviour {
 
 		winner = string.Empty;
 
-		int colorStraightFlushRunWinner = -1;
+		int winningSlot = -1;
 
 		Debug.Log("Total Player Playing " + totalPlayersPlaying);
 
@@ -722,12 +722,12 @@ public class TeenPattiRules : MonoBehaviour {
 
 		WINCONDITION winConditionToCompare = (WINCONDITION) winnerCondition;
 
-		int maxRank = 0, maxred =99, count=0;
+		int maxRank = 0, lowestBottomCard =99, count=0;
 
 		if (validPlayers.Count == 1)
 		{
 			winner = "Player"+(validPlayersPosition[0]+1);
-			colorStraightFlushRunWinner = validPlayersPosition[0];
+			winningSlot = validPlayersPosition[0];
 		}
 		else
 		{
@@ -743,7 +743,7 @@ public class TeenPattiRules : MonoBehaviour {
 					{
 						maxRank = validPlayers[l][0].CardNumber;
 						winner = "Player"+(validPlayersPosition[l]+1);
-						colorStraightFlushRunWinner = validPlayersPosition[l];
+						winningSlot = validPlayersPosition[l];
 					}
 				}
 
@@ -770,7 +770,7 @@ public class TeenPattiRules : MonoBehaviour {
 					{
 						maxRank = validPlayers[l][2].CardNumber;
 						winner = "Player" +(validPlayersPosition[l]+1);
-						colorStraightFlushRunWinner = validPlayersPosition[l];
+						winningSlot = validPlayersPosition[l];
 					}
 				}
 
@@ -784,17 +784,17 @@ public class TeenPattiRules : MonoBehaviour {
 					}
 				}
 
-				maxred = 99;
+				lowestBottomCard = 99;
 				// Tied runs topped by 13 prefer the lower bottom card: 1,2,13 beats 11,12,13.
 				if (maxRank == 13 && count > 1)
 				{
 					for (int l=0; l<WinningPlayers.Count; l ++)
 					{
-						if (WinningPlayers[l][0].CardNumber < maxred)
+						if (WinningPlayers[l][0].CardNumber < lowestBottomCard)
 						{
-							maxred = WinningPlayers[l][0].CardNumber;
+							lowestBottomCard = WinningPlayers[l][0].CardNumber;
 							winner = "Player" +(WinningPlayerPosition[l]+1);
-							colorStraightFlushRunWinner = validPlayersPosition[l];
+							winningSlot = validPlayersPosition[l];
 						}
 					}
 					WinningPlayers.Clear ();
@@ -804,7 +804,7 @@ public class TeenPattiRules : MonoBehaviour {
 
 					for (int l=0; l<validPlayers.Count; l ++)
 					{
-						if (validPlayers[l][2].CardNumber == maxRank && validPlayers[l][0].CardNumber == maxred)
+						if (validPlayers[l][2].CardNumber == maxRank && validPlayers[l][0].CardNumber == lowestBottomCard)
 						{
 							WinningPlayers.Add(validPlayers[l]);
 							WinningPlayerPosition.Add(validPlayersPosition[l]);
@@ -826,7 +826,7 @@ public class TeenPattiRules : MonoBehaviour {
 					{
 						maxRank = validPlayers[l][2].CardNumber;
 						winner = "Player" +(validPlayersPosition[l]+1);
-						colorStraightFlushRunWinner = validPlayersPosition[l];
+						winningSlot = validPlayersPosition[l];
 					}
 				}
 
@@ -840,17 +840,17 @@ public class TeenPattiRules : MonoBehaviour {
 					}
 				}
 
-				maxred = 99;
+				lowestBottomCard = 99;
 				// Same rule for plain runs: 1,2,13 beats 11,12,13 on the bottom card.
 				if (maxRank == 13 && count > 1)
 				{
 					for (int l=0; l<WinningPlayers.Count; l ++)
 					{
-						if (WinningPlayers[l][0].CardNumber < maxred)
+						if (WinningPlayers[l][0].CardNumber < lowestBottomCard)
 						{
-							maxred = WinningPlayers[l][0].CardNumber;
+							lowestBottomCard = WinningPlayers[l][0].CardNumber;
 							winner = "Player" +(WinningPlayerPosition[l]+1);
-							colorStraightFlushRunWinner = validPlayersPosition[l];
+							winningSlot = validPlayersPosition[l];
 						}
 					}
 					WinningPlayers.Clear ();
@@ -860,7 +860,7 @@ public class TeenPattiRules : MonoBehaviour {
 
 					for (int l=0; l<validPlayers.Count; l ++)
 					{
-						if (validPlayers[l][2].CardNumber == maxRank && validPlayers[l][0].CardNumber == maxred)
+						if (validPlayers[l][2].CardNumber == maxRank && validPlayers[l][0].CardNumber == lowestBottomCard)
 						{
 							WinningPlayers.Add(validPlayers[l]);
 							WinningPlayerPosition.Add(validPlayersPosition[l]);
@@ -881,7 +881,7 @@ public class TeenPattiRules : MonoBehaviour {
 					{
 						maxRank = validPlayers[l][2].CardNumber;
 						winner = "Player" +(validPlayersPosition[l]+1);
-						colorStraightFlushRunWinner = validPlayersPosition[l];
+						winningSlot = validPlayersPosition[l];
 					}
 				}
 
@@ -905,7 +905,7 @@ public class TeenPattiRules : MonoBehaviour {
 						{
 							maxRank = WinningPlayers[l][1].CardNumber;
 							winner = "Player" +(WinningPlayerPosition[l]+1);
-							colorStraightFlushRunWinner = validPlayersPosition[l];
+							winningSlot = validPlayersPosition[l];
 						}
 					}
 
@@ -932,7 +932,7 @@ public class TeenPattiRules : MonoBehaviour {
 							{
 								maxRank = temporaryWinningPlayers[l][0].CardNumber;
 								winner = "Player" +(temporaryWinningPlayerPosition[l]+1);
-								colorStraightFlushRunWinner = validPlayersPosition[l];
+								winningSlot = validPlayersPosition[l];
 							}
 						}
 
@@ -979,7 +979,7 @@ public class TeenPattiRules : MonoBehaviour {
 					{
 						maxRank = calibratedValidPlayers[l][1].CardNumber;
 						winner = "Player "+(validPlayersPosition[l]+1);
-						colorStraightFlushRunWinner = validPlayersPosition[l];
+						winningSlot = validPlayersPosition[l];
 					}
 				}
 
@@ -1004,7 +1004,7 @@ public class TeenPattiRules : MonoBehaviour {
 						{
 							maxRank = WinningPlayers[l][0].CardNumber;
 							winner = "Player "+(WinningPlayerPosition[l]+1);
-							colorStraightFlushRunWinner = validPlayersPosition[l];
+							winningSlot = validPlayersPosition[l];
 						}
 					}
 
@@ -1028,7 +1028,7 @@ public class TeenPattiRules : MonoBehaviour {
 					{
 						maxRank = validPlayers[l][2].CardNumber;
 						winner = "Player "+(validPlayersPosition[l]+1);
-						colorStraightFlushRunWinner = validPlayersPosition[l];
+						winningSlot = validPlayersPosition[l];
 					}
 				}
 
@@ -1052,7 +1052,7 @@ public class TeenPattiRules : MonoBehaviour {
 						{
 							maxRank = WinningPlayers[l][1].CardNumber;
 							winner = "Player "+(WinningPlayerPosition[l]+1);
-							colorStraightFlushRunWinner = validPlayersPosition[l];
+							winningSlot = validPlayersPosition[l];
 						}
 					}
 
@@ -1079,7 +1079,7 @@ public class TeenPattiRules : MonoBehaviour {
 							{
 								maxRank = temporaryWinningPlayers[l][0].CardNumber;
 								winner = "Player "+(temporaryWinningPlayerPosition[l]+1);
-								colorStraightFlushRunWinner = validPlayersPosition[l];
+								winningSlot = validPlayersPosition[l];
 							}
 						}
 						count = 0;
@@ -1098,12 +1098,12 @@ public class TeenPattiRules : MonoBehaviour {
 			}
 		}
 
-		Debug.Log("XXX " + winCondition[colorStraightFlushRunWinner].ToString());
+		Debug.Log("XXX " + winCondition[winningSlot].ToString());
 		if (winnerCardsa == "NotSet")
 			winnerCardsa = "HighCard";
 
 		// A full tie leaves slot 0 as winner, so firstPlayerId is returned.
-		if (colorStraightFlushRunWinner == 0)
+		if (winningSlot == 0)
 			return firstPlayerId;
 		else
 			return secondPlayerId;
@@ -1129,7 +1129,7 @@ public class TeenPattiRules : MonoBehaviour {
 
 		winner = string.Empty;
 
-		int colorStraightFlushRunWinner = -1;
+		int winningSlot = -1;
 
 		// Loops run for slot 0 only; the other slots stay NOTSET from the reset above.
 		for (int i = 0; i < 1; i++)
@@ -1211,12 +1211,12 @@ public class TeenPattiRules : MonoBehaviour {
 
 		WINCONDITION winConditionToCompare = (WINCONDITION) winnerCondition;
 
-		int maxRank = 0, maxred =99, count=0;
+		int maxRank = 0, lowestBottomCard =99, count=0;
 
 		if (validPlayers.Count == 1)
 		{
 			winner = "Player"+(validPlayersPosition[0]+1);
-			colorStraightFlushRunWinner = validPlayersPosition[0];
+			winningSlot = validPlayersPosition[0];
 		}
 		else
 		{
@@ -1232,7 +1232,7 @@ public class TeenPattiRules : MonoBehaviour {
 					{
 						maxRank = validPlayers[l][0].CardNumber;
 						winner = "Player"+(validPlayersPosition[l]+1);
-						colorStraightFlushRunWinner = validPlayersPosition[l];
+						winningSlot = validPlayersPosition[l];
 					}
 				}
 
@@ -1259,7 +1259,7 @@ public class TeenPattiRules : MonoBehaviour {
 					{
 						maxRank = validPlayers[l][2].CardNumber;
 						winner = "Player" +(validPlayersPosition[l]+1);
-						colorStraightFlushRunWinner = validPlayersPosition[l];
+						winningSlot = validPlayersPosition[l];
 					}
 				}
 
@@ -1273,16 +1273,16 @@ public class TeenPattiRules : MonoBehaviour {
 					}
 				}
 
-				maxred = 99;
+				lowestBottomCard = 99;
 				if (maxRank == 13 && count > 1)
 				{
 					for (int l=0; l<WinningPlayers.Count; l ++)
 					{
-						if (WinningPlayers[l][0].CardNumber < maxred)
+						if (WinningPlayers[l][0].CardNumber < lowestBottomCard)
 						{
-							maxred = WinningPlayers[l][0].CardNumber;
+							lowestBottomCard = WinningPlayers[l][0].CardNumber;
 							winner = "Player" +(WinningPlayerPosition[l]+1);
-							colorStraightFlushRunWinner = validPlayersPosition[l];
+							winningSlot = validPlayersPosition[l];
 						}
 					}
 					WinningPlayers.Clear ();
@@ -1292,7 +1292,7 @@ public class TeenPattiRules : MonoBehaviour {
 
 					for (int l=0; l<validPlayers.Count; l ++)
 					{
-						if (validPlayers[l][2].CardNumber == maxRank && validPlayers[l][0].CardNumber == maxred)
+						if (validPlayers[l][2].CardNumber == maxRank && validPlayers[l][0].CardNumber == lowestBottomCard)
 						{
 							WinningPlayers.Add(validPlayers[l]);
 							WinningPlayerPosition.Add(validPlayersPosition[l]);
@@ -1314,7 +1314,7 @@ public class TeenPattiRules : MonoBehaviour {
 					{
 						maxRank = validPlayers[l][2].CardNumber;
 						winner = "Player" +(validPlayersPosition[l]+1);
-						colorStraightFlushRunWinner = validPlayersPosition[l];
+						winningSlot = validPlayersPosition[l];
 					}
 				}
 
@@ -1328,16 +1328,16 @@ public class TeenPattiRules : MonoBehaviour {
 					}
 				}
 
-				maxred = 99;
+				lowestBottomCard = 99;
 				if (maxRank == 13 && count > 1)
 				{
 					for (int l=0; l<WinningPlayers.Count; l ++)
 					{
-						if (WinningPlayers[l][0].CardNumber < maxred)
+						if (WinningPlayers[l][0].CardNumber < lowestBottomCard)
 						{
-							maxred = WinningPlayers[l][0].CardNumber;
+							lowestBottomCard = WinningPlayers[l][0].CardNumber;
 							winner = "Player" +(WinningPlayerPosition[l]+1);
-							colorStraightFlushRunWinner = validPlayersPosition[l];
+							winningSlot = validPlayersPosition[l];
 						}
 					}
 					WinningPlayers.Clear ();
@@ -1347,7 +1347,7 @@ public class TeenPattiRules : MonoBehaviour {
 
 					for (int l=0; l<validPlayers.Count; l ++)
 					{
-						if (validPlayers[l][2].CardNumber == maxRank && validPlayers[l][0].CardNumber == maxred)
+						if (validPlayers[l][2].CardNumber == maxRank && validPlayers[l][0].CardNumber == lowestBottomCard)
 						{
 							WinningPlayers.Add(validPlayers[l]);
 							WinningPlayerPosition.Add(validPlayersPosition[l]);
@@ -1368,7 +1368,7 @@ public class TeenPattiRules : MonoBehaviour {
 					{
 						maxRank = validPlayers[l][2].CardNumber;
 						winner = "Player" +(validPlayersPosition[l]+1);
-						colorStraightFlushRunWinner = validPlayersPosition[l];
+						winningSlot = validPlayersPosition[l];
 					}
 				}
 
@@ -1391,7 +1391,7 @@ public class TeenPattiRules : MonoBehaviour {
 						{
 							maxRank = WinningPlayers[l][1].CardNumber;
 							winner = "Player" +(WinningPlayerPosition[l]+1);
-							colorStraightFlushRunWinner = validPlayersPosition[l];
+							winningSlot = validPlayersPosition[l];
 						}
 					}
 
@@ -1418,7 +1418,7 @@ public class TeenPattiRules : MonoBehaviour {
 							{
 								maxRank = temporaryWinningPlayers[l][0].CardNumber;
 								winner = "Player" +(temporaryWinningPlayerPosition[l]+1);
-								colorStraightFlushRunWinner = validPlayersPosition[l];
+								winningSlot = validPlayersPosition[l];
 							}
 						}
 
@@ -1463,7 +1463,7 @@ public class TeenPattiRules : MonoBehaviour {
 					{
 						maxRank = calibratedValidPlayers[l][1].CardNumber;
 						winner = "Player "+(validPlayersPosition[l]+1);
-						colorStraightFlushRunWinner = validPlayersPosition[l];
+						winningSlot = validPlayersPosition[l];
 					}
 				}
 
@@ -1488,7 +1488,7 @@ public class TeenPattiRules : MonoBehaviour {
 						{
 							maxRank = WinningPlayers[l][0].CardNumber;
 							winner = "Player "+(WinningPlayerPosition[l]+1);
-							colorStraightFlushRunWinner = validPlayersPosition[l];
+							winningSlot = validPlayersPosition[l];
 						}
 					}
 
@@ -1512,7 +1512,7 @@ public class TeenPattiRules : MonoBehaviour {
 					{
 						maxRank = validPlayers[l][2].CardNumber;
 						winner = "Player "+(validPlayersPosition[l]+1);
-						colorStraightFlushRunWinner = validPlayersPosition[l];
+						winningSlot = validPlayersPosition[l];
 					}
 				}
 
@@ -1536,7 +1536,7 @@ public class TeenPattiRules : MonoBehaviour {
 						{
 							maxRank = WinningPlayers[l][1].CardNumber;
 							winner = "Player "+(WinningPlayerPosition[l]+1);
-							colorStraightFlushRunWinner = validPlayersPosition[l];
+							winningSlot = validPlayersPosition[l];
 						}
 					}
 
@@ -1563,7 +1563,7 @@ public class TeenPattiRules : MonoBehaviour {
 							{
 								maxRank = temporaryWinningPlayers[l][0].CardNumber;
 								winner = "Player "+(temporaryWinningPlayerPosition[l]+1);
-								colorStraightFlushRunWinner = validPlayersPosition[l];
+								winningSlot = validPlayersPosition[l];
 							}
 						}
 						count = 0;
@@ -1583,7 +1583,7 @@ public class TeenPattiRules : MonoBehaviour {
 		}
 
 		// Slot 0 is the only classified hand, so this is its category.
-		return winCondition[colorStraightFlushRunWinner].ToString();
+		return winCondition[winningSlot].ToString();
 	}
 
 	/// <summary>
@@ -1694,7 +1694,7 @@ public class TeenPattiRules : MonoBehaviour {
 
 		winner = string.Empty;
 
-		int colorStraightFlushRunWinner = -1;
+		int winningSlot = -1;
 
 		// Categories are found the normal way; only the return at the end is inverted.
 		for (int i = 0; i < totalPlayersPlaying; i++)
@@ -1778,12 +1778,12 @@ public class TeenPattiRules : MonoBehaviour {
 
 		WINCONDITION winConditionToCompare = (WINCONDITION) winnerCondition;
 
-		int maxRank = 0, maxred =99, count=0;
+		int maxRank = 0, lowestBottomCard =99, count=0;
 
 		if (validPlayers.Count == 1)
 		{
 			winner = "Player"+(validPlayersPosition[0]+1);
-			colorStraightFlushRunWinner = validPlayersPosition[0];
+			winningSlot = validPlayersPosition[0];
 		}
 		else
 		{
@@ -1799,7 +1799,7 @@ public class TeenPattiRules : MonoBehaviour {
 					{
 						maxRank = validPlayers[l][0].CardNumber;
 						winner = "Player"+(validPlayersPosition[l]+1);
-						colorStraightFlushRunWinner = validPlayersPosition[l];
+						winningSlot = validPlayersPosition[l];
 					}
 				}
 
@@ -1826,7 +1826,7 @@ public class TeenPattiRules : MonoBehaviour {
 					{
 						maxRank = validPlayers[l][2].CardNumber;
 						winner = "Player" +(validPlayersPosition[l]+1);
-						colorStraightFlushRunWinner = validPlayersPosition[l];
+						winningSlot = validPlayersPosition[l];
 					}
 				}
 
@@ -1840,18 +1840,18 @@ public class TeenPattiRules : MonoBehaviour {
 					}
 				}
 
-				maxred = 99;
+				lowestBottomCard = 99;
 				// Tied runs topped by 13 prefer the lower bottom card, so 1,2,13 ranks as the
 				// highest run.
 				if (maxRank == 13 && count > 1)
 				{
 					for (int l=0; l<WinningPlayers.Count; l ++)
 					{
-						if (WinningPlayers[l][0].CardNumber < maxred)
+						if (WinningPlayers[l][0].CardNumber < lowestBottomCard)
 						{
-							maxred = WinningPlayers[l][0].CardNumber;
+							lowestBottomCard = WinningPlayers[l][0].CardNumber;
 							winner = "Player" +(WinningPlayerPosition[l]+1);
-							colorStraightFlushRunWinner = validPlayersPosition[l];
+							winningSlot = validPlayersPosition[l];
 						}
 					}
 					WinningPlayers.Clear ();
@@ -1861,7 +1861,7 @@ public class TeenPattiRules : MonoBehaviour {
 
 					for (int l=0; l<validPlayers.Count; l ++)
 					{
-						if (validPlayers[l][2].CardNumber == maxRank && validPlayers[l][0].CardNumber == maxred)
+						if (validPlayers[l][2].CardNumber == maxRank && validPlayers[l][0].CardNumber == lowestBottomCard)
 						{
 							WinningPlayers.Add(validPlayers[l]);
 							WinningPlayerPosition.Add(validPlayersPosition[l]);
@@ -1883,7 +1883,7 @@ public class TeenPattiRules : MonoBehaviour {
 					{
 						maxRank = validPlayers[l][2].CardNumber;
 						winner = "Player" +(validPlayersPosition[l]+1);
-						colorStraightFlushRunWinner = validPlayersPosition[l];
+						winningSlot = validPlayersPosition[l];
 					}
 				}
 
@@ -1897,16 +1897,16 @@ public class TeenPattiRules : MonoBehaviour {
 					}
 				}
 
-				maxred = 99;
+				lowestBottomCard = 99;
 				if (maxRank == 13 && count > 1)
 				{
 					for (int l=0; l<WinningPlayers.Count; l ++)
 					{
-						if (WinningPlayers[l][0].CardNumber < maxred)
+						if (WinningPlayers[l][0].CardNumber < lowestBottomCard)
 						{
-							maxred = WinningPlayers[l][0].CardNumber;
+							lowestBottomCard = WinningPlayers[l][0].CardNumber;
 							winner = "Player" +(WinningPlayerPosition[l]+1);
-							colorStraightFlushRunWinner = validPlayersPosition[l];
+							winningSlot = validPlayersPosition[l];
 						}
 					}
 					WinningPlayers.Clear ();
@@ -1916,7 +1916,7 @@ public class TeenPattiRules : MonoBehaviour {
 
 					for (int l=0; l<validPlayers.Count; l ++)
 					{
-						if (validPlayers[l][2].CardNumber == maxRank && validPlayers[l][0].CardNumber == maxred)
+						if (validPlayers[l][2].CardNumber == maxRank && validPlayers[l][0].CardNumber == lowestBottomCard)
 						{
 							WinningPlayers.Add(validPlayers[l]);
 							WinningPlayerPosition.Add(validPlayersPosition[l]);
@@ -1937,7 +1937,7 @@ public class TeenPattiRules : MonoBehaviour {
 					{
 						maxRank = validPlayers[l][2].CardNumber;
 						winner = "Player" +(validPlayersPosition[l]+1);
-						colorStraightFlushRunWinner = validPlayersPosition[l];
+						winningSlot = validPlayersPosition[l];
 					}
 				}
 
@@ -1961,7 +1961,7 @@ public class TeenPattiRules : MonoBehaviour {
 						{
 							maxRank = WinningPlayers[l][1].CardNumber;
 							winner = "Player" +(WinningPlayerPosition[l]+1);
-							colorStraightFlushRunWinner = validPlayersPosition[l];
+							winningSlot = validPlayersPosition[l];
 						}
 					}
 
@@ -1988,7 +1988,7 @@ public class TeenPattiRules : MonoBehaviour {
 							{
 								maxRank = temporaryWinningPlayers[l][0].CardNumber;
 								winner = "Player" +(temporaryWinningPlayerPosition[l]+1);
-								colorStraightFlushRunWinner = validPlayersPosition[l];
+								winningSlot = validPlayersPosition[l];
 							}
 						}
 
@@ -2034,7 +2034,7 @@ public class TeenPattiRules : MonoBehaviour {
 					{
 						maxRank = calibratedValidPlayers[l][1].CardNumber;
 						winner = "Player "+(validPlayersPosition[l]+1);
-						colorStraightFlushRunWinner = validPlayersPosition[l];
+						winningSlot = validPlayersPosition[l];
 					}
 				}
 
@@ -2059,7 +2059,7 @@ public class TeenPattiRules : MonoBehaviour {
 						{
 							maxRank = WinningPlayers[l][0].CardNumber;
 							winner = "Player "+(WinningPlayerPosition[l]+1);
-							colorStraightFlushRunWinner = validPlayersPosition[l];
+							winningSlot = validPlayersPosition[l];
 						}
 					}
 
@@ -2083,7 +2083,7 @@ public class TeenPattiRules : MonoBehaviour {
 					{
 						maxRank = validPlayers[l][2].CardNumber;
 						winner = "Player "+(validPlayersPosition[l]+1);
-						colorStraightFlushRunWinner = validPlayersPosition[l];
+						winningSlot = validPlayersPosition[l];
 					}
 				}
 
@@ -2107,7 +2107,7 @@ public class TeenPattiRules : MonoBehaviour {
 						{
 							maxRank = WinningPlayers[l][1].CardNumber;
 							winner = "Player "+(WinningPlayerPosition[l]+1);
-							colorStraightFlushRunWinner = validPlayersPosition[l];
+							winningSlot = validPlayersPosition[l];
 						}
 					}
 
@@ -2134,7 +2134,7 @@ public class TeenPattiRules : MonoBehaviour {
 							{
 								maxRank = temporaryWinningPlayers[l][0].CardNumber;
 								winner = "Player "+(temporaryWinningPlayerPosition[l]+1);
-								colorStraightFlushRunWinner = validPlayersPosition[l];
+								winningSlot = validPlayersPosition[l];
 							}
 						}
 						count = 0;
@@ -2154,13 +2154,13 @@ public class TeenPattiRules : MonoBehaviour {
 		}
 
 		// This names the category of the higher hand, which is the losing player in this mode.
-		winnerCardsa = winCondition[colorStraightFlushRunWinner].ToString();
+		winnerCardsa = winCondition[winningSlot].ToString();
 		if (winnerCardsa == "NotSet")
 			winnerCardsa = "HighCard";
 
 		// Slot 0 winning the normal ranking means firstPlayerId holds the higher hand, so
 		// secondPlayerId is returned.
-		if (colorStraightFlushRunWinner == 0)
+		if (winningSlot == 0)
 			return secondPlayerId;
 		else
 			return firstPlayerId;
@@ -2192,7 +2192,7 @@ public class TeenPattiRules : MonoBehaviour {
             
             winner = string.Empty;
             
-            int colorStraightFlushRunWinner = -1;
+            int winningSlot = -1;
             
             // Trio first, on the unsorted hand.
             for (int i = 0; i < totalPlayersPlaying; i++)
@@ -2281,12 +2281,12 @@ public class TeenPattiRules : MonoBehaviour {
             
             WINCONDITION winConditionToCompare = (WINCONDITION) winnerCondition;
             
-            int maxRank = 0, maxred =99, count=0;
+            int maxRank = 0, lowestBottomCard =99, count=0;
             
             if (validPlayers.Count == 1)
             {
                 winner = "Player"+(validPlayersPosition[0]+1);
-                colorStraightFlushRunWinner = validPlayersPosition[0];
+                winningSlot = validPlayersPosition[0];
             }
             else
             {
@@ -2302,7 +2302,7 @@ public class TeenPattiRules : MonoBehaviour {
                             {
                                 maxRank = validPlayers[l][0].CardNumber;
                                 winner = "Player"+(validPlayersPosition[l]+1);
-                                colorStraightFlushRunWinner = validPlayersPosition[l];
+                                winningSlot = validPlayersPosition[l];
                             }
                         }
                         
@@ -2330,7 +2330,7 @@ public class TeenPattiRules : MonoBehaviour {
                             {
                                 maxRank = validPlayers[l][2].CardNumber;
                                 winner = "Player" +(validPlayersPosition[l]+1);
-                                colorStraightFlushRunWinner = validPlayersPosition[l];
+                                winningSlot = validPlayersPosition[l];
                             }
                         }
                         
@@ -2344,7 +2344,7 @@ public class TeenPattiRules : MonoBehaviour {
                             }
                         }
                         
-                        maxred = 99;
+                        lowestBottomCard = 99;
                         // With both tops at 13, the lower bottom card wins: 1 beats 11.
                         if (maxRank == 13 )
                         {
@@ -2352,11 +2352,11 @@ public class TeenPattiRules : MonoBehaviour {
                             {
                                 for (int l=0; l<WinningPlayers.Count; l ++)
                                 {
-                                    if (WinningPlayers[l][0].CardNumber < maxred  )
+                                    if (WinningPlayers[l][0].CardNumber < lowestBottomCard  )
                                     {
-                                        maxred = WinningPlayers[l][0].CardNumber;
+                                        lowestBottomCard = WinningPlayers[l][0].CardNumber;
                                         winner = "Player" +(WinningPlayerPosition[l]+1);
-                                        colorStraightFlushRunWinner = validPlayersPosition[l];
+                                        winningSlot = validPlayersPosition[l];
                                     }
                                 }
                                 WinningPlayers.Clear ();
@@ -2366,7 +2366,7 @@ public class TeenPattiRules : MonoBehaviour {
                                 
                                 for (int l=0; l<validPlayers.Count; l ++)
                                 {
-                                    if((validPlayers[l][2].CardNumber == maxRank) && (validPlayers[l][0].CardNumber == maxred) )
+                                    if((validPlayers[l][2].CardNumber == maxRank) && (validPlayers[l][0].CardNumber == lowestBottomCard) )
                                     {
                                         WinningPlayers.Add(validPlayers[l]);
                                         WinningPlayerPosition.Add(validPlayersPosition[l]);
@@ -2389,7 +2389,7 @@ public class TeenPattiRules : MonoBehaviour {
                             {
                                 maxRank = validPlayers[l][2].CardNumber;
                                 winner = "Player" +(validPlayersPosition[l]+1);
-                                colorStraightFlushRunWinner = validPlayersPosition[l];
+                                winningSlot = validPlayersPosition[l];
                             }
                         }
                         
@@ -2403,18 +2403,18 @@ public class TeenPattiRules : MonoBehaviour {
                             }
                         }
                         
-						maxred = 99;  
+						lowestBottomCard = 99;  
 						if (maxRank == 13 )
                         {
                             if(count>1)
                             {
                                 for (int l=0; l<WinningPlayers.Count; l ++)
                                 {
-                                    if (WinningPlayers[l][0].CardNumber < maxred )
+                                    if (WinningPlayers[l][0].CardNumber < lowestBottomCard )
                                     {
-                                        maxred = WinningPlayers[l][0].CardNumber;
+                                        lowestBottomCard = WinningPlayers[l][0].CardNumber;
                                         winner = "Player" +(WinningPlayerPosition[l]+1);
-                                        colorStraightFlushRunWinner = validPlayersPosition[l];
+                                        winningSlot = validPlayersPosition[l];
                                     }
                                 }
                                 WinningPlayers.Clear ();
@@ -2424,7 +2424,7 @@ public class TeenPattiRules : MonoBehaviour {
                                 
                                 for (int l=0; l<validPlayers.Count; l ++)
                                 {
-                                    if(validPlayers[l][2].CardNumber == maxRank && validPlayers[l][0].CardNumber == maxred)
+                                    if(validPlayers[l][2].CardNumber == maxRank && validPlayers[l][0].CardNumber == lowestBottomCard)
                                     {
                                         WinningPlayers.Add(validPlayers[l]);
                                         WinningPlayerPosition.Add(validPlayersPosition[l]);
@@ -2448,7 +2448,7 @@ public class TeenPattiRules : MonoBehaviour {
                             {
                                 maxRank = validPlayers[l][2].CardNumber;
                                 winner = "Player" +(validPlayersPosition[l]+1);
-                                colorStraightFlushRunWinner = validPlayersPosition[l];
+                                winningSlot = validPlayersPosition[l];
                             }
                         }
                         
@@ -2474,7 +2474,7 @@ public class TeenPattiRules : MonoBehaviour {
                                 {
                                     maxRank = WinningPlayers[l][1].CardNumber;
                                     winner = "Player" +(WinningPlayerPosition[l]+1);
-                                    colorStraightFlushRunWinner = validPlayersPosition[l];
+                                    winningSlot = validPlayersPosition[l];
                                 }
                             }
                             
@@ -2501,7 +2501,7 @@ public class TeenPattiRules : MonoBehaviour {
                                     {
                                         maxRank = temporaryWinningPlayers[l][0].CardNumber;
                                         winner = "Player" +(temporaryWinningPlayerPosition[l]+1);
-                                        colorStraightFlushRunWinner = validPlayersPosition[l];
+                                        winningSlot = validPlayersPosition[l];
                                     }
                                 }
                                 
@@ -2550,7 +2550,7 @@ public class TeenPattiRules : MonoBehaviour {
                             {
                                 maxRank = calibratedValidPlayers[l][1].CardNumber;
                                 winner = "Player "+(validPlayersPosition[l]+1);
-                                colorStraightFlushRunWinner = validPlayersPosition[l];
+                                winningSlot = validPlayersPosition[l];
                                 
                             }
                         }
@@ -2577,7 +2577,7 @@ public class TeenPattiRules : MonoBehaviour {
                                 {
                                     maxRank = WinningPlayers[l][0].CardNumber;
                                     winner = "Player "+(WinningPlayerPosition[l]+1);
-                                    colorStraightFlushRunWinner = validPlayersPosition[l];
+                                    winningSlot = validPlayersPosition[l];
                                     
                                 }
                             }
@@ -2603,7 +2603,7 @@ public class TeenPattiRules : MonoBehaviour {
                             {
                                 maxRank = validPlayers[l][2].CardNumber;
                                 winner = "Player "+(validPlayersPosition[l]+1);
-                                colorStraightFlushRunWinner = validPlayersPosition[l];
+                                winningSlot = validPlayersPosition[l];
                             }
                         }
                         
@@ -2627,7 +2627,7 @@ public class TeenPattiRules : MonoBehaviour {
                                 {
                                     maxRank = WinningPlayers[l][1].CardNumber;
                                     winner = "Player "+(WinningPlayerPosition[l]+1);
-                                    colorStraightFlushRunWinner = validPlayersPosition[l];
+                                    winningSlot = validPlayersPosition[l];
                                 }
                             }
                             
@@ -2654,7 +2654,7 @@ public class TeenPattiRules : MonoBehaviour {
                                     {
                                         maxRank = temporaryWinningPlayers[l][0].CardNumber;
                                         winner = "Player "+(temporaryWinningPlayerPosition[l]+1);
-                                        colorStraightFlushRunWinner = validPlayersPosition[l];
+                                        winningSlot = validPlayersPosition[l];
                                     }
                                 }
                                 count = 0;
@@ -2675,13 +2675,13 @@ public class TeenPattiRules : MonoBehaviour {
                 }
             }
             
-			winnerCardsa = winCondition[colorStraightFlushRunWinner].ToString();
+			winnerCardsa = winCondition[winningSlot].ToString();
 			if (winnerCardsa == "NotSet")
 				winnerCardsa = "HighCard";
             
             // Inverted: the ranking winner in slot 0 means firstPlayerId has the higher hand and
             // loses.
-            if (colorStraightFlushRunWinner == 0)
+            if (winningSlot == 0)
                 return secondPlayerId;
             else
                 return firstPlayerId;
@@ -2738,7 +2738,7 @@ public class TeenPattiRules : MonoBehaviour {
 	/// <summary>
 	/// Points showdown: the higher total from countAllCardsValue wins. Equal totals go to
 	/// secondPlayerId because the comparison is strict. totalPlayersPlaying must be exactly 2,
-	/// since pl[1] is read and only two hands are loaded.
+	/// since points[1] is read and only two hands are loaded.
 	/// </summary>
 	public string OnTestCards999(string firstPlayerId, string secondPlayerId)
 	{
@@ -2754,15 +2754,15 @@ public class TeenPattiRules : MonoBehaviour {
 		playerCardsIndividual2.AddRange (secondPlayer.player_cards);
 		playerCards.Add (playerCardsIndividual2);
 		
-		// One total per seated slot; only pl[0] and pl[1] are compared.
-		int[] pl = new int[totalPlayersPlaying];
+		// One total per seated slot; only points[0] and points[1] are compared.
+		int[] points = new int[totalPlayersPlaying];
 		for (int i = 0; i < totalPlayersPlaying; i++)
 		{
-			pl[i] = countAllCardsValue(i);
+			points[i] = countAllCardsValue(i);
 		}
 		
 		// Example: totals 6 and 6 return secondPlayerId; 7 and 6 return firstPlayerId.
-		if(pl[0] > pl[1])
+		if(points[0] > points[1])
 		{
 			return firstPlayerId;
 		}
@@ -2791,13 +2791,13 @@ public class TeenPattiRules : MonoBehaviour {
 		playerCardsIndividual2.AddRange (secondPlayer.player_cards);
 		playerCards.Add (playerCardsIndividual2);
 		
-		int[] pl = new int[totalPlayersPlaying];
+		int[] points = new int[totalPlayersPlaying];
 		for (int i = 0; i < totalPlayersPlaying; i++)
 		{
-			pl[i] = countAllCardsValue(i);
+			points[i] = countAllCardsValue(i);
 		}
 		
-		if(pl[0] > pl[1])
+		if(points[0] > points[1])
 		{
 			return firstPlayerId;
 		}
@@ -2849,7 +2849,7 @@ public class TeenPattiRules : MonoBehaviour {
         
         winner = string.Empty;
         
-        int colorStraightFlushRunWinner = -1;
+        int winningSlot = -1;
 
         // Only the first totalPlayersPlaying hands are classified; any extra list entries are
         // never ranked.
@@ -2933,13 +2933,13 @@ public class TeenPattiRules : MonoBehaviour {
         
         WINCONDITION winConditionToCompare = (WINCONDITION) winnerCondition;
         
-        int maxRank = 0, maxred =99, count=0;
+        int maxRank = 0, lowestBottomCard =99, count=0;
         
         
         if (validPlayers.Count == 1)
         {
             winner = "Player"+(validPlayersPosition[0]+1);
-            colorStraightFlushRunWinner = validPlayersPosition[0];
+            winningSlot = validPlayersPosition[0];
         }
         else
         {
@@ -2956,7 +2956,7 @@ public class TeenPattiRules : MonoBehaviour {
                         {
                             maxRank = validPlayers[l][0].CardNumber;
                             winner = "Player"+(validPlayersPosition[l]+1);
-                            colorStraightFlushRunWinner = validPlayersPosition[l];
+                            winningSlot = validPlayersPosition[l];
                         }
                     }
                     
@@ -2984,7 +2984,7 @@ public class TeenPattiRules : MonoBehaviour {
                         {
                             maxRank = validPlayers[l][2].CardNumber;
                             winner = "Player" +(validPlayersPosition[l]+1);
-                            colorStraightFlushRunWinner = validPlayersPosition[l];
+                            winningSlot = validPlayersPosition[l];
                         }
                     }
                     
@@ -2998,7 +2998,7 @@ public class TeenPattiRules : MonoBehaviour {
                         }
                     }
                     
-                    maxred = 99;
+                    lowestBottomCard = 99;
                     // With several runs topped by 13, the lowest bottom card wins: 1,2,13 over
                     // 11,12,13.
                     if (maxRank == 13 )
@@ -3007,13 +3007,13 @@ public class TeenPattiRules : MonoBehaviour {
                         {
                             for (int l=0; l<WinningPlayers.Count; l ++)
                             {
-                                if (WinningPlayers[l][0].CardNumber < maxred  )
+                                if (WinningPlayers[l][0].CardNumber < lowestBottomCard  )
                                 {
-                                    maxred = WinningPlayers[l][0].CardNumber;
+                                    lowestBottomCard = WinningPlayers[l][0].CardNumber;
                                     winner = "Player" +(WinningPlayerPosition[l]+1);
                                     // The slot comes from WinningPlayerPosition, which stays in
                                     // step with WinningPlayers at the same index.
-                                    colorStraightFlushRunWinner = WinningPlayerPosition[l];
+                                    winningSlot = WinningPlayerPosition[l];
                                 }
                             }
                             WinningPlayers.Clear ();
@@ -3023,7 +3023,7 @@ public class TeenPattiRules : MonoBehaviour {
                             
                             for (int l=0; l<validPlayers.Count; l ++)
                             {
-                                if((validPlayers[l][2].CardNumber == maxRank) && (validPlayers[l][0].CardNumber == maxred) )
+                                if((validPlayers[l][2].CardNumber == maxRank) && (validPlayers[l][0].CardNumber == lowestBottomCard) )
                                 {
                                     WinningPlayers.Add(validPlayers[l]);
                                     WinningPlayerPosition.Add(validPlayersPosition[l]);
@@ -3046,7 +3046,7 @@ public class TeenPattiRules : MonoBehaviour {
                         {
                             maxRank = validPlayers[l][2].CardNumber;
                             winner = "Player" +(validPlayersPosition[l]+1);
-                            colorStraightFlushRunWinner = validPlayersPosition[l];
+                            winningSlot = validPlayersPosition[l];
                         }
                     }
                     
@@ -3060,18 +3060,18 @@ public class TeenPattiRules : MonoBehaviour {
                         }
                     }
                     
-                    maxred = 99;
+                    lowestBottomCard = 99;
                     if (maxRank == 13 )
                     {
                         if(count>1)
                         {
                             for (int l=0; l<WinningPlayers.Count; l ++)
                             {
-                                if (WinningPlayers[l][0].CardNumber < maxred )
+                                if (WinningPlayers[l][0].CardNumber < lowestBottomCard )
                                 {
-                                    maxred = WinningPlayers[l][0].CardNumber;
+                                    lowestBottomCard = WinningPlayers[l][0].CardNumber;
                                     winner = "Player" +(WinningPlayerPosition[l]+1);
-                                    colorStraightFlushRunWinner = WinningPlayerPosition[l];
+                                    winningSlot = WinningPlayerPosition[l];
                                 }
                             }
                             WinningPlayers.Clear ();
@@ -3081,7 +3081,7 @@ public class TeenPattiRules : MonoBehaviour {
                             
                             for (int l=0; l<validPlayers.Count; l ++)
                             {
-                                if(validPlayers[l][2].CardNumber == maxRank && validPlayers[l][0].CardNumber == maxred)
+                                if(validPlayers[l][2].CardNumber == maxRank && validPlayers[l][0].CardNumber == lowestBottomCard)
                                 {
                                     WinningPlayers.Add(validPlayers[l]);
                                     WinningPlayerPosition.Add(validPlayersPosition[l]);
@@ -3105,7 +3105,7 @@ public class TeenPattiRules : MonoBehaviour {
                         {
                             maxRank = validPlayers[l][2].CardNumber;
                             winner = "Player" +(validPlayersPosition[l]+1);
-                            colorStraightFlushRunWinner = validPlayersPosition[l];
+                            winningSlot = validPlayersPosition[l];
                         }
                     }
                     
@@ -3130,7 +3130,7 @@ public class TeenPattiRules : MonoBehaviour {
                             {
                                 maxRank = WinningPlayers[l][1].CardNumber;
                                 winner = "Player" +(WinningPlayerPosition[l]+1);
-                                colorStraightFlushRunWinner = WinningPlayerPosition[l];
+                                winningSlot = WinningPlayerPosition[l];
                             }
                         }
                         
@@ -3157,7 +3157,7 @@ public class TeenPattiRules : MonoBehaviour {
                                 {
                                     maxRank = temporaryWinningPlayers[l][0].CardNumber;
                                     winner = "Player" +(temporaryWinningPlayerPosition[l]+1);
-                                    colorStraightFlushRunWinner = temporaryWinningPlayerPosition[l];
+                                    winningSlot = temporaryWinningPlayerPosition[l];
                                 }
                             }
                             
@@ -3206,7 +3206,7 @@ public class TeenPattiRules : MonoBehaviour {
                         {
                             maxRank = calibratedValidPlayers[l][1].CardNumber;
                             winner = "Player "+(validPlayersPosition[l]+1);
-                            colorStraightFlushRunWinner = validPlayersPosition[l];
+                            winningSlot = validPlayersPosition[l];
 
                         }
                     }
@@ -3233,7 +3233,7 @@ public class TeenPattiRules : MonoBehaviour {
                             {
                                 maxRank = WinningPlayers[l][0].CardNumber;
                                 winner = "Player "+(WinningPlayerPosition[l]+1);
-                                colorStraightFlushRunWinner = WinningPlayerPosition[l];
+                                winningSlot = WinningPlayerPosition[l];
 
                             }
                         }
@@ -3259,7 +3259,7 @@ public class TeenPattiRules : MonoBehaviour {
                         {
                             maxRank = validPlayers[l][2].CardNumber;
                             winner = "Player "+(validPlayersPosition[l]+1);
-                            colorStraightFlushRunWinner = validPlayersPosition[l];
+                            winningSlot = validPlayersPosition[l];
                         }
                     }
                     
@@ -3284,7 +3284,7 @@ public class TeenPattiRules : MonoBehaviour {
                             {
                                 maxRank = WinningPlayers[l][1].CardNumber;
                                 winner = "Player "+(WinningPlayerPosition[l]+1);
-                                colorStraightFlushRunWinner = WinningPlayerPosition[l];
+                                winningSlot = WinningPlayerPosition[l];
                             }
                         }
 
@@ -3311,7 +3311,7 @@ public class TeenPattiRules : MonoBehaviour {
 								{
 									maxRank = temporaryWinningPlayers[l][0].CardNumber;
 									winner = "Player "+(temporaryWinningPlayerPosition[l]+1);
-									colorStraightFlushRunWinner = temporaryWinningPlayerPosition[l];
+									winningSlot = temporaryWinningPlayerPosition[l];
 								}
 							}
                             count = 0;
@@ -3332,12 +3332,12 @@ public class TeenPattiRules : MonoBehaviour {
             }
         }
 
-		winnerCardsa = winCondition[colorStraightFlushRunWinner].ToString();
+		winnerCardsa = winCondition[winningSlot].ToString();
 		if (winnerCardsa == "NotSet")
 			winnerCardsa = "HighCard";
 
 		// Slot numbers equal list indexes, so the winning slot is the player's index.
-		return colorStraightFlushRunWinner;
+		return winningSlot;
 	}
 	
 	
@@ -3463,14 +3463,14 @@ public class TeenPattiRules : MonoBehaviour {
 	/// lands in replaceposition, currentsuit and cardrank through CardReplaceCalled; the cards
 	/// themselves are not changed.
 	/// </summary>
-	public void HighJokerCardReplacement(List<StandardCard> playerCardsa, bool islower)
+	public void HighJokerCardReplacement(List<StandardCard> hand, bool islower)
 	{
 		playerCards = new List< List<StandardCard> >();
 
 		playerCardsIndividual = new List<StandardCard> ();
 		// playerCards[0] is the caller's list, and the positions found below index into its
 		// unsorted order.
-		playerCards.Add (playerCardsa);
+		playerCards.Add (hand);
 		
 		List<List<StandardCard>> orderByPlayerCards = new List<List< StandardCard>>();
 		orderByPlayerCards.Add(playerCards[0].OrderBy(x => x.CardNumber).ToList());
@@ -3945,17 +3945,17 @@ public class TeenPattiRules : MonoBehaviour {
 	/// cards to the fewest, and each returns after its first match. With no replaceable card every
 	/// check fails and outputards stays a copy of the hand.
 	/// </summary>
-	public void OnTestMyCards_AK47(List<StandardCard> playerCardsa)
+	public void OnTestMyCards_AK47(List<StandardCard> hand)
 	{
 		
 		outputards = new List<StandardCard> ();
 		playerCards = new List< List< StandardCard> >();
 		
 		// outputards starts as a copy of the dealt order. Only its replaced slots change, so
-		// playerCardsa keeps the dealt cards.
-		outputards.AddRange (playerCardsa);
+		// hand keeps the dealt cards.
+		outputards.AddRange (hand);
 		playerCardsIndividual = new List<StandardCard> ();
-		playerCards.Add (playerCardsa);
+		playerCards.Add (hand);
 		
 		List<List<StandardCard>> orderByPlayerCards = new List<List< StandardCard>>();
 		orderByPlayerCards.Add(playerCards[0].OrderBy(x => x.CardNumber).ToList());

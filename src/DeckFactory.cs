@@ -37,12 +37,12 @@ public class DeckFactory
     public static IDeck<StandardCard> BuildStandardDeckWithoutJoker()
     {
         List<StandardCard> list = new List<StandardCard>();
-        foreach (object value in Enum.GetValues(typeof(SUIT)))
+        foreach (object suitValue in Enum.GetValues(typeof(SUIT)))
         {
-            SUIT suit = (SUIT)value;
-            foreach (object value2 in Enum.GetValues(typeof(CARDRANK)))
+            SUIT suit = (SUIT)suitValue;
+            foreach (object rankValue in Enum.GetValues(typeof(CARDRANK)))
             {
-                CARDRANK rank = (CARDRANK)value2;
+                CARDRANK rank = (CARDRANK)rankValue;
                 if (suit != SUIT.JOKER && rank != CARDRANK.PRINTED)
                 {
                     list.Add(new StandardCard(suit, rank, false));
@@ -57,12 +57,12 @@ public class DeckFactory
     public static IDeck<StandardCard> BuildStandardDeck()
     {
         List<StandardCard> list = new List<StandardCard>();
-        foreach (object value in Enum.GetValues(typeof(SUIT)))
+        foreach (object suitValue in Enum.GetValues(typeof(SUIT)))
         {
-            SUIT suit = (SUIT)value;
-            foreach (object value2 in Enum.GetValues(typeof(CARDRANK)))
+            SUIT suit = (SUIT)suitValue;
+            foreach (object rankValue in Enum.GetValues(typeof(CARDRANK)))
             {
-                CARDRANK rank = (CARDRANK)value2;
+                CARDRANK rank = (CARDRANK)rankValue;
                 if (suit != SUIT.JOKER && rank != CARDRANK.PRINTED)
                 {
                     list.Add(new StandardCard(suit, rank, false));
@@ -86,9 +86,9 @@ public class DeckFactory
         // Picks one suit uniformly from all SUIT values, JOKER included, so a JOKER-suited run of
         // ranks is possible.
         var suit=(SUIT)values.GetValue(getRandomIndex(values.Length));        
-        foreach (object value2 in Enum.GetValues(typeof(CARDRANK)))
+        foreach (object rankValue in Enum.GetValues(typeof(CARDRANK)))
         {
-            CARDRANK rank = (CARDRANK)value2;
+            CARDRANK rank = (CARDRANK)rankValue;
             if (rank != CARDRANK.PRINTED)
             {
                 list.Add(new StandardCard(suit, rank, false));

@@ -59,9 +59,6 @@ public class TeenPattiRules : MonoBehaviour {
 	{
 		playerCards = new List< List<StandardCard> >();
 
-		string temp1 = "Player" + firstPlayerId+"Cards";
-		string temp2 = "Player" + secondPlayerId+"Cards";
-
 		playerCardsIndividual = new List<StandardCard> ();
 		TeenPattiPlayer firstPlayer = players.Find(x=>x.playerdata.uniqueid.Equals(firstPlayerId));
 		playerCardsIndividual.AddRange (firstPlayer.player_cards);
@@ -84,7 +81,7 @@ public class TeenPattiRules : MonoBehaviour {
 
 		// Index of the winning slot. Every path below sets it, because the first hand compared
 		// always beats the starting maxRank of 0 when CardNumber is above 0.
-		int colorStraightFlushRunWinner = -1;
+		int winningSlot = -1;
 
 		// Trio is checked on the unsorted hand, since equality does not depend on order.
 		for (int i = 0; i < totalPlayersPlaying; i++)
@@ -98,18 +95,16 @@ public class TeenPattiRules : MonoBehaviour {
 		// Runs and tie-breaks need ascending order: index 0 is the lowest card and index 2 the
 		// highest.
 		List< List<StandardCard> > orderByPlayerCards = new List<List< StandardCard>>();
-		List<StandardCard> tempArray = playerCards[0].OrderBy(x => x.CardNumber).ToList();
-		orderByPlayerCards.Add(tempArray);
+		orderByPlayerCards.Add(playerCards[0].OrderBy(x => x.CardNumber).ToList());
 		
-		List<StandardCard> tempArray2 = playerCards[1].OrderBy(x => x.CardNumber).ToList();
-		orderByPlayerCards.Add(tempArray2);
+		orderByPlayerCards.Add(playerCards[1].OrderBy(x => x.CardNumber).ToList());
 
 
 		for (int i = 0; i < totalPlayersPlaying; i++)
 		{
 			// Passes go from the best category down and each one only touches slots still NOTSET,
 			// so a hand keeps its highest category; a same-suit run is never relabelled COLOR.
-			if (winCondition[i] == WINCONDITION.NOTSET && checkIfSameRank(i) && checkIfStraightRun(orderByPlayerCards[i], i))
+			if (winCondition[i] == WINCONDITION.NOTSET && checkIfSameSuit(i) && checkIfStraightRun(orderByPlayerCards[i], i))
 			{
 				winCondition[i] = WINCONDITION.STRAIGHTRUN;
 			}
@@ -129,7 +124,7 @@ public class TeenPattiRules : MonoBehaviour {
 
 		for (int i = 0; i < totalPlayersPlaying; i++)
 		{
-			if (winCondition[i] == WINCONDITION.NOTSET && checkIfSameRank(i))
+			if (winCondition[i] == WINCONDITION.NOTSET && checkIfSameSuit(i))
 			{
 				winCondition[i] = WINCONDITION.COLOR;
 			}
@@ -188,14 +183,14 @@ public class TeenPattiRules : MonoBehaviour {
 
 		WINCONDITION winConditionToCompare = (WINCONDITION) winnerCondition;
 
-		int maxRank = 0, maxred =99, count=0;
+		int maxRank = 0, lowestBottomCard =99, count=0;
 		
 
 		// A single hand in the best category wins outright; the tie-breaks below are skipped.
 		if (validPlayers.Count == 1)
 		{
 			winner = "Player" +(validPlayersPosition[0]+1);    
-			colorStraightFlushRunWinner = validPlayersPosition[0];  
+			winningSlot = validPlayersPosition[0];  
 		}
 		else
 		{
@@ -214,7 +209,7 @@ public class TeenPattiRules : MonoBehaviour {
 					{
 						maxRank = validPlayers[l][0].CardNumber;
 						winner = "Player" +(validPlayersPosition[l]+1);
-						colorStraightFlushRunWinner = validPlayersPosition[l];
+						winningSlot = validPlayersPosition[l];
 					}
 				}
 				
@@ -242,7 +237,7 @@ public class TeenPattiRules : MonoBehaviour {
 					{
 						maxRank = validPlayers[l][2].CardNumber;
 						winner = "Player" +(validPlayersPosition[l]+1);
-						colorStraightFlushRunWinner = validPlayersPosition[l];
+						winningSlot = validPlayersPosition[l];
 					}
 				}
 
@@ -257,7 +252,7 @@ public class TeenPattiRules : MonoBehaviour {
 				}
 
 			    // Starts above any card number so the first compared hand sets it.
-			    maxred = 99;
+			    lowestBottomCard = 99;
 				// When tied runs top out at 13, the lower bottom card wins. Example: 1,2,13 beats
 				// 11,12,13 because 1 < 11, so the wrapped run ranks above every other run. Below
 				// 13, equal tops mean equal runs and the earlier slot keeps the win.
@@ -267,11 +262,11 @@ public class TeenPattiRules : MonoBehaviour {
 					{
 					for (int l=0; l<WinningPlayers.Count; l ++)
 					{
-						if (WinningPlayers[l][0].CardNumber < maxred  )
+						if (WinningPlayers[l][0].CardNumber < lowestBottomCard  )
 						{
-							maxred = WinningPlayers[l][0].CardNumber;
+							lowestBottomCard = WinningPlayers[l][0].CardNumber;
 							winner = "Player" +(WinningPlayerPosition[l]+1);
-							colorStraightFlushRunWinner = validPlayersPosition[l];
+							winningSlot = validPlayersPosition[l];
 						}
 					}
 					WinningPlayers.Clear ();
@@ -279,7 +274,7 @@ public class TeenPattiRules : MonoBehaviour {
 					count = 0;
 					for (int l=0; l<validPlayers.Count; l ++)
 					{
-						if((validPlayers[l][2].CardNumber == maxRank) && (validPlayers[l][0].CardNumber == maxred) )
+						if((validPlayers[l][2].CardNumber == maxRank) && (validPlayers[l][0].CardNumber == lowestBottomCard) )
 						{
 							WinningPlayers.Add(validPlayers[l]);
 							WinningPlayerPosition.Add(validPlayersPosition[l]);
@@ -304,7 +299,7 @@ public class TeenPattiRules : MonoBehaviour {
 					{
 						maxRank = validPlayers[l][2].CardNumber;
 						winner = "Player" +(validPlayersPosition[l]+1);
-						colorStraightFlushRunWinner = validPlayersPosition[l];
+						winningSlot = validPlayersPosition[l];
 					}
 				}
 
@@ -318,19 +313,19 @@ public class TeenPattiRules : MonoBehaviour {
 					}
 				}
 
-				maxred = 99;  
-				// Example: 1,2,13 against 11,12,13 gives maxred 1, so the wrapped run wins.
+				lowestBottomCard = 99;  
+				// Example: 1,2,13 against 11,12,13 gives lowestBottomCard 1, so the wrapped run wins.
 				if (maxRank == 13 )
 				{
 					if(count>1)
 					{
 						for (int l=0; l<WinningPlayers.Count; l ++)
 						{
-							if (WinningPlayers[l][0].CardNumber < maxred )
+							if (WinningPlayers[l][0].CardNumber < lowestBottomCard )
 							{
-								maxred = WinningPlayers[l][0].CardNumber;
+								lowestBottomCard = WinningPlayers[l][0].CardNumber;
 								winner = "Player" +(WinningPlayerPosition[l]+1);
-								colorStraightFlushRunWinner = validPlayersPosition[l];
+								winningSlot = validPlayersPosition[l];
 							}
 						}
 						WinningPlayers.Clear ();
@@ -339,7 +334,7 @@ public class TeenPattiRules : MonoBehaviour {
 
 						for (int l=0; l<validPlayers.Count; l ++)
 						{
-							if(validPlayers[l][2].CardNumber == maxRank && validPlayers[l][0].CardNumber == maxred)
+							if(validPlayers[l][2].CardNumber == maxRank && validPlayers[l][0].CardNumber == lowestBottomCard)
 							{
 								WinningPlayers.Add(validPlayers[l]);
 								WinningPlayerPosition.Add(validPlayersPosition[l]);
@@ -365,7 +360,7 @@ public class TeenPattiRules : MonoBehaviour {
 					{
 						maxRank = validPlayers[l][2].CardNumber;
 						winner = "Player" +(validPlayersPosition[l]+1);
-						colorStraightFlushRunWinner = validPlayersPosition[l];
+						winningSlot = validPlayersPosition[l];
 					}
 				}
 
@@ -390,7 +385,7 @@ public class TeenPattiRules : MonoBehaviour {
 						{
 							maxRank = WinningPlayers[l][1].CardNumber;
 							winner = "Player" +(WinningPlayerPosition[l]+1);
-							colorStraightFlushRunWinner = validPlayersPosition[l];
+							winningSlot = validPlayersPosition[l];
 						}
 					}
 					
@@ -417,7 +412,7 @@ public class TeenPattiRules : MonoBehaviour {
 							{
 								maxRank = temporaryWinningPlayers[l][0].CardNumber;
 								winner = "Player" +(temporaryWinningPlayerPosition[l]+1);
-								colorStraightFlushRunWinner = validPlayersPosition[l];
+								winningSlot = validPlayersPosition[l];
 							}
 						}
 						
@@ -466,7 +461,7 @@ public class TeenPattiRules : MonoBehaviour {
 					{
 						maxRank = calibratedValidPlayers[l][1].CardNumber;
 						winner = "Player "+(validPlayersPosition[l]+1);
-						colorStraightFlushRunWinner = validPlayersPosition[l];
+						winningSlot = validPlayersPosition[l];
 					}
 				}
 
@@ -492,7 +487,7 @@ public class TeenPattiRules : MonoBehaviour {
 						{
 							maxRank = WinningPlayers[l][0].CardNumber;
 							winner = "Player "+(WinningPlayerPosition[l]+1);
-							colorStraightFlushRunWinner = validPlayersPosition[l];
+							winningSlot = validPlayersPosition[l];
 
 						}
 					}
@@ -519,7 +514,7 @@ public class TeenPattiRules : MonoBehaviour {
 					{
 						maxRank = validPlayers[l][2].CardNumber;
 						winner = "Player "+(validPlayersPosition[l]+1);
-						colorStraightFlushRunWinner = validPlayersPosition[l];
+						winningSlot = validPlayersPosition[l];
 					}
 				}
 
@@ -544,7 +539,7 @@ public class TeenPattiRules : MonoBehaviour {
 						{
 							maxRank = WinningPlayers[l][1].CardNumber;
 							winner = "Player "+(WinningPlayerPosition[l]+1);
-							colorStraightFlushRunWinner = validPlayersPosition[l];
+							winningSlot = validPlayersPosition[l];
 						}
 					}
 
@@ -572,7 +567,7 @@ public class TeenPattiRules : MonoBehaviour {
 							{
 								maxRank = temporaryWinningPlayers[l][0].CardNumber;
 								winner = "Player "+(temporaryWinningPlayerPosition[l]+1);
-								colorStraightFlushRunWinner = validPlayersPosition[l];
+								winningSlot = validPlayersPosition[l];
 							}
 						}
 						count = 0;
@@ -594,12 +589,12 @@ public class TeenPattiRules : MonoBehaviour {
 		}
 
 		// Category name of the winning slot, kept in winnerCardsa for callers.
-		winnerCardsa = winCondition[colorStraightFlushRunWinner].ToString();
+		winnerCardsa = winCondition[winningSlot].ToString();
 		if (winnerCardsa == "NotSet")
 			winnerCardsa = "HighCard";
 		// Slot 0 holds firstPlayerId's cards. A full tie keeps slot 0, so the first player wins
 		// it.
-		if (colorStraightFlushRunWinner == 0)
+		if (winningSlot == 0)
 			return firstPlayerId;
 		else
 			return secondPlayerId;
@@ -644,7 +639,7 @@ public class TeenPattiRules : MonoBehaviour {
 
 		winner = string.Empty;
 
-		int colorStraightFlushRunWinner = -1;
+		int winningSlot = -1;
 
 		Debug.Log("Total Player Playing " + totalPlayersPlaying);
 
@@ -659,16 +654,14 @@ public class TeenPattiRules : MonoBehaviour {
 
 		// Ascending copies used by the run checks and every tie-break below.
 		List< List<StandardCard> > orderByPlayerCards = new List<List< StandardCard>>();
-		List<StandardCard> tempArray = playerCards[0].OrderBy(x => x.CardNumber).ToList();
-		orderByPlayerCards.Add(tempArray);
+		orderByPlayerCards.Add(playerCards[0].OrderBy(x => x.CardNumber).ToList());
 
-		List<StandardCard> tempArray2 = playerCards[1].OrderBy(x => x.CardNumber).ToList();
-		orderByPlayerCards.Add(tempArray2);
+		orderByPlayerCards.Add(playerCards[1].OrderBy(x => x.CardNumber).ToList());
 
 		// Best categories are tried first, and each pass only fills slots still NOTSET.
 		for (int i = 0; i < totalPlayersPlaying; i++)
 		{
-			if (winCondition[i] == WINCONDITION.NOTSET && checkIfSameRank(i) && checkIfStraightRun(orderByPlayerCards[i], i))
+			if (winCondition[i] == WINCONDITION.NOTSET && checkIfSameSuit(i) && checkIfStraightRun(orderByPlayerCards[i], i))
 			{
 				winCondition[i] = WINCONDITION.STRAIGHTRUN;
 			}
@@ -684,7 +677,7 @@ public class TeenPattiRules : MonoBehaviour {
 
 		for (int i = 0; i < totalPlayersPlaying; i++)
 		{
-			if (winCondition[i] == WINCONDITION.NOTSET && checkIfSameRank(i))
+			if (winCondition[i] == WINCONDITION.NOTSET && checkIfSameSuit(i))
 			{
 				winCondition[i] = WINCONDITION.COLOR;
 			}
@@ -729,12 +722,12 @@ public class TeenPattiRules : MonoBehaviour {
 
 		WINCONDITION winConditionToCompare = (WINCONDITION) winnerCondition;
 
-		int maxRank = 0, maxred =99, count=0;
+		int maxRank = 0, lowestBottomCard =99, count=0;
 
 		if (validPlayers.Count == 1)
 		{
 			winner = "Player"+(validPlayersPosition[0]+1);
-			colorStraightFlushRunWinner = validPlayersPosition[0];
+			winningSlot = validPlayersPosition[0];
 		}
 		else
 		{
@@ -750,7 +743,7 @@ public class TeenPattiRules : MonoBehaviour {
 					{
 						maxRank = validPlayers[l][0].CardNumber;
 						winner = "Player"+(validPlayersPosition[l]+1);
-						colorStraightFlushRunWinner = validPlayersPosition[l];
+						winningSlot = validPlayersPosition[l];
 					}
 				}
 
@@ -777,7 +770,7 @@ public class TeenPattiRules : MonoBehaviour {
 					{
 						maxRank = validPlayers[l][2].CardNumber;
 						winner = "Player" +(validPlayersPosition[l]+1);
-						colorStraightFlushRunWinner = validPlayersPosition[l];
+						winningSlot = validPlayersPosition[l];
 					}
 				}
 
@@ -791,17 +784,17 @@ public class TeenPattiRules : MonoBehaviour {
 					}
 				}
 
-				maxred = 99;
+				lowestBottomCard = 99;
 				// Tied runs topped by 13 prefer the lower bottom card: 1,2,13 beats 11,12,13.
 				if (maxRank == 13 && count > 1)
 				{
 					for (int l=0; l<WinningPlayers.Count; l ++)
 					{
-						if (WinningPlayers[l][0].CardNumber < maxred)
+						if (WinningPlayers[l][0].CardNumber < lowestBottomCard)
 						{
-							maxred = WinningPlayers[l][0].CardNumber;
+							lowestBottomCard = WinningPlayers[l][0].CardNumber;
 							winner = "Player" +(WinningPlayerPosition[l]+1);
-							colorStraightFlushRunWinner = validPlayersPosition[l];
+							winningSlot = validPlayersPosition[l];
 						}
 					}
 					WinningPlayers.Clear ();
@@ -811,7 +804,7 @@ public class TeenPattiRules : MonoBehaviour {
 
 					for (int l=0; l<validPlayers.Count; l ++)
 					{
-						if (validPlayers[l][2].CardNumber == maxRank && validPlayers[l][0].CardNumber == maxred)
+						if (validPlayers[l][2].CardNumber == maxRank && validPlayers[l][0].CardNumber == lowestBottomCard)
 						{
 							WinningPlayers.Add(validPlayers[l]);
 							WinningPlayerPosition.Add(validPlayersPosition[l]);
@@ -833,7 +826,7 @@ public class TeenPattiRules : MonoBehaviour {
 					{
 						maxRank = validPlayers[l][2].CardNumber;
 						winner = "Player" +(validPlayersPosition[l]+1);
-						colorStraightFlushRunWinner = validPlayersPosition[l];
+						winningSlot = validPlayersPosition[l];
 					}
 				}
 
@@ -847,17 +840,17 @@ public class TeenPattiRules : MonoBehaviour {
 					}
 				}
 
-				maxred = 99;
+				lowestBottomCard = 99;
 				// Same rule for plain runs: 1,2,13 beats 11,12,13 on the bottom card.
 				if (maxRank == 13 && count > 1)
 				{
 					for (int l=0; l<WinningPlayers.Count; l ++)
 					{
-						if (WinningPlayers[l][0].CardNumber < maxred)
+						if (WinningPlayers[l][0].CardNumber < lowestBottomCard)
 						{
-							maxred = WinningPlayers[l][0].CardNumber;
+							lowestBottomCard = WinningPlayers[l][0].CardNumber;
 							winner = "Player" +(WinningPlayerPosition[l]+1);
-							colorStraightFlushRunWinner = validPlayersPosition[l];
+							winningSlot = validPlayersPosition[l];
 						}
 					}
 					WinningPlayers.Clear ();
@@ -867,7 +860,7 @@ public class TeenPattiRules : MonoBehaviour {
 
 					for (int l=0; l<validPlayers.Count; l ++)
 					{
-						if (validPlayers[l][2].CardNumber == maxRank && validPlayers[l][0].CardNumber == maxred)
+						if (validPlayers[l][2].CardNumber == maxRank && validPlayers[l][0].CardNumber == lowestBottomCard)
 						{
 							WinningPlayers.Add(validPlayers[l]);
 							WinningPlayerPosition.Add(validPlayersPosition[l]);
@@ -888,7 +881,7 @@ public class TeenPattiRules : MonoBehaviour {
 					{
 						maxRank = validPlayers[l][2].CardNumber;
 						winner = "Player" +(validPlayersPosition[l]+1);
-						colorStraightFlushRunWinner = validPlayersPosition[l];
+						winningSlot = validPlayersPosition[l];
 					}
 				}
 
@@ -912,7 +905,7 @@ public class TeenPattiRules : MonoBehaviour {
 						{
 							maxRank = WinningPlayers[l][1].CardNumber;
 							winner = "Player" +(WinningPlayerPosition[l]+1);
-							colorStraightFlushRunWinner = validPlayersPosition[l];
+							winningSlot = validPlayersPosition[l];
 						}
 					}
 
@@ -939,7 +932,7 @@ public class TeenPattiRules : MonoBehaviour {
 							{
 								maxRank = temporaryWinningPlayers[l][0].CardNumber;
 								winner = "Player" +(temporaryWinningPlayerPosition[l]+1);
-								colorStraightFlushRunWinner = validPlayersPosition[l];
+								winningSlot = validPlayersPosition[l];
 							}
 						}
 
@@ -986,7 +979,7 @@ public class TeenPattiRules : MonoBehaviour {
 					{
 						maxRank = calibratedValidPlayers[l][1].CardNumber;
 						winner = "Player "+(validPlayersPosition[l]+1);
-						colorStraightFlushRunWinner = validPlayersPosition[l];
+						winningSlot = validPlayersPosition[l];
 					}
 				}
 
@@ -1011,7 +1004,7 @@ public class TeenPattiRules : MonoBehaviour {
 						{
 							maxRank = WinningPlayers[l][0].CardNumber;
 							winner = "Player "+(WinningPlayerPosition[l]+1);
-							colorStraightFlushRunWinner = validPlayersPosition[l];
+							winningSlot = validPlayersPosition[l];
 						}
 					}
 
@@ -1035,7 +1028,7 @@ public class TeenPattiRules : MonoBehaviour {
 					{
 						maxRank = validPlayers[l][2].CardNumber;
 						winner = "Player "+(validPlayersPosition[l]+1);
-						colorStraightFlushRunWinner = validPlayersPosition[l];
+						winningSlot = validPlayersPosition[l];
 					}
 				}
 
@@ -1059,7 +1052,7 @@ public class TeenPattiRules : MonoBehaviour {
 						{
 							maxRank = WinningPlayers[l][1].CardNumber;
 							winner = "Player "+(WinningPlayerPosition[l]+1);
-							colorStraightFlushRunWinner = validPlayersPosition[l];
+							winningSlot = validPlayersPosition[l];
 						}
 					}
 
@@ -1086,7 +1079,7 @@ public class TeenPattiRules : MonoBehaviour {
 							{
 								maxRank = temporaryWinningPlayers[l][0].CardNumber;
 								winner = "Player "+(temporaryWinningPlayerPosition[l]+1);
-								colorStraightFlushRunWinner = validPlayersPosition[l];
+								winningSlot = validPlayersPosition[l];
 							}
 						}
 						count = 0;
@@ -1105,12 +1098,12 @@ public class TeenPattiRules : MonoBehaviour {
 			}
 		}
 
-		Debug.Log("XXX " + winCondition[colorStraightFlushRunWinner].ToString());
+		Debug.Log("XXX " + winCondition[winningSlot].ToString());
 		if (winnerCardsa == "NotSet")
 			winnerCardsa = "HighCard";
 
 		// A full tie leaves slot 0 as winner, so firstPlayerId is returned.
-		if (colorStraightFlushRunWinner == 0)
+		if (winningSlot == 0)
 			return firstPlayerId;
 		else
 			return secondPlayerId;
@@ -1136,7 +1129,7 @@ public class TeenPattiRules : MonoBehaviour {
 
 		winner = string.Empty;
 
-		int colorStraightFlushRunWinner = -1;
+		int winningSlot = -1;
 
 		// Loops run for slot 0 only; the other slots stay NOTSET from the reset above.
 		for (int i = 0; i < 1; i++)
@@ -1148,12 +1141,11 @@ public class TeenPattiRules : MonoBehaviour {
 		}
 
 		List< List<StandardCard> > orderByPlayerCards = new List<List< StandardCard>>();
-		List<StandardCard> tempArray = playerCards[0].OrderBy(x => x.CardNumber).ToList();
-		orderByPlayerCards.Add(tempArray);
+		orderByPlayerCards.Add(playerCards[0].OrderBy(x => x.CardNumber).ToList());
 
 		for (int i = 0; i < 1; i++)
 		{
-			if (winCondition[i] == WINCONDITION.NOTSET && checkIfSameRank(i) && checkIfStraightRun(orderByPlayerCards[i], i))
+			if (winCondition[i] == WINCONDITION.NOTSET && checkIfSameSuit(i) && checkIfStraightRun(orderByPlayerCards[i], i))
 			{
 				winCondition[i] = WINCONDITION.STRAIGHTRUN;
 			}
@@ -1169,7 +1161,7 @@ public class TeenPattiRules : MonoBehaviour {
 
 		for (int i = 0; i < 1; i++)
 		{
-			if (winCondition[i] == WINCONDITION.NOTSET && checkIfSameRank(i))
+			if (winCondition[i] == WINCONDITION.NOTSET && checkIfSameSuit(i))
 			{
 				winCondition[i] = WINCONDITION.COLOR;
 			}
@@ -1219,12 +1211,12 @@ public class TeenPattiRules : MonoBehaviour {
 
 		WINCONDITION winConditionToCompare = (WINCONDITION) winnerCondition;
 
-		int maxRank = 0, maxred =99, count=0;
+		int maxRank = 0, lowestBottomCard =99, count=0;
 
 		if (validPlayers.Count == 1)
 		{
 			winner = "Player"+(validPlayersPosition[0]+1);
-			colorStraightFlushRunWinner = validPlayersPosition[0];
+			winningSlot = validPlayersPosition[0];
 		}
 		else
 		{
@@ -1240,7 +1232,7 @@ public class TeenPattiRules : MonoBehaviour {
 					{
 						maxRank = validPlayers[l][0].CardNumber;
 						winner = "Player"+(validPlayersPosition[l]+1);
-						colorStraightFlushRunWinner = validPlayersPosition[l];
+						winningSlot = validPlayersPosition[l];
 					}
 				}
 
@@ -1267,7 +1259,7 @@ public class TeenPattiRules : MonoBehaviour {
 					{
 						maxRank = validPlayers[l][2].CardNumber;
 						winner = "Player" +(validPlayersPosition[l]+1);
-						colorStraightFlushRunWinner = validPlayersPosition[l];
+						winningSlot = validPlayersPosition[l];
 					}
 				}
 
@@ -1281,16 +1273,16 @@ public class TeenPattiRules : MonoBehaviour {
 					}
 				}
 
-				maxred = 99;
+				lowestBottomCard = 99;
 				if (maxRank == 13 && count > 1)
 				{
 					for (int l=0; l<WinningPlayers.Count; l ++)
 					{
-						if (WinningPlayers[l][0].CardNumber < maxred)
+						if (WinningPlayers[l][0].CardNumber < lowestBottomCard)
 						{
-							maxred = WinningPlayers[l][0].CardNumber;
+							lowestBottomCard = WinningPlayers[l][0].CardNumber;
 							winner = "Player" +(WinningPlayerPosition[l]+1);
-							colorStraightFlushRunWinner = validPlayersPosition[l];
+							winningSlot = validPlayersPosition[l];
 						}
 					}
 					WinningPlayers.Clear ();
@@ -1300,7 +1292,7 @@ public class TeenPattiRules : MonoBehaviour {
 
 					for (int l=0; l<validPlayers.Count; l ++)
 					{
-						if (validPlayers[l][2].CardNumber == maxRank && validPlayers[l][0].CardNumber == maxred)
+						if (validPlayers[l][2].CardNumber == maxRank && validPlayers[l][0].CardNumber == lowestBottomCard)
 						{
 							WinningPlayers.Add(validPlayers[l]);
 							WinningPlayerPosition.Add(validPlayersPosition[l]);
@@ -1322,7 +1314,7 @@ public class TeenPattiRules : MonoBehaviour {
 					{
 						maxRank = validPlayers[l][2].CardNumber;
 						winner = "Player" +(validPlayersPosition[l]+1);
-						colorStraightFlushRunWinner = validPlayersPosition[l];
+						winningSlot = validPlayersPosition[l];
 					}
 				}
 
@@ -1336,16 +1328,16 @@ public class TeenPattiRules : MonoBehaviour {
 					}
 				}
 
-				maxred = 99;
+				lowestBottomCard = 99;
 				if (maxRank == 13 && count > 1)
 				{
 					for (int l=0; l<WinningPlayers.Count; l ++)
 					{
-						if (WinningPlayers[l][0].CardNumber < maxred)
+						if (WinningPlayers[l][0].CardNumber < lowestBottomCard)
 						{
-							maxred = WinningPlayers[l][0].CardNumber;
+							lowestBottomCard = WinningPlayers[l][0].CardNumber;
 							winner = "Player" +(WinningPlayerPosition[l]+1);
-							colorStraightFlushRunWinner = validPlayersPosition[l];
+							winningSlot = validPlayersPosition[l];
 						}
 					}
 					WinningPlayers.Clear ();
@@ -1355,7 +1347,7 @@ public class TeenPattiRules : MonoBehaviour {
 
 					for (int l=0; l<validPlayers.Count; l ++)
 					{
-						if (validPlayers[l][2].CardNumber == maxRank && validPlayers[l][0].CardNumber == maxred)
+						if (validPlayers[l][2].CardNumber == maxRank && validPlayers[l][0].CardNumber == lowestBottomCard)
 						{
 							WinningPlayers.Add(validPlayers[l]);
 							WinningPlayerPosition.Add(validPlayersPosition[l]);
@@ -1376,7 +1368,7 @@ public class TeenPattiRules : MonoBehaviour {
 					{
 						maxRank = validPlayers[l][2].CardNumber;
 						winner = "Player" +(validPlayersPosition[l]+1);
-						colorStraightFlushRunWinner = validPlayersPosition[l];
+						winningSlot = validPlayersPosition[l];
 					}
 				}
 
@@ -1399,7 +1391,7 @@ public class TeenPattiRules : MonoBehaviour {
 						{
 							maxRank = WinningPlayers[l][1].CardNumber;
 							winner = "Player" +(WinningPlayerPosition[l]+1);
-							colorStraightFlushRunWinner = validPlayersPosition[l];
+							winningSlot = validPlayersPosition[l];
 						}
 					}
 
@@ -1426,7 +1418,7 @@ public class TeenPattiRules : MonoBehaviour {
 							{
 								maxRank = temporaryWinningPlayers[l][0].CardNumber;
 								winner = "Player" +(temporaryWinningPlayerPosition[l]+1);
-								colorStraightFlushRunWinner = validPlayersPosition[l];
+								winningSlot = validPlayersPosition[l];
 							}
 						}
 
@@ -1471,7 +1463,7 @@ public class TeenPattiRules : MonoBehaviour {
 					{
 						maxRank = calibratedValidPlayers[l][1].CardNumber;
 						winner = "Player "+(validPlayersPosition[l]+1);
-						colorStraightFlushRunWinner = validPlayersPosition[l];
+						winningSlot = validPlayersPosition[l];
 					}
 				}
 
@@ -1496,7 +1488,7 @@ public class TeenPattiRules : MonoBehaviour {
 						{
 							maxRank = WinningPlayers[l][0].CardNumber;
 							winner = "Player "+(WinningPlayerPosition[l]+1);
-							colorStraightFlushRunWinner = validPlayersPosition[l];
+							winningSlot = validPlayersPosition[l];
 						}
 					}
 
@@ -1520,7 +1512,7 @@ public class TeenPattiRules : MonoBehaviour {
 					{
 						maxRank = validPlayers[l][2].CardNumber;
 						winner = "Player "+(validPlayersPosition[l]+1);
-						colorStraightFlushRunWinner = validPlayersPosition[l];
+						winningSlot = validPlayersPosition[l];
 					}
 				}
 
@@ -1544,7 +1536,7 @@ public class TeenPattiRules : MonoBehaviour {
 						{
 							maxRank = WinningPlayers[l][1].CardNumber;
 							winner = "Player "+(WinningPlayerPosition[l]+1);
-							colorStraightFlushRunWinner = validPlayersPosition[l];
+							winningSlot = validPlayersPosition[l];
 						}
 					}
 
@@ -1571,7 +1563,7 @@ public class TeenPattiRules : MonoBehaviour {
 							{
 								maxRank = temporaryWinningPlayers[l][0].CardNumber;
 								winner = "Player "+(temporaryWinningPlayerPosition[l]+1);
-								colorStraightFlushRunWinner = validPlayersPosition[l];
+								winningSlot = validPlayersPosition[l];
 							}
 						}
 						count = 0;
@@ -1591,7 +1583,7 @@ public class TeenPattiRules : MonoBehaviour {
 		}
 
 		// Slot 0 is the only classified hand, so this is its category.
-		return winCondition[colorStraightFlushRunWinner].ToString();
+		return winCondition[winningSlot].ToString();
 	}
 
 	/// <summary>
@@ -1611,8 +1603,7 @@ public class TeenPattiRules : MonoBehaviour {
 	/// </summary>
 	private bool checkIfTrio(int i)
 	{
-		int first = 0;
-		if (playerCards[i][first].CardNumber == playerCards[i][first + 1].CardNumber && playerCards[i][first + 1].CardNumber == playerCards[i][first + 2].CardNumber)
+		if (playerCards[i][0].CardNumber == playerCards[i][1].CardNumber && playerCards[i][1].CardNumber == playerCards[i][2].CardNumber)
 		{
 			return true;
 		}
@@ -1622,7 +1613,7 @@ public class TeenPattiRules : MonoBehaviour {
 	/// <summary>
 	/// True when all three cards share a suit; the rank is not looked at.
 	/// </summary>
-	private bool checkIfSameRank(int i)
+	private bool checkIfSameSuit(int i)
 	{
 		if (playerCards[i][0].Suit == playerCards[i][1].Suit && playerCards[i][1].Suit == playerCards[i][2].Suit)
 		{
@@ -1703,7 +1694,7 @@ public class TeenPattiRules : MonoBehaviour {
 
 		winner = string.Empty;
 
-		int colorStraightFlushRunWinner = -1;
+		int winningSlot = -1;
 
 		// Categories are found the normal way; only the return at the end is inverted.
 		for (int i = 0; i < totalPlayersPlaying; i++)
@@ -1715,15 +1706,13 @@ public class TeenPattiRules : MonoBehaviour {
 		}
 
 		List< List<StandardCard> > orderByPlayerCards = new List<List< StandardCard>>();
-		List<StandardCard> tempArray = playerCards[0].OrderBy(x => x.CardNumber).ToList();
-		orderByPlayerCards.Add(tempArray);
+		orderByPlayerCards.Add(playerCards[0].OrderBy(x => x.CardNumber).ToList());
 
-		List<StandardCard> tempArray2 = playerCards[1].OrderBy(x => x.CardNumber).ToList();
-		orderByPlayerCards.Add(tempArray2);
+		orderByPlayerCards.Add(playerCards[1].OrderBy(x => x.CardNumber).ToList());
 
 		for (int i = 0; i < totalPlayersPlaying; i++)
 		{
-			if (winCondition[i] == WINCONDITION.NOTSET && checkIfSameRank(i) && checkIfStraightRun(orderByPlayerCards[i], i))
+			if (winCondition[i] == WINCONDITION.NOTSET && checkIfSameSuit(i) && checkIfStraightRun(orderByPlayerCards[i], i))
 			{
 				winCondition[i] = WINCONDITION.STRAIGHTRUN;
 			}
@@ -1739,7 +1728,7 @@ public class TeenPattiRules : MonoBehaviour {
 
 		for (int i = 0; i < totalPlayersPlaying; i++)
 		{
-			if (winCondition[i] == WINCONDITION.NOTSET && checkIfSameRank(i))
+			if (winCondition[i] == WINCONDITION.NOTSET && checkIfSameSuit(i))
 			{
 				winCondition[i] = WINCONDITION.COLOR;
 			}
@@ -1789,12 +1778,12 @@ public class TeenPattiRules : MonoBehaviour {
 
 		WINCONDITION winConditionToCompare = (WINCONDITION) winnerCondition;
 
-		int maxRank = 0, maxred =99, count=0;
+		int maxRank = 0, lowestBottomCard =99, count=0;
 
 		if (validPlayers.Count == 1)
 		{
 			winner = "Player"+(validPlayersPosition[0]+1);
-			colorStraightFlushRunWinner = validPlayersPosition[0];
+			winningSlot = validPlayersPosition[0];
 		}
 		else
 		{
@@ -1810,7 +1799,7 @@ public class TeenPattiRules : MonoBehaviour {
 					{
 						maxRank = validPlayers[l][0].CardNumber;
 						winner = "Player"+(validPlayersPosition[l]+1);
-						colorStraightFlushRunWinner = validPlayersPosition[l];
+						winningSlot = validPlayersPosition[l];
 					}
 				}
 
@@ -1837,7 +1826,7 @@ public class TeenPattiRules : MonoBehaviour {
 					{
 						maxRank = validPlayers[l][2].CardNumber;
 						winner = "Player" +(validPlayersPosition[l]+1);
-						colorStraightFlushRunWinner = validPlayersPosition[l];
+						winningSlot = validPlayersPosition[l];
 					}
 				}
 
@@ -1851,18 +1840,18 @@ public class TeenPattiRules : MonoBehaviour {
 					}
 				}
 
-				maxred = 99;
+				lowestBottomCard = 99;
 				// Tied runs topped by 13 prefer the lower bottom card, so 1,2,13 ranks as the
 				// highest run.
 				if (maxRank == 13 && count > 1)
 				{
 					for (int l=0; l<WinningPlayers.Count; l ++)
 					{
-						if (WinningPlayers[l][0].CardNumber < maxred)
+						if (WinningPlayers[l][0].CardNumber < lowestBottomCard)
 						{
-							maxred = WinningPlayers[l][0].CardNumber;
+							lowestBottomCard = WinningPlayers[l][0].CardNumber;
 							winner = "Player" +(WinningPlayerPosition[l]+1);
-							colorStraightFlushRunWinner = validPlayersPosition[l];
+							winningSlot = validPlayersPosition[l];
 						}
 					}
 					WinningPlayers.Clear ();
@@ -1872,7 +1861,7 @@ public class TeenPattiRules : MonoBehaviour {
 
 					for (int l=0; l<validPlayers.Count; l ++)
 					{
-						if (validPlayers[l][2].CardNumber == maxRank && validPlayers[l][0].CardNumber == maxred)
+						if (validPlayers[l][2].CardNumber == maxRank && validPlayers[l][0].CardNumber == lowestBottomCard)
 						{
 							WinningPlayers.Add(validPlayers[l]);
 							WinningPlayerPosition.Add(validPlayersPosition[l]);
@@ -1894,7 +1883,7 @@ public class TeenPattiRules : MonoBehaviour {
 					{
 						maxRank = validPlayers[l][2].CardNumber;
 						winner = "Player" +(validPlayersPosition[l]+1);
-						colorStraightFlushRunWinner = validPlayersPosition[l];
+						winningSlot = validPlayersPosition[l];
 					}
 				}
 
@@ -1908,16 +1897,16 @@ public class TeenPattiRules : MonoBehaviour {
 					}
 				}
 
-				maxred = 99;
+				lowestBottomCard = 99;
 				if (maxRank == 13 && count > 1)
 				{
 					for (int l=0; l<WinningPlayers.Count; l ++)
 					{
-						if (WinningPlayers[l][0].CardNumber < maxred)
+						if (WinningPlayers[l][0].CardNumber < lowestBottomCard)
 						{
-							maxred = WinningPlayers[l][0].CardNumber;
+							lowestBottomCard = WinningPlayers[l][0].CardNumber;
 							winner = "Player" +(WinningPlayerPosition[l]+1);
-							colorStraightFlushRunWinner = validPlayersPosition[l];
+							winningSlot = validPlayersPosition[l];
 						}
 					}
 					WinningPlayers.Clear ();
@@ -1927,7 +1916,7 @@ public class TeenPattiRules : MonoBehaviour {
 
 					for (int l=0; l<validPlayers.Count; l ++)
 					{
-						if (validPlayers[l][2].CardNumber == maxRank && validPlayers[l][0].CardNumber == maxred)
+						if (validPlayers[l][2].CardNumber == maxRank && validPlayers[l][0].CardNumber == lowestBottomCard)
 						{
 							WinningPlayers.Add(validPlayers[l]);
 							WinningPlayerPosition.Add(validPlayersPosition[l]);
@@ -1948,7 +1937,7 @@ public class TeenPattiRules : MonoBehaviour {
 					{
 						maxRank = validPlayers[l][2].CardNumber;
 						winner = "Player" +(validPlayersPosition[l]+1);
-						colorStraightFlushRunWinner = validPlayersPosition[l];
+						winningSlot = validPlayersPosition[l];
 					}
 				}
 
@@ -1972,7 +1961,7 @@ public class TeenPattiRules : MonoBehaviour {
 						{
 							maxRank = WinningPlayers[l][1].CardNumber;
 							winner = "Player" +(WinningPlayerPosition[l]+1);
-							colorStraightFlushRunWinner = validPlayersPosition[l];
+							winningSlot = validPlayersPosition[l];
 						}
 					}
 
@@ -1999,7 +1988,7 @@ public class TeenPattiRules : MonoBehaviour {
 							{
 								maxRank = temporaryWinningPlayers[l][0].CardNumber;
 								winner = "Player" +(temporaryWinningPlayerPosition[l]+1);
-								colorStraightFlushRunWinner = validPlayersPosition[l];
+								winningSlot = validPlayersPosition[l];
 							}
 						}
 
@@ -2045,7 +2034,7 @@ public class TeenPattiRules : MonoBehaviour {
 					{
 						maxRank = calibratedValidPlayers[l][1].CardNumber;
 						winner = "Player "+(validPlayersPosition[l]+1);
-						colorStraightFlushRunWinner = validPlayersPosition[l];
+						winningSlot = validPlayersPosition[l];
 					}
 				}
 
@@ -2070,7 +2059,7 @@ public class TeenPattiRules : MonoBehaviour {
 						{
 							maxRank = WinningPlayers[l][0].CardNumber;
 							winner = "Player "+(WinningPlayerPosition[l]+1);
-							colorStraightFlushRunWinner = validPlayersPosition[l];
+							winningSlot = validPlayersPosition[l];
 						}
 					}
 
@@ -2094,7 +2083,7 @@ public class TeenPattiRules : MonoBehaviour {
 					{
 						maxRank = validPlayers[l][2].CardNumber;
 						winner = "Player "+(validPlayersPosition[l]+1);
-						colorStraightFlushRunWinner = validPlayersPosition[l];
+						winningSlot = validPlayersPosition[l];
 					}
 				}
 
@@ -2118,7 +2107,7 @@ public class TeenPattiRules : MonoBehaviour {
 						{
 							maxRank = WinningPlayers[l][1].CardNumber;
 							winner = "Player "+(WinningPlayerPosition[l]+1);
-							colorStraightFlushRunWinner = validPlayersPosition[l];
+							winningSlot = validPlayersPosition[l];
 						}
 					}
 
@@ -2145,7 +2134,7 @@ public class TeenPattiRules : MonoBehaviour {
 							{
 								maxRank = temporaryWinningPlayers[l][0].CardNumber;
 								winner = "Player "+(temporaryWinningPlayerPosition[l]+1);
-								colorStraightFlushRunWinner = validPlayersPosition[l];
+								winningSlot = validPlayersPosition[l];
 							}
 						}
 						count = 0;
@@ -2165,13 +2154,13 @@ public class TeenPattiRules : MonoBehaviour {
 		}
 
 		// This names the category of the higher hand, which is the losing player in this mode.
-		winnerCardsa = winCondition[colorStraightFlushRunWinner].ToString();
+		winnerCardsa = winCondition[winningSlot].ToString();
 		if (winnerCardsa == "NotSet")
 			winnerCardsa = "HighCard";
 
 		// Slot 0 winning the normal ranking means firstPlayerId holds the higher hand, so
 		// secondPlayerId is returned.
-		if (colorStraightFlushRunWinner == 0)
+		if (winningSlot == 0)
 			return secondPlayerId;
 		else
 			return firstPlayerId;
@@ -2203,7 +2192,7 @@ public class TeenPattiRules : MonoBehaviour {
             
             winner = string.Empty;
             
-            int colorStraightFlushRunWinner = -1;
+            int winningSlot = -1;
             
             // Trio first, on the unsorted hand.
             for (int i = 0; i < totalPlayersPlaying; i++)
@@ -2215,16 +2204,14 @@ public class TeenPattiRules : MonoBehaviour {
             }
             
             List< List<StandardCard> > orderByPlayerCards = new List<List< StandardCard>>();
-            List<StandardCard> tempArray = playerCards[0].OrderBy(x => x.CardNumber).ToList();
-            orderByPlayerCards.Add(tempArray);
+            orderByPlayerCards.Add(playerCards[0].OrderBy(x => x.CardNumber).ToList());
             
-            List<StandardCard> tempArray2 = playerCards[1].OrderBy(x => x.CardNumber).ToList();
-            orderByPlayerCards.Add(tempArray2);
+            orderByPlayerCards.Add(playerCards[1].OrderBy(x => x.CardNumber).ToList());
             
             // Only slots still NOTSET are tried, so each hand keeps its best category.
             for (int i = 0; i < totalPlayersPlaying; i++)
             {
-                if (winCondition[i] == WINCONDITION.NOTSET && checkIfSameRank(i) && checkIfStraightRun(orderByPlayerCards[i], i))
+                if (winCondition[i] == WINCONDITION.NOTSET && checkIfSameSuit(i) && checkIfStraightRun(orderByPlayerCards[i], i))
                 {
                     winCondition[i] = WINCONDITION.STRAIGHTRUN;
                 }
@@ -2242,7 +2229,7 @@ public class TeenPattiRules : MonoBehaviour {
             
             for (int i = 0; i < totalPlayersPlaying; i++)
             {
-                if (winCondition[i] == WINCONDITION.NOTSET && checkIfSameRank(i))
+                if (winCondition[i] == WINCONDITION.NOTSET && checkIfSameSuit(i))
                 {
                     winCondition[i] = WINCONDITION.COLOR;
                 }
@@ -2294,12 +2281,12 @@ public class TeenPattiRules : MonoBehaviour {
             
             WINCONDITION winConditionToCompare = (WINCONDITION) winnerCondition;
             
-            int maxRank = 0, maxred =99, count=0;
+            int maxRank = 0, lowestBottomCard =99, count=0;
             
             if (validPlayers.Count == 1)
             {
                 winner = "Player"+(validPlayersPosition[0]+1);
-                colorStraightFlushRunWinner = validPlayersPosition[0];
+                winningSlot = validPlayersPosition[0];
             }
             else
             {
@@ -2315,7 +2302,7 @@ public class TeenPattiRules : MonoBehaviour {
                             {
                                 maxRank = validPlayers[l][0].CardNumber;
                                 winner = "Player"+(validPlayersPosition[l]+1);
-                                colorStraightFlushRunWinner = validPlayersPosition[l];
+                                winningSlot = validPlayersPosition[l];
                             }
                         }
                         
@@ -2343,7 +2330,7 @@ public class TeenPattiRules : MonoBehaviour {
                             {
                                 maxRank = validPlayers[l][2].CardNumber;
                                 winner = "Player" +(validPlayersPosition[l]+1);
-                                colorStraightFlushRunWinner = validPlayersPosition[l];
+                                winningSlot = validPlayersPosition[l];
                             }
                         }
                         
@@ -2357,7 +2344,7 @@ public class TeenPattiRules : MonoBehaviour {
                             }
                         }
                         
-                        maxred = 99;
+                        lowestBottomCard = 99;
                         // With both tops at 13, the lower bottom card wins: 1 beats 11.
                         if (maxRank == 13 )
                         {
@@ -2365,11 +2352,11 @@ public class TeenPattiRules : MonoBehaviour {
                             {
                                 for (int l=0; l<WinningPlayers.Count; l ++)
                                 {
-                                    if (WinningPlayers[l][0].CardNumber < maxred  )
+                                    if (WinningPlayers[l][0].CardNumber < lowestBottomCard  )
                                     {
-                                        maxred = WinningPlayers[l][0].CardNumber;
+                                        lowestBottomCard = WinningPlayers[l][0].CardNumber;
                                         winner = "Player" +(WinningPlayerPosition[l]+1);
-                                        colorStraightFlushRunWinner = validPlayersPosition[l];
+                                        winningSlot = validPlayersPosition[l];
                                     }
                                 }
                                 WinningPlayers.Clear ();
@@ -2379,7 +2366,7 @@ public class TeenPattiRules : MonoBehaviour {
                                 
                                 for (int l=0; l<validPlayers.Count; l ++)
                                 {
-                                    if((validPlayers[l][2].CardNumber == maxRank) && (validPlayers[l][0].CardNumber == maxred) )
+                                    if((validPlayers[l][2].CardNumber == maxRank) && (validPlayers[l][0].CardNumber == lowestBottomCard) )
                                     {
                                         WinningPlayers.Add(validPlayers[l]);
                                         WinningPlayerPosition.Add(validPlayersPosition[l]);
@@ -2402,7 +2389,7 @@ public class TeenPattiRules : MonoBehaviour {
                             {
                                 maxRank = validPlayers[l][2].CardNumber;
                                 winner = "Player" +(validPlayersPosition[l]+1);
-                                colorStraightFlushRunWinner = validPlayersPosition[l];
+                                winningSlot = validPlayersPosition[l];
                             }
                         }
                         
@@ -2416,18 +2403,18 @@ public class TeenPattiRules : MonoBehaviour {
                             }
                         }
                         
-						maxred = 99;  
+						lowestBottomCard = 99;  
 						if (maxRank == 13 )
                         {
                             if(count>1)
                             {
                                 for (int l=0; l<WinningPlayers.Count; l ++)
                                 {
-                                    if (WinningPlayers[l][0].CardNumber < maxred )
+                                    if (WinningPlayers[l][0].CardNumber < lowestBottomCard )
                                     {
-                                        maxred = WinningPlayers[l][0].CardNumber;
+                                        lowestBottomCard = WinningPlayers[l][0].CardNumber;
                                         winner = "Player" +(WinningPlayerPosition[l]+1);
-                                        colorStraightFlushRunWinner = validPlayersPosition[l];
+                                        winningSlot = validPlayersPosition[l];
                                     }
                                 }
                                 WinningPlayers.Clear ();
@@ -2437,7 +2424,7 @@ public class TeenPattiRules : MonoBehaviour {
                                 
                                 for (int l=0; l<validPlayers.Count; l ++)
                                 {
-                                    if(validPlayers[l][2].CardNumber == maxRank && validPlayers[l][0].CardNumber == maxred)
+                                    if(validPlayers[l][2].CardNumber == maxRank && validPlayers[l][0].CardNumber == lowestBottomCard)
                                     {
                                         WinningPlayers.Add(validPlayers[l]);
                                         WinningPlayerPosition.Add(validPlayersPosition[l]);
@@ -2461,7 +2448,7 @@ public class TeenPattiRules : MonoBehaviour {
                             {
                                 maxRank = validPlayers[l][2].CardNumber;
                                 winner = "Player" +(validPlayersPosition[l]+1);
-                                colorStraightFlushRunWinner = validPlayersPosition[l];
+                                winningSlot = validPlayersPosition[l];
                             }
                         }
                         
@@ -2487,7 +2474,7 @@ public class TeenPattiRules : MonoBehaviour {
                                 {
                                     maxRank = WinningPlayers[l][1].CardNumber;
                                     winner = "Player" +(WinningPlayerPosition[l]+1);
-                                    colorStraightFlushRunWinner = validPlayersPosition[l];
+                                    winningSlot = validPlayersPosition[l];
                                 }
                             }
                             
@@ -2514,7 +2501,7 @@ public class TeenPattiRules : MonoBehaviour {
                                     {
                                         maxRank = temporaryWinningPlayers[l][0].CardNumber;
                                         winner = "Player" +(temporaryWinningPlayerPosition[l]+1);
-                                        colorStraightFlushRunWinner = validPlayersPosition[l];
+                                        winningSlot = validPlayersPosition[l];
                                     }
                                 }
                                 
@@ -2563,7 +2550,7 @@ public class TeenPattiRules : MonoBehaviour {
                             {
                                 maxRank = calibratedValidPlayers[l][1].CardNumber;
                                 winner = "Player "+(validPlayersPosition[l]+1);
-                                colorStraightFlushRunWinner = validPlayersPosition[l];
+                                winningSlot = validPlayersPosition[l];
                                 
                             }
                         }
@@ -2590,7 +2577,7 @@ public class TeenPattiRules : MonoBehaviour {
                                 {
                                     maxRank = WinningPlayers[l][0].CardNumber;
                                     winner = "Player "+(WinningPlayerPosition[l]+1);
-                                    colorStraightFlushRunWinner = validPlayersPosition[l];
+                                    winningSlot = validPlayersPosition[l];
                                     
                                 }
                             }
@@ -2616,7 +2603,7 @@ public class TeenPattiRules : MonoBehaviour {
                             {
                                 maxRank = validPlayers[l][2].CardNumber;
                                 winner = "Player "+(validPlayersPosition[l]+1);
-                                colorStraightFlushRunWinner = validPlayersPosition[l];
+                                winningSlot = validPlayersPosition[l];
                             }
                         }
                         
@@ -2640,7 +2627,7 @@ public class TeenPattiRules : MonoBehaviour {
                                 {
                                     maxRank = WinningPlayers[l][1].CardNumber;
                                     winner = "Player "+(WinningPlayerPosition[l]+1);
-                                    colorStraightFlushRunWinner = validPlayersPosition[l];
+                                    winningSlot = validPlayersPosition[l];
                                 }
                             }
                             
@@ -2667,7 +2654,7 @@ public class TeenPattiRules : MonoBehaviour {
                                     {
                                         maxRank = temporaryWinningPlayers[l][0].CardNumber;
                                         winner = "Player "+(temporaryWinningPlayerPosition[l]+1);
-                                        colorStraightFlushRunWinner = validPlayersPosition[l];
+                                        winningSlot = validPlayersPosition[l];
                                     }
                                 }
                                 count = 0;
@@ -2688,13 +2675,13 @@ public class TeenPattiRules : MonoBehaviour {
                 }
             }
             
-			winnerCardsa = winCondition[colorStraightFlushRunWinner].ToString();
+			winnerCardsa = winCondition[winningSlot].ToString();
 			if (winnerCardsa == "NotSet")
 				winnerCardsa = "HighCard";
             
             // Inverted: the ranking winner in slot 0 means firstPlayerId has the higher hand and
             // loses.
-            if (colorStraightFlushRunWinner == 0)
+            if (winningSlot == 0)
                 return secondPlayerId;
             else
                 return firstPlayerId;
@@ -2708,7 +2695,6 @@ public class TeenPattiRules : MonoBehaviour {
 	/// </summary>
 	private int countAllCardsValue(int i)
 	{
-		string str = string.Empty;
 		int[] allCardsValues = new int[3];
 		allCardsValues[0] = playerCards[i][0].CardNumber;
 		allCardsValues[1] = playerCards[i][1].CardNumber;
@@ -2746,15 +2732,13 @@ public class TeenPattiRules : MonoBehaviour {
 			}
 		}
 		
-		str = (allCardsValues[0] + allCardsValues[1] + allCardsValues[2])+string.Empty;
-		
-		return int.Parse(str);
+		return allCardsValues[0] + allCardsValues[1] + allCardsValues[2];
 	}
 	
 	/// <summary>
 	/// Points showdown: the higher total from countAllCardsValue wins. Equal totals go to
 	/// secondPlayerId because the comparison is strict. totalPlayersPlaying must be exactly 2,
-	/// since pl[1] is read and only two hands are loaded.
+	/// since points[1] is read and only two hands are loaded.
 	/// </summary>
 	public string OnTestCards999(string firstPlayerId, string secondPlayerId)
 	{
@@ -2770,15 +2754,15 @@ public class TeenPattiRules : MonoBehaviour {
 		playerCardsIndividual2.AddRange (secondPlayer.player_cards);
 		playerCards.Add (playerCardsIndividual2);
 		
-		// One total per seated slot; only pl[0] and pl[1] are compared.
-		int[] pl = new int[totalPlayersPlaying];
+		// One total per seated slot; only points[0] and points[1] are compared.
+		int[] points = new int[totalPlayersPlaying];
 		for (int i = 0; i < totalPlayersPlaying; i++)
 		{
-			pl[i] = countAllCardsValue(i);
+			points[i] = countAllCardsValue(i);
 		}
 		
 		// Example: totals 6 and 6 return secondPlayerId; 7 and 6 return firstPlayerId.
-		if(pl[0] > pl[1])
+		if(points[0] > points[1])
 		{
 			return firstPlayerId;
 		}
@@ -2807,13 +2791,13 @@ public class TeenPattiRules : MonoBehaviour {
 		playerCardsIndividual2.AddRange (secondPlayer.player_cards);
 		playerCards.Add (playerCardsIndividual2);
 		
-		int[] pl = new int[totalPlayersPlaying];
+		int[] points = new int[totalPlayersPlaying];
 		for (int i = 0; i < totalPlayersPlaying; i++)
 		{
-			pl[i] = countAllCardsValue(i);
+			points[i] = countAllCardsValue(i);
 		}
 		
-		if(pl[0] > pl[1])
+		if(points[0] > points[1])
 		{
 			return firstPlayerId;
 		}
@@ -2853,8 +2837,7 @@ public class TeenPattiRules : MonoBehaviour {
 		// index.
 		for (int i = 0; i < playerCards.Count; i++)
 		{
-			List<StandardCard> tempArray = playerCards[i].OrderBy(x => x.CardNumber).ToList();
-			orderByPlayerCards.Add(tempArray);
+			orderByPlayerCards.Add(playerCards[i].OrderBy(x => x.CardNumber).ToList());
 			
 		}
         
@@ -2866,7 +2849,7 @@ public class TeenPattiRules : MonoBehaviour {
         
         winner = string.Empty;
         
-        int colorStraightFlushRunWinner = -1;
+        int winningSlot = -1;
 
         // Only the first totalPlayersPlaying hands are classified; any extra list entries are
         // never ranked.
@@ -2880,7 +2863,7 @@ public class TeenPattiRules : MonoBehaviour {
         
         for (int i = 0; i < totalPlayersPlaying; i++)
         {
-            if (winCondition[i] == WINCONDITION.NOTSET && checkIfSameRank(i) && checkIfStraightRun(orderByPlayerCards[i], i))
+            if (winCondition[i] == WINCONDITION.NOTSET && checkIfSameSuit(i) && checkIfStraightRun(orderByPlayerCards[i], i))
             {
                 winCondition[i] = WINCONDITION.STRAIGHTRUN;
             }
@@ -2898,7 +2881,7 @@ public class TeenPattiRules : MonoBehaviour {
         
         for (int i = 0; i < totalPlayersPlaying; i++)
         {
-            if (winCondition[i] == WINCONDITION.NOTSET && checkIfSameRank(i))
+            if (winCondition[i] == WINCONDITION.NOTSET && checkIfSameSuit(i))
             {
                 winCondition[i] = WINCONDITION.COLOR;
             }
@@ -2950,13 +2933,13 @@ public class TeenPattiRules : MonoBehaviour {
         
         WINCONDITION winConditionToCompare = (WINCONDITION) winnerCondition;
         
-        int maxRank = 0, maxred =99, count=0;
+        int maxRank = 0, lowestBottomCard =99, count=0;
         
         
         if (validPlayers.Count == 1)
         {
             winner = "Player"+(validPlayersPosition[0]+1);
-            colorStraightFlushRunWinner = validPlayersPosition[0];
+            winningSlot = validPlayersPosition[0];
         }
         else
         {
@@ -2973,7 +2956,7 @@ public class TeenPattiRules : MonoBehaviour {
                         {
                             maxRank = validPlayers[l][0].CardNumber;
                             winner = "Player"+(validPlayersPosition[l]+1);
-                            colorStraightFlushRunWinner = validPlayersPosition[l];
+                            winningSlot = validPlayersPosition[l];
                         }
                     }
                     
@@ -3001,7 +2984,7 @@ public class TeenPattiRules : MonoBehaviour {
                         {
                             maxRank = validPlayers[l][2].CardNumber;
                             winner = "Player" +(validPlayersPosition[l]+1);
-                            colorStraightFlushRunWinner = validPlayersPosition[l];
+                            winningSlot = validPlayersPosition[l];
                         }
                     }
                     
@@ -3015,7 +2998,7 @@ public class TeenPattiRules : MonoBehaviour {
                         }
                     }
                     
-                    maxred = 99;
+                    lowestBottomCard = 99;
                     // With several runs topped by 13, the lowest bottom card wins: 1,2,13 over
                     // 11,12,13.
                     if (maxRank == 13 )
@@ -3024,13 +3007,13 @@ public class TeenPattiRules : MonoBehaviour {
                         {
                             for (int l=0; l<WinningPlayers.Count; l ++)
                             {
-                                if (WinningPlayers[l][0].CardNumber < maxred  )
+                                if (WinningPlayers[l][0].CardNumber < lowestBottomCard  )
                                 {
-                                    maxred = WinningPlayers[l][0].CardNumber;
+                                    lowestBottomCard = WinningPlayers[l][0].CardNumber;
                                     winner = "Player" +(WinningPlayerPosition[l]+1);
                                     // The slot comes from WinningPlayerPosition, which stays in
                                     // step with WinningPlayers at the same index.
-                                    colorStraightFlushRunWinner = WinningPlayerPosition[l];
+                                    winningSlot = WinningPlayerPosition[l];
                                 }
                             }
                             WinningPlayers.Clear ();
@@ -3040,7 +3023,7 @@ public class TeenPattiRules : MonoBehaviour {
                             
                             for (int l=0; l<validPlayers.Count; l ++)
                             {
-                                if((validPlayers[l][2].CardNumber == maxRank) && (validPlayers[l][0].CardNumber == maxred) )
+                                if((validPlayers[l][2].CardNumber == maxRank) && (validPlayers[l][0].CardNumber == lowestBottomCard) )
                                 {
                                     WinningPlayers.Add(validPlayers[l]);
                                     WinningPlayerPosition.Add(validPlayersPosition[l]);
@@ -3063,7 +3046,7 @@ public class TeenPattiRules : MonoBehaviour {
                         {
                             maxRank = validPlayers[l][2].CardNumber;
                             winner = "Player" +(validPlayersPosition[l]+1);
-                            colorStraightFlushRunWinner = validPlayersPosition[l];
+                            winningSlot = validPlayersPosition[l];
                         }
                     }
                     
@@ -3077,18 +3060,18 @@ public class TeenPattiRules : MonoBehaviour {
                         }
                     }
                     
-                    maxred = 99;
+                    lowestBottomCard = 99;
                     if (maxRank == 13 )
                     {
                         if(count>1)
                         {
                             for (int l=0; l<WinningPlayers.Count; l ++)
                             {
-                                if (WinningPlayers[l][0].CardNumber < maxred )
+                                if (WinningPlayers[l][0].CardNumber < lowestBottomCard )
                                 {
-                                    maxred = WinningPlayers[l][0].CardNumber;
+                                    lowestBottomCard = WinningPlayers[l][0].CardNumber;
                                     winner = "Player" +(WinningPlayerPosition[l]+1);
-                                    colorStraightFlushRunWinner = WinningPlayerPosition[l];
+                                    winningSlot = WinningPlayerPosition[l];
                                 }
                             }
                             WinningPlayers.Clear ();
@@ -3098,7 +3081,7 @@ public class TeenPattiRules : MonoBehaviour {
                             
                             for (int l=0; l<validPlayers.Count; l ++)
                             {
-                                if(validPlayers[l][2].CardNumber == maxRank && validPlayers[l][0].CardNumber == maxred)
+                                if(validPlayers[l][2].CardNumber == maxRank && validPlayers[l][0].CardNumber == lowestBottomCard)
                                 {
                                     WinningPlayers.Add(validPlayers[l]);
                                     WinningPlayerPosition.Add(validPlayersPosition[l]);
@@ -3122,7 +3105,7 @@ public class TeenPattiRules : MonoBehaviour {
                         {
                             maxRank = validPlayers[l][2].CardNumber;
                             winner = "Player" +(validPlayersPosition[l]+1);
-                            colorStraightFlushRunWinner = validPlayersPosition[l];
+                            winningSlot = validPlayersPosition[l];
                         }
                     }
                     
@@ -3147,7 +3130,7 @@ public class TeenPattiRules : MonoBehaviour {
                             {
                                 maxRank = WinningPlayers[l][1].CardNumber;
                                 winner = "Player" +(WinningPlayerPosition[l]+1);
-                                colorStraightFlushRunWinner = WinningPlayerPosition[l];
+                                winningSlot = WinningPlayerPosition[l];
                             }
                         }
                         
@@ -3174,7 +3157,7 @@ public class TeenPattiRules : MonoBehaviour {
                                 {
                                     maxRank = temporaryWinningPlayers[l][0].CardNumber;
                                     winner = "Player" +(temporaryWinningPlayerPosition[l]+1);
-                                    colorStraightFlushRunWinner = temporaryWinningPlayerPosition[l];
+                                    winningSlot = temporaryWinningPlayerPosition[l];
                                 }
                             }
                             
@@ -3223,7 +3206,7 @@ public class TeenPattiRules : MonoBehaviour {
                         {
                             maxRank = calibratedValidPlayers[l][1].CardNumber;
                             winner = "Player "+(validPlayersPosition[l]+1);
-                            colorStraightFlushRunWinner = validPlayersPosition[l];
+                            winningSlot = validPlayersPosition[l];
 
                         }
                     }
@@ -3250,7 +3233,7 @@ public class TeenPattiRules : MonoBehaviour {
                             {
                                 maxRank = WinningPlayers[l][0].CardNumber;
                                 winner = "Player "+(WinningPlayerPosition[l]+1);
-                                colorStraightFlushRunWinner = WinningPlayerPosition[l];
+                                winningSlot = WinningPlayerPosition[l];
 
                             }
                         }
@@ -3276,7 +3259,7 @@ public class TeenPattiRules : MonoBehaviour {
                         {
                             maxRank = validPlayers[l][2].CardNumber;
                             winner = "Player "+(validPlayersPosition[l]+1);
-                            colorStraightFlushRunWinner = validPlayersPosition[l];
+                            winningSlot = validPlayersPosition[l];
                         }
                     }
                     
@@ -3301,7 +3284,7 @@ public class TeenPattiRules : MonoBehaviour {
                             {
                                 maxRank = WinningPlayers[l][1].CardNumber;
                                 winner = "Player "+(WinningPlayerPosition[l]+1);
-                                colorStraightFlushRunWinner = WinningPlayerPosition[l];
+                                winningSlot = WinningPlayerPosition[l];
                             }
                         }
 
@@ -3328,7 +3311,7 @@ public class TeenPattiRules : MonoBehaviour {
 								{
 									maxRank = temporaryWinningPlayers[l][0].CardNumber;
 									winner = "Player "+(temporaryWinningPlayerPosition[l]+1);
-									colorStraightFlushRunWinner = temporaryWinningPlayerPosition[l];
+									winningSlot = temporaryWinningPlayerPosition[l];
 								}
 							}
                             count = 0;
@@ -3349,12 +3332,12 @@ public class TeenPattiRules : MonoBehaviour {
             }
         }
 
-		winnerCardsa = winCondition[colorStraightFlushRunWinner].ToString();
+		winnerCardsa = winCondition[winningSlot].ToString();
 		if (winnerCardsa == "NotSet")
 			winnerCardsa = "HighCard";
 
 		// Slot numbers equal list indexes, so the winning slot is the player's index.
-		return colorStraightFlushRunWinner;
+		return winningSlot;
 	}
 	
 	
@@ -3480,18 +3463,17 @@ public class TeenPattiRules : MonoBehaviour {
 	/// lands in replaceposition, currentsuit and cardrank through CardReplaceCalled; the cards
 	/// themselves are not changed.
 	/// </summary>
-	public void HighJokerCardReplacement(List<StandardCard> playerCardsa, bool islower)
+	public void HighJokerCardReplacement(List<StandardCard> hand, bool islower)
 	{
 		playerCards = new List< List<StandardCard> >();
 
 		playerCardsIndividual = new List<StandardCard> ();
 		// playerCards[0] is the caller's list, and the positions found below index into its
 		// unsorted order.
-		playerCards.Add (playerCardsa);
+		playerCards.Add (hand);
 		
 		List<List<StandardCard>> orderByPlayerCards = new List<List< StandardCard>>();
-		List<StandardCard> tempArray = playerCards[0].OrderBy(x => x.CardNumber).ToList();
-		orderByPlayerCards.Add(tempArray);
+		orderByPlayerCards.Add(playerCards[0].OrderBy(x => x.CardNumber).ToList());
 
 
 		if (islower == false)
@@ -3963,21 +3945,20 @@ public class TeenPattiRules : MonoBehaviour {
 	/// cards to the fewest, and each returns after its first match. With no replaceable card every
 	/// check fails and outputards stays a copy of the hand.
 	/// </summary>
-	public void OnTestMyCards_AK47(List<StandardCard> playerCardsa)
+	public void OnTestMyCards_AK47(List<StandardCard> hand)
 	{
 		
 		outputards = new List<StandardCard> ();
 		playerCards = new List< List< StandardCard> >();
 		
 		// outputards starts as a copy of the dealt order. Only its replaced slots change, so
-		// playerCardsa keeps the dealt cards.
-		outputards.AddRange (playerCardsa);
+		// hand keeps the dealt cards.
+		outputards.AddRange (hand);
 		playerCardsIndividual = new List<StandardCard> ();
-		playerCards.Add (playerCardsa);
+		playerCards.Add (hand);
 		
 		List<List<StandardCard>> orderByPlayerCards = new List<List< StandardCard>>();
-		List<StandardCard> tempArray = playerCards[0].OrderBy(x => x.CardNumber).ToList();
-		orderByPlayerCards.Add(tempArray);
+		orderByPlayerCards.Add(playerCards[0].OrderBy(x => x.CardNumber).ToList());
 		
 		
 		// All three are replaceable, so they become aces in club, diamond and heart. This check

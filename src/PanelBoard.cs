@@ -27,7 +27,7 @@ public class PanelBoard : MonoBehaviour
         refidbtn.onClick.AddListener(RefIDOperation);
         makevip.onClick.AddListener(MakeVipOperation);
         notmakevip.onClick.AddListener(NotMakeVipOperation);
-        checkvip.onClick.AddListener(CheckVipOperatioon);
+        checkvip.onClick.AddListener(CheckVipOperation);
     }
 
     /// <summary>
@@ -59,7 +59,7 @@ public class PanelBoard : MonoBehaviour
     /// <summary>
     /// Shows the VIP status returned for the menu page's referral id.
     /// </summary>
-    void CheckVipOperatioon()
+    void CheckVipOperation()
     {
         TeenPattiServer.instance.CheckVip(mpage.referalid.text, (x) =>
         {

@@ -57,10 +57,10 @@ public class LobbyPagesTests
 
         var panel = Page<PanelBoard>();
         Host.Tap("PanelBoard.MakeVipOperation");
-        Host.Tap("PanelBoard.CheckVipOperatioon");
+        Host.Tap("PanelBoard.CheckVipOperation");
         Assert.Equal("Vip User", panel.viptext.text);
         Host.Tap("PanelBoard.NotMakeVipOperation");
-        Host.Tap("PanelBoard.CheckVipOperatioon");
+        Host.Tap("PanelBoard.CheckVipOperation");
         Assert.Equal("No Vip User", panel.viptext.text);
         menu.referalid.text = "";
         Host.Tap("PanelBoard.MakeVipOperation");

@@ -415,7 +415,7 @@ public class MenuPage : TargetBaseViewer<MenuPage>
         TeenPattiPlayerInApp.Response("MemberShipBalanceAdded");
     }
 
-    public void GlobalOfferAdde()
+    public void GlobalOfferAdded()
     {
 #if PlayerIOCS
         TeenPattiServer.instance.CreateTableRecord("Global Offer Added " + TeenPattiUtils.AddCommasOrConvertToLAndCr(PlayerProfile.Instance.playerdb.chippouch.GetPouch.Value));

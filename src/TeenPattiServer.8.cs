@@ -427,7 +427,7 @@ public partial class TeenPattiServer : MonoBehaviour {
 	                    {
 	                        MenuPage mpage =
 	                            Singleton<Displayer>.Instance.GetTargetViewer(typeof(MenuPage)) as MenuPage;
-	                        mpage.GlobalOfferAdde();
+	                        mpage.GlobalOfferAdded();
 	                    }
 	                    break;
 	                case "MembershipBuyTake":

@@ -40,7 +40,7 @@ public class NoLimitPage : TargetBaseViewer<NoLimitPage> {
 		tenlakhbootamount.onClick.AddListener(TenLakhBootOperation);
 		twentyfivelakhbootamount.onClick.AddListener(TwentyFiveLakhBootOperation);
 		onecrorebootamount.onClick.AddListener(OneCroreBootOperation);
-		// Captured in Start before test() moves any button, so the slots hold the layout positions
+		// Captured in Start before LayOutStakes() moves any button, so the slots hold the layout positions
 		// from the scene.
 		this.pos = new Vector3[]
 		{
@@ -79,11 +79,11 @@ public class NoLimitPage : TargetBaseViewer<NoLimitPage> {
 	/// Entry point for a new balance: stores it and relays out the stake buttons. The string must
 	/// parse as a decimal or Parse throws.
 	/// </summary>
-	public void ChipsOperation(string chipsb)
+	public void ChipsOperation(string amount)
 	{
-		this.mychips = chipsb;
-		this.chips = decimal.Parse(chipsb);
-		this.test();
+		this.mychips = amount;
+		this.chips = decimal.Parse(amount);
+		this.LayOutStakes();
 	}
 	private void TwoFiftyOperation()
 	{
@@ -95,7 +95,7 @@ public class NoLimitPage : TargetBaseViewer<NoLimitPage> {
 		if (!this.IsLockGetMessage)
 		{
 			// Checks the live pouch value again, since the lock state is only as current as the
-			// last test() run.
+			// last LayOutStakes() run.
 			if (Singleton<PlayerProfile>.Instance.playerdb.chippouch.GetPouch.Value >= 250m)
 			{
 				TeenPattiServer.instance.ConnectGamePlayRoom(GAMETYPE.NO_LIMIT_TWOFIFTY, null);
@@ -250,13 +250,13 @@ public class NoLimitPage : TargetBaseViewer<NoLimitPage> {
 	private void Check()
 	{
 		this.chips = decimal.Parse(this.mychips);
-		this.test();
+		this.LayOutStakes();
 	}
 	/// <summary>
 	/// Hides and unlocks every button, picks the highest affordable threshold, then shows four
 	/// buttons in the pos slots.
 	/// </summary>
-	private void test()
+	private void LayOutStakes()
 	{
 		for (int i = 0; i < this.chipsList.Length; i++)
 		{
@@ -297,13 +297,13 @@ public class NoLimitPage : TargetBaseViewer<NoLimitPage> {
 		{
 			// High balances show a window of the four stakes ending at num, all unlocked. Example:
 			// num 4 shows stakes 1 to 4 in slots 0 to 3.
-			int num = this.num - 3;
-			int num2 = 0;
-			for (int i = num; i <= this.num; i++)
+			int first = this.num - 3;
+			int slot = 0;
+			for (int i = first; i <= this.num; i++)
 			{
 				this.chipsList[i].gameObject.SetActive(true);
-				this.chipsList[i].transform.localPosition = this.pos[num2];
-				num2++;
+				this.chipsList[i].transform.localPosition = this.pos[slot];
+				slot++;
 				this.chipsList[i].transform.FindChild("lock").gameObject.SetActive(false);
 			}
 		}

@@ -23,18 +23,18 @@ public class VariationPanel : TargetBaseViewer<VariationPanel>
     #region Public Variables
 
     /// <summary>
-    /// Balance used only by the lock layout in test(); set from ChipsOperation or the Check context
+    /// Balance used only by the lock layout in LayOutStakes(); set from ChipsOperation or the Check context
     /// menu, not from the chip pouch.
     /// </summary>
     public decimal chips;
     /// <summary>
-    /// Four display slots taken from the last four buttons' editor positions; test() moves
+    /// Four display slots taken from the last four buttons' editor positions; LayOutStakes() moves
     /// whichever buttons are shown into these slots, in order.
     /// </summary>
     public Vector3[] pos;
     public Button[] chipsList;
     /// <summary>
-    /// Index of the highest requiredChips entry the balance reaches, set by test(); 0 when the
+    /// Index of the highest requiredChips entry the balance reaches, set by LayOutStakes(); 0 when the
     /// balance is below every entry.
     /// </summary>
     public int num;
@@ -52,7 +52,7 @@ public class VariationPanel : TargetBaseViewer<VariationPanel>
     #region Private Variables
 
     /// <summary>
-    /// Ascending entry thresholds, one per chipsList index. test() stops at the first threshold not
+    /// Ascending entry thresholds, one per chipsList index. LayOutStakes() stops at the first threshold not
     /// met, so the order must stay ascending.
     /// </summary>
     decimal[] requiredChips = new decimal[6];
@@ -267,11 +267,11 @@ public class VariationPanel : TargetBaseViewer<VariationPanel>
     /// Stores the balance as text and as a decimal, then rebuilds the lock layout. decimal.Parse
     /// throws on null or non-numeric text, and it uses the current culture.
     /// </summary>
-    public void ChipsOperation(string chipsb)
+    public void ChipsOperation(string amount)
     {
-        mychips = chipsb;
-        chips = decimal.Parse(chipsb);
-        test();
+        mychips = amount;
+        chips = decimal.Parse(amount);
+        LayOutStakes();
     }
 
     /// <summary>
@@ -485,14 +485,14 @@ public class VariationPanel : TargetBaseViewer<VariationPanel>
     void Check()
     {
         chips = decimal.Parse(mychips);
-        test();
+        LayOutStakes();
     }
 
     /// <summary>
     /// Rebuilds which chip buttons are visible and locked. First it hides all buttons and clears
     /// their locks, then it shows a four-slot window.
     /// </summary>
-    void test()
+    void LayOutStakes()
     {
         for (int i = 0; i < chipsList.Length; i++)
         {
@@ -534,13 +534,13 @@ public class VariationPanel : TargetBaseViewer<VariationPanel>
             chipsList[0].transform.localPosition = pos[0];
             // With num = 3 this window starts at button 1, so three buttons follow button 0 in
             // slots 1 to 3 and pos[4] is never read.
-            int numberOfActive = num - 2;
-            int startNumber = 1;
-            for (int i = numberOfActive; i <= num; i++)
+            int first = num - 2;
+            int slot = 1;
+            for (int i = first; i <= num; i++)
             {
                 chipsList[i].gameObject.SetActive(true);
-                chipsList[i].transform.localPosition = pos[startNumber];
-                startNumber++;
+                chipsList[i].transform.localPosition = pos[slot];
+                slot++;
                 chipsList[i].transform.FindChild("lock").gameObject.SetActive(false);
             }
         }

@@ -98,8 +98,8 @@ public class VariationPanel : TargetBaseViewer<VariationPanel>
     /// </summary>
     void TwoFiftyOperation()
     {
-        SoundPage sp = Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
-        EventSender.SendEvent<string>(sp.playsoundbystate, "button");
+        SoundPage soundpage = Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
+        EventSender.SendEvent<string>(soundpage.playsoundbystate, "button");
         currentchipsobject = twofiftybootamount.gameObject;
         // The lock check comes first, and when locked it shows its own popup, so no further
         // message is shown here.
@@ -119,30 +119,30 @@ public class VariationPanel : TargetBaseViewer<VariationPanel>
                     else
                     {
                         Displayer.Instance.Display(typeof(PopupPanelPage));
-                        PopupPanelPage noCPp = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
-                        noCPp.PassMessage("Go to 25L,1cr or VVIP Table.");
+                        PopupPanelPage popup = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
+                        popup.PassMessage("Go to 25L,1cr or VVIP Table.");
                     }
                 }
                 else
                 {
                     Displayer.Instance.Display(typeof(PopupPanelPage));
-                    PopupPanelPage noCPp = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
-                    noCPp.PassMessage("Go to 25L,1cr or VVIP Table.");
+                    PopupPanelPage popup = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
+                    popup.PassMessage("Go to 25L,1cr or VVIP Table.");
                 }
             }
             else
             {
                 Displayer.Instance.Display(typeof(PopupPanelPage));
-                PopupPanelPage noCPp = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
-                noCPp.PassMessage("No Sufficient Chips....");
+                PopupPanelPage popup = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
+                popup.PassMessage("No Sufficient Chips....");
             }
         }
     }
 
     void FiveThousandOperation()
     {
-        SoundPage sp = Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
-        EventSender.SendEvent<string>(sp.playsoundbystate, "button");
+        SoundPage soundpage = Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
+        EventSender.SendEvent<string>(soundpage.playsoundbystate, "button");
         currentchipsobject = fivethousandbootamount.gameObject;
         if (!IsLockGetMessage)
         {
@@ -157,30 +157,30 @@ public class VariationPanel : TargetBaseViewer<VariationPanel>
                     else
                     {
                         Displayer.Instance.Display(typeof(PopupPanelPage));
-                        PopupPanelPage noCPp = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
-                        noCPp.PassMessage("Go to 25L,1cr or VVIP Table.");
+                        PopupPanelPage popup = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
+                        popup.PassMessage("Go to 25L,1cr or VVIP Table.");
                     }
                 }
                 else
                 {
                     Displayer.Instance.Display(typeof(PopupPanelPage));
-                    PopupPanelPage noCPp = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
-                    noCPp.PassMessage("Go to 25L,1cr or VVIP Table.");
+                    PopupPanelPage popup = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
+                    popup.PassMessage("Go to 25L,1cr or VVIP Table.");
                 }
             }
             else
             {
                 Displayer.Instance.Display(typeof(PopupPanelPage));
-                PopupPanelPage noCPp = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
-                noCPp.PassMessage("No Sufficient Chips....");
+                PopupPanelPage popup = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
+                popup.PassMessage("No Sufficient Chips....");
             }
         }
     }
 
     void FiftyThousandOperation()
     {
-        SoundPage sp = Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
-        EventSender.SendEvent<string>(sp.playsoundbystate, "button");
+        SoundPage soundpage = Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
+        EventSender.SendEvent<string>(soundpage.playsoundbystate, "button");
         currentchipsobject = fiftythousandbootamount.gameObject;
         if (!IsLockGetMessage)
         {
@@ -195,22 +195,22 @@ public class VariationPanel : TargetBaseViewer<VariationPanel>
                     else
                     {
                         Displayer.Instance.Display(typeof(PopupPanelPage));
-                        PopupPanelPage noCPp = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
-                        noCPp.PassMessage("Go to 25L,1cr or VVIP Table.");
+                        PopupPanelPage popup = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
+                        popup.PassMessage("Go to 25L,1cr or VVIP Table.");
                     }
                 }
                 else
                 {
                     Displayer.Instance.Display(typeof(PopupPanelPage));
-                    PopupPanelPage noCPp = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
-                    noCPp.PassMessage("Go to 25L,1cr or VVIP Table.");
+                    PopupPanelPage popup = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
+                    popup.PassMessage("Go to 25L,1cr or VVIP Table.");
                 }
             }
             else
             {
                 Displayer.Instance.Display(typeof(PopupPanelPage));
-                PopupPanelPage noCPp = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
-                noCPp.PassMessage("No Sufficient Chips....");
+                PopupPanelPage popup = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
+                popup.PassMessage("No Sufficient Chips....");
             }
         }
     }
@@ -220,8 +220,8 @@ public class VariationPanel : TargetBaseViewer<VariationPanel>
     /// </summary>
     void FiveLakhOperation()
     {
-        SoundPage sp = Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
-        EventSender.SendEvent<string>(sp.playsoundbystate, "button");
+        SoundPage soundpage = Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
+        EventSender.SendEvent<string>(soundpage.playsoundbystate, "button");
         currentchipsobject = fivelakhbootamount.gameObject;
         if (!IsLockGetMessage)
         {
@@ -238,22 +238,22 @@ public class VariationPanel : TargetBaseViewer<VariationPanel>
                     else
                     {
                         Displayer.Instance.Display(typeof(PopupPanelPage));
-                        PopupPanelPage noCPp = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
-                        noCPp.PassMessage("Go to 25L,1cr or VVIP Table.");
+                        PopupPanelPage popup = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
+                        popup.PassMessage("Go to 25L,1cr or VVIP Table.");
                     }
                 }
                 else
                 {
                     Displayer.Instance.Display(typeof(PopupPanelPage));
-                    PopupPanelPage noCPp = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
-                    noCPp.PassMessage("Go to 25L,1cr or VVIP Table.");
+                    PopupPanelPage popup = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
+                    popup.PassMessage("Go to 25L,1cr or VVIP Table.");
                 }
             }
             else
             {
                 Displayer.Instance.Display(typeof(PopupPanelPage));
-                PopupPanelPage noCPp = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
-                noCPp.PassMessage("No Sufficient Chips....");
+                PopupPanelPage popup = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
+                popup.PassMessage("No Sufficient Chips....");
             }
         }
     }
@@ -280,8 +280,8 @@ public class VariationPanel : TargetBaseViewer<VariationPanel>
     /// </summary>
     void ThousandBootOperation()
     {
-        SoundPage sp = Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
-        EventSender.SendEvent<string>(sp.playsoundbystate, "button");
+        SoundPage soundpage = Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
+        EventSender.SendEvent<string>(soundpage.playsoundbystate, "button");
 
         if (!IsLockGetMessage)
         {
@@ -297,30 +297,30 @@ public class VariationPanel : TargetBaseViewer<VariationPanel>
                     else
                     {
                         Displayer.Instance.Display(typeof(PopupPanelPage));
-                        PopupPanelPage noCPp = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
-                        noCPp.PassMessage("Go to 25L,1cr or VVIP Table.");
+                        PopupPanelPage popup = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
+                        popup.PassMessage("Go to 25L,1cr or VVIP Table.");
                     }
                 }
                 else
                 {
                     Displayer.Instance.Display(typeof(PopupPanelPage));
-                    PopupPanelPage noCPp = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
-                    noCPp.PassMessage("Go to 25L,1cr or VVIP Table.");
+                    PopupPanelPage popup = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
+                    popup.PassMessage("Go to 25L,1cr or VVIP Table.");
                 }
             }
             else
             {
                 Displayer.Instance.Display(typeof(PopupPanelPage));
-                PopupPanelPage noCPp = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
-                noCPp.PassMessage("No Sufficient Chips....");
+                PopupPanelPage popup = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
+                popup.PassMessage("No Sufficient Chips....");
             }
         }
     }
 
     void TenThousandBootOperation()
     {
-        SoundPage sp = Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
-        EventSender.SendEvent<string>(sp.playsoundbystate, "button");
+        SoundPage soundpage = Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
+        EventSender.SendEvent<string>(soundpage.playsoundbystate, "button");
         currentchipsobject = tenthousandbootamount.gameObject;
         if (!IsLockGetMessage)
         {
@@ -335,30 +335,30 @@ public class VariationPanel : TargetBaseViewer<VariationPanel>
                     else
                     {
                         Displayer.Instance.Display(typeof(PopupPanelPage));
-                        PopupPanelPage noCPp = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
-                        noCPp.PassMessage("Go to 25L,1cr or VVIP Table.");
+                        PopupPanelPage popup = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
+                        popup.PassMessage("Go to 25L,1cr or VVIP Table.");
                     }
                 }
                 else
                 {
                     Displayer.Instance.Display(typeof(PopupPanelPage));
-                    PopupPanelPage noCPp = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
-                    noCPp.PassMessage("Go to 25L,1cr or VVIP Table.");
+                    PopupPanelPage popup = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
+                    popup.PassMessage("Go to 25L,1cr or VVIP Table.");
                 }
             }
             else
             {
                 Displayer.Instance.Display(typeof(PopupPanelPage));
-                PopupPanelPage noCPp = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
-                noCPp.PassMessage("No Sufficient Chips....");
+                PopupPanelPage popup = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
+                popup.PassMessage("No Sufficient Chips....");
             }
         }
     }
 
     void FiveLakhBootOperation()
     {
-        SoundPage sp = Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
-        EventSender.SendEvent<string>(sp.playsoundbystate, "button");
+        SoundPage soundpage = Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
+        EventSender.SendEvent<string>(soundpage.playsoundbystate, "button");
         currentchipsobject = fivelakhbootamount.gameObject;
         if (!IsLockGetMessage)
         {
@@ -373,30 +373,30 @@ public class VariationPanel : TargetBaseViewer<VariationPanel>
                     else
                     {
                         Displayer.Instance.Display(typeof(PopupPanelPage));
-                        PopupPanelPage noCPp = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
-                        noCPp.PassMessage("Go to 25L,1cr or VVIP Table.");
+                        PopupPanelPage popup = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
+                        popup.PassMessage("Go to 25L,1cr or VVIP Table.");
                     }
                 }
                 else
                 {
                     Displayer.Instance.Display(typeof(PopupPanelPage));
-                    PopupPanelPage noCPp = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
-                    noCPp.PassMessage("Go to 25L,1cr or VVIP Table.");
+                    PopupPanelPage popup = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
+                    popup.PassMessage("Go to 25L,1cr or VVIP Table.");
                 }
             }
             else
             {
                 Displayer.Instance.Display(typeof(PopupPanelPage));
-                PopupPanelPage noCPp = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
-                noCPp.PassMessage("No Sufficient Chips....");
+                PopupPanelPage popup = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
+                popup.PassMessage("No Sufficient Chips....");
             }
         }
     }
 
     void TwentyFiveLakhBootOperation()
     {
-        SoundPage sp = Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
-        EventSender.SendEvent<string>(sp.playsoundbystate, "button");
+        SoundPage soundpage = Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
+        EventSender.SendEvent<string>(soundpage.playsoundbystate, "button");
         currentchipsobject = twentyfivelakhbootamount.gameObject;
         if (!IsLockGetMessage)
         {
@@ -412,23 +412,23 @@ public class VariationPanel : TargetBaseViewer<VariationPanel>
                 else
                 {
                     Displayer.Instance.Display(typeof(PopupPanelPage));
-                    PopupPanelPage noCPp = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
-                    noCPp.PassMessage("Limit > 2K cr chips. choose another pls.");
+                    PopupPanelPage popup = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
+                    popup.PassMessage("Limit > 2K cr chips. choose another pls.");
                 }
             }
             else
             {
                 Displayer.Instance.Display(typeof(PopupPanelPage));
-                PopupPanelPage noCPp = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
-                noCPp.PassMessage("No Sufficient Chips....");
+                PopupPanelPage popup = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
+                popup.PassMessage("No Sufficient Chips....");
             }
         }
     }
 
     void TenLakhBootOperation()
     {
-        SoundPage sp = Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
-        EventSender.SendEvent<string>(sp.playsoundbystate, "button");
+        SoundPage soundpage = Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
+        EventSender.SendEvent<string>(soundpage.playsoundbystate, "button");
         currentchipsobject = tenlakhbootamount.gameObject;
         if (!IsLockGetMessage)
         {
@@ -443,23 +443,23 @@ public class VariationPanel : TargetBaseViewer<VariationPanel>
                 else
                 {
                     Displayer.Instance.Display(typeof(PopupPanelPage));
-                    PopupPanelPage noCPp = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
-                    noCPp.PassMessage("Go to 25L,1cr or VVIP Table.");
+                    PopupPanelPage popup = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
+                    popup.PassMessage("Go to 25L,1cr or VVIP Table.");
                 }
             }
             else
             {
                 Displayer.Instance.Display(typeof(PopupPanelPage));
-                PopupPanelPage noCPp = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
-                noCPp.PassMessage("No Sufficient Chips....");
+                PopupPanelPage popup = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
+                popup.PassMessage("No Sufficient Chips....");
             }
         }
     }
 
     void OneCroreBootOperation()
     {
-        SoundPage sp = Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
-        EventSender.SendEvent<string>(sp.playsoundbystate, "button");
+        SoundPage soundpage = Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
+        EventSender.SendEvent<string>(soundpage.playsoundbystate, "button");
         currentchipsobject = onecrorebootamount.gameObject;
         if (!IsLockGetMessage)
         {
@@ -472,8 +472,8 @@ public class VariationPanel : TargetBaseViewer<VariationPanel>
             else
             {
                 Displayer.Instance.Display(typeof(PopupPanelPage));
-                PopupPanelPage noCPp = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
-                noCPp.PassMessage("Limit > 2K cr chips. choose another pls.");
+                PopupPanelPage popup = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
+                popup.PassMessage("Limit > 2K cr chips. choose another pls.");
             }
         }
     }
@@ -584,8 +584,8 @@ public class VariationPanel : TargetBaseViewer<VariationPanel>
             if (lockobject.gameObject.activeSelf)
             {
                 Displayer.Instance.Display(typeof(PopupPanelPage));
-                PopupPanelPage noCPp = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
-                noCPp.PassMessageWithTitle("Not Enough Chips", "You need atleast " + getRequiredChips(currentchipsobject) + "  chips. ");
+                PopupPanelPage popup = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
+                popup.PassMessageWithTitle("Not Enough Chips", "You need atleast " + getRequiredChips(currentchipsobject) + "  chips. ");
                 return true;
             }
             else

@@ -197,12 +197,12 @@ public class MenuPage : TargetBaseViewer<MenuPage>
         }
     }
 
-    public void SetpanelData(string id, string chips, string namea,string refid)
+    public void SetpanelData(string id, string chips, string username,string refid)
     {
         referalid.text = id;
         dbkey = id;
         referalchipsinput.text = chips;
-        referalname.text = namea;
+        referalname.text = username;
     }
 
     void RecordOperation()
@@ -240,10 +240,10 @@ public class MenuPage : TargetBaseViewer<MenuPage>
         referalchipsinput.text = playerchips;
         referalname.text = _playername;
     }
-    public void ResponseSaveDetailOperation(string id, string chipsb)
+    public void ResponseSaveDetailOperation(string id, string chips)
     {
         referalverifyinput.text = id;
-        referalverifychipsinput.text = chipsb;
+        referalverifychipsinput.text = chips;
     }
     public void TakeVerifyDetail(string id, string chips)
     {
@@ -357,7 +357,7 @@ public class MenuPage : TargetBaseViewer<MenuPage>
         Displayer.Instance.Display(Type.GetType("ComingSoonPage"));
     }
 
-    public void SetDailyBonus(DateTime dta)
+    public void SetDailyBonus(DateTime date)
     {
         if (!PlayerProfile.Instance.teenpattiserverplayer.isBlocked)
         {
@@ -365,14 +365,14 @@ public class MenuPage : TargetBaseViewer<MenuPage>
             if (!gpcard.hidedobject.activeSelf)
             {
 #if PlayerIOCS
-                StartCoroutine(WaitAndSendDailyBonus(dta));
+                StartCoroutine(WaitAndSendDailyBonus(date));
 #endif
             }
         }
     }
 
 #if PlayerIOCS
-    IEnumerator WaitAndSendDailyBonus(DateTime dtb)
+    IEnumerator WaitAndSendDailyBonus(DateTime date)
     {
         
         TeenPattiServer.instance.SendDailyBonusSet();
@@ -383,8 +383,8 @@ public class MenuPage : TargetBaseViewer<MenuPage>
             isProcess = true;
             var pt = Displayer.Instance.GetTargetViewer(Type.GetType("SoundPage")) as SoundPage;
             EventSender.SendEvent(pt.playsoundbystate, "popup");
-            TimeSpan t = DateTime.Now - dtb;
-            var daysDifference = (DateTime.Now).Subtract(dtb);
+            TimeSpan t = DateTime.Now - date;
+            var daysDifference = (DateTime.Now).Subtract(date);
             TimeSpan datetime = new TimeSpan(1, 00, 00, 00);
             var timeLeft = datetime - daysDifference;
             if (daysDifference.Days > 0)
@@ -610,10 +610,10 @@ public class MenuPage : TargetBaseViewer<MenuPage>
         EventSender.SendEvent(pt.playsoundbystate, "button");
     }
 
-    public void Activatepanel(decimal chipsb, string msga)
+    public void Activatepanel(decimal chips, string msg)
     {
         var pt = Displayer.Instance.GetTargetViewer(Type.GetType("SoundPage")) as SoundPage;
-        switch (msga)
+        switch (msg)
         {
             case "NOLIMIT":
                 break;

@@ -265,8 +265,8 @@ public class MenuPage : TargetBaseViewer<MenuPage>
     protected override void Show(MenuPage mpage)
     {
         base.Show(this);
-        var temp = Displayer.Instance.GetTargetViewer(Type.GetType("LoadResources")) as LoadResources;
-        if (temp.defaultvalues.globalbuttonvalue == 1)
+        var load = Displayer.Instance.GetTargetViewer(Type.GetType("LoadResources")) as LoadResources;
+        if (load.defaultvalues.globalbuttonvalue == 1)
         {
             bonusoffer.gameObject.SetActive(true);
         }
@@ -289,7 +289,7 @@ public class MenuPage : TargetBaseViewer<MenuPage>
         {
             playerchips.SetText(TeenPattiUtils.AddCommasOrConvertToLAndCr(PlayerProfile.Instance.playerdb.chippouch.GetPouch.Value));
         }
-        if(temp.defaultvalues.isFlash)
+        if(load.defaultvalues.isFlash)
         {
             FlashSaleOperation();
         }
@@ -315,8 +315,8 @@ public class MenuPage : TargetBaseViewer<MenuPage>
                 {
                     if (hidedobject.activeSelf)
                     {
-                        var temp = Displayer.Instance.GetTargetViewer(Type.GetType("LoadResources")) as LoadResources;
-                        if (temp.defaultvalues.membershipbonuspoup == 1)
+                        var load = Displayer.Instance.GetTargetViewer(Type.GetType("LoadResources")) as LoadResources;
+                        if (load.defaultvalues.membershipbonuspoup == 1)
                         {
                             Displayer.Instance.Display(Type.GetType("MembershipPage"));
                         }
@@ -381,8 +381,8 @@ public class MenuPage : TargetBaseViewer<MenuPage>
         if (!isProcess)
         {
             isProcess = true;
-            var pt = Displayer.Instance.GetTargetViewer(Type.GetType("SoundPage")) as SoundPage;
-            EventSender.SendEvent(pt.playsoundbystate, "popup");
+            var soundpage = Displayer.Instance.GetTargetViewer(Type.GetType("SoundPage")) as SoundPage;
+            EventSender.SendEvent(soundpage.playsoundbystate, "popup");
             TimeSpan t = DateTime.Now - date;
             var daysDifference = (DateTime.Now).Subtract(date);
             TimeSpan datetime = new TimeSpan(1, 00, 00, 00);
@@ -446,8 +446,8 @@ public class MenuPage : TargetBaseViewer<MenuPage>
 
     public void MemberShipCounterSet(int counterset)
     {
-        var temp = Displayer.Instance.GetTargetViewer(Type.GetType("MembershipPage")) as MembershipPage;
-        temp.SetCounterSet(counterset);
+        var membership = Displayer.Instance.GetTargetViewer(Type.GetType("MembershipPage")) as MembershipPage;
+        membership.SetCounterSet(counterset);
     }
 
     void LuckyDrawOperation()
@@ -493,11 +493,11 @@ public class MenuPage : TargetBaseViewer<MenuPage>
 
     public void CheckNonVipMemberchipsLimit()
     {
-        var temp = Displayer.Instance.GetTargetViewer(Type.GetType("LoadResources")) as LoadResources;
-        if(PlayerProfile.Instance.playerdb.chippouch.GetPouch.Value > decimal.Parse(temp.defaultvalues.nonviplimit))
+        var load = Displayer.Instance.GetTargetViewer(Type.GetType("LoadResources")) as LoadResources;
+        if(PlayerProfile.Instance.playerdb.chippouch.GetPouch.Value > decimal.Parse(load.defaultvalues.nonviplimit))
         {
 #if PlayerIOCS
-            TeenPattiServer.instance.LimitNonVVIpMembers(decimal.Parse(temp.defaultvalues.nonviplimit));
+            TeenPattiServer.instance.LimitNonVVIpMembers(decimal.Parse(load.defaultvalues.nonviplimit));
 #endif
         }
     }
@@ -527,8 +527,8 @@ public class MenuPage : TargetBaseViewer<MenuPage>
 
     void FreeChipsOperation()
     {
-        var pt = Displayer.Instance.GetTargetViewer(Type.GetType("SoundPage")) as SoundPage;
-        EventSender.SendEvent(pt.playsoundbystate, "button");
+        var soundpage = Displayer.Instance.GetTargetViewer(Type.GetType("SoundPage")) as SoundPage;
+        EventSender.SendEvent(soundpage.playsoundbystate, "button");
         if (PlayerProfile.Instance.teenpattiserverplayer.referalid == 0)
         {
 
@@ -547,8 +547,8 @@ public class MenuPage : TargetBaseViewer<MenuPage>
 
     void BuyChipsOperation()
     {
-        var pt = Displayer.Instance.GetTargetViewer(Type.GetType("SoundPage")) as SoundPage;
-        EventSender.SendEvent(pt.playsoundbystate, "button");
+        var soundpage = Displayer.Instance.GetTargetViewer(Type.GetType("SoundPage")) as SoundPage;
+        EventSender.SendEvent(soundpage.playsoundbystate, "button");
         Displayer.Instance.Display(Type.GetType("InAppPage"));
     }
 #if PlayerIOCS
@@ -574,13 +574,13 @@ public class MenuPage : TargetBaseViewer<MenuPage>
 
     void BonusOperation()
     {
-        var pt = Displayer.Instance.GetTargetViewer(Type.GetType("SoundPage")) as SoundPage;
-        EventSender.SendEvent(pt.playsoundbystate, "button");
+        var soundpage = Displayer.Instance.GetTargetViewer(Type.GetType("SoundPage")) as SoundPage;
+        EventSender.SendEvent(soundpage.playsoundbystate, "button");
         TeenPattiPlayerInApp.Purchase("HourBonus", "HourBonus", null);
-        var temp = Displayer.Instance.GetTargetViewer(Type.GetType("MenuPage")) as MenuPage;
-        if (temp.hidedobject.activeSelf)
+        var menu = Displayer.Instance.GetTargetViewer(Type.GetType("MenuPage")) as MenuPage;
+        if (menu.hidedobject.activeSelf)
         {
-            temp.IsAlterConnection();
+            menu.IsAlterConnection();
         }
 
     }
@@ -592,27 +592,27 @@ public class MenuPage : TargetBaseViewer<MenuPage>
     void SettingOperation()
     {
         Displayer.Instance.Display(Type.GetType("SettingPage"));
-        var pt = Displayer.Instance.GetTargetViewer(Type.GetType("SoundPage")) as SoundPage;
-        EventSender.SendEvent(pt.playsoundbystate, "button");
+        var soundpage = Displayer.Instance.GetTargetViewer(Type.GetType("SoundPage")) as SoundPage;
+        EventSender.SendEvent(soundpage.playsoundbystate, "button");
     }
 
 	void MessageOperation()
     {
         Displayer.Instance.Display(Type.GetType("ComingSoonPage"));
-        var pt = Displayer.Instance.GetTargetViewer(Type.GetType("SoundPage")) as SoundPage;
-        EventSender.SendEvent(pt.playsoundbystate, "button");
+        var soundpage = Displayer.Instance.GetTargetViewer(Type.GetType("SoundPage")) as SoundPage;
+        EventSender.SendEvent(soundpage.playsoundbystate, "button");
     }
 
     void RateOperation()
     {
         Displayer.Instance.Display(Type.GetType("RateusPage"));
-        var pt = Displayer.Instance.GetTargetViewer(Type.GetType("SoundPage")) as SoundPage;
-        EventSender.SendEvent(pt.playsoundbystate, "button");
+        var soundpage = Displayer.Instance.GetTargetViewer(Type.GetType("SoundPage")) as SoundPage;
+        EventSender.SendEvent(soundpage.playsoundbystate, "button");
     }
 
     public void Activatepanel(decimal chips, string msg)
     {
-        var pt = Displayer.Instance.GetTargetViewer(Type.GetType("SoundPage")) as SoundPage;
+        var soundpage = Displayer.Instance.GetTargetViewer(Type.GetType("SoundPage")) as SoundPage;
         switch (msg)
         {
             case "NOLIMIT":
@@ -620,21 +620,21 @@ public class MenuPage : TargetBaseViewer<MenuPage>
             case "VARIATIONPANEL":
                 break;
         }
-        EventSender.SendEvent(pt.playsoundbystate, "button");
+        EventSender.SendEvent(soundpage.playsoundbystate, "button");
     }
     
     void NoLimitPopupOpen()
     {
-        var temp = Displayer.Instance.GetTargetViewer(Type.GetType("NoLimitPage")) as NoLimitPage;
-        temp.ChipsOperation("" + PlayerProfile.Instance.playerdb.chippouch.GetPouch.Value);
+        var nolimit = Displayer.Instance.GetTargetViewer(Type.GetType("NoLimitPage")) as NoLimitPage;
+        nolimit.ChipsOperation("" + PlayerProfile.Instance.playerdb.chippouch.GetPouch.Value);
         Displayer.Instance.Display(Type.GetType("NoLimitPage"));
     }
 
     void VariationPanelOperation()
     {
-        LoadResources temp = Displayer.Instance.GetTargetViewer(Type.GetType("LoadResources")) as LoadResources;
-        var tempa = Displayer.Instance.GetTargetViewer(Type.GetType("VariationPanel")) as VariationPanel;
-        tempa.ChipsOperation("" + PlayerProfile.Instance.playerdb.chippouch.GetPouch.Value);
+        LoadResources load = Displayer.Instance.GetTargetViewer(Type.GetType("LoadResources")) as LoadResources;
+        var variation = Displayer.Instance.GetTargetViewer(Type.GetType("VariationPanel")) as VariationPanel;
+        variation.ChipsOperation("" + PlayerProfile.Instance.playerdb.chippouch.GetPouch.Value);
         Displayer.Instance.Display(Type.GetType("VariationPanel"));
     }
 
@@ -672,9 +672,9 @@ public class MenuPage : TargetBaseViewer<MenuPage>
 
     void PlayNowRoomJoin()
     {
-        var temp = Displayer.Instance.GetTargetViewer(Type.GetType("SoundPage")) as SoundPage;
-        EventSender.SendEvent(temp.playsoundbystate, "button");
-        LoadResources ldrs = Displayer.Instance.GetTargetViewer(Type.GetType("LoadResources")) as LoadResources;
+        var soundpage = Displayer.Instance.GetTargetViewer(Type.GetType("SoundPage")) as SoundPage;
+        EventSender.SendEvent(soundpage.playsoundbystate, "button");
+        LoadResources load = Displayer.Instance.GetTargetViewer(Type.GetType("LoadResources")) as LoadResources;
         if (PlayerProfile.Instance.playerdb.chippouch.GetPouch.Value >= 10000)
         {
 #if PlayerIOCS
@@ -684,8 +684,8 @@ public class MenuPage : TargetBaseViewer<MenuPage>
         else
         {
             Displayer.Instance.Display(Type.GetType("PopupPanelPage"));
-            var tempa = Displayer.Instance.GetTargetViewer(Type.GetType("PopupPanelPage")) as PopupPanelPage;
-            tempa.PassMessage("No Sufficient Chips....10000 ");
+            var popup = Displayer.Instance.GetTargetViewer(Type.GetType("PopupPanelPage")) as PopupPanelPage;
+            popup.PassMessage("No Sufficient Chips....10000 ");
         }
     }
 
@@ -708,21 +708,21 @@ public class MenuPage : TargetBaseViewer<MenuPage>
     public void SetVideoAdsPopup(int chipsvalue)
     {
         Displayer.Instance.Display(Type.GetType("VideoAdPopup"));
-        var temp = Displayer.Instance.GetTargetViewer(Type.GetType("VideoAdPopup")) as VideoAdPopup;
-        temp.PassMessageWithTitle("Awesome You've get free chips ", chipsvalue + string.Empty);
+        var videoad = Displayer.Instance.GetTargetViewer(Type.GetType("VideoAdPopup")) as VideoAdPopup;
+        videoad.PassMessageWithTitle("Awesome You've get free chips ", chipsvalue + string.Empty);
     }
     public void SetVideoAdsPopup(string chipsvalue)
     {
         Displayer.Instance.Display(Type.GetType("VideoAdPopup"));
-        var temp = Displayer.Instance.GetTargetViewer(Type.GetType("VideoAdPopup")) as VideoAdPopup;
-        temp.PassMessageWithTitle("Awesome You've get free chips ", chipsvalue + string.Empty);
+        var videoad = Displayer.Instance.GetTargetViewer(Type.GetType("VideoAdPopup")) as VideoAdPopup;
+        videoad.PassMessageWithTitle("Awesome You've get free chips ", chipsvalue + string.Empty);
     }
 
     void VVIPOperation()
     {
-        var pt = Displayer.Instance.GetTargetViewer(Type.GetType("SoundPage")) as SoundPage;
-        EventSender.SendEvent(pt.playsoundbystate, "button");
-        LoadResources ldrs = Displayer.Instance.GetTargetViewer(Type.GetType("LoadResources")) as LoadResources;
+        var soundpage = Displayer.Instance.GetTargetViewer(Type.GetType("SoundPage")) as SoundPage;
+        EventSender.SendEvent(soundpage.playsoundbystate, "button");
+        LoadResources load = Displayer.Instance.GetTargetViewer(Type.GetType("LoadResources")) as LoadResources;
         if (PlayerProfile.Instance.playerdb.chippouch.GetPouch.Value >= 100000000000)
         {
 #if PlayerIOCS
@@ -732,8 +732,8 @@ public class MenuPage : TargetBaseViewer<MenuPage>
         else
         {
             Displayer.Instance.Display(Type.GetType("PopupPanelPage"));
-            var tempa = Displayer.Instance.GetTargetViewer(Type.GetType("PopupPanelPage")) as PopupPanelPage;
-            tempa.PassMessage("you must have atleast 10k Cr chips");
+            var popup = Displayer.Instance.GetTargetViewer(Type.GetType("PopupPanelPage")) as PopupPanelPage;
+            popup.PassMessage("you must have atleast 10k Cr chips");
         }
     }
 
@@ -745,8 +745,8 @@ public class MenuPage : TargetBaseViewer<MenuPage>
 
     void NoLimitTableJoin()
     {
-        var pt = Displayer.Instance.GetTargetViewer(Type.GetType("SoundPage")) as SoundPage;
-        EventSender.SendEvent(pt.playsoundbystate, "button");
+        var soundpage = Displayer.Instance.GetTargetViewer(Type.GetType("SoundPage")) as SoundPage;
+        EventSender.SendEvent(soundpage.playsoundbystate, "button");
     }
 
     void FixedUpdate()
@@ -792,7 +792,7 @@ public class MenuPage : TargetBaseViewer<MenuPage>
 
     public void SetPlayerNameChips(string username,int hammers,int shoes)
     {
-        LoadResources temp = Displayer.Instance.GetTargetViewer(Type.GetType("LoadResources")) as LoadResources;
+        LoadResources load = Displayer.Instance.GetTargetViewer(Type.GetType("LoadResources")) as LoadResources;
         playername.text = username;
         this.hammers.SetText(hammers + string.Empty);
         this.shoes.SetText(shoes + string.Empty);
@@ -803,7 +803,7 @@ public class MenuPage : TargetBaseViewer<MenuPage>
         }
         else
         {
-            profilepic.sprite = temp.avatar;
+            profilepic.sprite = load.avatar;
             if (PlayerProfile.Instance.playerdb.chippouch.GetPouch.Value > 10000000000)
             {
                 Displayer.Instance.Display(new ErrorPopup.Popup("Guest Login Limit with in 10K Cr chips only", () => {

@@ -383,10 +383,7 @@ public class MenuPage : TargetBaseViewer<MenuPage>
             isProcess = true;
             var soundpage = Displayer.Instance.GetTargetViewer(Type.GetType("SoundPage")) as SoundPage;
             EventSender.SendEvent(soundpage.playsoundbystate, "popup");
-            TimeSpan t = DateTime.Now - date;
             var daysDifference = (DateTime.Now).Subtract(date);
-            TimeSpan datetime = new TimeSpan(1, 00, 00, 00);
-            var timeLeft = datetime - daysDifference;
             if (daysDifference.Days > 0)
             {
                 if (!gpcard.hidedobject.activeSelf)
@@ -463,7 +460,6 @@ public class MenuPage : TargetBaseViewer<MenuPage>
     void SetBonus()
     {
         TimeSpan t = DateTime.Now - datetime;
-        DateTime dt = new DateTime(datetime.Ticks);
         var daysDifference = (DateTime.Now).Subtract(datetime);
         TimeSpan bonusspan = new TimeSpan(03, 00, 00);
         var timeLeft = bonusspan - daysDifference;

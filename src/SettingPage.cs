@@ -53,8 +53,8 @@ public class SettingPage : TargetBaseViewer<SettingPage> {
 	     // the stored value 1 counts as on.
 	     isSound=PlayerPrefs.GetInt("SoundOn",1) == 1 ? true : false;
          isVibrate=PlayerPrefs.GetInt("VibrateOn",1) == 1 ? true : false;	
-	     SoundPage sa=Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
-	     EventSender.SendEvent<bool>(sa.soundmuteaction,!isSound);
+	     SoundPage soundpage=Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
+	     EventSender.SendEvent<bool>(soundpage.soundmuteaction,!isSound);
 	}
 	
 
@@ -66,18 +66,18 @@ public class SettingPage : TargetBaseViewer<SettingPage> {
 	protected override void Show (SettingPage page)
 	{
 		base.Show (this);		   
-		GamePlayThreeCard obj=Displayer.Instance.GetTargetViewer(typeof(GamePlayThreeCard)) as GamePlayThreeCard;
+		GamePlayThreeCard table=Displayer.Instance.GetTargetViewer(typeof(GamePlayThreeCard)) as GamePlayThreeCard;
 		
 		profileobject.SetActive(false);
 		pro.SetText(PlayerProfile.Instance.teenpattiserverplayer.playername);
 
-		LoadResources lr=Displayer.Instance.GetTargetViewer(typeof(LoadResources)) as LoadResources;
+		LoadResources load=Displayer.Instance.GetTargetViewer(typeof(LoadResources)) as LoadResources;
 		// With a social login the stored player picture is used; otherwise the avatar from
 		// LoadResources is shown.
 		if(FB.IsLoggedIn){
 			profileimage.sprite = PlayerProfile.Instance.playerdb.PlayerPic;
 		}else{
-			profileimage.sprite=lr.avatar;
+			profileimage.sprite=load.avatar;
 		}
 		changedetails.gameObject.SetActive(false);
 		
@@ -93,27 +93,27 @@ public class SettingPage : TargetBaseViewer<SettingPage> {
 		var state=isSound==false? soundoff : soundon;		
 		soundbtn.image.sprite=state ;
 
-		SoundPage sa=Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
+		SoundPage soundpage=Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
 
 		int s=isSound==false? 0 : 1;
 		// The mute event goes out before the click sound, so turning sound off plays no click and
 		// turning it on does play one.
 		if(isSound==false){
-				EventSender.SendEvent<bool>(sa.soundmuteaction,true);           
+				EventSender.SendEvent<bool>(soundpage.soundmuteaction,true);           
 		}else{
 
-					EventSender.SendEvent<bool>(sa.soundmuteaction,false);
+					EventSender.SendEvent<bool>(soundpage.soundmuteaction,false);
 				} 
 		PlayerPrefs.SetInt ("SoundOn", s);
-		 SoundPage saa=Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
-	     EventSender.SendEvent<string>(saa.playsoundbystate,"button");  
+		 SoundPage buttonsound=Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
+	     EventSender.SendEvent<string>(buttonsound.playsoundbystate,"button");  
 	}
 	
 	private void ChangeDetailOperation()
 	{
 		Displayer.Instance.Display(typeof(ChangeDetailPage));
-		SoundPage sb=Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
-	     EventSender.SendEvent<string>(sb.playsoundbystate,"button");  
+		SoundPage soundpage=Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
+	     EventSender.SendEvent<string>(soundpage.playsoundbystate,"button");  
 
 	}
 	/// <summary>
@@ -127,23 +127,23 @@ public class SettingPage : TargetBaseViewer<SettingPage> {
 		
 		int s=isVibrate==false? 0 : 1;
 		PlayerPrefs.SetInt ("VibrateOn", s);
-		SoundPage sb=Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
-	     EventSender.SendEvent<string>(sb.playsoundbystate,"button");  
+		SoundPage soundpage=Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
+	     EventSender.SendEvent<string>(soundpage.playsoundbystate,"button");  
 	}
 	
 	private void AboutOperation()
 	{
 		Displayer.Instance.Display(typeof(AboutPage));
-		SoundPage sc=Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
-	     EventSender.SendEvent<string>(sc.playsoundbystate,"button");  
+		SoundPage soundpage=Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
+	     EventSender.SendEvent<string>(soundpage.playsoundbystate,"button");  
 	}
 	
 	
 	private void RateusOperation()
 	{
 		Displayer.Instance.Display(typeof(RateusPage));
-		SoundPage sd=Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
-	     EventSender.SendEvent<string>(sd.playsoundbystate,"button");  
+		SoundPage soundpage=Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
+	     EventSender.SendEvent<string>(soundpage.playsoundbystate,"button");  
 	}
 	
 	
@@ -157,8 +157,8 @@ public class SettingPage : TargetBaseViewer<SettingPage> {
 	{
 
 		Displayer.Instance.Display(typeof(SupportPage));
-		SoundPage sa=Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
-	     EventSender.SendEvent<string>(sa.playsoundbystate,"button");  
+		SoundPage soundpage=Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
+	     EventSender.SendEvent<string>(soundpage.playsoundbystate,"button");  
 	}
 	
 	
@@ -168,22 +168,22 @@ public class SettingPage : TargetBaseViewer<SettingPage> {
 	/// </summary>
 	public void TakeLogoutOperation()
 	{
-		GamePlayThreeCard obj=Displayer.Instance.GetTargetViewer(typeof(GamePlayThreeCard)) as GamePlayThreeCard;
+		GamePlayThreeCard table=Displayer.Instance.GetTargetViewer(typeof(GamePlayThreeCard)) as GamePlayThreeCard;
 		
-		if(obj.hidedobject.activeSelf){
+		if(table.hidedobject.activeSelf){
 			return;
 		}
 		
 	    TeenPattiServer.instance.isfestgift=false;
 
-		LoadResources lr=Displayer.Instance.GetTargetViewer(typeof(LoadResources)) as LoadResources;
-	    SoundPage sa=Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
+		LoadResources load=Displayer.Instance.GetTargetViewer(typeof(LoadResources)) as LoadResources;
+	    SoundPage soundpage=Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
 		  // The server disconnect runs one second later through Invoke, after the lobby disconnect
 		  // below.
 		  Invoke("DisconnectServer",1f);
 		Singleton<PlayerProfile>.Instance.teenpattiserverplayer.isVVIP=false;
-		MenuPage mp=Displayer.Instance.GetTargetViewer(typeof(MenuPage)) as MenuPage;
-		mp.DeActivateVVIPOffers();
+		MenuPage menu=Displayer.Instance.GetTargetViewer(typeof(MenuPage)) as MenuPage;
+		menu.DeActivateVVIPOffers();
 		
 		
 		TeenPattiServer.instance.isOneTimeLogin=false;
@@ -191,7 +191,7 @@ public class SettingPage : TargetBaseViewer<SettingPage> {
 	    // the login page.
 	    if(FB.IsLoggedIn){
 			
-			lr.SetAutoFBLoggedIn(0);
+			load.SetAutoFBLoggedIn(0);
 			
 			FB.LogOut();
 			
@@ -230,8 +230,8 @@ public class SettingPage : TargetBaseViewer<SettingPage> {
 	
 	private void CloseOperation()
 	{
-		SoundPage sa=Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
-	     EventSender.SendEvent<string>(sa.playsoundbystate,"button");  
+		SoundPage soundpage=Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
+	     EventSender.SendEvent<string>(soundpage.playsoundbystate,"button");  
 
 		base.Hide();
 	}

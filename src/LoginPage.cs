@@ -284,8 +284,8 @@ public class LoginPage : TargetBaseViewer<LoginPage>
 		TeenPattiServer.instance.gameclient = null;
 		Singleton<Displayer>.Instance.Display(typeof(ConnectingPage));
 		FacebookLogin();
-		SoundPage soundc = Singleton<Displayer>.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
-		EventSender.SendEvent(soundc.playsoundbystate,"button");
+		SoundPage soundpage = Singleton<Displayer>.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
+		EventSender.SendEvent(soundpage.playsoundbystate,"button");
 	}
 	void PlayAsGuestOperation()
 	{
@@ -293,8 +293,8 @@ public class LoginPage : TargetBaseViewer<LoginPage>
 		
 		Singleton<Displayer>.Instance.Display(typeof(ConnectingPage));
 		SA.Common.Pattern.Singleton<GooglePlayManager>.Instance.RetrieveDeviceGoogleAccounts();
-		SoundPage soundc = Singleton<Displayer>.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
-		EventSender.SendEvent(soundc.playsoundbystate,"button");
+		SoundPage soundpage = Singleton<Displayer>.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
+		EventSender.SendEvent(soundpage.playsoundbystate,"button");
 	}
 
 	/* Update Content */

@@ -35,8 +35,8 @@ public class MembershipPage : TargetBaseViewer<MembershipPage>
 		chipstext.SetText(lrc.defaultvalues.membershipdata.winchipsamount);
 		pricetext.SetText(lrc.defaultvalues.membershipdata.price.ToString());
 		inappid = lrc.defaultvalues.membershipdata.inappid;
-		SoundPage soundc = Singleton<Displayer>.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
-		EventSender.SendEvent(soundc.playsoundbystate, "popup");
+		SoundPage soundpage = Singleton<Displayer>.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
+		EventSender.SendEvent(soundpage.playsoundbystate, "popup");
 	}
 	[ContextMenu("CreateMembershipTable")]
 	private void CreateTable()

@@ -19,15 +19,15 @@ public class SuperDealPage : TargetBaseViewer<SuperDealPage>
 	
 	private void CloseOperation()
 	{
-		SoundPage sa=Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
-	     EventSender.SendEvent<string>(sa.playsoundbystate,"button");  
+		SoundPage soundpage=Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
+	     EventSender.SendEvent<string>(soundpage.playsoundbystate,"button");  
 		base.Hide();
 	}
 	
 	private void BuyOperation()
 	{
-		SoundPage sa=Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
-	     EventSender.SendEvent<string>(sa.playsoundbystate,"button");   
+		SoundPage soundpage=Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
+	     EventSender.SendEvent<string>(soundpage.playsoundbystate,"button");   
 		
 	}
 }

@@ -15,8 +15,8 @@ public class SupportPage : TargetBaseViewer<SupportPage> {
 	
 	private void CloseOperation()
 	{
-		SoundPage sa=Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
-	     EventSender.SendEvent<string>(sa.playsoundbystate,"button");  
+		SoundPage soundpage=Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
+	     EventSender.SendEvent<string>(soundpage.playsoundbystate,"button");  
 
 		base.Hide();
 	}
@@ -27,8 +27,8 @@ public class SupportPage : TargetBaseViewer<SupportPage> {
 	private void SupportOperation()
 	{
 		
-		SoundPage sa=Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
-	     EventSender.SendEvent<string>(sa.playsoundbystate,"button");  
+		SoundPage soundpage=Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
+	     EventSender.SendEvent<string>(soundpage.playsoundbystate,"button");  
 	
 		// Reads TeenPattiServer.instance at click time, so the server instance must exist by then.
 		stab.ShareMail (TeenPattiServer.instance.securityassign);		

@@ -22,8 +22,8 @@ public class VideoAdPopup : TargetBaseViewer<VideoAdPopup>
     protected override void Show(VideoAdPopup pop)
     {
         base.Show(this);
-        SoundPage sp = Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
-        EventSender.SendEvent<string>(sp.playsoundbystate, "popup");
+        SoundPage soundpage = Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
+        EventSender.SendEvent<string>(soundpage.playsoundbystate, "popup");
     }
 
     void Start()
@@ -54,8 +54,8 @@ public class VideoAdPopup : TargetBaseViewer<VideoAdPopup>
 
     public void TakeVideAds()
     {
-        SoundPage sp = Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
-        EventSender.SendEvent<string>(sp.playsoundbystate, "button");
+        SoundPage soundpage = Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
+        EventSender.SendEvent<string>(soundpage.playsoundbystate, "button");
 
         MenuPage menu = Displayer.Instance.GetTargetViewer(typeof(MenuPage)) as MenuPage;
         GTPVideoAds.instance.ShowAdd();

@@ -23,14 +23,14 @@ public class SoundPage : TargetBaseViewer<SoundPage> {
 		// Sources are added in Start, so muting or playing before Start finds an empty list.
 		for(int  i=0;i<soundasset.soundunits.Count;i++)
 		{
-			AudioSource s;
-			s=audiosource.AddComponent<AudioSource>();
-			s.mute=false;
-			s.clip=soundasset.soundunits[i].clip;
-			s.loop=false;
-			s.playOnAwake=false;
-			s.volume=soundasset.soundunits[i].volume;
-			audiosources.Add(s);
+			AudioSource source;
+			source=audiosource.AddComponent<AudioSource>();
+			source.mute=false;
+			source.clip=soundasset.soundunits[i].clip;
+			source.loop=false;
+			source.playOnAwake=false;
+			source.volume=soundasset.soundunits[i].volume;
+			audiosources.Add(source);
 		}
 	}
 
@@ -46,9 +46,9 @@ public class SoundPage : TargetBaseViewer<SoundPage> {
 
 	private void MuteAllSounds(bool ismute)
 	{
-		foreach(AudioSource aus in audiosources)
+		foreach(AudioSource source in audiosources)
 		{
-			aus.mute=ismute;
+			source.mute=ismute;
 		}
 	}
 
@@ -65,9 +65,9 @@ public class SoundPage : TargetBaseViewer<SoundPage> {
 		
 	}
 
-	private void StopSoundByStateAction(string abc)
+	private void StopSoundByStateAction(string type)
 	{
-		this.StopSoundByState(abc);
+		this.StopSoundByState(type);
 	}
 	
 	private void StopSoundByState(string type)

@@ -54,10 +54,10 @@ public class LeaderboardPage : TargetBaseViewer<LeaderboardPage>
     {
         for (int i = 0; i < 100; i++)
         {
-            GameObject artificial = (GameObject)Instantiate(leaderboardprefab, Vector3.zero, Quaternion.identity);
-            artificial.transform.SetParent(parentobject.transform);
-            artificial.transform.localPosition = Vector3.zero;
-            artificial.transform.localScale = Vector3.one;        
+            GameObject row = Instantiate(leaderboardprefab, Vector3.zero, Quaternion.identity);
+            row.transform.SetParent(parentobject.transform);
+            row.transform.localPosition = Vector3.zero;
+            row.transform.localScale = Vector3.one;        
         }
     }
 
@@ -68,7 +68,7 @@ public class LeaderboardPage : TargetBaseViewer<LeaderboardPage>
         profilename.SetText(Singleton<PlayerProfile>.Instance.teenpattiserverplayer.playername);
         chips.SetText(TeenPattiUtils.convertToLacsAndCrores(Singleton<PlayerProfile>.Instance.teenpattiserverplayer.chips));
 
-        var loadrescource = Displayer.Instance.GetTargetViewer(typeof (LoadResources)) as LoadResources;
+        var load = Displayer.Instance.GetTargetViewer(typeof (LoadResources)) as LoadResources;
 
         // A logged-in Facebook player shows their own picture; guests get the default avatar from
         // LoadResources.
@@ -78,7 +78,7 @@ public class LeaderboardPage : TargetBaseViewer<LeaderboardPage>
         }
         else
         {
-            profileimage.sprite = loadrescource.avatar;
+            profileimage.sprite = load.avatar;
         }
     }
 
@@ -86,12 +86,12 @@ public class LeaderboardPage : TargetBaseViewer<LeaderboardPage>
     {
         for (int i = 0; i < lpacks.Count; i++)
         {
-            GameObject artificial = Instantiate(leaderboardprefab, Vector3.zero, Quaternion.identity);
-            artificial.transform.SetParent(parentobject.transform);
-            artificial.transform.localPosition = Vector3.zero;
-            artificial.transform.localScale = Vector3.one;
+            GameObject row = Instantiate(leaderboardprefab, Vector3.zero, Quaternion.identity);
+            row.transform.SetParent(parentobject.transform);
+            row.transform.localPosition = Vector3.zero;
+            row.transform.localScale = Vector3.one;
 
-            var lpack = artificial.gameObject.GetComponent<LeaderboardPacket>();
+            var lpack = row.gameObject.GetComponent<LeaderboardPacket>();
 
             lpack.Leaderboard(lpacks[i].index,lpacks[i].playername, lpacks[i].chips, lpacks[i].avatarid, lpacks[i].fbid, lpacks[i].guestid);
         }

@@ -15,17 +15,17 @@ public class ButtonListener : MonoBehaviour
 		// Every InputField in the scene is scanned, but only the focused one receives the
 		// simulated "b" keystroke.
 		InputField[] findObjects = FindObjectsOfType<InputField>();
-		foreach (InputField inputFeild in findObjects) {
+		foreach (InputField inputField in findObjects) {
 			         
-			Debug.Log("in: "+inputFeild.name);
-            if(inputFeild.isFocused)
+			Debug.Log("in: "+inputField.name);
+            if(inputField.isFocused)
 			{
-                inputFeild.ActivateInputField();
-                inputFeild.Select();
+                inputField.ActivateInputField();
+                inputField.Select();
                 // Caret goes to the end without selecting text, so the keystroke appends rather
                 // than replaces.
-                inputFeild.MoveTextEnd(false);
-				inputFeild.ProcessEvent(Event.KeyboardEvent("b"));
+                inputField.MoveTextEnd(false);
+				inputField.ProcessEvent(Event.KeyboardEvent("b"));
             }
 		}
 	

@@ -31,7 +31,7 @@ public class RuningOutPage : TargetBaseViewer<RuningOutPage> {
 		this.buybutton.onClick.AddListener(new UnityEngine.Events.UnityAction(this.BuyOperation));
 		this.closebutton.onClick.AddListener(new UnityEngine.Events.UnityAction(this.CloseOperation));
 	}
-	protected override void Show(RuningOutPage rpgae)
+	protected override void Show(RuningOutPage page)
 	{
 		base.Show(this);
 		SoundPage soundpage = Singleton<Displayer>.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;

@@ -6,7 +6,7 @@ public class TransparentPage : TargetBaseViewer<TransparentPage> {
 	
 	private float timer;
 	
-	protected override void Show (TransparentPage pageb)
+	protected override void Show (TransparentPage page)
 	{
 		base.Show (this);		
 		timer=0f;

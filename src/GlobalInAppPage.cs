@@ -403,18 +403,18 @@ public class GlobalShopPage : TargetBaseViewer<GlobalShopPage>
 public class ImageNameHandler : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
 {
     ChangeDetailPage chpage;
-    string chattext = string.Empty;
+    string spritename = string.Empty;
     // Use this for initialization
     void Start()
     {
         // The reported name is that of the sprite on the first child. Start and OnEnable re-read
         // it, so a sprite swapped while the object is disabled is picked up again.
-        chattext = this.transform.GetChild(0).gameObject.GetComponent<Image>().sprite.name;
+        spritename = this.transform.GetChild(0).gameObject.GetComponent<Image>().sprite.name;
         chpage = Singleton<Displayer>.Instance.GetTargetViewer(Type.GetType("ChangeDetailPage")) as ChangeDetailPage;
     }
     void OnEnable()
     {
-        chattext = this.transform.GetChild(0).gameObject.GetComponent<Image>().sprite.name;
+        spritename = this.transform.GetChild(0).gameObject.GetComponent<Image>().sprite.name;
         chpage = Singleton<Displayer>.Instance.GetTargetViewer(Type.GetType("ChangeDetailPage")) as ChangeDetailPage;
     }
     public void OnPointerDown(PointerEventData eventData)
@@ -425,6 +425,6 @@ public class ImageNameHandler : MonoBehaviour, IPointerDownHandler, IPointerUpHa
     {
       // Reports on release rather than press. A pointer that goes down elsewhere and is released
       // here still sends, subject to the EventSystem's rules.
-      EventSender.SendEvent<string>(chpage.profileimagehandler, chattext);
+      EventSender.SendEvent<string>(chpage.profileimagehandler, spritename);
     }
 }

@@ -159,11 +159,9 @@ public class GlobalInAppPage : TargetBaseViewer<GlobalInAppPage>
     public int shoes;
     private InAppData inapdata;
     public System.Action<string, string> inappidaction = delegate { };
-    private static System.Action<string, string> nj;
     public List<InAppData> inapps = new List<InAppData>();
     public List<InAppData> inappchips = new List<InAppData>();
     public System.Action<string, bool> successinapp = delegate { };
-    private static System.Action<string, bool> nk;
     // Use this for initialization
     void Start()
     {

@@ -15,8 +15,6 @@ public class LoadingPage : TargetBaseViewer<LoadingPage>
     [SerializeField]
     Text loadingtext;
 
-    static Action ns;
-
     public float currentptogress = 0;
 
     public Action loadingaction = () => { };

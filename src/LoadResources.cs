@@ -400,7 +400,7 @@ public class LoadResources : TargetBaseViewer<LoadResources>
             bool isflash = int.Parse(player.GetField("Flash").ToString()) == 1 ? true : false;
             // Compared exactly with the build's version in DownloadData; any difference shows the
             // update popup.
-            string gameversion = (string)player.GetField("version").str;
+            string gameversion = player.GetField("version").str;
             int globalbuttonvalue = int.Parse( player.GetField("GlobalOffer").ToString());
 
             defaultvalues.chips = chips;

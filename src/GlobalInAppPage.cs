@@ -228,12 +228,12 @@ public class GlobalInAppPage : TargetBaseViewer<GlobalInAppPage>
         // scaled size.
         go.transform.SetParent(chipparent.transform);
         go.transform.localScale = Vector3.one;
-        GlobalInAppBtn _ginappbtn = go.GetComponent<GlobalInAppBtn>();
-        _ginappbtn.inapdata = inapdata;
+        GlobalInAppBtn inapbtn = go.GetComponent<GlobalInAppBtn>();
+        inapbtn.inapdata = inapdata;
         // The object is activated before SetHammerShoeChips so that the button's OnEnable runs and
         // finds the page before use.
         go.SetActive(true);
-        _ginappbtn.SetHammerShoeChips();
+        inapbtn.SetHammerShoeChips();
 
     }
     public void AddHammerObject(InAppData inapdata)
@@ -242,10 +242,10 @@ public class GlobalInAppPage : TargetBaseViewer<GlobalInAppPage>
         GameObject go = Instantiate(hammerparentprefab);
         go.transform.SetParent(hammerparent.transform);
         go.transform.localScale = Vector3.one;
-        GlobalInAppBtn _ginappbtn = go.GetComponent<GlobalInAppBtn>();
-        _ginappbtn.inapdata = inapdata;
+        GlobalInAppBtn inapbtn = go.GetComponent<GlobalInAppBtn>();
+        inapbtn.inapdata = inapdata;
         go.SetActive(true);
-        _ginappbtn.SetHammerShoeChips();
+        inapbtn.SetHammerShoeChips();
 
         hammerparentvert.SetActive(false);
     }

@@ -159,11 +159,9 @@ public class GlobalInAppPage : TargetBaseViewer<GlobalInAppPage>
     public int shoes;
     private InAppData inapdata;
     public System.Action<string, string> inappidaction = delegate { };
-    private static System.Action<string, string> nj;
     public List<InAppData> inapps = new List<InAppData>();
     public List<InAppData> inappchips = new List<InAppData>();
     public System.Action<string, bool> successinapp = delegate { };
-    private static System.Action<string, bool> nk;
     // Use this for initialization
     void Start()
     {
@@ -230,12 +228,12 @@ public class GlobalInAppPage : TargetBaseViewer<GlobalInAppPage>
         // scaled size.
         go.transform.SetParent(chipparent.transform);
         go.transform.localScale = Vector3.one;
-        GlobalInAppBtn _ginappbtn = go.GetComponent<GlobalInAppBtn>();
-        _ginappbtn.inapdata = inapdata;
+        GlobalInAppBtn inapbtn = go.GetComponent<GlobalInAppBtn>();
+        inapbtn.inapdata = inapdata;
         // The object is activated before SetHammerShoeChips so that the button's OnEnable runs and
         // finds the page before use.
         go.SetActive(true);
-        _ginappbtn.SetHammerShoeChips();
+        inapbtn.SetHammerShoeChips();
 
     }
     public void AddHammerObject(InAppData inapdata)
@@ -244,10 +242,10 @@ public class GlobalInAppPage : TargetBaseViewer<GlobalInAppPage>
         GameObject go = Instantiate(hammerparentprefab);
         go.transform.SetParent(hammerparent.transform);
         go.transform.localScale = Vector3.one;
-        GlobalInAppBtn _ginappbtn = go.GetComponent<GlobalInAppBtn>();
-        _ginappbtn.inapdata = inapdata;
+        GlobalInAppBtn inapbtn = go.GetComponent<GlobalInAppBtn>();
+        inapbtn.inapdata = inapdata;
         go.SetActive(true);
-        _ginappbtn.SetHammerShoeChips();
+        inapbtn.SetHammerShoeChips();
 
         hammerparentvert.SetActive(false);
     }
@@ -403,18 +401,18 @@ public class GlobalShopPage : TargetBaseViewer<GlobalShopPage>
 public class ImageNameHandler : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
 {
     ChangeDetailPage chpage;
-    string chattext = string.Empty;
+    string spritename = string.Empty;
     // Use this for initialization
     void Start()
     {
         // The reported name is that of the sprite on the first child. Start and OnEnable re-read
         // it, so a sprite swapped while the object is disabled is picked up again.
-        chattext = this.transform.GetChild(0).gameObject.GetComponent<Image>().sprite.name;
+        spritename = this.transform.GetChild(0).gameObject.GetComponent<Image>().sprite.name;
         chpage = Singleton<Displayer>.Instance.GetTargetViewer(Type.GetType("ChangeDetailPage")) as ChangeDetailPage;
     }
     void OnEnable()
     {
-        chattext = this.transform.GetChild(0).gameObject.GetComponent<Image>().sprite.name;
+        spritename = this.transform.GetChild(0).gameObject.GetComponent<Image>().sprite.name;
         chpage = Singleton<Displayer>.Instance.GetTargetViewer(Type.GetType("ChangeDetailPage")) as ChangeDetailPage;
     }
     public void OnPointerDown(PointerEventData eventData)
@@ -425,6 +423,6 @@ public class ImageNameHandler : MonoBehaviour, IPointerDownHandler, IPointerUpHa
     {
       // Reports on release rather than press. A pointer that goes down elsewhere and is released
       // here still sends, subject to the EventSystem's rules.
-      EventSender.SendEvent<string>(chpage.profileimagehandler, chattext);
+      EventSender.SendEvent<string>(chpage.profileimagehandler, spritename);
     }
 }

@@ -23,18 +23,18 @@ public class VariationPanel : TargetBaseViewer<VariationPanel>
     #region Public Variables
 
     /// <summary>
-    /// Balance used only by the lock layout in test(); set from ChipsOperation or the Check context
+    /// Balance used only by the lock layout in LayOutStakes(); set from ChipsOperation or the Check context
     /// menu, not from the chip pouch.
     /// </summary>
     public decimal chips;
     /// <summary>
-    /// Four display slots taken from the last four buttons' editor positions; test() moves
+    /// Four display slots taken from the last four buttons' editor positions; LayOutStakes() moves
     /// whichever buttons are shown into these slots, in order.
     /// </summary>
     public Vector3[] pos;
     public Button[] chipsList;
     /// <summary>
-    /// Index of the highest requiredChips entry the balance reaches, set by test(); 0 when the
+    /// Index of the highest requiredChips entry the balance reaches, set by LayOutStakes(); 0 when the
     /// balance is below every entry.
     /// </summary>
     public int num;
@@ -52,7 +52,7 @@ public class VariationPanel : TargetBaseViewer<VariationPanel>
     #region Private Variables
 
     /// <summary>
-    /// Ascending entry thresholds, one per chipsList index. test() stops at the first threshold not
+    /// Ascending entry thresholds, one per chipsList index. LayOutStakes() stops at the first threshold not
     /// met, so the order must stay ascending.
     /// </summary>
     decimal[] requiredChips = new decimal[6];
@@ -98,8 +98,8 @@ public class VariationPanel : TargetBaseViewer<VariationPanel>
     /// </summary>
     void TwoFiftyOperation()
     {
-        SoundPage sp = Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
-        EventSender.SendEvent<string>(sp.playsoundbystate, "button");
+        SoundPage soundpage = Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
+        EventSender.SendEvent<string>(soundpage.playsoundbystate, "button");
         currentchipsobject = twofiftybootamount.gameObject;
         // The lock check comes first, and when locked it shows its own popup, so no further
         // message is shown here.
@@ -119,30 +119,30 @@ public class VariationPanel : TargetBaseViewer<VariationPanel>
                     else
                     {
                         Displayer.Instance.Display(typeof(PopupPanelPage));
-                        PopupPanelPage noCPp = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
-                        noCPp.PassMessage("Go to 25L,1cr or VVIP Table.");
+                        PopupPanelPage popup = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
+                        popup.PassMessage("Go to 25L,1cr or VVIP Table.");
                     }
                 }
                 else
                 {
                     Displayer.Instance.Display(typeof(PopupPanelPage));
-                    PopupPanelPage noCPp = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
-                    noCPp.PassMessage("Go to 25L,1cr or VVIP Table.");
+                    PopupPanelPage popup = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
+                    popup.PassMessage("Go to 25L,1cr or VVIP Table.");
                 }
             }
             else
             {
                 Displayer.Instance.Display(typeof(PopupPanelPage));
-                PopupPanelPage noCPp = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
-                noCPp.PassMessage("No Sufficient Chips....");
+                PopupPanelPage popup = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
+                popup.PassMessage("No Sufficient Chips....");
             }
         }
     }
 
     void FiveThousandOperation()
     {
-        SoundPage sp = Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
-        EventSender.SendEvent<string>(sp.playsoundbystate, "button");
+        SoundPage soundpage = Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
+        EventSender.SendEvent<string>(soundpage.playsoundbystate, "button");
         currentchipsobject = fivethousandbootamount.gameObject;
         if (!IsLockGetMessage)
         {
@@ -157,30 +157,30 @@ public class VariationPanel : TargetBaseViewer<VariationPanel>
                     else
                     {
                         Displayer.Instance.Display(typeof(PopupPanelPage));
-                        PopupPanelPage noCPp = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
-                        noCPp.PassMessage("Go to 25L,1cr or VVIP Table.");
+                        PopupPanelPage popup = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
+                        popup.PassMessage("Go to 25L,1cr or VVIP Table.");
                     }
                 }
                 else
                 {
                     Displayer.Instance.Display(typeof(PopupPanelPage));
-                    PopupPanelPage noCPp = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
-                    noCPp.PassMessage("Go to 25L,1cr or VVIP Table.");
+                    PopupPanelPage popup = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
+                    popup.PassMessage("Go to 25L,1cr or VVIP Table.");
                 }
             }
             else
             {
                 Displayer.Instance.Display(typeof(PopupPanelPage));
-                PopupPanelPage noCPp = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
-                noCPp.PassMessage("No Sufficient Chips....");
+                PopupPanelPage popup = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
+                popup.PassMessage("No Sufficient Chips....");
             }
         }
     }
 
     void FiftyThousandOperation()
     {
-        SoundPage sp = Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
-        EventSender.SendEvent<string>(sp.playsoundbystate, "button");
+        SoundPage soundpage = Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
+        EventSender.SendEvent<string>(soundpage.playsoundbystate, "button");
         currentchipsobject = fiftythousandbootamount.gameObject;
         if (!IsLockGetMessage)
         {
@@ -195,22 +195,22 @@ public class VariationPanel : TargetBaseViewer<VariationPanel>
                     else
                     {
                         Displayer.Instance.Display(typeof(PopupPanelPage));
-                        PopupPanelPage noCPp = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
-                        noCPp.PassMessage("Go to 25L,1cr or VVIP Table.");
+                        PopupPanelPage popup = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
+                        popup.PassMessage("Go to 25L,1cr or VVIP Table.");
                     }
                 }
                 else
                 {
                     Displayer.Instance.Display(typeof(PopupPanelPage));
-                    PopupPanelPage noCPp = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
-                    noCPp.PassMessage("Go to 25L,1cr or VVIP Table.");
+                    PopupPanelPage popup = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
+                    popup.PassMessage("Go to 25L,1cr or VVIP Table.");
                 }
             }
             else
             {
                 Displayer.Instance.Display(typeof(PopupPanelPage));
-                PopupPanelPage noCPp = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
-                noCPp.PassMessage("No Sufficient Chips....");
+                PopupPanelPage popup = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
+                popup.PassMessage("No Sufficient Chips....");
             }
         }
     }
@@ -220,8 +220,8 @@ public class VariationPanel : TargetBaseViewer<VariationPanel>
     /// </summary>
     void FiveLakhOperation()
     {
-        SoundPage sp = Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
-        EventSender.SendEvent<string>(sp.playsoundbystate, "button");
+        SoundPage soundpage = Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
+        EventSender.SendEvent<string>(soundpage.playsoundbystate, "button");
         currentchipsobject = fivelakhbootamount.gameObject;
         if (!IsLockGetMessage)
         {
@@ -238,22 +238,22 @@ public class VariationPanel : TargetBaseViewer<VariationPanel>
                     else
                     {
                         Displayer.Instance.Display(typeof(PopupPanelPage));
-                        PopupPanelPage noCPp = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
-                        noCPp.PassMessage("Go to 25L,1cr or VVIP Table.");
+                        PopupPanelPage popup = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
+                        popup.PassMessage("Go to 25L,1cr or VVIP Table.");
                     }
                 }
                 else
                 {
                     Displayer.Instance.Display(typeof(PopupPanelPage));
-                    PopupPanelPage noCPp = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
-                    noCPp.PassMessage("Go to 25L,1cr or VVIP Table.");
+                    PopupPanelPage popup = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
+                    popup.PassMessage("Go to 25L,1cr or VVIP Table.");
                 }
             }
             else
             {
                 Displayer.Instance.Display(typeof(PopupPanelPage));
-                PopupPanelPage noCPp = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
-                noCPp.PassMessage("No Sufficient Chips....");
+                PopupPanelPage popup = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
+                popup.PassMessage("No Sufficient Chips....");
             }
         }
     }
@@ -267,11 +267,11 @@ public class VariationPanel : TargetBaseViewer<VariationPanel>
     /// Stores the balance as text and as a decimal, then rebuilds the lock layout. decimal.Parse
     /// throws on null or non-numeric text, and it uses the current culture.
     /// </summary>
-    public void ChipsOperation(string chipsb)
+    public void ChipsOperation(string amount)
     {
-        mychips = chipsb;
-        chips = decimal.Parse(chipsb);
-        test();
+        mychips = amount;
+        chips = decimal.Parse(amount);
+        LayOutStakes();
     }
 
     /// <summary>
@@ -280,8 +280,8 @@ public class VariationPanel : TargetBaseViewer<VariationPanel>
     /// </summary>
     void ThousandBootOperation()
     {
-        SoundPage sp = Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
-        EventSender.SendEvent<string>(sp.playsoundbystate, "button");
+        SoundPage soundpage = Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
+        EventSender.SendEvent<string>(soundpage.playsoundbystate, "button");
 
         if (!IsLockGetMessage)
         {
@@ -297,30 +297,30 @@ public class VariationPanel : TargetBaseViewer<VariationPanel>
                     else
                     {
                         Displayer.Instance.Display(typeof(PopupPanelPage));
-                        PopupPanelPage noCPp = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
-                        noCPp.PassMessage("Go to 25L,1cr or VVIP Table.");
+                        PopupPanelPage popup = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
+                        popup.PassMessage("Go to 25L,1cr or VVIP Table.");
                     }
                 }
                 else
                 {
                     Displayer.Instance.Display(typeof(PopupPanelPage));
-                    PopupPanelPage noCPp = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
-                    noCPp.PassMessage("Go to 25L,1cr or VVIP Table.");
+                    PopupPanelPage popup = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
+                    popup.PassMessage("Go to 25L,1cr or VVIP Table.");
                 }
             }
             else
             {
                 Displayer.Instance.Display(typeof(PopupPanelPage));
-                PopupPanelPage noCPp = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
-                noCPp.PassMessage("No Sufficient Chips....");
+                PopupPanelPage popup = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
+                popup.PassMessage("No Sufficient Chips....");
             }
         }
     }
 
     void TenThousandBootOperation()
     {
-        SoundPage sp = Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
-        EventSender.SendEvent<string>(sp.playsoundbystate, "button");
+        SoundPage soundpage = Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
+        EventSender.SendEvent<string>(soundpage.playsoundbystate, "button");
         currentchipsobject = tenthousandbootamount.gameObject;
         if (!IsLockGetMessage)
         {
@@ -335,30 +335,30 @@ public class VariationPanel : TargetBaseViewer<VariationPanel>
                     else
                     {
                         Displayer.Instance.Display(typeof(PopupPanelPage));
-                        PopupPanelPage noCPp = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
-                        noCPp.PassMessage("Go to 25L,1cr or VVIP Table.");
+                        PopupPanelPage popup = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
+                        popup.PassMessage("Go to 25L,1cr or VVIP Table.");
                     }
                 }
                 else
                 {
                     Displayer.Instance.Display(typeof(PopupPanelPage));
-                    PopupPanelPage noCPp = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
-                    noCPp.PassMessage("Go to 25L,1cr or VVIP Table.");
+                    PopupPanelPage popup = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
+                    popup.PassMessage("Go to 25L,1cr or VVIP Table.");
                 }
             }
             else
             {
                 Displayer.Instance.Display(typeof(PopupPanelPage));
-                PopupPanelPage noCPp = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
-                noCPp.PassMessage("No Sufficient Chips....");
+                PopupPanelPage popup = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
+                popup.PassMessage("No Sufficient Chips....");
             }
         }
     }
 
     void FiveLakhBootOperation()
     {
-        SoundPage sp = Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
-        EventSender.SendEvent<string>(sp.playsoundbystate, "button");
+        SoundPage soundpage = Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
+        EventSender.SendEvent<string>(soundpage.playsoundbystate, "button");
         currentchipsobject = fivelakhbootamount.gameObject;
         if (!IsLockGetMessage)
         {
@@ -373,30 +373,30 @@ public class VariationPanel : TargetBaseViewer<VariationPanel>
                     else
                     {
                         Displayer.Instance.Display(typeof(PopupPanelPage));
-                        PopupPanelPage noCPp = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
-                        noCPp.PassMessage("Go to 25L,1cr or VVIP Table.");
+                        PopupPanelPage popup = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
+                        popup.PassMessage("Go to 25L,1cr or VVIP Table.");
                     }
                 }
                 else
                 {
                     Displayer.Instance.Display(typeof(PopupPanelPage));
-                    PopupPanelPage noCPp = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
-                    noCPp.PassMessage("Go to 25L,1cr or VVIP Table.");
+                    PopupPanelPage popup = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
+                    popup.PassMessage("Go to 25L,1cr or VVIP Table.");
                 }
             }
             else
             {
                 Displayer.Instance.Display(typeof(PopupPanelPage));
-                PopupPanelPage noCPp = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
-                noCPp.PassMessage("No Sufficient Chips....");
+                PopupPanelPage popup = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
+                popup.PassMessage("No Sufficient Chips....");
             }
         }
     }
 
     void TwentyFiveLakhBootOperation()
     {
-        SoundPage sp = Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
-        EventSender.SendEvent<string>(sp.playsoundbystate, "button");
+        SoundPage soundpage = Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
+        EventSender.SendEvent<string>(soundpage.playsoundbystate, "button");
         currentchipsobject = twentyfivelakhbootamount.gameObject;
         if (!IsLockGetMessage)
         {
@@ -412,23 +412,23 @@ public class VariationPanel : TargetBaseViewer<VariationPanel>
                 else
                 {
                     Displayer.Instance.Display(typeof(PopupPanelPage));
-                    PopupPanelPage noCPp = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
-                    noCPp.PassMessage("Limit > 2K cr chips. choose another pls.");
+                    PopupPanelPage popup = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
+                    popup.PassMessage("Limit > 2K cr chips. choose another pls.");
                 }
             }
             else
             {
                 Displayer.Instance.Display(typeof(PopupPanelPage));
-                PopupPanelPage noCPp = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
-                noCPp.PassMessage("No Sufficient Chips....");
+                PopupPanelPage popup = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
+                popup.PassMessage("No Sufficient Chips....");
             }
         }
     }
 
     void TenLakhBootOperation()
     {
-        SoundPage sp = Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
-        EventSender.SendEvent<string>(sp.playsoundbystate, "button");
+        SoundPage soundpage = Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
+        EventSender.SendEvent<string>(soundpage.playsoundbystate, "button");
         currentchipsobject = tenlakhbootamount.gameObject;
         if (!IsLockGetMessage)
         {
@@ -443,23 +443,23 @@ public class VariationPanel : TargetBaseViewer<VariationPanel>
                 else
                 {
                     Displayer.Instance.Display(typeof(PopupPanelPage));
-                    PopupPanelPage noCPp = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
-                    noCPp.PassMessage("Go to 25L,1cr or VVIP Table.");
+                    PopupPanelPage popup = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
+                    popup.PassMessage("Go to 25L,1cr or VVIP Table.");
                 }
             }
             else
             {
                 Displayer.Instance.Display(typeof(PopupPanelPage));
-                PopupPanelPage noCPp = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
-                noCPp.PassMessage("No Sufficient Chips....");
+                PopupPanelPage popup = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
+                popup.PassMessage("No Sufficient Chips....");
             }
         }
     }
 
     void OneCroreBootOperation()
     {
-        SoundPage sp = Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
-        EventSender.SendEvent<string>(sp.playsoundbystate, "button");
+        SoundPage soundpage = Displayer.Instance.GetTargetViewer(typeof(SoundPage)) as SoundPage;
+        EventSender.SendEvent<string>(soundpage.playsoundbystate, "button");
         currentchipsobject = onecrorebootamount.gameObject;
         if (!IsLockGetMessage)
         {
@@ -472,8 +472,8 @@ public class VariationPanel : TargetBaseViewer<VariationPanel>
             else
             {
                 Displayer.Instance.Display(typeof(PopupPanelPage));
-                PopupPanelPage noCPp = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
-                noCPp.PassMessage("Limit > 2K cr chips. choose another pls.");
+                PopupPanelPage popup = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
+                popup.PassMessage("Limit > 2K cr chips. choose another pls.");
             }
         }
     }
@@ -485,14 +485,14 @@ public class VariationPanel : TargetBaseViewer<VariationPanel>
     void Check()
     {
         chips = decimal.Parse(mychips);
-        test();
+        LayOutStakes();
     }
 
     /// <summary>
     /// Rebuilds which chip buttons are visible and locked. First it hides all buttons and clears
     /// their locks, then it shows a four-slot window.
     /// </summary>
-    void test()
+    void LayOutStakes()
     {
         for (int i = 0; i < chipsList.Length; i++)
         {
@@ -534,13 +534,13 @@ public class VariationPanel : TargetBaseViewer<VariationPanel>
             chipsList[0].transform.localPosition = pos[0];
             // With num = 3 this window starts at button 1, so three buttons follow button 0 in
             // slots 1 to 3 and pos[4] is never read.
-            int numberOfActive = num - 2;
-            int startNumber = 1;
-            for (int i = numberOfActive; i <= num; i++)
+            int first = num - 2;
+            int slot = 1;
+            for (int i = first; i <= num; i++)
             {
                 chipsList[i].gameObject.SetActive(true);
-                chipsList[i].transform.localPosition = pos[startNumber];
-                startNumber++;
+                chipsList[i].transform.localPosition = pos[slot];
+                slot++;
                 chipsList[i].transform.FindChild("lock").gameObject.SetActive(false);
             }
         }
@@ -584,8 +584,8 @@ public class VariationPanel : TargetBaseViewer<VariationPanel>
             if (lockobject.gameObject.activeSelf)
             {
                 Displayer.Instance.Display(typeof(PopupPanelPage));
-                PopupPanelPage noCPp = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
-                noCPp.PassMessageWithTitle("Not Enough Chips", "You need atleast " + getRequiredChips(currentchipsobject) + "  chips. ");
+                PopupPanelPage popup = Displayer.Instance.GetTargetViewer(typeof(PopupPanelPage)) as PopupPanelPage;
+                popup.PassMessageWithTitle("Not Enough Chips", "You need atleast " + getRequiredChips(currentchipsobject) + "  chips. ");
                 return true;
             }
             else
